@@ -1,0 +1,9 @@
+using System.Runtime.Remoting.Messaging;
+namespace PlayerIOClient.Internal
+{
+    abstract class MessageFormat
+    {
+        public abstract void Deserialize(byte[] bytes, int start, int count, EntityMessageHandler messageHandler);
+
+    }
+}

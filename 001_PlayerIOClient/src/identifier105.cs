@@ -1,0 +1,729 @@
+using System.Collections.Generic;
+using System;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+
+#if UNITY_WIIU
+using UnityEngine;
+#endif
+
+namespace PlayerIOClient
+{
+	namespace Internal
+	{
+		public abstract partial class identifier105
+		{
+			public partial class identifier228 :  identifier996 {
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(this.identifier229 != null) tot += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(this.identifier229);
+					  if(this.identifier230 != null) tot += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(this.identifier230,sizeCacheId);
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+
+
+			}
+			public class identifier231 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				
+				private identifier105.identifier254 valueType;
+				public identifier105.identifier254 identifier232 { get { return valueType; } set { valueType = value; } }
+				private string stringValue;
+				public string identifier233 { get { return stringValue; } set { stringValue = value; } }
+				private int intValue;
+				public int identifier234 { get { return intValue; } set { intValue = value; } }
+				private uint uintValue;
+				public uint identifier235 { get { return uintValue; } set { uintValue = value; } }
+				private long longValue;
+				public long identifier236 { get { return longValue; } set { longValue = value; } }
+				private bool boolValue;
+				public bool identifier237 { get { return boolValue; } set { boolValue = value; } }
+				private float floatValue;
+				public float identifier238 { get { return floatValue; } set { floatValue = value; } }
+				private double doubleValue;
+				public double identifier239 { get { return doubleValue; } set { doubleValue = value; } }
+				private byte[] byteArrayValue;
+				public byte[] identifier240 { get { return byteArrayValue; } set { byteArrayValue = value; } }
+				private long dateTimeValue;
+				public long identifier241 { get { return dateTimeValue; } set { dateTimeValue = value; } }
+				private List<identifier105.identifier244> arrayProperties;
+				   public List<identifier105.identifier244> identifier242 {
+						get { return arrayProperties; }
+						set { arrayProperties = value; }
+					}
+				private List<identifier105.identifier228> objectProperties;
+				   public List<identifier105.identifier228> identifier243 {
+						get { return objectProperties; }
+						set { objectProperties = value; }
+					}
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if(identifier232 != 0) {
+						 writer.WriteTag(1, identifier1000.Varint);
+						 writer.WriteInt32((int)identifier232);
+					  }
+					  if (identifier233 != null) {
+						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteString(identifier233);
+					  }
+					  if(identifier234 != 0) {
+						 writer.WriteTag(3, identifier1000.Varint);
+						 writer.WriteInt32(identifier234);
+					  }
+					  if(identifier235 != 0) {
+						 writer.WriteTag(4, identifier1000.Varint);
+						 writer.WriteUInt32(identifier235);
+					  }
+					  if(identifier236 != 0) {
+						 writer.WriteTag(5, identifier1000.Varint);
+						 writer.WriteInt64(identifier236);
+					  }
+					  if(identifier237 != false) {
+						 writer.WriteTag(6, identifier1000.Varint);
+						 writer.WriteBool(identifier237);
+					  }
+					  if(identifier238 != 0) {
+						 writer.WriteTag(7, identifier1000.Fixed32);
+						 writer.WriteFloat(identifier238);
+					  }
+					  if(identifier239 != 0) {
+						 writer.WriteTag(8, identifier1000.Fixed64);
+						 writer.WriteDouble(identifier239);
+					  }
+					  if (identifier240 != null) {
+						 writer.WriteTag(9, identifier1000.LengthDelimited);
+						 writer.WriteBytes(identifier240);
+					  }
+					  if(identifier241 != 0) {
+						 writer.WriteTag(10, identifier1000.Varint);
+						 writer.WriteInt64(identifier241);
+					  }
+					  if(identifier242 != null && identifier242.Count > 0){
+						 foreach(identifier105.identifier244 prop in identifier242)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(11, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+					  if(identifier243 != null && identifier243.Count > 0){
+						 foreach(identifier105.identifier228 prop in identifier243)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(12, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.Varint) {
+								  identifier232 = (identifier254) reader.ReadInt32();
+							   } else { throw new identifier1015.identifier1016(1,"ValueType"); }
+							   break;
+							case 2:
+							   if (type == identifier1000.LengthDelimited) { 
+								  identifier233 = reader.ReadString();
+							   } else { throw new identifier1015.identifier1016(2,"String"); }
+							   break;
+							case 3:
+							   if (type == identifier1000.Varint) {
+								  identifier234 = reader.ReadInt32();
+							   } else { throw new identifier1015.identifier1016(3,"Int"); }
+							   break;
+							case 4:
+							   if (type == identifier1000.Varint) {
+								  identifier235 = reader.ReadUInt32();
+							   } else { throw new identifier1015.identifier1016(4,"UInt"); }
+							   break;
+							case 5:
+							   if (type == identifier1000.Varint) {
+								  identifier236 = reader.ReadInt64();
+							   } else { throw new identifier1015.identifier1016(5,"Long"); }
+							   break;
+							case 6:
+							   if (type == identifier1000.Varint) {
+								  identifier237 = reader.ReadBool();
+							   } else { throw new identifier1015.identifier1016(6,"Bool"); }
+							   break;
+							case 7:
+							   if (type == identifier1000.Fixed32) {
+								  identifier238 = reader.ReadFloat();
+							   } else { throw new identifier1015.identifier1016(7,"Float"); }
+							   break;
+							case 8:
+							   if (type == identifier1000.Fixed64) {
+								  identifier239 = reader.ReadDouble();
+							   } else { throw new identifier1015.identifier1016(8,"Double"); }
+							   break;
+							case 9:
+							   if (type == identifier1000.LengthDelimited) { 
+								  identifier240 = reader.ReadBytes();
+							   } else { throw new identifier1015.identifier1016(9,"ByteArray"); }
+							   break;
+							   
+							case 10:
+							   if (type == identifier1000.Varint) {
+								  identifier241 = reader.ReadInt64();
+							   } else { throw new identifier1015.identifier1016(10,"DateTime"); }
+							   break;
+							case 11:
+							   if (type == identifier1000.LengthDelimited){ 
+								  if(identifier242 == null) identifier242 = new List<identifier105.identifier244>();
+								  identifier242.Add(reader.ReadMessage<identifier105.identifier244>(new identifier105.identifier244() {}));
+							   } else { throw new identifier1015.identifier1016(11,"ArrayProperties"); }
+							   break;
+							case 12:
+							   if (type == identifier1000.LengthDelimited){ 
+								  if(identifier243 == null) identifier243 = new List<identifier105.identifier228>();
+								  identifier243.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
+							   } else { throw new identifier1015.identifier1016(12,"ObjectProperties"); }
+							   break;
+
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  
+					  if(this.identifier232 != 0) tot += identifier1021.GetTagSize(1) + identifier1021.GetInt32Size((int)this.identifier232);
+					  if(this.identifier233 != null) tot += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(this.identifier233);
+					  if(this.identifier234 != 0) tot += identifier1021.GetTagSize(3) + identifier1021.GetInt32Size(this.identifier234);
+					  if(this.identifier235 != 0) tot += identifier1021.GetTagSize(4) + identifier1021.GetUInt32Size(this.identifier235);
+					  if(this.identifier236 != 0) tot += identifier1021.GetTagSize(5) + identifier1021.GetInt64Size(this.identifier236);
+					  if(this.identifier237 != false) tot += identifier1021.GetTagSize(6) + identifier1021.GetBoolSize(this.identifier237);
+					  if(this.identifier238 != 0) tot += identifier1021.GetTagSize(7) + identifier1021.GetFloatSize(this.identifier238);
+					  if(this.identifier239 != 0) tot += identifier1021.GetTagSize(8) + identifier1021.GetDoubleSize(this.identifier239);
+					  if(this.identifier240 != null) tot += identifier1021.GetTagSize(9) + identifier1021.GetBytesSize(this.identifier240);
+					  if(this.identifier241 != 0) tot += identifier1021.GetTagSize(10) + identifier1021.GetInt64Size(this.identifier241);
+					  if(this.identifier242 != null && this.identifier242.Count > 0){
+						 foreach(identifier105.identifier244 prop in this.identifier242)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(11) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  if(this.identifier243 != null && this.identifier243.Count > 0){
+						 foreach(identifier105.identifier228 prop in this.identifier243)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(12) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+
+			public class identifier244 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				
+				private int index;
+				public int identifier245 { get { return index; } set { index = value; } }
+				private identifier105.identifier231 propertyValue;
+				public identifier105.identifier231 identifier246 { get { return propertyValue; } set { propertyValue = value; } }
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if(identifier245 != 0) {
+						 writer.WriteTag(1, identifier1000.Varint);
+						 writer.WriteInt32(identifier245);
+					  }
+					  if(this.identifier246 != null) {
+						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteMessage(this.identifier246,sizeCacheId);
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.Varint) {
+								  identifier245 = reader.ReadInt32();
+							   } else { throw new identifier1015.identifier1016(1,"Index"); }
+							   break;
+							case 2:
+							   if (type == identifier1000.LengthDelimited) { 
+								  this.identifier246 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231() {});
+							   } else { throw new identifier1015.identifier1016(2,"Value"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier245 != 0) tot += identifier1021.GetTagSize(1) + identifier1021.GetInt32Size(identifier245);
+					  if(this.identifier246 != null) tot += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(identifier246,sizeCacheId);
+					  
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+
+			public class identifier247 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				private List<identifier105.identifier249> objects;
+				   public List<identifier105.identifier249> identifier248 {
+						get { return objects; }
+						set { objects = value; }
+					}
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if(identifier248 != null && identifier248.Count > 0){
+						 foreach(identifier105.identifier249 prop in identifier248)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.LengthDelimited) { 
+								  if(identifier248 == null) identifier248 = new List<identifier105.identifier249>();
+								  identifier248.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
+							   } else { throw new identifier1015.identifier1016(1,"Objects"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier248 != null && identifier248.Count > 0){
+						 foreach(identifier105.identifier249 prop in identifier248)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+
+			public class identifier249 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				
+				private string key;
+				public string identifier250 { get { return key; } set { key = value; } }
+				private string version;
+				public string identifier251 { get { return version; } set { version = value; } }
+				private List<identifier105.identifier228> properties;
+				   public List<identifier105.identifier228> identifier252 {
+						get { return properties; }
+						set { properties = value; }
+					}
+				private uint creator;
+				public uint identifier253 { get { return creator; } set { creator = value; } }
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if (identifier250 != null) {
+						 writer.WriteTag(1, identifier1000.LengthDelimited);
+						 writer.WriteString(identifier250);
+					  }
+					  if (identifier251 != null) {
+						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteString(identifier251);
+					  }
+					  if(identifier252 != null && identifier252.Count > 0){
+						 foreach(identifier105.identifier228 prop in identifier252)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(3, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+					  if(identifier253 != 0) {
+						 writer.WriteTag(4, identifier1000.Varint);
+						 writer.WriteUInt32(identifier253);
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.LengthDelimited) { 
+								  identifier250 = reader.ReadString();
+							   } else { throw new identifier1015.identifier1016(1,"Key"); }
+							   break;
+							case 2:
+							   if (type == identifier1000.LengthDelimited) { 
+								  identifier251 = reader.ReadString();
+							   } else { throw new identifier1015.identifier1016(2,"Version"); }
+							   break;
+							case 3:
+							   if (type == identifier1000.LengthDelimited){ 
+								  if(identifier252 == null) identifier252 = new List<identifier105.identifier228>();
+								  identifier252.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
+							   } else { throw new identifier1015.identifier1016(3,"Properties"); }
+							   break;    
+							case 4:
+							   if (type == identifier1000.Varint) {
+								  identifier253 = reader.ReadUInt32();
+							   } else { throw new identifier1015.identifier1016(4,"Creator"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier250 != null) tot += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier250);
+					  if(identifier251 != null) tot += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier251);
+					  if(identifier252 != null && identifier252.Count > 0){
+						 foreach(identifier105.identifier228 prop in identifier252)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  if(identifier253 != 0) tot += identifier1021.GetTagSize(4) + identifier1021.GetUInt32Size(identifier253);
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+			//Common methods and fields for all callers
+			
+			public abstract class identifier255<T>
+			{
+				public identifier105 Channel;
+				
+				bool inUse;
+				
+				Callback<T> onSuccess;
+				
+				public List<identifier105.identifier224> Objects;
+				public bool LoadExisting;
+
+				
+				public T Call()
+				{
+					identifier105.identifier247 output = (identifier105.identifier247)Channel.Call<identifier105.identifier221, identifier105.identifier247, PlayerIOError>(82, new identifier221 {
+						identifier222 = Objects,
+						 identifier223 = LoadExisting}
+					);
+					return Convert(output);
+				}
+				
+				public void CallAsync(Callback<T> onSuccess, Callback<PlayerIOError> onError)
+				{
+					if (inUse) throw new Exception("Caller already in use");
+					inUse = true;
+					
+					this.onSuccess = onSuccess;
+					
+					Channel.Call<identifier105.identifier221, identifier105.identifier247, PlayerIOError>(82
+						, new identifier221 {
+							identifier222 = Objects,
+							 identifier223 = LoadExisting}
+						, new Callback<identifier105.identifier247>(success),
+						onError);
+				}
+				
+				void success(identifier105.identifier247 output)
+				{
+					T newOut = Convert(output);
+					if (onSuccess != null)
+						onSuccess(newOut);
+				}
+
+				public abstract T Convert(identifier105.identifier247 output);
+			}
+			
+			public class identifier256 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				private List<identifier105.identifier258> objectIds;
+				   public List<identifier105.identifier258> identifier257 {
+						get { return objectIds; }
+						set { objectIds = value; }
+					}
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if(identifier257 != null && identifier257.Count > 0){
+						 foreach(identifier105.identifier258 prop in identifier257)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.LengthDelimited) { 
+								  if(identifier257 == null) identifier257 = new List<identifier105.identifier258>();
+								  identifier257.Add(reader.ReadMessage<identifier105.identifier258>(new identifier105.identifier258() {}));
+							   } else { throw new identifier1015.identifier1016(1,"ObjectIds"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier257 != null && identifier257.Count > 0){
+						 foreach(identifier105.identifier258 prop in identifier257)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+
+			public class identifier258 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				
+				private string table;
+				public string identifier259 { get { return table; } set { table = value; } }
+				private List<string> keys;
+				   public List<string> identifier260 {
+						get { return keys; }
+						set { keys = value; }
+					}
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if (identifier259 != null) {
+						 writer.WriteTag(1, identifier1000.LengthDelimited);
+						 writer.WriteString(identifier259);
+					  }
+					  if(identifier260 != null && identifier260.Count > 0){
+						 foreach(string prop in identifier260)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteString(prop);
+						 }
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.LengthDelimited) { 
+								  identifier259 = reader.ReadString();
+							   } else { throw new identifier1015.identifier1016(1,"Table"); }
+							   break;
+							case 2:
+							   if (type == identifier1000.LengthDelimited){ 
+								  if(identifier260 == null) identifier260 = new List<string>();
+								  identifier260.Add(reader.ReadString());
+							   } else { throw new identifier1015.identifier1016(2,"Keys"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier259 != null) tot += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier259);
+					  if(identifier260 != null && identifier260.Count > 0){
+						 foreach(string prop in identifier260)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(prop);
+						 }
+					  }
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+
+			public class identifier261 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				private List<identifier105.identifier249> objects;
+				   public List<identifier105.identifier249> identifier262 {
+						get { return objects; }
+						set { objects = value; }
+					}
+				
+				  
+
+				   public void Serialize(identifier1022 writer, object sizeCacheId) {
+					  if(identifier262 != null && identifier262.Count > 0){
+						 foreach(identifier105.identifier249 prop in identifier262)
+						 {
+							if (prop == null)
+							   continue;
+							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteMessage(prop,sizeCacheId);
+						 }
+					  }
+				   }
+				   public void Deserialize(identifier1020 reader) {
+					  int num;identifier1000 type;
+					  while(reader.ReadHeader(out num,out type)) {
+						 switch(num) {
+							case 1:
+							   if (type == identifier1000.LengthDelimited) { 
+								  if(identifier262 == null) identifier262 = new List<identifier105.identifier249>();
+								  identifier262.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
+							   } else { throw new identifier1015.identifier1016(1,"Objects"); }
+							   break;
+							default:
+							   reader.Skip(num,type);
+							   break;
+						 }
+					  }
+				   }
+				   public int CalculateSize(object sizeCacheId) {
+					  if (cachedSizeId == sizeCacheId) return cachedSize;
+					  int tot = 0;
+					  
+					  if(identifier262 != null && identifier262.Count > 0){
+						 foreach(identifier105.identifier249 prop in identifier262)
+						 {
+							if(prop == null) continue;
+							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
+						 }
+					  }
+					  cachedSizeId = sizeCacheId;
+					  cachedSize = tot;
+					   return tot;
+				   }
+				
+
+			}
+			//Common methods and fields for all callers
+			
+			public abstract class identifier263<T>
+			{
+				public identifier105 Channel;
+				
+				bool inUse;
+				
+				Callback<T> onSuccess;
+				
+				public List<identifier105.identifier258> ObjectIds;
+
+				
+				public T Call()
+				{
+					identifier105.identifier261 output = (identifier105.identifier261)Channel.Call<identifier105.identifier256, identifier105.identifier261, PlayerIOError>(85, new identifier256 {
+						identifier257 = ObjectIds}
+					);
+					return Convert(output);
+				}
+				
+				public void CallAsync(Callback<T> onSuccess, Callback<PlayerIOError> onError)
+				{
+					if (inUse) throw new Exception("Caller already in use");
+					inUse = true;
+					
+					this.onSuccess = onSuccess;
+					
+					Channel.Call<identifier105.identifier256, identifier105.identifier261, PlayerIOError>(85
+						, new identifier256 {
+							identifier257 = ObjectIds}
+						, new Callback<identifier105.identifier261>(success),
+						onError);
+				}
+				
+				void success(identifier105.identifier261 output)
+				{
+					T newOut = Convert(output);
+					if (onSuccess != null)
+						onSuccess(newOut);
+				}
+
+				public abstract T Convert(identifier105.identifier261 output);
+			}
+			
+			public partial class identifier264 :  identifier996 {
+				private Object cachedSizeId = null;
+				private int cachedSize = 0;
+				private identifier105.identifier276 hi;
+				private List<identifier105.identifier268> hj;
+				private bool hk;
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no data; used only as a marker type.
+/// </summary>
+sealed class EmptyMarker
+    {
+    }

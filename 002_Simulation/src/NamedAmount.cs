@@ -1,0 +1,8 @@
+/// <summary>
+/// A label paired with an amount.
+/// </summary>
+sealed class NamedAmount
+{
+    public string label;
+    public float amount;
+}

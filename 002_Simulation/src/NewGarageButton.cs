@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public sealed class NewGarageButton : MonoBehaviour 
+{
+	/// <summary>
+	/// One label per place the new-garage price is shown.
+	/// </summary>
+	public UILabel[] newGaragePriceLabel;	
+
+}
