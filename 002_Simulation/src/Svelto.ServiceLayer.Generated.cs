@@ -69,7 +69,7 @@ internal interface IEnumeratorOf<T0> : IEnumeratorPlain, IDisposableResource {
 /// ZoomSurroundToggler implements this and does all its setup here, relying on its injected
 /// EventBus already being set.
 /// </summary>
-internal interface InjectableBehaviour {
+internal interface InjectableBehaviour : Svelto.IoC.IInitialize {
     void OnDependenciesInjected();
 }
 
