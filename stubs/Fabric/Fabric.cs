@@ -29,6 +29,12 @@ namespace Fabric
 
         public bool IsEventActive(string eventName, GameObject source) => active.Contains(eventName);
     }
+
+    /// <summary>A mixer group; its volume is kept, nothing is heard.</summary>
+    public class GroupComponent : MonoBehaviour
+    {
+        public float Volume = 1f;
+    }
 }
 
 namespace Fabric.Authoring
