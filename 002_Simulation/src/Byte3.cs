@@ -35,6 +35,7 @@ public struct Byte3
     public Vector3 ToVector3() => new Vector3(x, y, z);
 
     public static Byte3 operator +(Byte3 a, Byte3 b) => new Byte3((byte)(a.x + b.x), (byte)(a.y + b.y), (byte)(a.z + b.z));
+    public static Byte3 operator +(Byte3 a, Int3 b) => new Byte3((byte)(a.x + b.x), (byte)(a.y + b.y), (byte)(a.z + b.z));
     public static Byte3 operator -(Byte3 a, Byte3 b) => new Byte3((byte)(a.x - b.x), (byte)(a.y - b.y), (byte)(a.z - b.z));
     public static bool operator ==(Byte3 a, Byte3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
     public static bool operator !=(Byte3 a, Byte3 b) => !(a == b);
