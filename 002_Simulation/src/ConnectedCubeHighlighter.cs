@@ -90,7 +90,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 
 	private void OnCubeRemoved(Byte3 position, PlacedMachine placed)
 	{
-		if (highlightedCubes.Count > 0 && CubeTypeCatalog.GetCubeBoolAttributeA(placed.GetTile().dmu().cubeType))
+		if (highlightedCubes.Count > 0 && CubeTypeCatalog.GetCubeBoolAttributeA(placed.GetTile().GetData().cubeType))
 		{
 			RecalculateHighlights();
 		}
@@ -130,7 +130,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 		while (pending.Count > 0 && cpuLimit - usedCpu > 0u)
 		{
 			Cube current = pending.Dequeue();
-			CubeTypeID cubeType = current.dmu().cubeType;
+			CubeTypeID cubeType = current.GetData().cubeType;
 			uint cubeCpu = CubeTypeCatalog.GetCubeUIntAttribute(cubeType);
 			// A cube that would exceed the limit is left unpowered and its neighbours are not
 			// explored through it, though later cheaper cubes may still fit.
@@ -138,7 +138,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 			{
 				powered.Add(current);
 				usedCpu += cubeCpu;
-				ConnectionNode node = current.dmw();
+				ConnectionNode node = current.GetAnchor();
 				List<ConnectionPoint> points = node.GetConnectionPoints();
 				for (index = 0; index < points.Count; index++)
 				{
@@ -203,7 +203,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 		Cube neighbour = placed.GetTile();
 		// A link counts only if the neighbour has a matching point facing back, so connections
 		// must agree on both sides.
-		if (CubeFaceExtensions.HasConnectionPoint(neighbour.dmu(), AnchorPoint.bqy(neighbour.dmm), -direction, localOffset))
+		if (CubeFaceExtensions.HasConnectionPoint(neighbour.GetData(), AnchorPoint.bqy(neighbour.dmm), -direction, localOffset))
 		{
 			return neighbour;
 		}

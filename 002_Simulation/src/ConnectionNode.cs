@@ -31,9 +31,9 @@ internal sealed class ConnectionNode
 
     public ConnectionNode()
     {
-        parents = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.lte());
-        children = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.lte());
-        connections = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.lte());
+        parents = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.GetFaceCount());
+        children = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.GetFaceCount());
+        connections = new Svelto.DataStructures.FasterList<ConnectionNode>(ChunkSizeUtil.GetFaceCount());
         connectionPointsByNode = new System.Collections.Generic.Dictionary<ConnectionNode, ConnectionPoint>();
     }
 
@@ -45,7 +45,7 @@ internal sealed class ConnectionNode
     public void SetBlock(Cube cube)
     {
         block = cube;
-        connectionPoints = block.dmu().connectionPoints;
+        connectionPoints = block.GetData().connectionPoints;
     }
 
     public ConnectionNode GetParent()

@@ -192,7 +192,7 @@ internal sealed class ContactResolver
         for (int i = 0; i < cubes.Count; i++)
         {
             Cube cube = cubes[i];
-            FasterList<ConnectionNode> connections = cube.dmw().GetConnections();
+            FasterList<ConnectionNode> connections = cube.GetAnchor().GetConnections();
             int num = -1;
             int num2 = 2147483647;
             for (int j = 0; j < connections.Count; j++)
@@ -200,8 +200,8 @@ internal sealed class ContactResolver
                 ConnectionNode node = connections[j];
                 if (!node.isVisited)
                 {
-                    cube.dmw().AddChild(node);
-                    node.AddChild(cube.dmw());
+                    cube.GetAnchor().AddChild(node);
+                    node.AddChild(cube.GetAnchor());
                     if (node.GetDepth() < num2)
                     {
                         num2 = connections[j].GetDepth();
@@ -212,8 +212,8 @@ internal sealed class ContactResolver
             if (num != -1)
             {
                 eventHub.__ncacdb709d6d53cfff0a18616(cube);
-                cube.dmw().SetParent(connections[num]);
-                cube.dmw().isVisited = false;
+                cube.GetAnchor().SetParent(connections[num]);
+                cube.GetAnchor().isVisited = false;
                 GameObject gameObject = eventHub.__n2283779fe611e7c0292da3bc(cube.dmj);
                 if (gameObject != null)
                 {

@@ -83,7 +83,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
     {
         CubeEvents.__nf6415d1d916aa695c1df27ea(new Action<Cube>(addedNode =>
         {
-            if (addedNode.dmu().cubeType == CubeTypeID.DrivingSeatCubeID)
+            if (addedNode.GetData().cubeType == CubeTypeID.DrivingSeatCubeID)
                 m_FirstSeatCubeNode = addedNode;
 
             OnCubeAdded(addedNode);
@@ -98,7 +98,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
         CubeEvents.__nb1f88fb5c20553600787bf21(new Action<Cube>(removedNode =>
         {
-            if (removedNode.dmu().cubeType == CubeTypeID.DrivingSeatCubeID)
+            if (removedNode.GetData().cubeType == CubeTypeID.DrivingSeatCubeID)
                 m_FirstSeatCubeNode = null;
 
             OnCubeRemoved(removedNode);
@@ -156,7 +156,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
             RemovedPlayerConstructingCubeNodes = connectedGroupFinder.nuq(removedNode);
 
             for (int i = 0; i < RemovedPlayerConstructingCubeNodes.Count; i++)
-                RemovedPlayerConstructingCubeNodes[i].dmw().DisconnectAll();
+                RemovedPlayerConstructingCubeNodes[i].GetAnchor().DisconnectAll();
 
             // The seat is always linked; its isVisited is reset so the next graph walk can visit
             // it again.
@@ -164,7 +164,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
             {
                 RemovedPlayerConstructingCubeNodes.UnorderredRemove(m_FirstSeatCubeNode);
                 m_FirstSeatCubeNode.dmq = true;
-                m_FirstSeatCubeNode.dmw().isVisited = false;
+                m_FirstSeatCubeNode.GetAnchor().isVisited = false;
             }
 
             PlayerConstructingCubeNodes.AddRange(RemovedPlayerConstructingCubeNodes);
@@ -172,7 +172,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
         // Runs on every removal so the removed block never stays in the unlinked set.
         PlayerConstructingCubeNodes.UnorderredRemove(removedNode);
-        removedNode.dmw().DisconnectAll();
+        removedNode.GetAnchor().DisconnectAll();
     }
 
     private void OnCubeAdded(Cube addedNode)
@@ -181,9 +181,9 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
         RemovedPlayerConstructingCubeNodes.Clear();
         NewCubeConstructingCubeNodes.Clear();
 
-        if (addedNode.dmu().cubeType == CubeTypeID.DrivingSeatCubeID)
+        if (addedNode.GetData().cubeType == CubeTypeID.DrivingSeatCubeID)
         {
-            m_PlayerConstructingCubeNodeQueue.Enqueue(addedNode.dmw());
+            m_PlayerConstructingCubeNodeQueue.Enqueue(addedNode.GetAnchor());
             addedNode.dmq = true;
             SolveConstructingQueue(m_PlayerConstructingCubeNodeQueue);
         }
@@ -200,7 +200,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
     private void SetConnectingSocketCube(Cube addedNode)
     {
         List<ConnectionNode> neighbourConnectedCubeNodes = new List<ConnectionNode>();
-        ConnectionNode cubeConnectionNode = addedNode.dmw();
+        ConnectionNode cubeConnectionNode = addedNode.GetAnchor();
         List<ConnectionPoint> cubeConnectionPoints = cubeConnectionNode.GetConnectionPoints();
 
         for (int i = 0; i < cubeConnectionPoints.Count; i++)
@@ -211,7 +211,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
             if (cubeNode != null)
             {
-                ConnectionNode neighbourConnectionNode = cubeNode.dmw();
+                ConnectionNode neighbourConnectionNode = cubeNode.GetAnchor();
 
                 if (neighbourConnectionNode.GetBlock().dmq)
                 {
@@ -270,7 +270,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
                 if (cubeNode != null)
                 {
-                    ConnectionNode neighbourConnectionNode = cubeNode.dmw();
+                    ConnectionNode neighbourConnectionNode = cubeNode.GetAnchor();
 
                     if (neighbourConnectionNode.GetBlock().dmq)
                     {
@@ -333,7 +333,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
                 // The direction is negated because the neighbour's point faces back toward this
                 // block.
-                if (CubeFaceExtensions.TryGetConnectionPoint(neighbourCube.dmu(), AnchorPoint.bqy(neighbourCube.dmm), -direction, deltaOffset, out oppositeConnectionPoint))
+                if (CubeFaceExtensions.TryGetConnectionPoint(neighbourCube.GetData(), AnchorPoint.bqy(neighbourCube.dmm), -direction, deltaOffset, out oppositeConnectionPoint))
                 {
                     return neighbourCube;
                 }

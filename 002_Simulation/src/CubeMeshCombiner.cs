@@ -135,7 +135,7 @@ internal sealed class CubeMeshCombiner
                             tintEntries[tintEntry.FilterInstanceId] = tintEntry;
                         // PixelOffset is entryNumber times ltf(), so dividing by ltf() gives one
                         // tint pixel per entry. With ltf() = 7, offset 21 maps to tint pixel 3.
-                        pixelIndex = tintEntry.PixelOffset / ChunkSizeUtil.ltf();
+                        pixelIndex = tintEntry.PixelOffset / ChunkSizeUtil.GetPixelsPerCube();
                         tintPixels[pixelIndex] = tint;
                     }
                 }
@@ -163,7 +163,7 @@ internal sealed class CubeMeshCombiner
                 cubeKey = cube.dmj.GetHashCode();
                 if (entriesByKey.TryGetValue(cubeKey, out cubeEntries))
                 {
-                    children = cube.dmw().GetChildren();
+                    children = cube.GetAnchor().GetChildren();
                     for (childIndex = children.Count - 1; childIndex >= 0; childIndex--)
                     {
                         neighbour = children[childIndex];
@@ -180,7 +180,7 @@ internal sealed class CubeMeshCombiner
                                 // Face slots follow PixelOffset. Each entry owns ltf() consecutive
                                 // shadow pixels, one per face index.
                                 face = (int)GridConversion.DirectionToFace((Int3)neighbour.GetBlock().dmj - (Int3)cube.dmj);
-                                if (CubeFaceExtensions.IsFacingDirection(neighbour.GetBlock().dmu(), AnchorPoint.bqy(neighbour.GetBlock().dmm), ((Int3)cube.dmj - (Int3)neighbour.GetBlock().dmj).ToVector3()))
+                                if (CubeFaceExtensions.IsFacingDirection(neighbour.GetBlock().GetData(), AnchorPoint.bqy(neighbour.GetBlock().dmm), ((Int3)cube.dmj - (Int3)neighbour.GetBlock().dmj).ToVector3()))
                                     shadowPixels[shadowEntry.PixelOffset + face].a = 255;
                             }
                         }
@@ -208,7 +208,7 @@ internal sealed class CubeMeshCombiner
             // Cosmetic cubes, functional parts and cubes marked with SkipCubeCombining are left
             // unbatched so they keep their own renderers and behaviours.
             UnityEngine.MonoBehaviour[] behaviours = cubeTransform.GetComponentsInChildren<UnityEngine.MonoBehaviour>();
-            if (cube.dmu().category == CubeCategory.Cosmetic)
+            if (cube.GetData().category == CubeCategory.Cosmetic)
                 return true;
             for (int index = 0; index < behaviours.Length; index++)
             {
@@ -378,7 +378,7 @@ internal sealed class CubeMeshCombiner
                 }
                 // Each entry takes ltf() texels in rows 224 wide. Adding height & 3 nudges the
                 // height upwards: 5 becomes 6 and 6 becomes 8.
-                height = UnityEngine.Mathf.CeilToInt(count * ChunkSizeUtil.ltf() / 224F);
+                height = UnityEngine.Mathf.CeilToInt(count * ChunkSizeUtil.GetPixelsPerCube() / 224F);
                 height += (height & 3);
                 texture = CreateDataTexture(224, height, out pixels, true);
                 texture.SetPixels32(pixels);
@@ -662,12 +662,12 @@ internal sealed class CubeMeshCombiner
                                     // This is the texel at PixelOffset + face, wrapped into rows
                                     // 224 wide. For example, with ltf() = 7, entry 40 face 2 is
                                     // index 282, which gives x=58, y=1.
-                                    pixelX = (entryNumber * ChunkSizeUtil.ltf() + face) % 224;
-                                    pixelY = UnityEngine.Mathf.FloorToInt((entryNumber * ChunkSizeUtil.ltf() + face) / 224F);
+                                    pixelX = (entryNumber * ChunkSizeUtil.GetPixelsPerCube() + face) % 224;
+                                    pixelY = UnityEngine.Mathf.FloorToInt((entryNumber * ChunkSizeUtil.GetPixelsPerCube() + face) / 224F);
                                     dataUvs[vertexIndex] = new UnityEngine.Vector2((pixelX + 0.5F) / 224, (pixelY + 0.5F) / shadowHeight);
                                 }
                                 sourceTriangles = sourceMesh.GetTriangles(entry.SubMeshIndex);
-                                entry.PixelOffset = entryNumber * ChunkSizeUtil.ltf();
+                                entry.PixelOffset = entryNumber * ChunkSizeUtil.GetPixelsPerCube();
                                 // From here on SubMeshIndex refers to the combined mesh, not the
                                 // source mesh.
                                 entry.SubMeshIndex = subMesh;

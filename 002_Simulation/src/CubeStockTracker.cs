@@ -61,7 +61,7 @@ internal sealed class CubeStockTracker : CubeDepotStorage, InjectableBehaviour
     {
         foreach (Cube cube in cubes)
         {
-            ReturnCube(cube.dmu().cubeType);
+            ReturnCube(cube.GetData().cubeType);
         }
 
         Load(onReloaded);

@@ -74,7 +74,7 @@ internal sealed class CubeWeightTracker : InjectableBehaviour, IWaitForFramework
         float num = 0f;
         for (int i = 0; i < a.Count; i++) {
             Cube cube = a[i];
-            num += this.CubeData.GetCubeFloatAttributeC(cube.dmu().cubeType);
+            num += this.CubeData.GetCubeFloatAttributeC(cube.GetData().cubeType);
         }
         // A negative sum cast to uint does not give a meaningful weight, so the attribute values
         // are expected to be non-negative.

@@ -60,7 +60,7 @@ internal sealed class DrivingSeatTracker : Svelto.Context.IWaitForFrameworkDestr
 
     void OnCubeNodeAdded(Byte3 position, PlacedMachine cubeNode)
     {
-        CubeTypeID cubeTypeId = cubeNode.GetTile().dmu().cubeType;
+        CubeTypeID cubeTypeId = cubeNode.GetTile().GetData().cubeType;
 
         if (cubeTypeId == CubeTypeID.DrivingSeatCubeID)
         {
@@ -70,7 +70,7 @@ internal sealed class DrivingSeatTracker : Svelto.Context.IWaitForFrameworkDestr
 
     void OnCubeNodeRemoved(Byte3 position, PlacedMachine cubeNode)
     {
-        CubeTypeID cubeTypeId = cubeNode.GetTile().dmu().cubeType;
+        CubeTypeID cubeTypeId = cubeNode.GetTile().GetData().cubeType;
 
         if (cubeTypeId == CubeTypeID.DrivingSeatCubeID 
             && drivingSeatNodes.Contains(cubeNode.GetTile()))

@@ -355,7 +355,7 @@ internal sealed class HintSubscriptionController : InjectableBehaviour, Characte
         /// </summary>
         public void OnDriverSeatPlaced(Cube meta)
         {
-            if (meta.dmu().cubeType.ID == CubeTypeID.DrivingSeatCubeID)
+            if (meta.GetData().cubeType.ID == CubeTypeID.DrivingSeatCubeID)
             {
                 Hints.eny(HintType.DriverSeatIsPlaced);
                 if (Hints.eoa(HintType.DriverSeatIsPlaced))
@@ -371,7 +371,7 @@ internal sealed class HintSubscriptionController : InjectableBehaviour, Characte
 
         public void OnDriverSeatDeleted(Cube meta)
         {
-            if (meta.dmu().cubeType.ID == CubeTypeID.DrivingSeatCubeID)
+            if (meta.GetData().cubeType.ID == CubeTypeID.DrivingSeatCubeID)
             {
                 Hints.eny(HintType.DriverSeatIsDeleted);
                 if (Hints.eoa(HintType.DriverSeatIsDeleted))

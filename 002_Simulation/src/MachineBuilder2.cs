@@ -185,7 +185,7 @@ internal sealed class MachineBuilder2 : InjectableBehaviour {
         for (int c = 0; c < a.cubes.Count; ++c) {
             var b = a.cubes[c];
             // Chassis cubes get no darkener. All other parts start at full health (1).
-            if (b.dmu().category != CubeCategory.Chassis) {
+            if (b.GetData().category != CubeCategory.Chassis) {
                 var e = a.machineData.GetObject(b.dmj);
                 var g = e.AddComponent<MachinePartDarkener>();
                 g.Initialize();
@@ -274,7 +274,7 @@ internal sealed class MachineBuilder2 : InjectableBehaviour {
 
             b.Add(cubeTransform);
 
-            if (cube.dmu().cubeType == CubeTypeID.DrivingSeatCubeID) {
+            if (cube.GetData().cubeType == CubeTypeID.DrivingSeatCubeID) {
                 e = cubeTransform;
                 g = cube;
             }
@@ -286,7 +286,7 @@ internal sealed class MachineBuilder2 : InjectableBehaviour {
         // callback run.
         for (int c = b.cubes.Count - 1; c >= 0; --c) {
             var d = b.cubes[c];
-            if (d.dmu().weaponCategory != V3Weapon.WeaponCategory.None) {
+            if (d.GetData().weaponCategory != V3Weapon.WeaponCategory.None) {
                 var e = b.machineData.GetObject(d.dmj).transform;
                 var g = e.GetComponent<BaseWeapon>();
                 if (g != null) {

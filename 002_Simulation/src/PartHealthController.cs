@@ -65,7 +65,7 @@ internal sealed class PartHealthController : InjectableBehaviour, IWaitForFramew
 		{
 			cube = cubes[index];
 			// Chassis parts are skipped, so their darkening never changes here.
-			if (cube.dmu().category != CubeCategory.Chassis)
+			if (cube.GetData().category != CubeCategory.Chassis)
 			{
 				cubeObject = machine.__n2283779fe611e7c0292da3bc(cube.dmj);
 				// Health is a fraction of current over maximum, e.g. 30 of 100 gives 0.3.

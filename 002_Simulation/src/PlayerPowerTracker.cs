@@ -251,7 +251,7 @@ internal sealed class PlayerPowerTracker : InjectableBehaviour, CpuMinimumServic
 	{
 		if (placedCube != null)
 		{
-			CubeTypeID cubeType = placedCube.GetTile().dmu().cubeType;
+			CubeTypeID cubeType = placedCube.GetTile().GetData().cubeType;
 			totalCubeValue += CubeValueService.GetCubeUIntAttribute(cubeType);
 			onCubeValueChanged(totalCubeValue);
 			float multiplier = CubeValueService.GetCubeFloatAttributeB(cubeType);
@@ -271,7 +271,7 @@ internal sealed class PlayerPowerTracker : InjectableBehaviour, CpuMinimumServic
 	{
 		if (placedCube != null)
 		{
-			CubeTypeID cubeType = placedCube.GetTile().dmu().cubeType;
+			CubeTypeID cubeType = placedCube.GetTile().GetData().cubeType;
 			// Unsigned: removing more value than was added wraps around.
 			totalCubeValue -= CubeValueService.GetCubeUIntAttribute(cubeType);
 			onCubeValueChanged(totalCubeValue);

@@ -316,7 +316,7 @@ internal sealed class SellRobotController : InjectableBehaviour, IWaitForFramewo
                 continue;
             }
             uint cost;
-            uint earnings = CubePrices.GetSoftPrice(robot.GetTile().dmu().cubeType, out cost);
+            uint earnings = CubePrices.GetSoftPrice(robot.GetTile().GetData().cubeType, out cost);
             // A cost of uint.MaxValue marks a cube type with no price. It is skipped rather than
             // adding its earnings.
             if (cost == uint.MaxValue)
