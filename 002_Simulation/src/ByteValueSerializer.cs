@@ -22,7 +22,7 @@ internal sealed class ByteValueSerializer : SerializableData {
         }
     }
 
-    public override void __n2b58d014f4e4b71f08baab11(byte[] a) {
+    public override void Deserialize(byte[] a) {
         using (var stream = new System.IO.MemoryStream(a)) {
             using (var reader = new System.IO.BinaryReader(stream)) {
                 // Reading gives back 0–255. Negative values do not round-trip.

@@ -52,7 +52,7 @@ internal sealed class IntListSerializer : SerializableData
 		}
 	}
 
-	public override void __n2b58d014f4e4b71f08baab11(byte[] data)
+	public override void Deserialize(byte[] data)
 	{
 		SetValues(new List<int>());
 		MemoryStream stream = new MemoryStream(data);

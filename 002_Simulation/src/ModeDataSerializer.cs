@@ -29,7 +29,7 @@ internal sealed class ModeDataSerializer : SerializableData {
         }
     }
 
-    public override void __n2b58d014f4e4b71f08baab11(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream stream = new MemoryStream(data))
         {

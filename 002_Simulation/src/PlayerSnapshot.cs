@@ -77,7 +77,7 @@ internal sealed class PlayerSnapshot : SerializableData
     /// <summary>
     /// Reads the layout Serialize writes. A truncated buffer throws EndOfStreamException.
     /// </summary>
-    public override void __n2b58d014f4e4b71f08baab11(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream memoryStream = new MemoryStream(data))
         {

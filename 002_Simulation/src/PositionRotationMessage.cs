@@ -53,7 +53,7 @@ internal sealed class PositionRotationMessage : SerializableData
         return buffer;
     }
 
-    public override void __n2b58d014f4e4b71f08baab11(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         MemoryStream memoryStream = new MemoryStream(data);
         using (memoryStream)
