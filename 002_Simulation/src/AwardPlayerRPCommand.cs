@@ -15,7 +15,7 @@ internal sealed class AwardPlayerRPCommand : CommandBase, ICommand
     [Inject]
     internal IRobotTier RobotTier { private get; set; }
 
-    public ICommand SetRequest<T>(T input)
+    public ICommand SetArgument<T>(T input)
     {
         _input = input as IBaseRPSource;
 

@@ -7,7 +7,7 @@ internal sealed class BurstFireCommand : CommandBase, ICommand
     [Inject]
     public IItemService Shooter { private get; set; }
 
-    public ICommand SetRequest<T>(T input)
+    public ICommand SetArgument<T>(T input)
     {
         _state = input as CompressedTransformState;
 

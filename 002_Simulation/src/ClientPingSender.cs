@@ -10,7 +10,7 @@ sealed class ClientPingSender : CommandBase, ICommand
     [Inject]
     public EventDispatcher Pinger { private get; set; }
 
-    public ICommand SetContext<T>(T context)
+    public ICommand SetArgument<T>(T context)
     {
         // A context that is not a PingPacket leaves _ping null and Execute would then throw.
         _ping = context as PingPacket;

@@ -5,7 +5,7 @@ internal sealed class CommandExecutor : CommandBase, ICommand
     BytePair _cec;
     [Inject] internal IMatchListener MessageSender { private get; set; }
 
-    public ICommand SetCommand<T>(T data)
+    public ICommand SetArgument<T>(T data)
     {
         // A payload of another type leaves the field null and Execute would throw.
         _cec = data as BytePair;

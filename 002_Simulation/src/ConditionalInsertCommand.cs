@@ -27,7 +27,7 @@ internal sealed class ConditionalInsertCommand : CommandBase, ICommand
 	[Svelto.IoC.Inject]
 	public MachineUpdaterRegistry Inserter{get; set;}
 
-	public ICommand SetContext<T>( T msg )
+	public ICommand SetArgument<T>( T msg )
 	{
 		_data = msg as ByteValueSerializer;
 

@@ -7,7 +7,7 @@ internal sealed class DeactivateCommand : CommandBase, ICommand
     [Inject]
     public IItemService Service { private get; set; }
 
-    public ICommand SetRequest<T>(T input)
+    public ICommand SetArgument<T>(T input)
     {
         _state = input as CompressedTransformState;
 

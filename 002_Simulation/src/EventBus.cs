@@ -42,7 +42,7 @@ internal sealed class EventBus : EventBase
             foreach (ICommand command in list)
             {
                 if (command is ParamsSetter)
-                    (command as ParamsSetter).__n128545ece6a1559286a288da(new object[] { value });
+                    (command as ParamsSetter).WithArguments(new object[] { value });
                 else if (command is CommandBase)
                     (command as CommandBase).SetArgument<U>(value);
 
@@ -59,7 +59,7 @@ internal sealed class EventBus : EventBase
             foreach (ICommand command in list)
             {
                 if (command is ParamsSetter)
-                    (command as ParamsSetter).__n128545ece6a1559286a288da(values);
+                    (command as ParamsSetter).WithArguments(values);
                 else if (command is CommandBase)
                     (command as CommandBase).SetArgument<object>(values[0]);
 

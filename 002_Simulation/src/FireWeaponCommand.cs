@@ -8,7 +8,7 @@ internal sealed class FireWeaponCommand : CommandBase, ICommand
     [Inject]
     public GameStateService Connection { private get; set; }
 
-    public ICommand SetCommandData<T>(T data)
+    public ICommand SetArgument<T>(T data)
     {
         // A payload of any other type becomes null and is dispatched as a null record.
         _pointRecord = data as MovingPointRecord;

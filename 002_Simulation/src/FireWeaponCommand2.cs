@@ -85,7 +85,7 @@ internal sealed class FireWeaponCommand2
     /// <summary>
     /// A payload of any other type leaves fireData null, and Execute then fails on first use.
     /// </summary>
-    public ICommand SetData<T>(T value)
+    public ICommand SetArgument<T>(T value)
     {
         fireData = value as WeaponFireData;
 

@@ -63,7 +63,7 @@ internal sealed class GenericErrorCommand : CommandBase, ICommand
             errorReporter = value;
         }
     }
-    public ICommand SetErrorData<T>(T data)
+    public ICommand SetArgument<T>(T data)
     {
         // Anything that is not a ModeDataSerializer leaves modeData null, and Execute then fails
         // when it reads the mode.

@@ -493,7 +493,7 @@ internal sealed class RemoveCubeCommand : CommandBase, ICommand
 		}
 	}
 
-	public ICommand Inject<T>(T dependency)
+	public ICommand SetArgument<T>(T dependency)
 	{
 		// If the dependency is not an ITargetProvider, _target becomes null and Execute will
 		// throw.
@@ -565,7 +565,7 @@ internal sealed class RegisterClientPingsCommand : CommandBase, ICommand
 		NetworkEventService.RegisterObserver(NetworkEvents.NetworkEvent.GetClientPings, _pingPacket);
 	}
 
-	public ICommand Inject<T>(T dependency)
+	public ICommand SetArgument<T>(T dependency)
 	{
 		_pingPacket = dependency as PingPacket;
 		return this;

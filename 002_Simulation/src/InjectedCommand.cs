@@ -51,7 +51,7 @@ internal sealed class InjectedCommand : CommandBase, ICommand
         }
     }
 
-    public ICommand WithParameter<T>(T parameter)
+    public ICommand SetArgument<T>(T parameter)
     {
         return this;
     }

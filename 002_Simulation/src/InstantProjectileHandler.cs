@@ -194,7 +194,7 @@ internal sealed class InstantProjectileHandler : WeaponController
 
                 MovingPointRecord record = new MovingPointRecord(firepoint, brickEndPoint, hitOffset, ownerId, GetInitialLocalPosition(), hitResults, MachineCatalog.GetElapsedSeconds());
                 FireWeaponCommand fireCommand = container.__n477f1acd9d8e95cafd85730e<FireWeaponCommand>();
-                fireCommand.SetCommandData(record);
+                fireCommand.SetArgument(record);
                 fireCommand.Execute();
                 damageSent = true;
             }

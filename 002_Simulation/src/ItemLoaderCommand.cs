@@ -21,7 +21,7 @@ internal sealed class ItemLoaderCommand : CommandBase, ICommand
 		set{_itemService = value;}
 	}
 
-	public ICommand SetContext<T>( T msg )
+	public ICommand SetArgument<T>( T msg )
 	{
 		// A context of another type leaves _data null and Execute then throws.
 		_data = msg as CompressedTransformState;

@@ -5,7 +5,7 @@ internal sealed class ItemUseCommand : CommandBase, ICommand
     [Inject]
     public IItemService ItemService { private get; set; }
 
-    public ICommand SetCommandData<T>(T data)
+    public ICommand SetArgument<T>(T data)
     {
         // A payload that is not a CompressedTransformState is stored as null, and Execute then
         // throws on the index lookup.

@@ -26,7 +26,7 @@ internal sealed class NanoBeamFireCommand : CommandBase, ICommand
   /// <summary>
   /// Returns this so the payload and Execute can be chained.
   /// </summary>
-  public ICommand SetPayload<T>(T payload)
+  public ICommand SetArgument<T>(T payload)
   {
     this._data = payload as CommandData;
     return this;

@@ -223,7 +223,7 @@ internal sealed class NanoBeamWeapon2 : WeaponController
     {
         CommandData data = new CommandData(SlotIndex, GetInitialLocalPosition(), point, flags.IsReady, flags.IsActive, flags.IsLinked, flags.IsLocked, flags.IsVisible, flags.IsDirty, MachineCatalog.GetElapsedSeconds());
         NanoBeamFireCommand command = _container.Build<NanoBeamFireCommand>();
-        command.SetPayload<CommandData>(data);
+        command.SetArgument<CommandData>(data);
         command.Execute();
     }
 
@@ -298,7 +298,7 @@ internal sealed class NanoBeamWeapon2 : WeaponController
         {
             MovingBlockRecord record = new MovingBlockRecord(_shot.origin, _shot.hitPoint, _shot.target.GridPosition, _shot.hitLayer, _shot.isAimed, stopped, _shot.offset, SlotIndex, GetInitialLocalPosition(), _damageHits, _healHits, _shot.timestamp);
             HitCommand command = _container.Build<HitCommand>();
-            command.SetPayload<MovingBlockRecord>(record);
+            command.SetArgument<MovingBlockRecord>(record);
             command.Execute();
             // Cleared only after Execute. This assumes the command is done with the lists by then,
             // because the same list instances are reused.

@@ -31,7 +31,7 @@ internal sealed class NavigateToTargetCommand : CommandBase, ICommand
 	/// <summary>
 	/// A wrong data type binds null, so Execute throws.
 	/// </summary>
-	public ICommand BindData<T>(T value)
+	public ICommand SetArgument<T>(T value)
 	{
 		this.data = (value as FloatValueSerializer);
 		return this;

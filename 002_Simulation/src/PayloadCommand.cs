@@ -15,7 +15,7 @@ class PayloadCommand : CommandBase, ICommand
         set { m_service = value; }
     }
 
-    public ICommand WithPayload<T>(T payload)
+    public ICommand SetArgument<T>(T payload)
     {
         // A payload that is not a CommandPayload is stored as null.
         m_payload = payload as CommandPayload;

@@ -241,7 +241,7 @@ internal sealed class PlasmaShot : WeaponController
                     Vector3 vector2 = hitPoint - vector;
                     MovingPointRecord v = new MovingPointRecord(origin, hitPoint, vector2, SlotIndex, GetInitialLocalPosition(), list2, MachineCatalog.GetElapsedSeconds());
                     FireWeaponCommand fireCommand = container.Build<FireWeaponCommand>();
-                    fireCommand.SetCommandData<MovingPointRecord>(v);
+                    fireCommand.SetArgument<MovingPointRecord>(v);
                     fireCommand.Execute();
                 }
             }

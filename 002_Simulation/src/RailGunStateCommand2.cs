@@ -24,7 +24,7 @@ internal sealed class RailGunStateCommand2
         }
     }
 
-    public ICommand SetData<T>(T value)
+    public ICommand SetArgument<T>(T value)
     {
         stateData = value as RailGunStateData;
 

@@ -9,7 +9,7 @@ internal sealed class RegisterMachineCommand : CommandBase, ICommand
     [Inject]
     public EventDispatcher2 EventBus { private get { return this.eventBus; } set { this.eventBus = value; } }
 
-    public ICommand SetMachine<T>(T machine)
+    public ICommand SetArgument<T>(T machine)
     {
         // A machine that does not implement IRegisterMachineRequest leaves the request null, and
         // null is then sent.

@@ -21,7 +21,7 @@ sealed class RemoteEnemyNotifier : CommandBase, ICommand
 
         private ByteValueSerializer payload;
 
-        public ICommand SetPayload<T>(T par1)
+        public ICommand SetArgument<T>(T par1)
         {
             // A payload of any other type leaves the field null, and Execute then throws.
             payload = par1 as ByteValueSerializer;

@@ -32,7 +32,7 @@ internal sealed class ServerRequestCommand : CommandBase, ICommand
 	/// <summary>
 	/// A data object of another type binds null, and Execute then throws.
 	/// </summary>
-	public ICommand BindData<T>(T data)
+	public ICommand SetArgument<T>(T data)
 	{
 		this.commandData = (data as CommandData);
 		return this;

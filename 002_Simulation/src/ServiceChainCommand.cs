@@ -17,7 +17,7 @@ internal sealed class ServiceChainCommand : CommandBase, ICommand
 	/// Keeps the request only if it is a PlayerStateSnapshot; otherwise the stored snapshot is
 	/// null.
 	/// </summary>
-	public ICommand WithRequest<T>(T request)
+	public ICommand SetArgument<T>(T request)
 	{
 		this.snapshot = request as PlayerStateSnapshot;
 		return this;

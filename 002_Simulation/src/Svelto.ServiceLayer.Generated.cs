@@ -74,10 +74,10 @@ internal interface InjectableBehaviour : Svelto.IoC.IInitialize {
 }
 
 /// <summary>
-/// Chain returns an ICommand, so calls can be strung together.
+/// SetArgument returns an ICommand, so calls can be strung together.
 /// </summary>
 internal interface CommandBase : ICommand {
-    ICommand Chain<T>(T value);
+    ICommand SetArgument<T>(T value);
 }
 
 /// <summary>

@@ -39,7 +39,7 @@ internal sealed class WeaponSpawnCommand : CommandBase, ICommand
             this.spawner = value;
         }
     }
-    public ICommand SetData<T>(T data)
+    public ICommand SetArgument<T>(T data)
     {
         // Any data that is not a snapshot leaves snapshot null, and Execute then fails on it.
         this.snapshot = (object)data as PlayerStateSnapshot;
