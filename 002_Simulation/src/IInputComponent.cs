@@ -1,0 +1,4 @@
+/// <summary>Marks a component that input plugins hand their input to.</summary>
+internal interface IInputComponent
+{
+}
