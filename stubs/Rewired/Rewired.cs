@@ -142,8 +142,8 @@ namespace Rewired
         public PlayerSaveData GetSaveData(bool userAssignableMapsOnly)
         {
             var save = new PlayerSaveData();
-            foreach (ControllerMapSaveData map in controllers.maps.added)
-                save.AllControllerMapSaveData.Add(map);
+            foreach (KeyValuePair<ControllerType, ControllerMapSaveData> map in controllers.maps.added)
+                save.AllControllerMapSaveData.Add(map.Value);
             return save;
         }
 
@@ -155,28 +155,18 @@ namespace Rewired
 
         public sealed class MapHelper
         {
-            internal readonly List<ControllerMapSaveData> added = new List<ControllerMapSaveData>();
-            readonly List<ControllerType> types = new List<ControllerType>();
+            internal readonly List<KeyValuePair<ControllerType, ControllerMapSaveData>> added = new List<KeyValuePair<ControllerType, ControllerMapSaveData>>();
 
-            public void ClearMaps(ControllerType type, bool userAssignableOnly)
-            {
-                for (int i = added.Count - 1; i >= 0; i--)
-                    if (types[i] == type)
-                    {
-                        added.RemoveAt(i);
-                        types.RemoveAt(i);
-                    }
-            }
+            public void ClearMaps(ControllerType type, bool userAssignableOnly) => added.RemoveAll(map => map.Key == type);
 
             public void AddMapsFromXml(ControllerType type, int controllerId, List<string> xmlMaps)
             {
                 foreach (string xml in xmlMaps)
                 {
-                    ControllerMap map = type == ControllerType.Joystick ? new JoystickMap { xml = xml } : new ControllerMap { xml = xml };
-                    added.Add(type == ControllerType.Joystick
-                        ? new JoystickMapSaveData { map = map }
-                        : new ControllerMapSaveData { map = map });
-                    types.Add(type);
+                    ControllerMapSaveData save = type == ControllerType.Joystick
+                        ? new JoystickMapSaveData { map = new JoystickMap { xml = xml } }
+                        : new ControllerMapSaveData { map = new ControllerMap { xml = xml } };
+                    added.Add(new KeyValuePair<ControllerType, ControllerMapSaveData>(type, save));
                 }
             }
         }

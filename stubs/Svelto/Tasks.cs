@@ -145,27 +145,24 @@ namespace Svelto.Tasks
     /// <summary>Steps all its tasks each frame until every one has run out.</summary>
     public class ParallelTaskCollection : TaskCollection
     {
+        // A task's stepper is dropped once the task has run out.
         readonly List<Stepper> steppers = new List<Stepper>();
-        readonly List<bool> done = new List<bool>();
 
-        protected override bool Finished(int i) => i < done.Count && done[i];
+        protected override bool Finished(int i) => i < steppers.Count && steppers[i] == null;
 
         protected override bool StepTasks()
         {
             while (steppers.Count < tasks.Count)
-            {
                 steppers.Add(new Stepper(tasks[steppers.Count]));
-                done.Add(false);
-            }
             bool running = false;
             for (int i = 0; i < steppers.Count; i++)
             {
-                if (done[i])
+                if (steppers[i] == null)
                     continue;
                 if (steppers[i].Step())
                     running = true;
                 else
-                    done[i] = true;
+                    steppers[i] = null;
             }
             return running;
         }
