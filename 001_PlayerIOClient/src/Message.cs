@@ -15,6 +15,7 @@ namespace PlayerIOClient
 		public abstract string Type { get; }
 		public abstract uint Count { get; }
 		public abstract object this[uint index] { get; }
+		public abstract object[] ToArray();
 		public abstract string GetString(uint index);
 		public abstract byte[] GetByteArray(uint index);
 		public abstract bool GetBoolean(uint index);
