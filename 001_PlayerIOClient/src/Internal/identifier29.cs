@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+
+namespace PlayerIOClient.Internal
+{
+	public abstract partial class identifier105
+	{
+		/// <summary>A key and a value on the wire (room data, join data, client info, arguments): the KeyValue message.</summary>
+		public class identifier116 : ManagementClient.KeyValue, identifier996 { }
+
+		/// <summary>The PlayerInsight state an authentication answer carries: the PlayerInsightState message.</summary>
+		public class identifier126 : ManagementClient.PlayerInsightState, identifier996 { }
+	}
+
+	/// <summary>
+	/// Where an exception thrown by a caller's success callback goes, when set.
+	/// </summary>
+	internal static class identifier9
+	{
+		public static Action<Exception> identifier12;
+	}
+
+	/// <summary>
+	/// Turns the API's dictionaries and room lists into their wire messages and back.
+	/// </summary>
+	internal static class identifier29
+	{
+		public static List<identifier105.identifier116> Convert(Dictionary<string, string> values)
+		{
+			if (values == null) return null;
+			var pairs = new List<identifier105.identifier116>(values.Count);
+			foreach (var entry in values) pairs.Add(new identifier105.identifier116 { Key = entry.Key, Value = entry.Value });
+			return pairs;
+		}
+
+		public static Dictionary<string, string> Convert(List<identifier105.identifier116> pairs)
+		{
+			var values = new Dictionary<string, string>();
+			if (pairs != null) foreach (var pair in pairs) values[pair.Key] = pair.Value;
+			return values;
+		}
+
+		public static RoomInfo[] Convert(List<identifier105.identifier195> rooms)
+		{
+			if (rooms == null) return new RoomInfo[0];
+			return rooms.ConvertAll(room => new RoomInfo(room.identifier196, room.identifier197, room.identifier198, Convert(room.identifier199))).ToArray();
+		}
+	}
+}
