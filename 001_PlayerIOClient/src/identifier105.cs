@@ -31,8 +31,8 @@ namespace PlayerIOClient
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
-				private identifier105.identifier254 valueType;
-				public identifier105.identifier254 identifier232 { get { return valueType; } set { valueType = value; } }
+				private identifier105.ObjectValueType valueType;
+				public identifier105.ObjectValueType identifier232 { get { return valueType; } set { valueType = value; } }
 				private string stringValue;
 				public string identifier233 { get { return stringValue; } set { stringValue = value; } }
 				private int intValue;
@@ -130,7 +130,7 @@ namespace PlayerIOClient
 						 switch(num) {
 							case 1:
 							   if (type == identifier1000.Varint) {
-								  identifier232 = (identifier254) reader.ReadInt32();
+								  identifier232 = (ObjectValueType) reader.ReadInt32();
 							   } else { throw new identifier1015.identifier1016(1,"ValueType"); }
 							   break;
 							case 2:
@@ -720,7 +720,7 @@ namespace PlayerIOClient
 			public partial class identifier264 :  identifier996 {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
-				private identifier105.identifier276 hi;
+				private identifier105.LockType hi;
 				private List<identifier105.identifier268> hj;
 				private bool hk;
 			}

@@ -192,12 +192,12 @@ namespace PlayerIOClient.Internal {
 		/// Method id 0x58. lockType, changesets and createIfMissing are sent unchanged. The reply
 		/// is returned as a list of strings taken from identifier275.
 		/// </summary>
-		public List<string> SaveObjectChanges(identifier276 lockType, List<identifier268> changesets, bool createIfMissing) {
+		public List<string> SaveObjectChanges(LockType lockType, List<identifier268> changesets, bool createIfMissing) {
 			identifier274 output = Call<identifier264, identifier274, PlayerIOError>(0x58, new identifier264{ identifier265 = lockType, identifier266 = changesets, identifier267 = createIfMissing });
 			return output.identifier275;
 		}
 		
-		public void SaveObjectChanges(identifier276 lockType, List<identifier268> changesets, bool createIfMissing, Callback<List<string>> onSuccess, Callback<PlayerIOError> onError) {
+		public void SaveObjectChanges(LockType lockType, List<identifier268> changesets, bool createIfMissing, Callback<List<string>> onSuccess, Callback<PlayerIOError> onError) {
 			Call<identifier264, identifier274, PlayerIOError>(0x58, new identifier264{ identifier265 = lockType, identifier266 = changesets, identifier267 = createIfMissing }, onSuccess == null ? null : new Callback<identifier274>(delegate (identifier274 response) { try { onSuccess(response.identifier275); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
 		}
 		

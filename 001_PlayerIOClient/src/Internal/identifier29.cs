@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
+	/// <summary>ManagementClient calls identifier105's Call and names its messages unqualified: it is an identifier105.</summary>
+	public abstract partial class ManagementClient : identifier105 { }
+
 	public abstract partial class identifier105
 	{
 		/// <summary>A key and a value on the wire (room data, join data, client info, arguments): the KeyValue message.</summary>
