@@ -8,8 +8,8 @@ namespace PlayerIOClient.Internal
 	/// </summary>
 	public abstract partial class identifier105
 	{
-		/// <summary>Connect's reply: the token, user and PlayerInsight state, the shape of RegisterOutputProto.</summary>
-		public class identifier119 : RegisterOutputProto, identifier996 { }
+		/// <summary>Connect's reply (method 10): ManagementClient's AuthenticateOutput.</summary>
+		public class identifier119 : ManagementClient.AuthenticateOutput, identifier996 { }
 
 		/// <summary>Authenticate's reply: AuthenticateOutputProto.</summary>
 		public class identifier141 : AuthenticateOutputProto, identifier996 { }
@@ -162,5 +162,330 @@ namespace PlayerIOClient.Internal
 				return size;
 			}
 		}
+
+		/// <summary>WebserviceOnlineTest's arguments (none).</summary>
+		public class identifier738 : identifier1024 { }
+		/// <summary>SocialRefresh's arguments (none).</summary>
+		public class identifier747 : identifier1024 { }
+
+		/// <summary>A registration error reply: RegisterErrorProto, under the names GetError reads.</summary>
+		public class identifier574 : RegisterErrorProto, identifier996
+		{
+			public int identifier575 { get { return ErrorCode; } }
+			public string identifier576 { get { return Message; } }
+			public string identifier577 { get { return UsernameError; } }
+			public string identifier578 { get { return PasswordError; } }
+			public string identifier579 { get { return EmailError; } }
+			public string identifier580 { get { return CaptchaError; } }
+		}
+
+		/// <summary>GetGameAssemblyUrl's arguments.</summary>
+		public class identifier724 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier725 { get; set; }
+			public string identifier726 { get; set; }
+			public string identifier727 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier725 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier725); }
+				if (identifier726 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier726); }
+				if (identifier727 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier727); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier725 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "ClusterAccessKey"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier726 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "GameCodeId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier727 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "MachineId"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier725 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier725);
+				if (identifier726 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier726);
+				if (identifier727 != null) size += identifier1021.GetTagSize(3) + identifier1021.GetStringSize(identifier727);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>GetGameAssemblyUrl's reply.</summary>
+		public class identifier728 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<string> identifier729 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier729 != null) foreach (var x in identifier729) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier729 == null) identifier729 = new List<string>(); identifier729.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "Urls"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier729 != null) foreach (var x in identifier729) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>DevServerLogin's arguments.</summary>
+		public class identifier731 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier732 { get; set; }
+			public string identifier733 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier732 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier732); }
+				if (identifier733 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier733); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier732 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Username"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier733 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Password"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier732 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier732);
+				if (identifier733 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier733);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>WebserviceOnlineTest's reply.</summary>
+		public class identifier739 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier740 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier740 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier740); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier740 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Message"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier740 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier740);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>GetServerInfo's arguments.</summary>
+		public class identifier742 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier743 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier743 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier743); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier743 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "MachineId"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier743 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier743);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>GetServerInfo's reply.</summary>
+		public class identifier744 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<int> identifier745 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier745 != null) foreach (var x in identifier745) { writer.WriteTag(1, identifier1000.Varint); writer.WriteInt32(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.Varint) { if (identifier745 == null) identifier745 = new List<int>(); identifier745.Add(reader.ReadInt32()); } else { throw new identifier1015.identifier1016(1, "Values"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier745 != null) foreach (var x in identifier745) size += identifier1021.GetTagSize(1) + identifier1021.GetInt32Size(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>SocialLoadProfiles' arguments.</summary>
+		public class identifier759 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<string> identifier760 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier760 != null) foreach (var x in identifier760) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier760 == null) identifier760 = new List<string>(); identifier760.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "UserIds"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier760 != null) foreach (var x in identifier760) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>SocialLoadProfiles' reply.</summary>
+		public class identifier761 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<identifier752> identifier762 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier762 != null) foreach (var x in identifier762) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier762 == null) identifier762 = new List<identifier752>(); identifier762.Add(reader.ReadMessage(new identifier752())); } else { throw new identifier1015.identifier1016(1, "Profiles"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier762 != null) foreach (var x in identifier762) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
 	}
 }
