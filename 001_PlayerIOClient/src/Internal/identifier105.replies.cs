@@ -487,5 +487,791 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
+	
+		/// <summary>Connect's arguments (method 10): ManagementClient's AuthenticateArgs, under the names Connect sets.</summary>
+		public class identifier107 : ManagementClient.AuthenticateArgs, identifier996
+		{
+			public string identifier108 { get { return GameId; } set { GameId = value; } }
+			public string identifier109 { get { return ConnectionId; } set { ConnectionId = value; } }
+			public string identifier110 { get { return UserId; } set { UserId = value; } }
+			public string identifier111 { get { return Auth; } set { Auth = value; } }
+			public string identifier112 { get { return PartnerId; } set { PartnerId = value; } }
+			public List<string> identifier113 { get { return PlayerInsightSegments; } set { PlayerInsightSegments = value; } }
+			public string identifier114 { get { return ClientAPI; } set { ClientAPI = value; } }
+			public List<identifier116> identifier115 { set { ClientInfo = value?.ConvertAll<ManagementClient.KeyValue>(pair => pair); } }
+		}
+
+		/// <summary>DeleteObjects' reply.</summary>
+		public class identifier280 : identifier1024 { }
+		/// <summary>PartnerPayTrigger's reply.</summary>
+		public class identifier386 : identifier1024 { }
+		/// <summary>PartnerPaySetTag's reply.</summary>
+		public class identifier390 : identifier1024 { }
+
+		public partial class identifier164
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			private string et;
+			private List<identifier116> eu;
+			private bool ev;
+		}
+
+		public partial class identifier532
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			private int nh;
+			public string identifier533 { get; set; }
+		}
+
+		public partial class identifier632
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier633 { get; set; }
+			public string identifier634 { get; set; }
+			public bool identifier635 { get; set; }
+			public string identifier636 { get; set; }
+			public string identifier637 { get; set; }
+			public identifier126 identifier638 { get; set; }
+		}
+
+		/// <summary>Authenticate's arguments.</summary>
+		public class identifier133 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier134 { get; set; }
+			public string identifier135 { get; set; }
+			public List<identifier116> identifier136 { get; set; }
+			public List<string> identifier137 { get; set; }
+			public string identifier138 { get; set; }
+			public List<identifier116> identifier139 { get; set; }
+			public List<string> identifier140 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier134 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier134); }
+				if (identifier135 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier135); }
+				if (identifier136 != null) foreach (var x in identifier136) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier137 != null) foreach (var x in identifier137) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier138 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier138); }
+				if (identifier139 != null) foreach (var x in identifier139) if (x != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier140 != null) foreach (var x in identifier140) if (x != null) { writer.WriteTag(7, identifier1000.LengthDelimited); writer.WriteString(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier134 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier135 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "ConnectionId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier136 == null) identifier136 = new List<identifier116>(); identifier136.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(3, "AuthenticationArguments"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier137 == null) identifier137 = new List<string>(); identifier137.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier138 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "ClientAPI"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier139 == null) identifier139 = new List<identifier116>(); identifier139.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(6, "ClientInfo"); } break;
+						case 7: if (wireType == identifier1000.LengthDelimited) { if (identifier140 == null) identifier140 = new List<string>(); identifier140.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(7, "PlayCodes"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier134 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier134);
+				if (identifier135 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier135);
+				if (identifier136 != null) foreach (var x in identifier136) if (x != null) size += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier137 != null) foreach (var x in identifier137) if (x != null) size += identifier1021.GetTagSize(4) + identifier1021.GetStringSize(x);
+				if (identifier138 != null) size += identifier1021.GetTagSize(5) + identifier1021.GetStringSize(identifier138);
+				if (identifier139 != null) foreach (var x in identifier139) if (x != null) size += identifier1021.GetTagSize(6) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier140 != null) foreach (var x in identifier140) if (x != null) size += identifier1021.GetTagSize(7) + identifier1021.GetStringSize(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>CreateRoom's arguments.</summary>
+		public class identifier155 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier156 { get; set; }
+			public string identifier157 { get; set; }
+			public bool identifier158 { get; set; }
+			public List<identifier116> identifier159 { get; set; }
+			public bool identifier160 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier156 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier156); }
+				if (identifier157 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier157); }
+				if (identifier158) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(identifier158); }
+				if (identifier159 != null) foreach (var x in identifier159) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier160) { writer.WriteTag(5, identifier1000.Varint); writer.WriteBool(identifier160); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier156 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "RoomId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier157 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "RoomType"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier158 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "Visible"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier159 == null) identifier159 = new List<identifier116>(); identifier159.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(4, "RoomData"); } break;
+						case 5: if (wireType == identifier1000.Varint) { identifier160 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(5, "IsDevRoom"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier156 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier156);
+				if (identifier157 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier157);
+				if (identifier158) size += identifier1021.GetTagSize(3) + identifier1021.GetBoolSize(identifier158);
+				if (identifier159 != null) foreach (var x in identifier159) if (x != null) size += identifier1021.GetTagSize(4) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier160) size += identifier1021.GetTagSize(5) + identifier1021.GetBoolSize(identifier160);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>CreateRoom's reply.</summary>
+		public class identifier161 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier162 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier162 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier162); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier162 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "RoomId"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier162 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier162);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>SaveObjectChanges' reply.</summary>
+		public class identifier274 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<string> identifier275 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier275 != null) foreach (var x in identifier275) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier275 == null) identifier275 = new List<string>(); identifier275.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "Versions"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier275 != null) foreach (var x in identifier275) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>DeleteObjects' arguments.</summary>
+		public class identifier278 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<identifier258> identifier279 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier279 != null) foreach (var x in identifier279) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier279 == null) identifier279 = new List<identifier258>(); identifier279.Add(reader.ReadMessage(new identifier258())); } else { throw new identifier1015.identifier1016(1, "ObjectIds"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier279 != null) foreach (var x in identifier279) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>LoadMatchingObjects' arguments.</summary>
+		public class identifier282 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier283 { get; set; }
+			public string identifier284 { get; set; }
+			public List<identifier231> identifier285 { get; set; }
+			public int identifier286 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier283 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier283); }
+				if (identifier284 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier284); }
+				if (identifier285 != null) foreach (var x in identifier285) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier286 != 0) { writer.WriteTag(4, identifier1000.Varint); writer.WriteInt32(identifier286); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier283 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier284 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Index"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier285 == null) identifier285 = new List<identifier231>(); identifier285.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(3, "IndexValue"); } break;
+						case 4: if (wireType == identifier1000.Varint) { identifier286 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(4, "Limit"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier283 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier283);
+				if (identifier284 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier284);
+				if (identifier285 != null) foreach (var x in identifier285) if (x != null) size += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier286 != 0) size += identifier1021.GetTagSize(4) + identifier1021.GetInt32Size(identifier286);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>LoadMatchingObjects' reply.</summary>
+		public class identifier287 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<identifier249> identifier288 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier288 != null) foreach (var x in identifier288) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier288 == null) identifier288 = new List<identifier249>(); identifier288.Add(reader.ReadMessage(new identifier249())); } else { throw new identifier1015.identifier1016(1, "Objects"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier288 != null) foreach (var x in identifier288) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>LoadIndexRange's arguments.</summary>
+		public class identifier290 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier291 { get; set; }
+			public string identifier292 { get; set; }
+			public List<identifier231> identifier293 { get; set; }
+			public List<identifier231> identifier294 { get; set; }
+			public int identifier295 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier291 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier291); }
+				if (identifier292 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier292); }
+				if (identifier293 != null) foreach (var x in identifier293) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier294 != null) foreach (var x in identifier294) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier295 != 0) { writer.WriteTag(5, identifier1000.Varint); writer.WriteInt32(identifier295); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier291 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier292 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Index"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier293 == null) identifier293 = new List<identifier231>(); identifier293.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(3, "StartIndexValue"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier294 == null) identifier294 = new List<identifier231>(); identifier294.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(4, "StopIndexValue"); } break;
+						case 5: if (wireType == identifier1000.Varint) { identifier295 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(5, "Limit"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier291 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier291);
+				if (identifier292 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier292);
+				if (identifier293 != null) foreach (var x in identifier293) if (x != null) size += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier294 != null) foreach (var x in identifier294) if (x != null) size += identifier1021.GetTagSize(4) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier295 != 0) size += identifier1021.GetTagSize(5) + identifier1021.GetInt32Size(identifier295);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PayVaultGive's reply.</summary>
+		public class identifier366 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public identifier328 identifier367 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier367 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier367, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier367 = reader.ReadMessage(new identifier328()); } else { throw new identifier1015.identifier1016(1, "VaultContents"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier367 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(identifier367, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PayVaultPaymentInfo's arguments.</summary>
+		public class identifier369 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier370 { get; set; }
+			public List<identifier116> identifier371 { get; set; }
+			public List<identifier358> identifier372 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier370 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier370); }
+				if (identifier371 != null) foreach (var x in identifier371) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier372 != null) foreach (var x in identifier372) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier370 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Provider"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier371 == null) identifier371 = new List<identifier116>(); identifier371.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(2, "PurchaseArguments"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier372 == null) identifier372 = new List<identifier358>(); identifier372.Add(reader.ReadMessage(new identifier358())); } else { throw new identifier1015.identifier1016(3, "Items"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier370 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier370);
+				if (identifier371 != null) foreach (var x in identifier371) if (x != null) size += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier372 != null) foreach (var x in identifier372) if (x != null) size += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PayVaultPaymentInfo's reply.</summary>
+		public class identifier373 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public List<identifier116> identifier374 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier374 != null) foreach (var x in identifier374) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier374 == null) identifier374 = new List<identifier116>(); identifier374.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(1, "ProviderArguments"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier374 != null) foreach (var x in identifier374) if (x != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PayVaultUsePaymentInfo's arguments.</summary>
+		public class identifier376 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier377 { get; set; }
+			public List<identifier116> identifier378 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier377 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier377); }
+				if (identifier378 != null) foreach (var x in identifier378) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier377 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Provider"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier378 == null) identifier378 = new List<identifier116>(); identifier378.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(2, "ProviderArguments"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier377 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier377);
+				if (identifier378 != null) foreach (var x in identifier378) if (x != null) size += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PartnerPayTrigger's arguments.</summary>
+		public class identifier383 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier384 { get; set; }
+			public uint identifier385 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier384 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier384); }
+				if (identifier385 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteUInt32(identifier385); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier384 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Key"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier385 = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(2, "Count"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier384 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier384);
+				if (identifier385 != 0) size += identifier1021.GetTagSize(2) + identifier1021.GetUInt32Size(identifier385);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>PartnerPaySetTag's arguments.</summary>
+		public class identifier388 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier389 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier389 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier389); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier389 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "PartnerId"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier389 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier389);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>NotificationsRefresh's arguments.</summary>
+		public class identifier392 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier393 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier393 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier393); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier393 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier393 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier393);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>NotificationsRegisterEndpoints' arguments.</summary>
+		public class identifier403 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier404 { get; set; }
+			public List<identifier397> identifier405 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier404 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier404); }
+				if (identifier405 != null) foreach (var x in identifier405) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier404 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier405 == null) identifier405 = new List<identifier397>(); identifier405.Add(reader.ReadMessage(new identifier397())); } else { throw new identifier1015.identifier1016(2, "Endpoints"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier404 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier404);
+				if (identifier405 != null) foreach (var x in identifier405) if (x != null) size += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>Steam connect arguments (method 421).</summary>
+		public class identifier625 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier626 { get; set; }
+			public string identifier627 { get; set; }
+			public string identifier628 { get; set; }
+			public List<string> identifier629 { get; set; }
+			public string identifier630 { get; set; }
+			public List<identifier116> identifier631 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier626 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier626); }
+				if (identifier627 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier627); }
+				if (identifier628 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier628); }
+				if (identifier629 != null) foreach (var x in identifier629) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier630 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier630); }
+				if (identifier631 != null) foreach (var x in identifier631) if (x != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier626 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier627 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "SteamAppId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier628 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "SteamSessionTicket"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier629 == null) identifier629 = new List<string>(); identifier629.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier630 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "ClientAPI"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier631 == null) identifier631 = new List<identifier116>(); identifier631.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(6, "ClientInfo"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier626 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier626);
+				if (identifier627 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier627);
+				if (identifier628 != null) size += identifier1021.GetTagSize(3) + identifier1021.GetStringSize(identifier628);
+				if (identifier629 != null) foreach (var x in identifier629) if (x != null) size += identifier1021.GetTagSize(4) + identifier1021.GetStringSize(x);
+				if (identifier630 != null) size += identifier1021.GetTagSize(5) + identifier1021.GetStringSize(identifier630);
+				if (identifier631 != null) foreach (var x in identifier631) if (x != null) size += identifier1021.GetTagSize(6) + identifier1021.GetMessageSize(x, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
 	}
 }
