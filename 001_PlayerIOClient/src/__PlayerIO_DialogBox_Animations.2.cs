@@ -6,7 +6,7 @@ public partial class __PlayerIO_DialogBox_Animations : MonoBehaviour {
 	/// With duration &lt;= 0 the box jumps straight to the new location and no callback is stored
 	/// or run.
 	/// </summary>
-	internal void Animate(__PlayerIO_DialogBox_Animations.Anchor anchor, int contentWidth, int contentHeight, bool loading, float duration, PlayerIOClient.Callback animationCallback) {
+	internal void Animate(__PlayerIO_DialogBox_Animations.Anchor anchor, int contentWidth, int contentHeight, bool loading, float duration = 0, PlayerIOClient.Callback animationCallback = null) {
 		if (duration > 0) {
 			// A new animation that interrupts a running one starts from the size last drawn, not
 			// the old start. The position is still recomputed from the new anchor.

@@ -5,7 +5,7 @@ public partial class __PlayerIO_DialogBox_Animations : MonoBehaviour {
 	private Texture2D topBar;
 	private Texture2D bottomBar;
 	private Texture2D content;
-	internal PlayerIOClient.Internal.identifier975 WebView;
+	internal PlayerIOClient.Internal.unity3d_webview WebView;
 	internal bool WebViewLoaded;
 	internal static int Margin;
 	internal static int BarHeight;
