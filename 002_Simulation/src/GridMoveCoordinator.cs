@@ -1,4 +1,3 @@
-using Rule.Block;
 using Svelto.DataStructures;
 using Svelto.IoC;
 using System;

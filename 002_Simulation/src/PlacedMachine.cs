@@ -1,4 +1,3 @@
-using Rule.Block;
 using UnityEngine;
 
 sealed class PlacedMachine

@@ -1,0 +1,46 @@
+/// <summary>
+/// The class of a robot as MachineCatalog's weapon profiles name it; unknown when the profile is
+/// not found.
+/// </summary>
+public enum RobotClass
+{
+	unknown,
+	Gunbed,
+	Scout,
+	ScoutWalker,
+	ScoutCruiser,
+	ScoutDrone,
+	ScoutFlier,
+	ScoutHover,
+	ScoutTank,
+	SMGDrone,
+	Interceptor,
+	SMGHover,
+	SMGCruiser,
+	SMGTank,
+	SMGWalker,
+	PlasmaDrone,
+	PlasmaBomber,
+	PlasmaHover,
+	PlasmaCruiser,
+	PlasmaTank,
+	PlasmaWalker,
+	RailDrone,
+	RailFlier,
+	RailHover,
+	RailCruiser,
+	RailTank,
+	RailWalker,
+	NanoDrone,
+	NanoFlier,
+	NanoHover,
+	NanoCruiser,
+	NanoTank,
+	NanoWalker,
+	TeslaDrone,
+	TeslaFlier,
+	TeslaHover,
+	TeslaCruiser,
+	TeslaTank,
+	TeslaWalker
+}
