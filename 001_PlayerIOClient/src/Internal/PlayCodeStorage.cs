@@ -23,7 +23,7 @@ namespace PlayerIOClient.Internal
 			}
 			else
 			{
-				identifier973 playCodeStorage = new identifier973();
+				unity_android_rpc playCodeStorage = new unity_android_rpc();
 				playCodeStorage.Setup("com.playerio.PlayCodeStorage", new object[0]);
 				// RemoveEmptyEntries turns a stored empty string into an empty list. For example,
 				// "a||b" reads back as ["a","b"].
@@ -48,7 +48,7 @@ namespace PlayerIOClient.Internal
 			{
 				case RuntimePlatform.Android:
 				{
-					identifier973 playCodeStorage = new identifier973();
+					unity_android_rpc playCodeStorage = new unity_android_rpc();
 					playCodeStorage.Setup("com.playerio.PlayCodeStorage", new object[0]);
 					playCodeStorage.Call("setPlayCodes", new object[]
 					{

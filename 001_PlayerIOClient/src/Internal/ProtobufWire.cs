@@ -54,6 +54,12 @@ namespace PlayerIOClient.Internal
 			public identifier1016(int fieldNumber, string fieldName)
 				: base("Invalid protobuf stream: field " + fieldNumber + " (" + fieldName + ") has an unexpected wire type") { }
 		}
+
+		/// <summary>identifier1016 under the name ProtocolDefinition's messages throw (through the ProtocolBufferException alias).</summary>
+		public class UnexpectedType : identifier1016
+		{
+			public UnexpectedType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
 	}
 
 	/// <summary>Writes protocol-buffers fields to a stream.</summary>

@@ -1,0 +1,85 @@
+// The names ProtocolDefinition's and Protocol's generated messages give the protocol-buffers codec
+// of ProtobufWire.cs: the same writer, reader, sizes, wire types and exception.
+global using Datatype = PlayerIOClient.Internal.identifier1000;
+global using CodedOutput = PlayerIOClient.Internal.identifier1022;
+global using CodedInput = PlayerIOClient.Internal.identifier1020;
+global using CodedSize = PlayerIOClient.Internal.identifier1021;
+global using ProtocolBufferException = PlayerIOClient.Internal.identifier1015;
+
+using System.Collections.Generic;
+
+namespace PlayerIOClient.Internal
+{
+	/// <summary>
+	/// A channel like identifier105, whose Call its callers use (captcha 415, initialize connection
+	/// 418, Steam connect 421).
+	/// </summary>
+	public abstract partial class ProtocolDefinition : identifier105
+	{
+		/// <summary>The message contract of this channel's requests and replies.</summary>
+		public interface Message : identifier996 { }
+
+		/// <summary>A client info key/value: ManagementClient's KeyValue.</summary>
+		public class ClientInfoPair : ManagementClient.KeyValue, Message { }
+
+		/// <summary>The PlayerInsight state of a reply: ManagementClient's PlayerInsightState.</summary>
+		public class PlayerInsightState : ManagementClient.PlayerInsightState, Message { }
+
+		/// <summary>identifier29's dictionary conversion, into this channel's ClientInfoPair list.</summary>
+		internal static class ConversionUtils
+		{
+			public static List<ClientInfoPair> Convert(Dictionary<string, string> values)
+			{
+				return identifier29.Convert(values)?.ConvertAll(pair => new ClientInfoPair { Key = pair.Key, Value = pair.Value });
+			}
+		}
+
+		/// <summary>SteamConnectOutput's wire half (Steam connect's reply, method 421).</summary>
+		public partial class SteamConnectOutput
+		{
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (Token != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Token); }
+				if (UserId != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(UserId); }
+				if (ShowBranding) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(ShowBranding); }
+				if (GameFSRedirectMap != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(GameFSRedirectMap); }
+				if (PartnerId != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(PartnerId); }
+				if (PlayerInsightState != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(PlayerInsightState, sizeCacheId); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Token"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "UserId"); } break;
+						case 3: if (wireType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "ShowBranding"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new identifier1015.identifier1016(4, "GameFSRedirectMap"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "PartnerId"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage(new PlayerInsightState()); } else { throw new identifier1015.identifier1016(6, "PlayerInsightState"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (Token != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(Token);
+				if (UserId != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(UserId);
+				if (ShowBranding) size += identifier1021.GetTagSize(3) + identifier1021.GetBoolSize(ShowBranding);
+				if (GameFSRedirectMap != null) size += identifier1021.GetTagSize(4) + identifier1021.GetStringSize(GameFSRedirectMap);
+				if (PartnerId != null) size += identifier1021.GetTagSize(5) + identifier1021.GetStringSize(PartnerId);
+				if (PlayerInsightState != null) size += identifier1021.GetTagSize(6) + identifier1021.GetMessageSize(PlayerInsightState, sizeCacheId);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+	}
+}
