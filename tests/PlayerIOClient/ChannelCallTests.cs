@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using PlayerIOClient;
+using PlayerIOClient.Internal;
+using Xunit;
+
+public class ChannelCallTests
+{
+    /// <summary>
+    /// A channel whose far end is a function: each request goes through the wire codec both ways,
+    /// as it would to a server and back.
+    /// </summary>
+    private class LoopbackChannel : ProtocolDefinition
+    {
+        public Func<int, byte[], identifier996> Server;
+        public int LastMethod;
+
+        public override O Call<A, O, E>(int methodId, A args)
+        {
+            LastMethod = methodId;
+            var request = new MemoryStream();
+            identifier1023.Serialize(request, args);
+            var reply = new MemoryStream();
+            identifier1023.Serialize(reply, Server(methodId, request.ToArray()));
+            return identifier1023.Deserialize<O>(new MemoryStream(reply.ToArray()));
+        }
+
+        public override void Call<A, O, E>(int methodId, A args, Callback<O> success, Callback<E> error)
+        {
+            O output = Call<A, O, E>(methodId, args);
+            if (success != null) success(output);
+        }
+
+        public override string identifier106 { get; set; }
+    }
+
+    private static T Decode<T>(byte[] bytes) where T : identifier996, new()
+    {
+        return identifier1023.Deserialize<T>(new MemoryStream(bytes));
+    }
+
+    [Fact]
+    public void ConnectSendsItsArgumentsAsManagementClientsRequestAndReturnsTheReply()
+    {
+        ManagementClient.AuthenticateArgs seen = null;
+        var channel = new LoopbackChannel { Server = (method, bytes) => {
+            seen = Decode<ManagementClient.AuthenticateArgs>(bytes);
+            return new ManagementClient.AuthenticateOutput { Token = "t-" + seen.UserId, UserId = seen.UserId };
+        } };
+        var info = new Dictionary<string, string> { { "os", "linux" }, { "lang", "en" } };
+        var output = channel.Connect("game", "public", "alice", "auth", null, new List<string> { "new" }, "csharp", info);
+
+        Assert.Equal(10, channel.LastMethod);
+        Assert.Equal("t-alice", output.Token);
+        Assert.Equal("game", seen.GameId);
+        Assert.Equal(new List<string> { "new" }, seen.PlayerInsightSegments);
+        Assert.Equal(2, seen.ClientInfo.Count);
+        Assert.Equal("lang", seen.ClientInfo[1].Key);
+        Assert.Equal("en", seen.ClientInfo[1].Value);
+    }
+
+    private class InitializeCaller : ProtocolDefinition.InitializeConnection<string>
+    {
+        public override string Convert(ProtocolDefinition.InitializeConnectionOutput output) { return output.Token; }
+    }
+
+    [Fact]
+    public void InitializeConnectionCallerConvertsClientInfoAndTheReply()
+    {
+        ProtocolDefinition.InitializeConnectionInput seen = null;
+        var channel = new LoopbackChannel { Server = (method, bytes) => {
+            seen = Decode<ProtocolDefinition.InitializeConnectionInput>(bytes);
+            return new ProtocolDefinition.InitializeConnectionOutput { Token = seen.AccessToken + "!" };
+        } };
+        var caller = new InitializeCaller { Channel = channel, GameId = "game", AccessToken = "abc", ClientInfo = new Dictionary<string, string> { { "device", "pc" } } };
+
+        Assert.Equal("abc!", caller.Call());
+        Assert.Equal(418, channel.LastMethod);
+        Assert.Equal("device", seen.ClientInfo[0].Key);
+        Assert.Equal("pc", seen.ClientInfo[0].Value);
+
+        string converted = null;
+        caller.CallAsync(value => converted = value, null);
+        Assert.Equal("abc!", converted);
+        Assert.Throws<Exception>(() => caller.CallAsync(null, null));
+    }
+}
