@@ -1,0 +1,9 @@
+/// <summary>
+/// The kind of game a menu leads to.
+/// </summary>
+public enum MenuType
+{
+	SinglePlayer,
+	Multiplayer,
+	Spectator
+}
