@@ -1,3 +1,8 @@
+// The codec's writer, reader and sizes stand in namespace PlayerIOClient under the names Messages.cs
+// gives them; the generated identifier105 messages name them identifier1022/1020/1021.
+global using identifier1022 = PlayerIOClient.BinaryWriter;
+global using identifier1020 = PlayerIOClient.BinaryReader;
+global using identifier1021 = PlayerIOClient.BinarySizeCalculator;
 using System;
 using System.IO;
 using System.Text;
@@ -60,15 +65,46 @@ namespace PlayerIOClient.Internal
 		{
 			public UnexpectedType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
+
+		/// <summary>identifier1016 under the name Protocol's messages throw.</summary>
+		public class InvalidWireType : identifier1016
+		{
+			public InvalidWireType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
 	}
 
+
+
+
+	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>
+	public static class identifier1023
+	{
+		public static void Serialize(Stream stream, identifier996 message)
+		{
+			message.Serialize(new identifier1022(stream), new object());
+		}
+
+		public static T Deserialize<T>(Stream stream) where T : identifier996, new()
+		{
+			T message = new T();
+			message.Deserialize(new identifier1020(stream));
+			return message;
+		}
+	}
+}
+
+namespace PlayerIOClient
+{
+	using PlayerIOClient.Internal;
+
 	/// <summary>Writes protocol-buffers fields to a stream.</summary>
-	public class identifier1022
+	public class BinaryWriter
 	{
 		private readonly Stream stream;
 
-		public identifier1022(Stream stream) { this.stream = stream; }
+		public BinaryWriter(Stream stream) { this.stream = stream; }
 
+		public void WriteTag(int fieldNumber, BinaryFieldType wireType) { WriteTag(fieldNumber, (identifier1000)wireType); }
 		public void WriteTag(int fieldNumber, identifier1000 wireType) { WriteVarint((ulong)(uint)((fieldNumber << 3) | (int)wireType)); }
 		public void WriteString(string value) { WriteBytes(Encoding.UTF8.GetBytes(value)); }
 		public void WriteBytes(byte[] value) { WriteVarint((ulong)value.Length); stream.Write(value, 0, value.Length); }
@@ -103,13 +139,13 @@ namespace PlayerIOClient.Internal
 	}
 
 	/// <summary>Reads protocol-buffers fields; a nested message reads up to its own length only.</summary>
-	public class identifier1020
+	public class BinaryReader
 	{
 		private readonly byte[] data;
 		private int position;
 		private int limit;
 
-		public identifier1020(Stream stream)
+		public BinaryReader(Stream stream)
 		{
 			var copy = new MemoryStream();
 			stream.CopyTo(copy);
@@ -118,6 +154,16 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Reads the next field header; false at the end of the current message.</summary>
+		public bool ReadHeader(out int fieldNumber, out BinaryFieldType wireType)
+		{
+			identifier1000 type;
+			bool read = ReadHeader(out fieldNumber, out type);
+			wireType = (BinaryFieldType)type;
+			return read;
+		}
+
+		public void Skip(int fieldNumber, BinaryFieldType wireType) { Skip(fieldNumber, (identifier1000)wireType); }
+
 		public bool ReadHeader(out int fieldNumber, out identifier1000 wireType)
 		{
 			if (position >= limit)
@@ -201,8 +247,8 @@ namespace PlayerIOClient.Internal
 		}
 	}
 
-	/// <summary>Encoded sizes of protocol-buffers fields, matching what identifier1022 writes.</summary>
-	public static class identifier1021
+	/// <summary>Encoded sizes of protocol-buffers fields, matching what BinaryWriter writes.</summary>
+	public static class BinarySizeCalculator
 	{
 		public static int GetTagSize(int fieldNumber) { return VarintSize((uint)(fieldNumber << 3)); }
 		public static int GetStringSize(string value) { return LengthDelimitedSize(Encoding.UTF8.GetByteCount(value)); }
@@ -222,22 +268,6 @@ namespace PlayerIOClient.Internal
 			int size = 1;
 			while (value >= 0x80) { value >>= 7; size++; }
 			return size;
-		}
-	}
-
-	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>
-	public static class identifier1023
-	{
-		public static void Serialize(Stream stream, identifier996 message)
-		{
-			message.Serialize(new identifier1022(stream), new object());
-		}
-
-		public static T Deserialize<T>(Stream stream) where T : identifier996, new()
-		{
-			T message = new T();
-			message.Deserialize(new identifier1020(stream));
-			return message;
 		}
 	}
 }

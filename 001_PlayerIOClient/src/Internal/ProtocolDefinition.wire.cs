@@ -1,10 +1,14 @@
 // The names ProtocolDefinition's and Protocol's generated messages give the protocol-buffers codec
 // of ProtobufWire.cs: the same writer, reader, sizes, wire types and exception.
 global using Datatype = PlayerIOClient.Internal.identifier1000;
-global using CodedOutput = PlayerIOClient.Internal.identifier1022;
-global using CodedInput = PlayerIOClient.Internal.identifier1020;
-global using CodedSize = PlayerIOClient.Internal.identifier1021;
+global using CodedOutput = PlayerIOClient.BinaryWriter;
+global using CodedInput = PlayerIOClient.BinaryReader;
+global using CodedSize = PlayerIOClient.BinarySizeCalculator;
 global using ProtocolBufferException = PlayerIOClient.Internal.identifier1015;
+global using Wire = PlayerIOClient.Internal.BinaryFieldType;
+global using CodedFormatWriter = PlayerIOClient.BinaryWriter;
+global using CodedFormatReader = PlayerIOClient.BinaryReader;
+global using CodedFormatSize = PlayerIOClient.BinarySizeCalculator;
 
 using System.Collections.Generic;
 
@@ -14,6 +18,9 @@ namespace PlayerIOClient.Internal
 	/// A channel like identifier105, whose Call its callers use (captcha 415, initialize connection
 	/// 418, Steam connect 421).
 	/// </summary>
+	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510).</summary>
+	public abstract partial class Protocol : identifier105 { }
+
 	public abstract partial class ProtocolDefinition : identifier105
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
