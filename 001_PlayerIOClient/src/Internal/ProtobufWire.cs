@@ -66,6 +66,12 @@ namespace PlayerIOClient.Internal
 			public UnexpectedType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
+		/// <summary>identifier1016 under the name Internal/PlayerIO.cs's messages throw (through the CodedErrors alias).</summary>
+		public class ReadingException : identifier1016
+		{
+			public ReadingException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
+
 		/// <summary>identifier1016 under the name Protocol's messages throw.</summary>
 		public class InvalidWireType : identifier1016
 		{
