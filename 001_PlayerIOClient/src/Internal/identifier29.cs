@@ -6,6 +6,9 @@ namespace PlayerIOClient.Internal
 	/// <summary>ManagementClient calls identifier105's Call and names its messages unqualified: it is an identifier105.</summary>
 	public abstract partial class ManagementClient : identifier105 { }
 
+	/// <summary>ServerEndpoint calls identifier105's Call and uses its messages unqualified: it is one of its channels.</summary>
+	public abstract partial class ServerEndpoint : identifier105 { }
+
 	public abstract partial class identifier105
 	{
 		/// <summary>A key and a value on the wire (room data, join data, client info, arguments): the KeyValue message.</summary>
