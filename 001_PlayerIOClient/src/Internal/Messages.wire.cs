@@ -28,7 +28,7 @@ namespace PlayerIOClient.Internal
 	{
 		public static List<Messages.IdValuePair> Convert(Dictionary<string, string> values)
 		{
-			return identifier29.Convert(values)?.ConvertAll(pair => new Messages.IdValuePair { Key = pair.Key, Value = pair.Value });
+			return identifier29.Convert<Messages.IdValuePair>(values);
 		}
 	}
 

@@ -27,7 +27,7 @@ namespace PlayerIOClient.Internal
 		{
 			public static List<StringPair> Convert(Dictionary<string, string> values)
 			{
-				return identifier29.Convert(values)?.ConvertAll(pair => new StringPair { Key = pair.Key, Value = pair.Value });
+				return identifier29.Convert<StringPair>(values);
 			}
 		}
 

@@ -79,9 +79,6 @@ namespace PlayerIOClient.Internal
 		}
 	}
 
-
-
-
 	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>
 	public static class identifier1023
 	{

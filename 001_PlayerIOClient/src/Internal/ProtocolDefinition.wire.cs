@@ -14,13 +14,13 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
+	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510).</summary>
+	public abstract partial class Protocol : identifier105 { }
+
 	/// <summary>
 	/// A channel like identifier105, whose Call its callers use (captcha 415, initialize connection
 	/// 418, Steam connect 421).
 	/// </summary>
-	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510).</summary>
-	public abstract partial class Protocol : identifier105 { }
-
 	public abstract partial class ProtocolDefinition : identifier105
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
@@ -37,7 +37,7 @@ namespace PlayerIOClient.Internal
 		{
 			public static List<ClientInfoPair> Convert(Dictionary<string, string> values)
 			{
-				return identifier29.Convert(values)?.ConvertAll(pair => new ClientInfoPair { Key = pair.Key, Value = pair.Value });
+				return identifier29.Convert<ClientInfoPair>(values);
 			}
 		}
 

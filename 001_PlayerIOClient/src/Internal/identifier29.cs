@@ -33,9 +33,15 @@ namespace PlayerIOClient.Internal
 	{
 		public static List<identifier105.identifier116> Convert(Dictionary<string, string> values)
 		{
+			return Convert<identifier105.identifier116>(values);
+		}
+
+		/// <summary>The same conversion into the key/value message type a channel names (null stays null).</summary>
+		public static List<T> Convert<T>(Dictionary<string, string> values) where T : ManagementClient.KeyValue, new()
+		{
 			if (values == null) return null;
-			var pairs = new List<identifier105.identifier116>(values.Count);
-			foreach (var entry in values) pairs.Add(new identifier105.identifier116 { Key = entry.Key, Value = entry.Value });
+			var pairs = new List<T>(values.Count);
+			foreach (var entry in values) pairs.Add(new T { Key = entry.Key, Value = entry.Value });
 			return pairs;
 		}
 
