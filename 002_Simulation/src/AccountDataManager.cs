@@ -8,12 +8,9 @@ internal sealed class FriendInviteReceivedEvent : CallbackBase<string>
     {
     }
 
-    public override FriendEventCode EventCode
+    public override FriendEventCode EventCode()
     {
-        get
-        {
-            return FriendEventCode.FriendInviteReceived;
-        }
+        return FriendEventCode.FriendInviteReceived;
     }
 
     protected override void HandleEvent(EventData data)
@@ -62,9 +59,9 @@ internal sealed class PrefixedEntry
 {
     public string Name;
     public float Weight;
-    public SavingState Category;
+    public ChannelKind Category;
 
-    public PrefixedEntry(string cubeString, float weight, SavingState state)
+    public PrefixedEntry(string cubeString, float weight, ChannelKind state)
     {
         this.Name = StripPrefix(cubeString);
         this.Weight = weight;

@@ -7,9 +7,9 @@ internal sealed class FriendInviteListener : CallbackBase<string>
     {
     }
 
-    public override FriendEventCode EventCode
+    public override FriendEventCode EventCode()
     {
-        get { return FriendEventCode.FriendInviteAccepted; }
+        return FriendEventCode.FriendInviteAccepted;
     }
 
     protected override void HandleEvent(EventData eventData)

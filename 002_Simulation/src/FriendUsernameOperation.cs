@@ -5,7 +5,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Sends a username under parameter key 1 with operation code 2.
 /// </summary>
-internal sealed class FriendUsernameOperation : PhotonOperation<string>
+internal sealed class FriendUsernameOperation : ActionCallbackBase
 {
 	private string _username;
 
@@ -19,7 +19,7 @@ internal sealed class FriendUsernameOperation : PhotonOperation<string>
 		return 2;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest CreateRequest()
 	{
 		OperationRequest request = new OperationRequest();
 		request.OperationCode = GetOperationCode();
@@ -34,7 +34,7 @@ internal sealed class FriendUsernameOperation : PhotonOperation<string>
 		// Only return code 0 calls the success callback; other codes get no handling here.
 		if (response.ReturnCode == 0)
 		{
-			InvokeSuccess();
+			RaiseSuccess();
 		}
 	}
 }

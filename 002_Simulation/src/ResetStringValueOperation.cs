@@ -5,7 +5,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Photon operation 0: sends a string as parameter 1.
 /// </summary>
-internal sealed class ResetStringValueOperation : PhotonOperation<string>
+internal sealed class ResetStringValueOperation : ActionCallbackBase
 {
   private string _value;
 
@@ -20,7 +20,7 @@ internal sealed class ResetStringValueOperation : PhotonOperation<string>
     return 0;
   }
 
-  protected override OperationRequest BuildRequest()
+  protected override OperationRequest CreateRequest()
   {
     OperationRequest request = new OperationRequest();
     request.OperationCode = this.GetOperationCode();
@@ -34,6 +34,6 @@ internal sealed class ResetStringValueOperation : PhotonOperation<string>
   {
     // Only return code 0 reports success.
     if (response.ReturnCode == 0)
-      this.NotifySuccess();
+      this.RaiseSuccess();
   }
 }

@@ -5,7 +5,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Photon operation 1: sends a string as parameter 1.
 /// </summary>
-internal sealed class SetStringValueOperation : PhotonOperation<string>
+internal sealed class SetStringValueOperation : ActionCallbackBase
 {
   private string _value;
 
@@ -20,7 +20,7 @@ internal sealed class SetStringValueOperation : PhotonOperation<string>
     return 1;
   }
 
-  protected override OperationRequest BuildRequest()
+  protected override OperationRequest CreateRequest()
   {
     OperationRequest request = new OperationRequest();
     request.OperationCode = this.GetOperationCode();
@@ -34,6 +34,6 @@ internal sealed class SetStringValueOperation : PhotonOperation<string>
   {
     // A return code of 0 means success. Any other code calls no callback from this method.
     if (response.ReturnCode == 0)
-      this.NotifySuccess();
+      this.RaiseSuccess();
   }
 }

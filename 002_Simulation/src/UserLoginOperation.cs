@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Photon operation joining a room by name.
 /// </summary>
-internal sealed class UserLoginOperation : PhotonOperation<string>
+internal sealed class UserLoginOperation : ActionCallbackBase
 {
     private string _room;
 
@@ -19,7 +19,7 @@ internal sealed class UserLoginOperation : PhotonOperation<string>
         return 5;
     }
 
-    protected override OperationRequest BuildOperationRequest()
+    protected override OperationRequest CreateRequest()
     {
         var opr = new OperationRequest();
         opr.OperationCode = GetOperationCode();
@@ -30,12 +30,12 @@ internal sealed class UserLoginOperation : PhotonOperation<string>
         return opr;
     }
 
-    protected override void HandleOperationResponse(OperationResponse operationResponse)
+    protected override void HandleResponse(OperationResponse operationResponse)
     {
         // Only return code 0 moves on to the next command; other codes are not handled here.
         if (operationResponse.ReturnCode == 0)
         {
-            EnqueueNextCommandAction();
+            RaiseSuccess();
         }
     }
 }
