@@ -108,7 +108,7 @@ internal sealed class BlockGrid : CubeEventHub
                 if (c.offset.sqrMagnitude > 0.1f)
                 {
                     Vector3 rotationalOffset =
-                        AnchorPoint.ToRotation(machine.mRotation)
+                        AnchorPoint.IndexToRotation(machine.mRotation)
                         * c.offset;
 
                     // The offset is rotated by the block's orientation first, so the extra cell
@@ -175,7 +175,7 @@ internal sealed class BlockGrid : CubeEventHub
                 // can treat a small offset differently.
                 if (c.offset.sqrMagnitude > 0.001f)
                 {
-                    Vector3 rotationalOffset = AnchorPoint.ToRotation(mCube.GetTile().mRotation) * c.offset;
+                    Vector3 rotationalOffset = AnchorPoint.IndexToRotation(mCube.GetTile().mRotation) * c.offset;
                     Byte3 connectedPosition = position + new Byte3(rotationalOffset);
                     PlacedMachine connectedCube = GetCell(connectedPosition);
 
@@ -467,12 +467,12 @@ internal sealed class BlockGrid : CubeEventHub
                 GameObject machine = mC.GetView();
 
                 AnchorPoint b = new AnchorPoint();
-                b.cubeId = (uint) mB.GetTemplateData().cubeType;
+                b.cubeTypeId = (uint) mB.GetTemplateData().cubeType;
                 b.gridPosition = mC.GetGridPosition();
 
                 // Orientation comes from the view's current rotation, not from the stored
                 // mRotation.
-                b.orientation = (Byte) AnchorPoint.FromRotation(machine.transform.rotation);
+                b.rotation = (Byte) AnchorPoint.RotationToIndex(machine.transform.rotation);
 
                 m.GetCubeList().Add(b);
             }

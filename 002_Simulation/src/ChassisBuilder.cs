@@ -77,7 +77,7 @@ internal static class ChassisBuilder
 			cachedDamagableMass += cube.CubeMass;
 			cachedDamagableDrag += cube.CubeDrag;
 			cachedDamagableAngularDrag += cube.CubeAngularDrag;
-			Quaternion rotation = AnchorPoint.GetRotation(cube.Rotation);
+			Quaternion rotation = AnchorPoint.IndexToRotation(cube.Rotation);
 			// Each cube's world grid position plus its rotated, scaled local centre, weighted by
 			// its mass.
 			cachedRobotCenterOfMass += (GridConversion.ByteToWorldPosition(cube.GridPosition) + GridConversion.ScaleDownVector(rotation * cube.CenterOfMass)) * cube.CubeMass;
@@ -112,7 +112,7 @@ internal static class ChassisBuilder
 			cachedDamagableMass += cube.CubeMass * value;
 			cachedDamagableDrag += cube.CubeDrag * value;
 			cachedDamagableAngularDrag += cube.CubeAngularDrag * value;
-			Quaternion rotation = AnchorPoint.GetRotation(cube.Rotation);
+			Quaternion rotation = AnchorPoint.IndexToRotation(cube.Rotation);
 			cachedRobotCenterOfMass += (GridConversion.ByteToWorldPosition(cube.GridPosition) + GridConversion.ScaleDownVector(rotation * cube.CenterOfMass)) * cube.CubeMass * value;
 		}
 		// If removal brings mass to zero this divides by zero.
@@ -177,7 +177,7 @@ internal static class ChassisBuilder
 
 	private static bool IsCubeOfTypeChassis(Cube cube)
 	{
-		return cube.GetCubeData().category == CubeCategory.Chassis;
+		return cube.GetData().category == CubeCategory.Chassis;
 	}
 
 	private static void ResetExternalObjectParent(Transform robotRootTransform, Transform[] extraParts)

@@ -152,7 +152,7 @@ public sealed class ChunkMeshUpdater : MonoBehaviour
 					{
 						Vector3 vector = -a3;
 						Quaternion rotation = AnchorPoint.IndexToRotation(otherCube.rotationIndex);
-						bool flag = CubeFaceExtensions.IsFacingDirection(otherCube.GetCubeData(), rotation, vector);
+						bool flag = CubeFaceExtensions.IsFacingDirection(otherCube.GetData(), rotation, vector);
 						if (flag)
 						{
 							colors[num + num2].a = byte.MaxValue;
@@ -192,7 +192,7 @@ public sealed class ChunkMeshUpdater : MonoBehaviour
 						else
 						{
 							Vector3 dirToOther = ((Int3)connection.GetBlock().gridPosition - (Int3)packet.gridPosition).ToVector3();
-							bool flag = CubeFaceExtensions.IsFacingDirection(packet.GetCubeData(), AnchorPoint.IndexToRotation(packet.rotationIndex), dirToOther);
+							bool flag = CubeFaceExtensions.IsFacingDirection(packet.GetData(), AnchorPoint.IndexToRotation(packet.rotationIndex), dirToOther);
 							if (flag)
 							{
 								colors[batchEntry.PixelOffset + dirIndex].a = byte.MaxValue;

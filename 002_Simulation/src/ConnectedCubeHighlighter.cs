@@ -190,7 +190,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 		{
 			return null;
 		}
-		Quaternion rotation = AnchorPoint.bqy(cube.dmm);
+		Quaternion rotation = AnchorPoint.IndexToRotation(cube.dmm);
 		Vector3 direction = rotation * point.direction;
 		Vector3 neighbourPosition = cube.dmj.ToVector3() + direction + point.offset;
 		PlacedMachine placed = CubeRegistry.__n8d347f24a778d66a04bb8dae(new Byte3(neighbourPosition));
@@ -203,7 +203,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 		Cube neighbour = placed.GetTile();
 		// A link counts only if the neighbour has a matching point facing back, so connections
 		// must agree on both sides.
-		if (CubeFaceExtensions.HasConnectionPoint(neighbour.GetData(), AnchorPoint.bqy(neighbour.dmm), -direction, localOffset))
+		if (CubeFaceExtensions.HasConnectionPoint(neighbour.GetData(), AnchorPoint.IndexToRotation(neighbour.dmm), -direction, localOffset))
 		{
 			return neighbour;
 		}

@@ -28,6 +28,8 @@ internal sealed class Cube
     public Color Tint = Color.white;
     public bool IsLoaded;
     public bool IsVisible;
+    public int cost;
+    public int originalCost;
 
     private PersistentCubeData cubeData;
     private ConnectionNode anchor;

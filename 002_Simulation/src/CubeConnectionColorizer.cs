@@ -70,7 +70,7 @@ internal sealed class CubeConnectionColorizer : InjectableBehaviour, IWaitForFra
     void OnEnterBuildMode(Byte3 position, PlacedMachine contraption)
     {
         // Only the driving seat changes mode; other placed cubes are ignored.
-        if (contraption.GetTile().GetCubeData().cubeType == CubeTypeID.DrivingSeatCubeID)
+        if (contraption.GetTile().GetData().cubeType == CubeTypeID.DrivingSeatCubeID)
         {
             _isEditMode = true;
             // In build mode, removed connections set the flag and changed connections clear it.
@@ -83,7 +83,7 @@ internal sealed class CubeConnectionColorizer : InjectableBehaviour, IWaitForFra
 
     void OnEnterDrivingMode(Byte3 position, PlacedMachine contraption)
     {
-        if (contraption.GetTile().GetCubeData().cubeType == CubeTypeID.DrivingSeatCubeID)
+        if (contraption.GetTile().GetData().cubeType == CubeTypeID.DrivingSeatCubeID)
         {
             _isEditMode = false;
             ConnectedCubes.RemoveConnectionsRemovedListener(MarkConnected);

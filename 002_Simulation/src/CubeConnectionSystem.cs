@@ -315,7 +315,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
         if (cube.dnb(Quaternion.identity, lookToNeighbourConnectionPoint.direction, lookToNeighbourConnectionPoint.offset))
         {
-            Quaternion cubeRotation = AnchorPoint.bqy(cube.dmm);
+            Quaternion cubeRotation = AnchorPoint.IndexToRotation(cube.dmm);
             Vector3 direction = cubeRotation * lookToNeighbourConnectionPoint.direction;
             Vector3 offset = cubeRotation * lookToNeighbourConnectionPoint.offset;
             Vector3 searchPosition = cube.dmj.ToVector3() + direction + offset;
@@ -333,7 +333,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
 
                 // The direction is negated because the neighbour's point faces back toward this
                 // block.
-                if (CubeFaceExtensions.TryGetConnectionPoint(neighbourCube.GetData(), AnchorPoint.bqy(neighbourCube.dmm), -direction, deltaOffset, out oppositeConnectionPoint))
+                if (CubeFaceExtensions.TryGetConnectionPoint(neighbourCube.GetData(), AnchorPoint.IndexToRotation(neighbourCube.dmm), -direction, deltaOffset, out oppositeConnectionPoint))
                 {
                     return neighbourCube;
                 }

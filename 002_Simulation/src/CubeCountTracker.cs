@@ -26,7 +26,7 @@ internal sealed class CubeCountTracker
         // init will store all the current cubes
         for (int i = 0; i < frCubes.Count; ++i)
         {
-            m_cubeTypeId = frCubes[i].GetCubeData().cubeType;
+            m_cubeTypeId = frCubes[i].GetData().cubeType;
 
             if (!m_perSimulationCubeCount[id].counts.ContainsKey(m_cubeTypeId))
             {
@@ -42,7 +42,7 @@ internal sealed class CubeCountTracker
     {
         for (int i = 0; i < cubesRemoved.Count; ++i)
         {
-            m_cubeTypeId = cubesRemoved[i].GetCubeData().cubeType;
+            m_cubeTypeId = cubesRemoved[i].GetData().cubeType;
             // Throws if the type was never counted for this id; a count can go below zero when
             // more are removed than exist.
             --m_perSimulationCubeCount[id].counts[m_cubeTypeId];
@@ -50,7 +50,7 @@ internal sealed class CubeCountTracker
 
         for (int i = 0; i < cubesAdded.Count; ++i)
         {
-            m_cubeTypeId = cubesAdded[i].GetCubeData().cubeType;
+            m_cubeTypeId = cubesAdded[i].GetData().cubeType;
 
             // Unlike RegisterMachine, a type not yet counted throws here instead of starting from
             // zero.
@@ -63,7 +63,7 @@ internal sealed class CubeCountTracker
     {
         for (int i = 0; i < cubesAdded.Count; ++i)
         {
-            m_cubeTypeId = cubesAdded[i].GetCubeData().cubeType;
+            m_cubeTypeId = cubesAdded[i].GetData().cubeType;
             ++m_perSimulationCubeCount[id].counts[m_cubeTypeId];
         }
     }

@@ -96,7 +96,7 @@ sealed class CubeManager : InjectableBehaviour, CubeDisconnector
 
     public GameObject BuildCubeFromData(AnchorPoint anchor)
     {
-        return CreateStaticCube(anchor.position, AnchorPoint.IndexToRotation(anchor.rotation), (CubeTypeID)anchor.cubeType);
+        return CreateStaticCube(anchor.gridPosition, AnchorPoint.IndexToRotation(anchor.rotation), (CubeTypeID)anchor.cubeTypeId);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ sealed class CubeManager : InjectableBehaviour, CubeDisconnector
 
         UnityEngine.Object.Destroy(cubeObject);
 
-        CubeTypeID cubeTypeID = cube.GetCubeData().cubeType;
+        CubeTypeID cubeTypeID = cube.GetData().cubeType;
 
         return cubeTypeID;
     }
@@ -285,7 +285,7 @@ sealed class CubeManager : InjectableBehaviour, CubeDisconnector
                 // frame.
                 var offset  = Quaternion.Inverse(rotation) * (position - new Int3(mi.GetGridPosition())).ToVector3();
 
-                return CubeFaceExtensions.HasConnectionPoint(mi.GetTile().GetCubeData(), point.rotation, hit.normal, offset);
+                return CubeFaceExtensions.HasConnectionPoint(mi.GetTile().GetData(), point.rotation, hit.normal, offset);
             }
         }
 

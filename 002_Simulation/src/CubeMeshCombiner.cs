@@ -180,7 +180,7 @@ internal sealed class CubeMeshCombiner
                                 // Face slots follow PixelOffset. Each entry owns ltf() consecutive
                                 // shadow pixels, one per face index.
                                 face = (int)GridConversion.DirectionToFace((Int3)neighbour.GetBlock().dmj - (Int3)cube.dmj);
-                                if (CubeFaceExtensions.IsFacingDirection(neighbour.GetBlock().GetData(), AnchorPoint.bqy(neighbour.GetBlock().dmm), ((Int3)cube.dmj - (Int3)neighbour.GetBlock().dmj).ToVector3()))
+                                if (CubeFaceExtensions.IsFacingDirection(neighbour.GetBlock().GetData(), AnchorPoint.IndexToRotation(neighbour.GetBlock().dmm), ((Int3)cube.dmj - (Int3)neighbour.GetBlock().dmj).ToVector3()))
                                     shadowPixels[shadowEntry.PixelOffset + face].a = 255;
                             }
                         }

@@ -101,7 +101,7 @@ internal sealed class DefenseBonusTracker : InjectableBehaviour, ITickable, IWai
 			// again.
 			if (this.reportedCubes.Add(cube))
 			{
-				cubeTypeId = cube.GetCubeData().cubeType.ID;
+				cubeTypeId = cube.GetData().cubeType.ID;
 				Dictionary<uint, uint> dictionary = null;
 				if (!this.reportedCubeCounts.TryGetValue(currentSpawnCubesCount, out dictionary))
 				{

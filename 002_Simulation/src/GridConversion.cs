@@ -318,7 +318,7 @@ internal static class GridConversion
   {
     Vector3 direction = FaceToDirection(face).ToVector3();
     // Rotates the face direction by the block rotation before stepping one cell.
-    Vector3 offset = AnchorPoint.GetRotation(rotation) * direction;
+    Vector3 offset = AnchorPoint.IndexToRotation(rotation) * direction;
     return position + new Byte3(offset);
   }
 }

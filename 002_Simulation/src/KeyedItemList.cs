@@ -12,19 +12,19 @@ internal sealed class KeyedItemList
     public void Add(AnchorPoint track)
     {
         m_mineTrackers.Add(track);
-        m_trackPoints.Add(track.position, track);
+        m_trackPoints.Add(track.gridPosition, track);
     }
 
     public void Remove(AnchorPoint track)
     {
         m_mineTrackers.Remove(track);
-        m_trackPoints.Remove(track.position);
+        m_trackPoints.Remove(track.gridPosition);
     }
 
     public void RemoveAt(int index)
     {
         // Key is read before the list entry is removed, while the index still points at it.
-        m_trackPoints.Remove(m_mineTrackers[index].position);
+        m_trackPoints.Remove(m_mineTrackers[index].gridPosition);
         m_mineTrackers.RemoveAt(index);
     }
 

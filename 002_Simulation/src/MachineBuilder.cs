@@ -183,7 +183,7 @@ internal sealed class MachineBuilder
                 {
                     // Port offsets are local to the cube, so they are turned by the cube's
                     // rotation before being added to its grid cell.
-                    Vector3 localPos = AnchorPoint.RotationFromIndex(item.rotation) * p.offset;
+                    Vector3 localPos = AnchorPoint.IndexToRotation(item.rotation) * p.offset;
                     Byte3 worldPos = item.gridPosition + new Byte3(localPos);       
                     addedCellsByWorldPos[worldPos] = item;
                 }
@@ -203,7 +203,7 @@ internal sealed class MachineBuilder
                 
             GameObject addedGo = null;
 
-            addedGo = cubeFactory.BuildCube((CubeTypeID)cubeCell.cubeTypeId, GridConversion.ByteToWorldPosition(cubeCell.gridPosition), AnchorPoint.RotationFromIndex(cubeCell.rotation));
+            addedGo = cubeFactory.BuildCube((CubeTypeID)cubeCell.cubeTypeId, GridConversion.ByteToWorldPosition(cubeCell.gridPosition), AnchorPoint.IndexToRotation(cubeCell.rotation));
 
             int instanceID = cubeCell.gridPosition.GetHashCode();
 
@@ -212,7 +212,7 @@ internal sealed class MachineBuilder
             cubeModel.SetInstance(addedGo.GetComponent<CubeInstance>());
 
             // Only chassis cubes add to the outline colour and can set the anti-gravity flag.
-            if (cubeModel.GetCubeData().category == CubeCategory.Chassis) 
+            if (cubeModel.GetData().category == CubeCategory.Chassis) 
             {
                 //only on container allowed
                 this.CheckForOutSideColor(addedGo, cubeModel);
@@ -328,7 +328,7 @@ internal sealed class MachineBuilder
         for (int i = 0; i < parents.Count; i++)
         {
             //Only chassis are equalled when the core is added there
-            if (parents[i].GetBlock().GetCubeData().category == CubeCategory.Chassis)
+            if (parents[i].GetBlock().GetData().category == CubeCategory.Chassis)
             {
                 // The core adds three times the current yield, rounded up, so a yield of 2 becomes
                 // 2 + 6 = 8.
@@ -504,7 +504,7 @@ internal sealed class MachineBuilder
 
         if (cubeModel.HasConnectionPoint(Quaternion.identity, point.direction, point.offset))
         {
-            Quaternion transformRotation = AnchorPoint.RotationFromIndex(cubeModel.rotation);
+            Quaternion transformRotation = AnchorPoint.IndexToRotation(cubeModel.rotation);
 
             Vector3 worldDir = transformRotation * point.direction; //rotate the connection dir in world coordinates
             Vector3 worldOffset = transformRotation * point.offset; // rotate the local offset in world coordinates
@@ -520,7 +520,7 @@ internal sealed class MachineBuilder
             if (cellFound != null)
             {
                 //check whether the dir is the proper one
-                Quaternion connectionNodeRotation = AnchorPoint.RotationFromIndex(cellFound.rotation);
+                Quaternion connectionNodeRotation = AnchorPoint.IndexToRotation(cellFound.rotation);
 
                 Vector3 localPos = Quaternion.Inverse(connectionNodeRotation) * (worldPos - cellFound.gridPosition.ToVector3());
                 PersistentCubeData cellCoreData = cubeCatalog.CubeTypeDataOf((CubeTypeID)cellFound.cubeTypeId).cubeData;

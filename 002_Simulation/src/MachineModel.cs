@@ -50,12 +50,12 @@ public sealed class MachineModel
 				{
 					cube = new AnchorPoint();
 
-					cube.type = reader.ReadUInt32();
+					cube.cubeTypeId = reader.ReadUInt32();
 
-					cube.pos = new Byte3(0, 0, 0);
-					cube.pos.x = reader.ReadByte();
-					cube.pos.y = reader.ReadByte();
-					cube.pos.z = reader.ReadByte();
+					cube.gridPosition = new Byte3(0, 0, 0);
+					cube.gridPosition.x = reader.ReadByte();
+					cube.gridPosition.y = reader.ReadByte();
+					cube.gridPosition.z = reader.ReadByte();
 
 					// The low 7 bits hold damage (0 to 127) and the top bit holds the
 					// show-as-damaged flag. For example, 0x85 gives damage 5 with the flag set.
@@ -100,11 +100,11 @@ public sealed class MachineModel
         {
             var cube = this.GetCubeList().GetAt(i);
 
-            writer.Write(cube.type);
+            writer.Write(cube.cubeTypeId);
 
-            writer.Write(cube.pos.x);
-            writer.Write(cube.pos.y);
-            writer.Write(cube.pos.z);
+            writer.Write(cube.gridPosition.x);
+            writer.Write(cube.gridPosition.y);
+            writer.Write(cube.gridPosition.z);
 
             byte damageData = cube.damage;
             // A damage value above 127 already has its top bit set, so it reads back as flagged
@@ -137,13 +137,13 @@ public sealed class MachineModel
         {
             var cube = GetCubeList().GetAt(i);
 
-            bytesBuffer = BitConverter.GetBytes(cube.type);
+            bytesBuffer = BitConverter.GetBytes(cube.cubeTypeId);
 
             compressedArray.AddRange(bytesBuffer);
 
-            compressedArray.Add(cube.pos.x);
-            compressedArray.Add(cube.pos.y);
-            compressedArray.Add(cube.pos.z);
+            compressedArray.Add(cube.gridPosition.x);
+            compressedArray.Add(cube.gridPosition.y);
+            compressedArray.Add(cube.gridPosition.z);
 
             byte damageData = cube.damage;
             if (cube.showAsDamged == true && preserveDamage == true)
@@ -163,8 +163,8 @@ public sealed class MachineModel
         {
             var cube = new AnchorPoint();
 
-            cube.type = (uint)sourceCube.GetCubeData().cubeType;
-            cube.pos = sourceCube.position;
+            cube.cubeTypeId = (uint)sourceCube.GetData().cubeType;
+            cube.gridPosition = sourceCube.Cell;
             // The cube's cost goes into the damage field and is truncated to a byte.
             cube.damage = (byte)sourceCube.cost;
 

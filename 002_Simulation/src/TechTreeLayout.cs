@@ -596,9 +596,9 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
             cubeButton.type = node.lig;
             cubeButton.cubeName = type.name;
             cubeButton.cubeSpriteName = type.spriteName;
-            // lih is shown as the button label, and lii is turned into the tier string.
-            cubeButton.buttonLabelText = node.lih.ToString();
-            cubeButton.techPointsTier = RobotTierData.GetRobotTierString(node.lii);
+            // Cost is shown as the button label, and RobotTierId is turned into the tier string.
+            cubeButton.buttonLabelText = node.Cost.ToString();
+            cubeButton.techPointsTier = RobotTierData.GetRobotTierString(node.RobotTierId);
         }
 
         return hexObject;
@@ -626,8 +626,8 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
             cubeButton.type = node.lig;
             cubeButton.cubeName = name;
             cubeButton.cubeSpriteName = spriteString;
-            cubeButton.buttonLabelText = node.lih.ToString();
-            cubeButton.techPointsTier = RobotTierData.GetRobotTierString(node.lii);
+            cubeButton.buttonLabelText = node.Cost.ToString();
+            cubeButton.techPointsTier = RobotTierData.GetRobotTierString(node.RobotTierId);
         }
 
         return hexObject;

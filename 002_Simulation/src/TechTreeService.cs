@@ -84,7 +84,7 @@ internal sealed class TechTreeService : BaseService, IAnswerOnComplete<Dictionar
 		{
 			CubeColorInfo info = new CubeColorInfo();
 			info.lig = (CubeTypeID)msg.GetUInt(index++);
-			info.lih = msg.GetUInt(index++);
+			info.Cost = msg.GetUInt(index++);
 			float remainingTime = msg.GetFloat(index++);
 			info.lik = Time.realtimeSinceStartup + remainingTime;
 			bool hasPosition = msg.GetBoolean(index++);
@@ -105,7 +105,7 @@ internal sealed class TechTreeService : BaseService, IAnswerOnComplete<Dictionar
 			{
 				info.lim = true;
 			}
-			info.lii = msg.GetUInt(index++);
+			info.RobotTierId = msg.GetUInt(index++);
 			result.Add(info.lig, info);
 		}
 		GameDataCache.cubeTypeStats = result;

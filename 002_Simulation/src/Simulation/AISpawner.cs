@@ -195,7 +195,7 @@ namespace Simulation
             for (numCubes = 0; numCubes < cubeInstances.Length; numCubes++)
             {
                 cubeTypeID = CubeCatalog.GetCubeType(cubeInstances[numCubes].gameObject);
-                cubeMementos[numCubes] = new Cube(cubeInstances[numCubes], CubeCatalog.CubeTypeDataOf(cubeTypeID).cubeData, (Byte3)GridConversion.ToGridPosition(cubeInstances[numCubes].transform.position), AnchorPoint.FromRotation(cubeInstances[numCubes].transform.rotation));
+                cubeMementos[numCubes] = new Cube(cubeInstances[numCubes], CubeCatalog.CubeTypeDataOf(cubeTypeID).cubeData, (Byte3)GridConversion.ToGridPosition(cubeInstances[numCubes].transform.position), AnchorPoint.RotationToIndex(cubeInstances[numCubes].transform.rotation));
                 cubeMementos[numCubes].sourceData = PartMapper.GetCubeIntAttributeA(cubeTypeID);
                 cubeMementos[numCubes].sourceExtendedData = PartMapper.GetCubeIntAttributeB(cubeTypeID);
                 cubeMementos[numCubes].spawnableExtendedData = PartMapper.GetCubeIntAttributeA(cubeTypeID);
