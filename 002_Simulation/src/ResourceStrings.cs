@@ -228,12 +228,12 @@ internal static partial class ResourceStrings
 					int num6 = num5;
 					SeedSequences.SeedSequenceIterator iterator = new SeedSequences.SeedSequenceIterator(-999275209 + seed - offset);
 					iterator.Offset = num6;
-					IEnumeratorOf<int> enumerator = ((IEnumerableOf<int>)iterator).GetEnumerator();
+					IEnumeratorOf<int> enumerator = ((IEnumerableOf<int>)iterator).GetUntypedProvider();
 					try
 					{
 						while (enumerator.MoveNext())
 						{
-							int num7 = enumerator.GetCurrent();
+							int num7 = enumerator.ReadObject();
 							num5 ^= num4 - num7 << 2;
 							num4 += num5 >> 3;
 						}
@@ -242,7 +242,7 @@ internal static partial class ResourceStrings
 					{
 						if (enumerator != null)
 						{
-							enumerator.Dispose();
+							enumerator.Initialize();
 						}
 					}
 					int num8 = num5;
