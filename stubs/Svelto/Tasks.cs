@@ -239,24 +239,6 @@ namespace Svelto.Tasks
         }
     }
 
-    public class TaskRunner
-    {
-        static TaskRunner instance;
-        MonoTaskBehaviour host;
-
-        public static TaskRunner Instance => instance ??= new TaskRunner();
-
-        internal MonoTaskBehaviour Host()
-        {
-            if (host == null)
-                host = new GameObject("TaskRunner").AddComponent<MonoTaskBehaviour>();
-            return host;
-        }
-
-        public void Run(IEnumerator task) => CreateTask(task).Start();
-
-        public TaskRoutine CreateTask(IEnumerator task) => new TaskRoutine(task);
-    }
 
     /// <summary>Steps its enumerators on a thread of its own, about once a millisecond.</summary>
     public class MultiThreadRunner : IRunner
