@@ -19,11 +19,7 @@ public class ChannelCallTests
         public override O Call<A, O, E>(int methodId, A args)
         {
             LastMethod = methodId;
-            var request = new MemoryStream();
-            identifier1023.Serialize(request, args);
-            var reply = new MemoryStream();
-            identifier1023.Serialize(reply, Server(methodId, request.ToArray()));
-            return identifier1023.Deserialize<O>(new MemoryStream(reply.ToArray()));
+            return RoundTrip<O>(Server, methodId, args);
         }
 
         public override void Call<A, O, E>(int methodId, A args, Callback<O> success, Callback<E> error)
@@ -33,6 +29,35 @@ public class ChannelCallTests
         }
 
         public override string identifier106 { get; set; }
+    }
+
+    /// <summary>The same loopback for PlayerIOChannel's calls.</summary>
+    private class LoopbackPlayerIOChannel : PlayerIOChannel
+    {
+        public Func<int, byte[], identifier996> Server;
+        public int LastMethod;
+
+        public override O Call<A, O, E>(int methodId, A args)
+        {
+            LastMethod = methodId;
+            return RoundTrip<O>(Server, methodId, args);
+        }
+
+        public override void Call<A, O, E>(int methodId, A args, Callback<O> success, Callback<E> error)
+        {
+            success(Call<A, O, E>(methodId, args));
+        }
+
+        public override string identifier106 { get; set; }
+    }
+
+    private static O RoundTrip<O>(Func<int, byte[], identifier996> server, int methodId, identifier996 args) where O : identifier996, new()
+    {
+        var request = new MemoryStream();
+        identifier1023.Serialize(request, args);
+        var reply = new MemoryStream();
+        identifier1023.Serialize(reply, server(methodId, request.ToArray()));
+        return identifier1023.Deserialize<O>(new MemoryStream(reply.ToArray()));
     }
 
     private static T Decode<T>(byte[] bytes) where T : identifier996, new()
@@ -84,5 +109,30 @@ public class ChannelCallTests
         caller.CallAsync(value => converted = value, null);
         Assert.Equal("abc!", converted);
         Assert.Throws<Exception>(() => caller.CallAsync(null, null));
+    }
+
+    private class RefreshCaller : PlayerIOChannel.NotificationsRefreshCall<PlayerIOChannel.NotificationsEndpoint>
+    {
+        public override PlayerIOChannel.NotificationsEndpoint Convert(PlayerIOChannel.NotificationsRefreshOutput output) { return output.Endpoints[0]; }
+    }
+
+    [Fact]
+    public void NotificationsRefreshBringsBackTheEndpointsOnBothChannels()
+    {
+        var channel = new LoopbackPlayerIOChannel { Server = (method, bytes) => new PlayerIOChannel.NotificationsRefreshOutput {
+            Version = Decode<PlayerIOChannel.NotificationsRefreshArgs>(bytes).LastVersion + "+1",
+            Endpoints = new List<PlayerIOChannel.NotificationsEndpoint> { new PlayerIOChannel.NotificationsEndpoint {
+                Type = "mail", Identifier = "a@b", Enabled = true,
+                Configuration = new List<PlayerIOChannel.KeyValueData> { new PlayerIOChannel.KeyValueData { Key = "lang", Value = "en" } } } } } };
+
+        var endpoint = new RefreshCaller { Channel = channel, LastVersion = "v1" }.Call();
+        Assert.Equal(213, channel.LastMethod);
+        Assert.Equal("a@b", endpoint.Identifier);
+        Assert.True(endpoint.Enabled);
+        Assert.Equal("en", endpoint.Configuration[0].Value);
+
+        var reply = channel.NotificationsRefresh("v7");
+        Assert.Equal("v7+1", reply.Version);
+        Assert.Equal("mail", reply.Endpoints[0].Type);
     }
 }

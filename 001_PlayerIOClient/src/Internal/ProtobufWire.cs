@@ -77,6 +77,12 @@ namespace PlayerIOClient.Internal
 		{
 			public InvalidWireType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
+
+		/// <summary>identifier1016 under the name PlayerIOChannel's messages throw (through the ProtoErrors alias).</summary>
+		public class UnexpectedWireTypeException : identifier1016
+		{
+			public UnexpectedWireTypeException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
 	}
 
 	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>

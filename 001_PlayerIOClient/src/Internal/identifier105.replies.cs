@@ -35,12 +35,12 @@ namespace PlayerIOClient.Internal
 		public class identifier268 : identifier1024 { }
 		/// <summary>PayVaultUsePaymentInfo's reply.</summary>
 		public class identifier379 : identifier1024 { }
-		/// <summary>NotificationsRefresh's reply.</summary>
-		public class identifier394 : identifier1024 { }
-		/// <summary>A notification endpoint of NotificationsRegisterEndpoints.</summary>
-		public class identifier397 : identifier1024 { }
-		/// <summary>NotificationsRegisterEndpoints' reply.</summary>
-		public class identifier406 : identifier1024 { }
+		/// <summary>NotificationsRefresh's reply: PlayerIOChannel's NotificationsRefreshOutput.</summary>
+		public class identifier394 : PlayerIOChannel.NotificationsRefreshOutput { }
+		/// <summary>A notification endpoint of NotificationsRegisterEndpoints: PlayerIOChannel's NotificationsEndpoint.</summary>
+		public class identifier397 : PlayerIOChannel.NotificationsEndpoint { }
+		/// <summary>NotificationsRegisterEndpoints' reply: PlayerIOChannel's NotificationsRegisterEndpointsOutput.</summary>
+		public class identifier406 : PlayerIOChannel.NotificationsRegisterEndpointsOutput { }
 
 		/// <summary>A resource use reported by ServerHeartbeat.</summary>
 		public class identifier703 : identifier1024 { }

@@ -1,0 +1,51 @@
+// The names PlayerIOChannel's generated messages give the protocol-buffers codec of
+// ProtobufWire.cs.
+global using ProtoWriter = PlayerIOClient.BinaryWriter;
+global using ProtoReader = PlayerIOClient.BinaryReader;
+global using ProtoSizer = PlayerIOClient.BinarySizeCalculator;
+global using ProtoErrors = PlayerIOClient.Internal.identifier1015;
+
+using System.Collections.Generic;
+
+namespace PlayerIOClient.Internal
+{
+	/// <summary>A channel like identifier105, whose Call its notification calls use (refresh 213 and the rest).</summary>
+	public abstract partial class PlayerIOChannel : identifier105
+	{
+		/// <summary>The message contract of this channel: identifier105's.</summary>
+		public interface IProtoMessage : identifier996 { }
+		/// <summary>A key/value entry: identifier116.</summary>
+		public class KeyValueData : identifier116, IProtoMessage { }
+		/// <summary>NotificationsRefresh's arguments: identifier392, the last version the client holds.</summary>
+		public class NotificationsRefreshArgs : identifier392, IProtoMessage
+		{
+			public string LastVersion { get { return identifier393; } set { identifier393 = value; } }
+		}
+		/// <summary>NotificationsRefresh's reply: the version and the endpoints, as the register reply carries them.</summary>
+		public class NotificationsRefreshOutput : NotificationsRegisterEndpointsOutput { }
+		/// <summary>A data entry of a notification; nothing the first commit holds reads or writes its fields.</summary>
+		public class DataObject : identifier1024, IProtoMessage { }
+
+		/// <summary>NotificationsEndpoint's missing half: the fields behind its properties and its size cache.</summary>
+		public partial class NotificationsEndpoint
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			private string ki;
+			private string kj;
+			private List<KeyValueData> kk;
+			private bool kl;
+		}
+
+		/// <summary>NotificationsToggleEndpointsCall's missing half: the reply handler its CallAsync names, as the other calls have it.</summary>
+		public abstract partial class NotificationsToggleEndpointsCall<T>
+		{
+			private void success(NotificationsToggleEndpointsOutput output)
+			{
+				T result = Convert(output);
+				if (onSuccess != null)
+					onSuccess.Invoke(result);
+			}
+		}
+	}
+}
