@@ -48,7 +48,7 @@ public class ChannelCallTests
             success(Call<A, O, E>(methodId, args));
         }
 
-        public override string identifier106 { get; set; }
+        public override string connectionID { get; set; }
     }
 
     private static O RoundTrip<O>(Func<int, byte[], identifier996> server, int methodId, identifier996 args) where O : identifier996, new()

@@ -12,6 +12,16 @@ namespace PlayerIOClient.Internal
 	/// <summary>A channel like identifier105, whose Call its notification calls use (refresh 213 and the rest).</summary>
 	public abstract partial class PlayerIOChannel : identifier105
 	{
+		/// <summary>The token that identifies the connection: identifier105's identifier106 under the name PlayerIO.cs uses.</summary>
+		public abstract string connectionID { get; set; }
+		public override string identifier106 { get { return connectionID; } set { connectionID = value; } }
+
+		/// <summary>The HTTP channel PlayerIO.cs creates for an API endpoint URL: Service's Http channel.</summary>
+		public class HttpChannel : Service.Http
+		{
+			public HttpChannel(string endpointUrl) : base(endpointUrl) { }
+		}
+
 		/// <summary>The message contract of this channel: identifier105's.</summary>
 		public interface IProtoMessage : identifier996 { }
 		/// <summary>A key/value entry: identifier116.</summary>

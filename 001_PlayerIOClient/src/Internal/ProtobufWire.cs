@@ -78,6 +78,12 @@ namespace PlayerIOClient.Internal
 			public InvalidWireType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
+		/// <summary>identifier1016 under the name Service's messages throw (through the ProtocolBufferException alias).</summary>
+		public class MissingField : identifier1016
+		{
+			public MissingField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
+
 		/// <summary>identifier1016 under the name PlayerIOChannel's messages throw (through the ProtoErrors alias).</summary>
 		public class UnexpectedWireTypeException : identifier1016
 		{
@@ -91,6 +97,13 @@ namespace PlayerIOClient.Internal
 		public static void Serialize(Stream stream, identifier996 message)
 		{
 			message.Serialize(new identifier1022(stream), new object());
+		}
+
+		public static byte[] Serialize(identifier996 message)
+		{
+			var stream = new MemoryStream();
+			Serialize(stream, message);
+			return stream.ToArray();
 		}
 
 		public static T Deserialize<T>(Stream stream) where T : identifier996, new()
