@@ -307,7 +307,7 @@ namespace PlayerIOClient
 
 			internal ClientImpl(PlayerIOChannel channel, string gameId, string gameFSRedirectMap, string token, string connectUserId, bool showBranding, bool isSocialNetworkUser, PlayerIOChannel.PlayerInsightState playerInsightState)
 			{
-				GameFSClient.SetMap(gameId, gameFSRedirectMap);
+				GameFSInternal.SetMap(gameId, gameFSRedirectMap);
 				channel.connectionID = token;
 				this.channel = new LogoutChannel(channel);
 				this.gameId = gameId;
@@ -338,7 +338,7 @@ namespace PlayerIOClient
 			protected override BigDB CreateBigDB() { return new BigDBClient(channel); }
 			protected override ErrorLog CreateErrorLog() { return new ErrorLogClient(channel, "Unity3D Client"); }
 			protected override Notifications CreateNotifications() { return new NotificationsClient(channel); }
-			protected override GameFS CreateGameFS() { return new GameFSClient(channel, gameId); }
+			protected override GameFS CreateGameFS() { return new GameFSInternal(channel, gameId); }
 			protected override PayVault CreatePayVault() { return new PayVaultClient(channel); }
 			protected override PlayerInsight CreatePlayerInsight() { return new PlayerInsight(channel, playerInsightState); }
 			protected override GameRequests CreateGameRequests() { return new GameRequestsClient(channel); }

@@ -4,6 +4,7 @@ global using ProtoWriter = PlayerIOClient.BinaryWriter;
 global using ProtoReader = PlayerIOClient.BinaryReader;
 global using ProtoSizer = PlayerIOClient.BinarySizeCalculator;
 global using ProtoErrors = PlayerIOClient.Internal.identifier1015;
+global using ConnectionUnity3D = PlayerIOClient.Internal.PlayerIOChannel;
 
 using System.Collections.Generic;
 
@@ -33,6 +34,18 @@ namespace PlayerIOClient.Internal
 		}
 		/// <summary>NotificationsRefresh's reply: the version and the endpoints, as the register reply carries them.</summary>
 		public class NotificationsRefreshOutput : NotificationsRegisterEndpointsOutput { }
+		/// <summary>A PayVault history entry as PayVaultReadHistory returns it: identifier315, under the names PayVaultHistoryEntryImpl reads (fields in their wire order).</summary>
+		public class PayVaultEntry : identifier315, IProtoMessage
+		{
+			public int amount { get { return identifier316; } }
+			public string type { get { return identifier317; } }
+			public long timestamp { get { return identifier318; } }
+			public List<string> itemKeys { get { return identifier319; } }
+			public string reason { get { return identifier320; } }
+			public string providerTransactionId { get { return identifier321; } }
+			public string providerPrice { get { return identifier322; } }
+		}
+
 		/// <summary>A data entry of a notification; nothing the first commit holds reads or writes its fields.</summary>
 		public class DataObject : identifier1024, IProtoMessage { }
 
