@@ -1,0 +1,268 @@
+// Plain local stand-in of the game backend's HTTP API (not the real service): it listens on
+// 127.0.0.1, decodes each request with the client's own message classes and answers with them,
+// keeping users, BigDB objects and rooms in memory. Replies use the framing the client's HTTP
+// channel reads: a token block when a token is issued, then 1 and the output, or 0 and an error.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using PlayerIOClient.Internal;
+using Api = PlayerIOClient.Internal.identifier105;
+using ErrorCode = PlayerIOClient.ErrorCode;
+
+namespace Backend
+{
+    public sealed class BackendServer : IDisposable
+    {
+        /// <summary>The setting (environment variable) that names the API port; 0 picks a free one.</summary>
+        public const string PortSetting = "BACKEND_PORT";
+        /// <summary>The setting that names the port the room endpoints point at.</summary>
+        public const string RoomPortSetting = "BACKEND_ROOM_PORT";
+
+        readonly HttpListener listener = new HttpListener();
+        readonly object sync = new object();
+        readonly Dictionary<string, string> userOfToken = new Dictionary<string, string>();
+        readonly Dictionary<string, Dictionary<string, Api.identifier249>> tables = new Dictionary<string, Dictionary<string, Api.identifier249>>();
+        readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+        int lastVersion;
+
+        public int Port { get; private set; }
+        public int RoomPort { get; set; }
+        public string ApiUrl { get { return "http://127.0.0.1:" + Port + "/api"; } }
+
+        class Room
+        {
+            public string Type;
+            public bool Visible;
+            public List<Api.identifier116> Data = new List<Api.identifier116>();
+            public readonly Dictionary<string, string> JoinKeys = new Dictionary<string, string>();
+        }
+
+        class Failure : Exception
+        {
+            public readonly ErrorCode Code;
+            public Failure(ErrorCode code, string message) : base(message) { Code = code; }
+        }
+
+        public static BackendServer Start(int port)
+        {
+            var server = new BackendServer();
+            server.Port = port != 0 ? port : FreePort();
+            server.listener.Prefixes.Add("http://127.0.0.1:" + server.Port + "/api/");
+            server.listener.Start();
+            new Thread(server.Serve) { IsBackground = true, Name = "Backend" }.Start();
+            return server;
+        }
+
+        static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (HttpListenerException) { return; }
+                catch (ObjectDisposedException) { return; }
+                try { Answer(context); }
+                catch (Exception e) { Console.Error.WriteLine("backend: " + e); context.Response.Abort(); }
+            }
+        }
+
+        void Answer(HttpListenerContext context)
+        {
+            var body = new MemoryStream();
+            context.Request.InputStream.CopyTo(body);
+            int method = int.Parse(context.Request.Url.Segments[context.Request.Url.Segments.Length - 1]);
+            string token = context.Request.Headers["playertoken"];
+            var reply = new MemoryStream();
+            try
+            {
+                string newToken = null;
+                identifier996 output;
+                lock (sync)
+                    output = Handle(method, new MemoryStream(body.ToArray()), token, ref newToken);
+                if (newToken != null)
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(newToken);
+                    reply.WriteByte(1);
+                    reply.WriteByte((byte)(bytes.Length >> 8));
+                    reply.WriteByte((byte)bytes.Length);
+                    reply.Write(bytes, 0, bytes.Length);
+                }
+                else
+                    reply.WriteByte(0);
+                reply.WriteByte(1);
+                identifier1023.Serialize(reply, output);
+            }
+            catch (Failure failure)
+            {
+                reply.SetLength(0);
+                reply.WriteByte(0);
+                reply.WriteByte(0);
+                identifier1023.Serialize(reply, new ManagementClient.ErrorOutput { ErrorCode = (int)failure.Code, Message = failure.Message });
+            }
+            context.Response.OutputStream.Write(reply.ToArray(), 0, (int)reply.Length);
+            context.Response.Close();
+        }
+
+        static T Read<T>(Stream body) where T : identifier996, new()
+        {
+            return identifier1023.Deserialize<T>(body);
+        }
+
+        identifier996 Handle(int method, Stream body, string token, ref string newToken)
+        {
+            if (method == 10)
+                return Connect(Read<Api.identifier107>(body), ref newToken);
+            string user;
+            if (token == null || !userOfToken.TryGetValue(token, out user))
+                throw new Failure(ErrorCode.AccessDenied, "Unknown or missing player token");
+            switch (method)
+            {
+                case 24: return JoinRoom(Read<Api.identifier164>(body), user);
+                case 27: return CreateJoinRoom(Read<Api.identifier175>(body), user);
+                case 30: return ListRooms(Read<Api.identifier187>(body));
+                case 50: Read<Api.identifier207>(body); return new Api.identifier213();
+                case 82: return CreateObjects(Read<Api.identifier221>(body));
+                case 85: return new Api.identifier261 { identifier262 = LoadObjects(Read<Api.identifier256>(body).identifier257) };
+                case 103: return new Api.identifier307 { identifier308 = LoadOrCreate("PlayerObjects", user) };
+                case 163: return new Api.identifier326 { identifier327 = new Api.identifier328 { identifier329 = "0", identifier330 = 0, identifier331 = new List<Api.identifier332>() } };
+                case 213: return new PlayerIOChannel.NotificationsRefreshOutput { Version = "0", Endpoints = new List<PlayerIOChannel.NotificationsEndpoint>() };
+                default: throw new Failure(ErrorCode.GeneralError, "Method " + method + " is not served by the local backend");
+            }
+        }
+
+        Api.identifier119 Connect(Api.identifier107 args, ref string newToken)
+        {
+            if (string.IsNullOrEmpty(args.identifier110))
+                throw new Failure(ErrorCode.AccessDenied, "A user id is needed to connect");
+            newToken = Guid.NewGuid().ToString("N");
+            userOfToken[newToken] = args.identifier110;
+            return new Api.identifier119 { Token = newToken, UserId = args.identifier110, ShowBranding = false };
+        }
+
+        Api.identifier168 JoinRoom(Api.identifier164 args, string user)
+        {
+            Room room;
+            if (args.identifier165 == null || !rooms.TryGetValue(args.identifier165, out room))
+                throw new Failure(ErrorCode.GeneralError, "Unknown room: " + args.identifier165);
+            return new Api.identifier168 { identifier169 = NewJoinKey(room, user), identifier170 = Endpoints() };
+        }
+
+        Api.identifier182 CreateJoinRoom(Api.identifier175 args, string user)
+        {
+            string id = args.identifier176 ?? Guid.NewGuid().ToString("N");
+            Room room;
+            if (!rooms.TryGetValue(id, out room))
+            {
+                room = new Room { Type = args.identifier177, Visible = args.identifier178 };
+                if (args.identifier179 != null) room.Data.AddRange(args.identifier179);
+                rooms[id] = room;
+            }
+            return new Api.identifier182 { identifier183 = id, identifier184 = NewJoinKey(room, user), identifier185 = Endpoints() };
+        }
+
+        Api.identifier193 ListRooms(Api.identifier187 args)
+        {
+            var list = new List<Api.identifier195>();
+            foreach (var entry in rooms)
+                if (entry.Value.Visible && entry.Value.Type == args.identifier188)
+                    list.Add(new Api.identifier195 { identifier196 = entry.Key, identifier197 = entry.Value.Type, identifier198 = entry.Value.JoinKeys.Count, identifier199 = entry.Value.Data });
+            int offset = Math.Min(args.identifier191, list.Count);
+            int count = args.identifier190 > 0 ? Math.Min(args.identifier190, list.Count - offset) : list.Count - offset;
+            return new Api.identifier193 { identifier194 = list.GetRange(offset, count) };
+        }
+
+        static string NewJoinKey(Room room, string user)
+        {
+            string key = Guid.NewGuid().ToString("N");
+            room.JoinKeys[key] = user;
+            return key;
+        }
+
+        List<Api.identifier171> Endpoints()
+        {
+            return new List<Api.identifier171> { new Api.identifier171 { identifier172 = "127.0.0.1", identifier173 = RoomPort } };
+        }
+
+        /// <summary>Whether a join key handed out for a room is valid, and for which user (the room server asks).</summary>
+        public string UserOfJoinKey(string roomId, string joinKey)
+        {
+            lock (sync)
+            {
+                Room room;
+                string user;
+                return rooms.TryGetValue(roomId, out room) && room.JoinKeys.TryGetValue(joinKey, out user) ? user : null;
+            }
+        }
+
+        Api.identifier247 CreateObjects(Api.identifier221 args)
+        {
+            var created = new List<Api.identifier249>();
+            foreach (var request in args.identifier222 ?? new List<Api.identifier224>())
+            {
+                var table = Table(request.identifier225);
+                string key = request.identifier226 ?? Guid.NewGuid().ToString("N");
+                Api.identifier249 stored;
+                if (table.TryGetValue(key, out stored))
+                {
+                    if (!args.identifier223)
+                        throw new Failure(ErrorCode.BigDBCreateError, "An object with key " + key + " already exists in " + request.identifier225);
+                }
+                else
+                {
+                    stored = new Api.identifier249 { identifier250 = key, identifier251 = (++lastVersion).ToString(), identifier252 = request.identifier227 ?? new List<Api.identifier228>() };
+                    table[key] = stored;
+                }
+                created.Add(stored);
+            }
+            return new Api.identifier247 { identifier248 = created };
+        }
+
+        List<Api.identifier249> LoadObjects(List<Api.identifier258> ids)
+        {
+            var found = new List<Api.identifier249>();
+            foreach (var id in ids ?? new List<Api.identifier258>())
+                foreach (var key in id.identifier260 ?? new List<string>())
+                {
+                    Api.identifier249 stored;
+                    found.Add(Table(id.identifier259).TryGetValue(key, out stored) ? stored : null);
+                }
+            return found;
+        }
+
+        Api.identifier249 LoadOrCreate(string tableName, string key)
+        {
+            var table = Table(tableName);
+            Api.identifier249 stored;
+            if (!table.TryGetValue(key, out stored))
+                table[key] = stored = new Api.identifier249 { identifier250 = key, identifier251 = (++lastVersion).ToString(), identifier252 = new List<Api.identifier228>() };
+            return stored;
+        }
+
+        Dictionary<string, Api.identifier249> Table(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                throw new Failure(ErrorCode.BigDBError, "A table name is needed");
+            Dictionary<string, Api.identifier249> table;
+            if (!tables.TryGetValue(name, out table))
+                tables[name] = table = new Dictionary<string, Api.identifier249>();
+            return table;
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+}

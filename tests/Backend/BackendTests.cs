@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Backend;
+using PlayerIOClient;
+using PlayerIOClient.Internal;
+using Xunit;
+using Api = PlayerIOClient.Internal.identifier105;
+
+public class BackendTests
+{
+    /// <summary>Runs one asynchronous channel call, pumping the engine loop until it answers.</summary>
+    static T Await<T>(Action<Callback<T>, Callback<PlayerIOError>> call)
+    {
+        T result = default(T);
+        PlayerIOError error = null;
+        bool done = false;
+        call(r => { result = r; done = true; }, e => { error = e; done = true; });
+        for (var until = DateTime.Now.AddSeconds(20); !done && DateTime.Now < until; Thread.Sleep(2))
+            UnityEngine.EngineLoop.RunFrame();
+        Assert.True(done, "no answer");
+        if (error != null) throw error;
+        return result;
+    }
+
+    static PlayerIOChannel Connect(BackendServer server, string user)
+    {
+        var channel = new PlayerIOChannel.HttpChannel(server.ApiUrl);
+        var output = Await<Api.identifier119>((ok, err) => channel.Connect("game", "public", user, "auth", null, new List<string>(), "csharp", new Dictionary<string, string>(), ok, err));
+        Assert.Equal(user, output.UserId);
+        Assert.Equal(output.Token, channel.connectionID);
+        return channel;
+    }
+
+    [Fact]
+    public void OneUsersBigDBObjectAndRoomAreSeenByAnother()
+    {
+        using (var server = BackendServer.Start(0))
+        {
+            server.RoomPort = 8184;
+            var alice = Connect(server, "alice");
+            var coins = new Api.identifier228 { identifier229 = "coins", identifier230 = new Api.identifier231 { identifier232 = Api.ObjectValueType.Int, identifier234 = 5 } };
+            Await<List<Api.identifier249>>((ok, err) => alice.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice", identifier227 = new List<Api.identifier228> { coins } } }, false, ok, err));
+            var room = Await<Api.identifier182>((ok, err) => alice.CreateJoinRoom("lobby-1", "Lobby", true, null, null, false, ok, err));
+
+            var bob = Connect(server, "bob");
+            var loaded = Await<List<Api.identifier249>>((ok, err) => bob.LoadObjects(new List<Api.identifier258> { new Api.identifier258 { identifier259 = "PlayerObjects", identifier260 = new List<string> { "alice" } } }, ok, err));
+            Assert.Equal(5, loaded[0].identifier252[0].identifier230.identifier234);
+
+            var joined = Await<Api.identifier168>((ok, err) => bob.JoinRoom("lobby-1", null, false, ok, err));
+            Assert.NotEqual(room.identifier184, joined.identifier169);
+            Assert.Equal("bob", server.UserOfJoinKey("lobby-1", joined.identifier169));
+            Assert.Equal(8184, joined.identifier170[0].identifier173);
+
+            Assert.Equal(PlayerIOClient.ErrorCode.GeneralError, Assert.Throws<PlayerIOError>(() => Await<Api.identifier168>((ok, err) => bob.JoinRoom("no-such-room", null, false, ok, err))).ErrorCode);
+            Assert.Equal(PlayerIOClient.ErrorCode.BigDBCreateError, Assert.Throws<PlayerIOError>(() => Await<List<Api.identifier249>>((ok, err) => bob.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice" } }, false, ok, err))).ErrorCode);
+            var stranger = new PlayerIOChannel.HttpChannel(server.ApiUrl);
+            Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Api.identifier328>((ok, err) => stranger.PayVaultRefresh(null, ok, err))).ErrorCode);
+        }
+    }
+}
