@@ -24,6 +24,8 @@ namespace Backend
         readonly HttpListener listener = new HttpListener();
         readonly object sync = new object();
         readonly Dictionary<string, string> userOfToken = new Dictionary<string, string>();
+        readonly Dictionary<string, string> passwordOfUser = new Dictionary<string, string>();
+        readonly Dictionary<string, string> userOfEmail = new Dictionary<string, string>();
         readonly Dictionary<string, Dictionary<string, Api.identifier249>> tables = new Dictionary<string, Dictionary<string, Api.identifier249>>();
         readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
         int lastVersion;
@@ -44,6 +46,15 @@ namespace Backend
         {
             public readonly ErrorCode Code;
             public Failure(ErrorCode code, string message) : base(message) { Code = code; }
+            public virtual identifier996 Body() { return new ManagementClient.ErrorOutput { ErrorCode = (int)Code, Message = Message }; }
+        }
+
+        /// <summary>A refused registration, in the layout registration errors are read in.</summary>
+        class RegistrationFailure : Failure
+        {
+            readonly string usernameError, passwordError;
+            public RegistrationFailure(string message, string usernameError, string passwordError) : base(ErrorCode.GeneralError, message) { this.usernameError = usernameError; this.passwordError = passwordError; }
+            public override identifier996 Body() { return new Api.identifier574 { ErrorCode = (int)Code, Message = Message, UsernameError = usernameError, PasswordError = passwordError }; }
         }
 
         public static BackendServer Start(int port)
@@ -109,7 +120,7 @@ namespace Backend
                 reply.SetLength(0);
                 reply.WriteByte(0);
                 reply.WriteByte(0);
-                identifier1023.Serialize(reply, new ManagementClient.ErrorOutput { ErrorCode = (int)failure.Code, Message = failure.Message });
+                identifier1023.Serialize(reply, failure.Body());
             }
             context.Response.OutputStream.Write(reply.ToArray(), 0, (int)reply.Length);
             context.Response.Close();
@@ -122,8 +133,15 @@ namespace Backend
 
         identifier996 Handle(int method, Stream body, string token, ref string newToken)
         {
-            if (method == 10)
-                return Connect(Read<Api.identifier107>(body), ref newToken);
+            switch (method)
+            {
+                case 10: return Connect(Read<Api.identifier107>(body), ref newToken);
+                case 400: return SimpleConnect(Read<Api.identifier540>(body), ref newToken);
+                case 403: return SimpleRegister(Read<Api.identifier555>(body), ref newToken);
+                case 406:
+                    var recover = Read<Api.RecoverPasswordArgsProto>(body);
+                    throw new Failure(ErrorCode.GeneralError, "No user with the name or email " + recover.UsernameOrEmail);
+            }
             string user;
             if (token == null || !userOfToken.TryGetValue(token, out user))
                 throw new Failure(ErrorCode.AccessDenied, "Unknown or missing player token");
@@ -146,9 +164,40 @@ namespace Backend
         {
             if (string.IsNullOrEmpty(args.identifier110))
                 throw new Failure(ErrorCode.AccessDenied, "A user id is needed to connect");
+            return new Api.identifier119 { Token = NewToken(args.identifier110, ref newToken), UserId = args.identifier110, ShowBranding = false };
+        }
+
+        /// <summary>A simple user signs in with name (or email) and password.</summary>
+        Api.identifier547 SimpleConnect(Api.identifier540 args, ref string newToken)
+        {
+            string user = args.identifier542 ?? "";
+            if (userOfEmail.ContainsKey(user))
+                user = userOfEmail[user];
+            string password;
+            if (!passwordOfUser.TryGetValue(user, out password) || password != args.identifier543)
+                throw new Failure(ErrorCode.AccessDenied, "Unknown user or wrong password");
+            return new Api.identifier547 { identifier548 = NewToken(user, ref newToken), identifier549 = user };
+        }
+
+        /// <summary>A new simple user: a free name and a non-empty password.</summary>
+        Api.RegisterOutputProto SimpleRegister(Api.identifier555 args, ref string newToken)
+        {
+            string user = args.identifier557;
+            if (string.IsNullOrEmpty(user) || passwordOfUser.ContainsKey(user))
+                throw new RegistrationFailure("The username is taken or empty", "The username is taken or empty", null);
+            if (string.IsNullOrEmpty(args.identifier558))
+                throw new RegistrationFailure("A password is needed", null, "A password is needed");
+            passwordOfUser[user] = args.identifier558;
+            if (!string.IsNullOrEmpty(args.identifier559))
+                userOfEmail[args.identifier559] = user;
+            return new Api.RegisterOutputProto { Token = NewToken(user, ref newToken), UserId = user };
+        }
+
+        string NewToken(string user, ref string newToken)
+        {
             newToken = Guid.NewGuid().ToString("N");
-            userOfToken[newToken] = args.identifier110;
-            return new Api.identifier119 { Token = newToken, UserId = args.identifier110, ShowBranding = false };
+            userOfToken[newToken] = user;
+            return newToken;
         }
 
         Api.identifier168 JoinRoom(Api.identifier164 args, string user)

@@ -12,8 +12,13 @@ public class BackendTests
     /// <summary>Runs one asynchronous channel call, pumping the engine loop until it answers.</summary>
     static T Await<T>(Action<Callback<T>, Callback<PlayerIOError>> call)
     {
+        return Await<T, PlayerIOError>(call);
+    }
+
+    static T Await<T, E>(Action<Callback<T>, Callback<E>> call) where E : PlayerIOError
+    {
         T result = default(T);
-        PlayerIOError error = null;
+        E error = null;
         bool done = false;
         call(r => { result = r; done = true; }, e => { error = e; done = true; });
         for (var until = DateTime.Now.AddSeconds(20); !done && DateTime.Now < until; Thread.Sleep(2))
@@ -56,6 +61,33 @@ public class BackendTests
             Assert.Equal(PlayerIOClient.ErrorCode.BigDBCreateError, Assert.Throws<PlayerIOError>(() => Await<List<Api.identifier249>>((ok, err) => bob.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice" } }, false, ok, err))).ErrorCode);
             var stranger = new PlayerIOChannel.HttpChannel(server.ApiUrl);
             Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Api.identifier328>((ok, err) => stranger.PayVaultRefresh(null, ok, err))).ErrorCode);
+        }
+    }
+
+    private class Register : Api.RegisterCall<string>
+    {
+        public override string Convert(Api.RegisterOutputProto output) { return output.UserId; }
+    }
+
+    private class SimpleConnect : Api.identifier554<string>
+    {
+        public override string Convert(Api.identifier547 output) { return output.identifier548; }
+    }
+
+    [Fact]
+    public void SimpleUsersRegisterOnceAndSignInOnlyWithTheirPassword()
+    {
+        using (var server = BackendServer.Start(0))
+        {
+            var channel = new PlayerIOChannel.HttpChannel(server.ApiUrl);
+            Assert.Equal("carol", Await<string, PlayerIORegistrationError>((ok, err) => new Register { Channel = channel, GameId = "game", Username = "carol", Password = "pw1" }.CallAsync(ok, err)));
+            var taken = Assert.Throws<PlayerIORegistrationError>(() => Await<string, PlayerIORegistrationError>((ok, err) => new Register { Channel = channel, GameId = "game", Username = "carol", Password = "x" }.CallAsync(ok, err)));
+            Assert.NotNull(taken.UsernameError);
+
+            var other = new PlayerIOChannel.HttpChannel(server.ApiUrl);
+            string token = Await<string>((ok, err) => new SimpleConnect { Channel = other, GameId = "game", UsernameOrEmail = "carol", Password = "pw1" }.CallAsync(ok, err));
+            Assert.Equal(token, other.connectionID);
+            Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<string>((ok, err) => new SimpleConnect { Channel = other, GameId = "game", UsernameOrEmail = "carol", Password = "nope" }.CallAsync(ok, err))).ErrorCode);
         }
     }
 }
