@@ -6,7 +6,7 @@ namespace PlayerIOClient {
     /// <summary>
     /// A connection to the game server.
     /// </summary>
-    public abstract class Connection {
+    public abstract partial class Connection {
 
 		/// <summary>
 		/// Indicates whether this connection is aborted or not.
