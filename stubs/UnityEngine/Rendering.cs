@@ -30,6 +30,11 @@ namespace UnityEngine
 
         public int cullingMask { get; set; } = -1;
 
+        public bool isOrthoGraphic { get; set; }
+
+        /// <summary>Per-layer cull distances (32 layers); 0 means the far clip plane.</summary>
+        public float[] layerCullDistances { get; set; } = new float[32];
+
         public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>A ray from the camera through a screen point, by the perspective of fieldOfView.</summary>
@@ -254,9 +259,25 @@ namespace UnityEngine
     public class Projector : Behaviour
     {
         public Material material { get; set; }
+
+        public int ignoreLayers { get; set; }
     }
 
-    public class Terrain : Behaviour { }
+    /// <summary>Keeps its quality settings; draws nothing.</summary>
+    public class Terrain : Behaviour
+    {
+        public float heightmapPixelError { get; set; } = 5f;
+
+        public float basemapDistance { get; set; } = 1000f;
+
+        public bool castShadows { get; set; } = true;
+
+        public float detailObjectDensity { get; set; } = 1f;
+
+        public float detailObjectDistance { get; set; } = 80f;
+
+        public Material materialTemplate { get; set; }
+    }
 
     public class Sprite : Object { }
 
@@ -286,6 +307,18 @@ namespace UnityEngine
         public float playbackSpeed { get; set; } = 1f;
 
         public int particleCount => 0;
+
+        /// <summary>Alive while playing (it emits nothing, so no particle outlives a stop).</summary>
+        public bool IsAlive(bool withChildren)
+        {
+            if (isPlaying)
+                return true;
+            if (withChildren)
+                foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())
+                    if (child != this && child.isPlaying)
+                        return true;
+            return false;
+        }
 
         public void Play() => Play(true);
 

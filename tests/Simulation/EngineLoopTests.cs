@@ -25,4 +25,23 @@ public class EngineLoopTests
         Assert.Null(cube.GetComponent<CubeLaunchTween>());
         Object.Destroy(machine);
     }
+
+    [Fact]
+    public void EffectHidesItselfOnceItsParticlesStop()
+    {
+        var effect = new GameObject("effect");
+        var particles = effect.AddComponent<ParticleSystem>();
+        effect.AddComponent<AutoDestructParticleSystem>();
+        EngineLoop.Run(2);
+        Assert.True(effect.activeSelf);
+
+        particles.Play();
+        EngineLoop.Run(2);
+        Assert.True(effect.activeSelf);
+
+        particles.Stop();
+        EngineLoop.Run(1);
+        Assert.False(effect.activeSelf);
+        Object.Destroy(effect);
+    }
 }
