@@ -20,7 +20,7 @@ sealed class SinusoidalOffsetTicker : ITickable
     {
         // The offset height is clamped to 0..max before the curve, so bobbing never pushes past
         // either bound.
-        float factor = CurveMath.dad(Mathf.Clamp(height + _offset, 0f, _maxHeight), _maxHeight, InterpollationCurve.SharpInverseSquare);
+        float factor = CurveMath.Evaluate(Mathf.Clamp(height + _offset, 0f, _maxHeight), _maxHeight, InterpollationCurve.SharpInverseSquare);
         float y = position.y * factor;
         // Only y is replaced by its scaled value; x and z pass through.
         return position - new Vector3(0f, position.y, 0f) + Vector3.up * y;

@@ -304,7 +304,7 @@ internal sealed class TankTrackDrive : IPhysicallyTickable, ITickable
 
 	float _getMachineFrictionFactor()
 	{
-		float velocityFactor = CurveMath.dad(_averageMachineRPM, 1f, throttleCurve);
+		float velocityFactor = CurveMath.Evaluate(_averageMachineRPM, 1f, throttleCurve);
 		return _maxVelocity * velocityFactor;
 	}
 
@@ -359,7 +359,7 @@ internal sealed class TankTrackDrive : IPhysicallyTickable, ITickable
 		else if (_lastForwardAxis == _forwardAxis || _lastHorizontalAxis == _horizontalAxis)
 			_currentInputIntensity = Mathf.Clamp01(_currentInputIntensity + deltaTime / _machineAcceleration);
 
-		return CurveMath.dad(_currentInputIntensity, 1f, TankTrackDrive.brakeCurve);
+		return CurveMath.Evaluate(_currentInputIntensity, 1f, TankTrackDrive.brakeCurve);
 	}
 
 	/// <summary>
