@@ -1,0 +1,8 @@
+/// <summary>
+/// Told by NetworkConnectionEventHandlerUnityServer when a player joins or leaves the server.
+/// </summary>
+public interface IConnectionStatusHandlerServer
+{
+	void OnPlayerConnected(int playerId);
+	void OnPlayerDisconnected(int playerId);
+}
