@@ -20,7 +20,7 @@ public sealed class MachineTeleportData : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		DataHolder.teleportExplosionPrefab = ExplosionPrefab;
+		DataHolder.explosionPrefab = ExplosionPrefab;
 	}
 
     TeleportDataHolder m_ETeleportContext;
