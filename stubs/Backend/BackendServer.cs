@@ -30,8 +30,10 @@ namespace Backend
         readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
         int lastVersion;
 
+        RoomServer roomServer;
+
         public int Port { get; private set; }
-        public int RoomPort { get; set; }
+        public int RoomPort { get { return roomServer.Port; } }
         public string ApiUrl { get { return "http://127.0.0.1:" + Port + "/api"; } }
 
         class Room
@@ -57,9 +59,10 @@ namespace Backend
             public override identifier996 Body() { return new Api.identifier574 { ErrorCode = (int)Code, Message = Message, UsernameError = usernameError, PasswordError = passwordError }; }
         }
 
-        public static BackendServer Start(int port)
+        public static BackendServer Start(int port, int roomPort = 0)
         {
             var server = new BackendServer();
+            server.roomServer = new RoomServer(server, roomPort);
             server.Port = port != 0 ? port : FreePort();
             server.listener.Prefixes.Add("http://127.0.0.1:" + server.Port + "/api/");
             server.listener.Start();
@@ -226,7 +229,7 @@ namespace Backend
             var list = new List<Api.identifier195>();
             foreach (var entry in rooms)
                 if (entry.Value.Visible && entry.Value.Type == args.identifier188)
-                    list.Add(new Api.identifier195 { identifier196 = entry.Key, identifier197 = entry.Value.Type, identifier198 = entry.Value.JoinKeys.Count, identifier199 = entry.Value.Data });
+                    list.Add(new Api.identifier195 { identifier196 = entry.Key, identifier197 = entry.Value.Type, identifier198 = roomServer.CountIn(entry.Key), identifier199 = entry.Value.Data });
             int offset = Math.Min(args.identifier191, list.Count);
             int count = args.identifier190 > 0 ? Math.Min(args.identifier190, list.Count - offset) : list.Count - offset;
             return new Api.identifier193 { identifier194 = list.GetRange(offset, count) };
@@ -244,15 +247,22 @@ namespace Backend
             return new List<Api.identifier171> { new Api.identifier171 { identifier172 = "127.0.0.1", identifier173 = RoomPort } };
         }
 
-        /// <summary>Whether a join key handed out for a room is valid, and for which user (the room server asks).</summary>
-        public string UserOfJoinKey(string roomId, string joinKey)
+        /// <summary>The user and room a join key was handed out for; each key works once (the room server asks).</summary>
+        public string TakeJoinKey(string joinKey, out string roomId)
         {
             lock (sync)
-            {
-                Room room;
-                string user;
-                return rooms.TryGetValue(roomId, out room) && room.JoinKeys.TryGetValue(joinKey, out user) ? user : null;
-            }
+                foreach (var entry in rooms)
+                {
+                    string user;
+                    if (entry.Value.JoinKeys.TryGetValue(joinKey, out user))
+                    {
+                        entry.Value.JoinKeys.Remove(joinKey);
+                        roomId = entry.Key;
+                        return user;
+                    }
+                }
+            roomId = null;
+            return null;
         }
 
         Api.identifier247 CreateObjects(Api.identifier221 args)
@@ -312,6 +322,7 @@ namespace Backend
         public void Dispose()
         {
             listener.Close();
+            roomServer.Dispose();
         }
     }
 }

@@ -11,10 +11,9 @@ namespace Backend
             int.TryParse(Environment.GetEnvironmentVariable(BackendServer.PortSetting), out port);
             int roomPort;
             int.TryParse(Environment.GetEnvironmentVariable(BackendServer.RoomPortSetting), out roomPort);
-            using (var server = BackendServer.Start(port))
+            using (var server = BackendServer.Start(port, roomPort))
             {
-                server.RoomPort = roomPort;
-                Console.WriteLine("Backend API at " + server.ApiUrl + "; press Enter to stop.");
+                Console.WriteLine("Backend API at " + server.ApiUrl + ", rooms at 127.0.0.1:" + server.RoomPort + "; press Enter to stop.");
                 Console.ReadLine();
             }
         }

@@ -42,7 +42,6 @@ public class BackendTests
     {
         using (var server = BackendServer.Start(0))
         {
-            server.RoomPort = 8184;
             var alice = Connect(server, "alice");
             var coins = new Api.identifier228 { identifier229 = "coins", identifier230 = new Api.identifier231 { identifier232 = Api.ObjectValueType.Int, identifier234 = 5 } };
             Await<List<Api.identifier249>>((ok, err) => alice.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice", identifier227 = new List<Api.identifier228> { coins } } }, false, ok, err));
@@ -54,8 +53,7 @@ public class BackendTests
 
             var joined = Await<Api.identifier168>((ok, err) => bob.JoinRoom("lobby-1", null, false, ok, err));
             Assert.NotEqual(room.identifier184, joined.identifier169);
-            Assert.Equal("bob", server.UserOfJoinKey("lobby-1", joined.identifier169));
-            Assert.Equal(8184, joined.identifier170[0].identifier173);
+            Assert.Equal(server.RoomPort, joined.identifier170[0].identifier173);
 
             Assert.Equal(PlayerIOClient.ErrorCode.GeneralError, Assert.Throws<PlayerIOError>(() => Await<Api.identifier168>((ok, err) => bob.JoinRoom("no-such-room", null, false, ok, err))).ErrorCode);
             Assert.Equal(PlayerIOClient.ErrorCode.BigDBCreateError, Assert.Throws<PlayerIOError>(() => Await<List<Api.identifier249>>((ok, err) => bob.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice" } }, false, ok, err))).ErrorCode);
@@ -88,6 +86,58 @@ public class BackendTests
             string token = Await<string>((ok, err) => new SimpleConnect { Channel = other, GameId = "game", UsernameOrEmail = "carol", Password = "pw1" }.CallAsync(ok, err));
             Assert.Equal(token, other.connectionID);
             Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<string>((ok, err) => new SimpleConnect { Channel = other, GameId = "game", UsernameOrEmail = "carol", Password = "nope" }.CallAsync(ok, err))).ErrorCode);
+        }
+    }
+
+    static T Pump<T>(Func<T> result) where T : class
+    {
+        for (var until = DateTime.Now.AddSeconds(20); result() == null && DateTime.Now < until; Thread.Sleep(2))
+            UnityEngine.EngineLoop.RunFrame();
+        return result();
+    }
+
+    static Connection Open(BackendServer server, string joinKey, Dictionary<string, string> joinData = null)
+    {
+        Connection connection = null;
+        PlayerIOError error = null;
+        new SocketConnection(new PlayerIOClient.ServerEndpoint("127.0.0.1", server.RoomPort), joinKey, joinData, c => connection = c, e => error = e, false);
+        Pump<object>(() => (object)connection ?? error);
+        if (error != null) throw error;
+        return connection;
+    }
+
+    [Fact]
+    public void RoomMessagesReachTheOtherClientAndLobbyMessagesAreKept()
+    {
+        using (var server = BackendServer.Start(0))
+        {
+            var alice = Connect(server, "alice");
+            var bob = Connect(server, "bob");
+            var aliceKey = Await<Api.identifier182>((ok, err) => alice.CreateJoinRoom("battle-1", "Battle", true, null, null, false, ok, err)).identifier184;
+            var bobKey = Await<Api.identifier168>((ok, err) => bob.JoinRoom("battle-1", null, false, ok, err)).identifier169;
+
+            Connection aliceRoom = Open(server, aliceKey), bobRoom = Open(server, bobKey);
+            Message heard = null;
+            bobRoom.OnMessage += (sender, m) => heard = m;
+            aliceRoom.Send(Message.Create("move", 3, 1.5f, "left"));
+            Assert.Equal("left", Pump(() => heard).GetString(2));
+            Assert.Equal(3, heard.GetInt(0));
+
+            Message[] kept = null;
+            aliceRoom.StoreLobbyMessage(60, Message.Create("note", "hi"));
+            aliceRoom.StoreLobbyMessage(60, Message.Create("other", 1));
+            bobRoom.GetLobbyMessages(m => kept = m, null, "note");
+            Assert.Equal("hi", Pump(() => kept)[0].GetString(0));
+            Assert.Single(kept);
+            bool[] removed = null;
+            bobRoom.RemoveLobbyMessages(new[] { 0, 7 }, r => removed = r, null);
+            Assert.Equal(new[] { true, false }, Pump(() => removed));
+
+            Assert.Throws<PlayerIOError>(() => Open(server, bobKey));
+            string closed = null;
+            aliceRoom.OnDisconnect += (sender, reason) => closed = reason;
+            server.Dispose();
+            Assert.NotNull(Pump(() => closed));
         }
     }
 }
