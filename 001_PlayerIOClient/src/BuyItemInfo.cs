@@ -15,7 +15,7 @@ namespace PlayerIOClient
 		/// Every getter and setter goes through this message, so its ToString, Count and key set
 		/// reflect exactly what has been set.
 		/// </summary>
-		internal Internal.IMessage<string> Core = new Internal.HashMessage();
+		internal Internal._DBBase<string> Core = new Internal.NewObjectCore();
 		
 		public BuyItemInfo(string itemKey)
 		{
@@ -58,7 +58,7 @@ namespace PlayerIOClient
 		
 		public BuyItemInfo Remove(string propertyExpression)
 		{
-			Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal.DeepAction.Remove, null);
+			Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal._DeepAction.Remove, null);
 			return this;
 		}
 		
@@ -66,12 +66,12 @@ namespace PlayerIOClient
 		{
 			// A property counts as present when a Get deep action finds a value; a stored value is
 			// never null here, so this also tells absence.
-			return Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal.DeepAction.Get, null) != null;
+			return Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal._DeepAction.Get, null) != null;
 		}
 		
 		public bool TryGetValue(string propertyExpression, out object value)
 		{
-			Internal.IMessageValue val = Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal.DeepAction.Get, null);
+			Internal.DatabaseValue val = Core.PerformDeepAction(propertyExpression, PlayerIOClient.Internal._DeepAction.Get, null);
 			if (val != null)
 			{
 				value = val.GetAsObject();
@@ -214,67 +214,67 @@ namespace PlayerIOClient
 		/// </summary>
 		public BuyItemInfo Set(string propertyExpression, string value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.StringMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.StringValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, int value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.IntMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.IntValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, uint value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.UIntMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.UIntValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, long value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.LongMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.LongValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, bool value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.BoolMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.BoolValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, float value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.FloatMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.FloatValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, double value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.DoubleMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.DoubleValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, byte[] value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.Bytes5MessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ByteArrayValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, DateTime value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.DateMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.DateTimeValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, DatabaseObject value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.ObjectMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ObjectValue(value));
 			return this;
 		}
 		
 		public BuyItemInfo Set(string propertyExpression, DatabaseArray value)
 		{
-			Core.DeepSet(propertyExpression, new Internal.ArrayMessageValue(value));
+			Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ArrayValue(value));
 			return this;
 		}
 	}

@@ -16,7 +16,7 @@ namespace PlayerIOClient
         /// Backing store keyed by index. Indexes may be sparse, so a missing key is an empty slot
         /// rather than the end of the array.
         /// </summary>
-        internal Hashtable<int> Core;
+        internal _DBBase<int> Core;
 
         #endregion
 
@@ -37,7 +37,7 @@ namespace PlayerIOClient
         /// Wraps an existing store, for example one filled from a server reply, and shares it
         /// rather than copying it.
         /// </summary>
-        protected DatabaseArray(Hashtable<int> core)
+        protected DatabaseArray(_DBBase<int> core)
         {
             Core = core;
             // Count is rebuilt as highest key plus one. Keys 0, 2 and 7 give 8; an empty store
@@ -226,7 +226,7 @@ namespace PlayerIOClient
         /// <param name="index">The index of the collumn to test and get.</param>
         /// <param name="throwOnMissing">If true, and invalid index will generate an exception.</param>
         /// <returns>The column corresponding to the index. If throwOnMissing is false, this may be null.</returns>
-        private DatabaseObject.DatabaseArrayColumn get(int index, bool throwOnMissing)
+        private DatabaseValue get(int index, bool throwOnMissing)
         {
             // Shared lookup used by every typed getter. The flag decides whether a missing index
             // throws or returns null.
@@ -249,7 +249,7 @@ namespace PlayerIOClient
         /// <param name="index">The index of the collumn.</param>
         /// <param name="value">The value to insert.</param>
         /// <returns>The newly inserted value.</returns>
-        private DatabaseObject.DatabaseArrayColumn set(int index, DatabaseObject.DatabaseArrayColumn value)
+        private DatabaseValue set(int index, DatabaseValue value)
         {
             // Overwrites whatever is stored at the index. Neighbours are never shifted, so setting
             // far past the end leaves holes in between.
@@ -265,7 +265,7 @@ namespace PlayerIOClient
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns>The value that was just added.</returns>
-        private DatabaseObject.DatabaseArrayColumn add(DatabaseObject.DatabaseArrayColumn value)
+        private DatabaseValue add(DatabaseValue value)
         {
             // Writes at count, not at the first hole. With values {0,5}, Count is 6 and Add stores
             // at index 6.
@@ -279,7 +279,7 @@ namespace PlayerIOClient
         /// </summary>
         /// <param name="index">The index of the of the value.</param>
         /// <param name="value">The value to insert.</param>
-        private DatabaseObject.DatabaseArrayColumn insert(int index, DatabaseObject.DatabaseArrayColumn value)
+        private DatabaseValue insert(int index, DatabaseValue value)
         {
             // A missing original (null) means the slot was empty, so nothing needs to shift.
             Core.Values.TryGetValue(index, out var original);
@@ -560,7 +560,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, string value)
         {
-            set(index, new DatabaseObject.DatabaseArrayString(value));
+            set(index, new DatabaseValue.StringValue(value));
             // Returns this so calls can be chained. Count may have grown if the index was at or
             // past the end.
             return this;
@@ -574,7 +574,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, int value)
         {
-            set(index, new DatabaseObject.DatabaseArrayInt(value));
+            set(index, new DatabaseValue.IntValue(value));
             return this;
         }
 
@@ -586,7 +586,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, uint value)
         {
-            set(index, new DatabaseObject.DatabaseArrayUInt(value));
+            set(index, new DatabaseValue.UIntValue(value));
             return this;
         }
 
@@ -598,7 +598,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, long value)
         {
-            set(index, new DatabaseObject.DatabaseArrayLong(value));
+            set(index, new DatabaseValue.LongValue(value));
             return this;
         }
 
@@ -610,7 +610,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, bool value)
         {
-            set(index, new DatabaseObject.DatabaseArrayBool(value));
+            set(index, new DatabaseValue.BoolValue(value));
             return this;
         }
 
@@ -622,7 +622,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, float value)
         {
-            set(index, new DatabaseObject.DatabaseArrayFloat(value));
+            set(index, new DatabaseValue.FloatValue(value));
             return this;
         }
 
@@ -634,7 +634,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, double value)
         {
-            set(index, new DatabaseObject.DatabaseArrayDouble(value));
+            set(index, new DatabaseValue.DoubleValue(value));
             return this;
         }
 
@@ -646,7 +646,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, byte[] value)
         {
-            set(index, new DatabaseObject.DatabaseArrayByteArray(value));
+            set(index, new DatabaseValue.ByteArrayValue(value));
             return this;
         }
 
@@ -658,7 +658,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, DateTime value)
         {
-            set(index, new DatabaseObject.DatabaseArrayDateTime(value));
+            set(index, new DatabaseValue.DateTimeValue(value));
             return this;
         }
 
@@ -670,7 +670,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, DatabaseObject value)
         {
-            set(index, new DatabaseObject.DatabaseArrayObject(value));
+            set(index, new DatabaseValue.ObjectValue(value));
             return this;
         }
 
@@ -682,7 +682,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(int index, DatabaseArray value)
         {
-            set(index, new DatabaseObject.DatabaseArrayDatabaseArray(value));
+            set(index, new DatabaseValue.ArrayValue(value));
             return this;
         }
 
@@ -696,7 +696,7 @@ namespace PlayerIOClient
         public DatabaseArray Insert(int index, string value)
         {
             // Shifts the run of values starting at index up by one, as described in insert.
-            insert(index, new DatabaseObject.DatabaseArrayString(value));
+            insert(index, new DatabaseValue.StringValue(value));
             return this;
         }
 
@@ -708,7 +708,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, int value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayInt(value));
+            insert(index, new DatabaseValue.IntValue(value));
             return this;
         }
 
@@ -720,7 +720,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, uint value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayUInt(value));
+            insert(index, new DatabaseValue.UIntValue(value));
             return this;
         }
 
@@ -732,7 +732,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, long value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayLong(value));
+            insert(index, new DatabaseValue.LongValue(value));
             return this;
         }
 
@@ -744,7 +744,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, bool value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayBool(value));
+            insert(index, new DatabaseValue.BoolValue(value));
             return this;
         }
 
@@ -756,7 +756,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, float value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayFloat(value));
+            insert(index, new DatabaseValue.FloatValue(value));
             return this;
         }
 
@@ -768,7 +768,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, double value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayDouble(value));
+            insert(index, new DatabaseValue.DoubleValue(value));
             return this;
         }
 
@@ -780,7 +780,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, byte[] value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayByteArray(value));
+            insert(index, new DatabaseValue.ByteArrayValue(value));
             return this;
         }
 
@@ -792,7 +792,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, DateTime value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayDateTime(value));
+            insert(index, new DatabaseValue.DateTimeValue(value));
             return this;
         }
 
@@ -804,7 +804,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, DatabaseObject value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayObject(value));
+            insert(index, new DatabaseValue.ObjectValue(value));
             return this;
         }
 
@@ -816,7 +816,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Insert(int index, DatabaseArray value)
         {
-            insert(index, new DatabaseObject.DatabaseArrayDatabaseArray(value));
+            insert(index, new DatabaseValue.ArrayValue(value));
             return this;
         }
 
@@ -828,7 +828,7 @@ namespace PlayerIOClient
         public DatabaseArray Add(string value)
         {
             // Appends at Count, not at the first hole, and raises Count by one.
-            add(new DatabaseObject.DatabaseArrayString(value));
+            add(new DatabaseValue.StringValue(value));
             return this;
         }
 
@@ -839,7 +839,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(int value)
         {
-            add(new DatabaseObject.DatabaseArrayInt(value));
+            add(new DatabaseValue.IntValue(value));
             return this;
         }
 
@@ -850,7 +850,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(uint value)
         {
-            add(new DatabaseObject.DatabaseArrayUInt(value));
+            add(new DatabaseValue.UIntValue(value));
             return this;
         }
 
@@ -861,7 +861,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(long value)
         {
-            add(new DatabaseObject.DatabaseArrayLong(value));
+            add(new DatabaseValue.LongValue(value));
             return this;
         }
 
@@ -872,7 +872,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(bool value)
         {
-            add(new DatabaseObject.DatabaseArrayBool(value));
+            add(new DatabaseValue.BoolValue(value));
             return this;
         }
 
@@ -883,7 +883,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(float value)
         {
-            add(new DatabaseObject.DatabaseArrayFloat(value));
+            add(new DatabaseValue.FloatValue(value));
             return this;
         }
 
@@ -894,7 +894,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(double value)
         {
-            add(new DatabaseObject.DatabaseArrayDouble(value));
+            add(new DatabaseValue.DoubleValue(value));
             return this;
         }
 
@@ -905,7 +905,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(byte[] value)
         {
-            add(new DatabaseObject.DatabaseArrayByteArray(value));
+            add(new DatabaseValue.ByteArrayValue(value));
             return this;
         }
 
@@ -916,7 +916,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(DateTime value)
         {
-            add(new DatabaseObject.DatabaseArrayDateTime(value));
+            add(new DatabaseValue.DateTimeValue(value));
             return this;
         }
 
@@ -927,7 +927,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(DatabaseObject value)
         {
-            add(new DatabaseObject.DatabaseArrayObject(value));
+            add(new DatabaseValue.ObjectValue(value));
             return this;
         }
 
@@ -938,7 +938,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Add(DatabaseArray value)
         {
-            add(new DatabaseObject.DatabaseArrayDatabaseArray(value));
+            add(new DatabaseValue.ArrayValue(value));
             return this;
         }
 
@@ -953,7 +953,7 @@ namespace PlayerIOClient
         {
             // The path is resolved by the store. This does not go through RemoveAt, so no values
             // are shifted and count is not adjusted.
-            Core.PerformDeepAction(propertyExpression, Hashtable<int>.Action.Remove, null);
+            Core.PerformDeepAction(propertyExpression, _DeepAction.Remove, null);
             return this;
         }
 
@@ -965,7 +965,7 @@ namespace PlayerIOClient
         public bool Contains(string propertyExpression)
         {
             // A path counts as present when the lookup returns a non-null column.
-            return Core.PerformDeepAction(propertyExpression, Hashtable<int>.Action.Get, null) != null;
+            return Core.PerformDeepAction(propertyExpression, _DeepAction.Get, null) != null;
         }
 
         /// <summary>
@@ -977,7 +977,7 @@ namespace PlayerIOClient
         public bool TryGetValue(string propertyExpression, out object value)
         {
             // Uses the same Get action as Contains, so "found" means the same thing in both.
-            var temp = Core.PerformDeepAction(propertyExpression, Hashtable<int>.Action.Get, null);
+            var temp = Core.PerformDeepAction(propertyExpression, _DeepAction.Get, null);
             if (temp != null)
             {
                 value = temp.GetAsObject();
@@ -1243,7 +1243,7 @@ namespace PlayerIOClient
         {
             // Writes through DeepSet on the store directly. Unlike the index-based set, this does
             // not update count, so Count and Add do not see an index created this way.
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayString(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.StringValue(value));
             return this;
         }
 
@@ -1255,7 +1255,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, int value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayInt(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.IntValue(value));
             return this;
         }
 
@@ -1267,7 +1267,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, uint value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayUInt(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.UIntValue(value));
             return this;
         }
 
@@ -1279,7 +1279,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, long value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayLong(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.LongValue(value));
             return this;
         }
 
@@ -1291,7 +1291,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, bool value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayBool(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.BoolValue(value));
             return this;
         }
 
@@ -1303,7 +1303,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, float value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayFloat(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.FloatValue(value));
             return this;
         }
 
@@ -1315,7 +1315,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, double value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayDouble(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.DoubleValue(value));
             return this;
         }
 
@@ -1327,7 +1327,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, byte[] value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayByteArray(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.ByteArrayValue(value));
             return this;
         }
 
@@ -1339,7 +1339,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, DateTime value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayDateTime(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.DateTimeValue(value));
             return this;
         }
 
@@ -1351,7 +1351,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, DatabaseObject value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayObject(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.ObjectValue(value));
             return this;
         }
 
@@ -1363,7 +1363,7 @@ namespace PlayerIOClient
         /// <returns>The object itself</returns>
         public DatabaseArray Set(string propertyExpression, DatabaseArray value)
         {
-            Core.DeepSet(propertyExpression, new DatabaseObject.DatabaseArrayDatabaseArray(value));
+            Core.DeepSet(propertyExpression, new DatabaseValue.ArrayValue(value));
             return this;
         }
 		#endregion
@@ -1378,7 +1378,7 @@ namespace PlayerIOClient.Internal
     /// </summary>
     internal class CoreDatabaseArray : DatabaseArray
     {
-        public CoreDatabaseArray(Hashtable<int> core) : base(core)
+        public CoreDatabaseArray(_DBBase<int> core) : base(core)
         {
         }
     }

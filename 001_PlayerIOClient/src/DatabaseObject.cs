@@ -6,7 +6,7 @@ namespace PlayerIOClient
 {
     public class DatabaseObject : IEnumerable<KeyValuePair<string, object>>
     {
-        internal Internal.ObjectCore<string> Core;
+        internal Internal._DBBase<string> Core;
 
         private readonly BigDB owner;
         private readonly bool createIfMissingSave;
@@ -74,7 +74,7 @@ namespace PlayerIOClient
             this.Core = new Internal.NewObjectCore();
         }
 
-        protected DatabaseObject(BigDB owner, string table, string key, string version, Internal.ObjectCore<string> core, bool createIfMissingSave)
+        protected DatabaseObject(BigDB owner, string table, string key, string version, Internal._DBBase<string> core, bool createIfMissingSave)
         {
             this.owner = owner;
             this.Table = table;
@@ -90,26 +90,26 @@ namespace PlayerIOClient
         }
 
         //// Misc propertyExpression functions ///
-        public int Count { get { return Core.DictionaryCore.Count; } }
+        public int Count { get { return Core.Values.Count; } }
         public object this[string propertyExpression] { get { return GetValue(propertyExpression); } }
-        public ICollection<string> Properties { get { return Core.DictionaryCore.Keys; } }
+        public ICollection<string> Properties { get { return Core.Values.Keys; } }
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
         {
-            foreach (KeyValuePair<string, Internal.Value> kv in Core.DictionaryCore)
+            foreach (KeyValuePair<string, Internal.DatabaseValue> kv in Core.Values)
                 yield return new KeyValuePair<string, object>(kv.Key, kv.Value.GetAsObject());
         }
         IEnumerator IEnumerable.GetEnumerator()
         {
-            // The non-generic enumerator yields the raw KeyValuePair<string, Internal.Value>
+            // The non-generic enumerator yields the raw KeyValuePair<string, Internal.DatabaseValue>
             // entries, not the converted objects that the generic GetEnumerator returns.
-            return Core.DictionaryCore.GetEnumerator();
+            return Core.Values.GetEnumerator();
         }
         public void Clear()
         {
             // Keys are copied into an array first because Remove changes the dictionary, and
             // enumerating its live key collection while removing would invalidate the enumerator.
-            var keys = new string[Core.DictionaryCore.Keys.Count];
-            Core.DictionaryCore.Keys.CopyTo(keys, 0);
+            var keys = new string[Core.Values.Keys.Count];
+            Core.Values.Keys.CopyTo(keys, 0);
             // Each key goes through Remove, which uses the deep-action path, so removals are
             // handled the same way as single-property removes.
             Array.ForEach(keys, k => Remove(k));
@@ -117,7 +117,7 @@ namespace PlayerIOClient
         public DatabaseObject Remove(string propertyExpression)
         {
             // Returns this so calls can be chained, for example obj.Remove("a").Set("b", 1).
-            Core.PerformDeepAction(propertyExpression, Internal.DeepAction.Remove, null);
+            Core.PerformDeepAction(propertyExpression, Internal._DeepAction.Remove, null);
             return this;
         }
 
@@ -126,11 +126,11 @@ namespace PlayerIOClient
         {
             // A property is present when the deep lookup returns a Value; a null result covers
             // both a missing property and a missing intermediate object in the path.
-            return Core.PerformDeepAction(propertyExpression, Internal.DeepAction.Get, null) != null;
+            return Core.PerformDeepAction(propertyExpression, Internal._DeepAction.Get, null) != null;
         }
         public bool TryGetValue(string propertyExpression, out object value)
         {
-            var v = Core.PerformDeepAction(propertyExpression, Internal.DeepAction.Get, null);
+            var v = Core.PerformDeepAction(propertyExpression, Internal._DeepAction.Get, null);
             if (v == null)
             {
                 value = null;
@@ -143,7 +143,7 @@ namespace PlayerIOClient
         {
             // Passing false makes a missing path come back as null, so the getters with a default
             // value return that default instead of throwing.
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? null : val.GetAsObject();
         }
         public string GetString(string propertyExpression)
@@ -154,7 +154,7 @@ namespace PlayerIOClient
         }
         public string GetString(string propertyExpression, string defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetString();
         }
         public int GetInt(string propertyExpression)
@@ -163,7 +163,7 @@ namespace PlayerIOClient
         }
         public int GetInt(string propertyExpression, int defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetInt();
         }
         public uint GetUInt(string propertyExpression)
@@ -172,7 +172,7 @@ namespace PlayerIOClient
         }
         public uint GetUInt(string propertyExpression, uint defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetUInt();
         }
         public long GetLong(string propertyExpression)
@@ -181,7 +181,7 @@ namespace PlayerIOClient
         }
         public long GetLong(string propertyExpression, long defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetLong();
         }
         public bool GetBool(string propertyExpression)
@@ -190,7 +190,7 @@ namespace PlayerIOClient
         }
         public bool GetBool(string propertyExpression, bool defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetBool();
         }
         public float GetFloat(string propertyExpression)
@@ -199,7 +199,7 @@ namespace PlayerIOClient
         }
         public float GetFloat(string propertyExpression, float defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetFloat();
         }
         public double GetDouble(string propertyExpression)
@@ -208,19 +208,19 @@ namespace PlayerIOClient
         }
         public double GetDouble(string propertyExpression, double defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetDouble();
         }
         public byte[] GetBytes(string propertyExpression)
         {
             // Unlike most getters without a default, GetBytes, GetObject and GetArray return null
             // for a missing path rather than requiring it.
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? null : val.GetBytes();
         }
         public byte[] GetBytes(string propertyExpression, byte[] defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetBytes();
         }
         public DateTime GetDateTime(string propertyExpression)
@@ -229,17 +229,17 @@ namespace PlayerIOClient
         }
         public DateTime GetDateTime(string propertyExpression, DateTime defaultValue)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? defaultValue : val.GetDateTime();
         }
         public DatabaseObject GetObject(string propertyExpression)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? null : val.GetObject();
         }
         public DatabaseArray GetArray(string propertyExpression)
         {
-            Internal.Value val = Core.DeepGet(propertyExpression, false);
+            Internal.DatabaseValue val = Core.DeepGet(propertyExpression, false);
             return val == null ? null : val.GetArray();
         }
 
@@ -248,57 +248,57 @@ namespace PlayerIOClient
         {
             // Each Set wraps the value in its typed Value and stores it at the path; the typed
             // wrapper decides how the value is later read back and saved.
-            Core.DeepSet(propertyExpression, new Internal.Value.StringValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.StringValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, int value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.IntValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.IntValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, uint value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.UIntValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.UIntValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, long value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.LongValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.LongValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, bool value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.BoolValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.BoolValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, float value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.FloatValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.FloatValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, double value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.DoubleValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.DoubleValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, byte[] value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.BytesValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ByteArrayValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, DateTime value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.DateTimeValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.DateTimeValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, DatabaseObject value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.ObjectValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ObjectValue(value));
             return this;
         }
         public DatabaseObject Set(string propertyExpression, DatabaseArray value)
         {
-            Core.DeepSet(propertyExpression, new Internal.Value.ArrayValue(value));
+            Core.DeepSet(propertyExpression, new Internal.DatabaseValue.ArrayValue(value));
             return this;
         }
     }
@@ -309,17 +309,17 @@ namespace PlayerIOClient
         /// </summary>
         class childDatabaseObject : DatabaseObject
         {
-            public childDatabaseObject(BigDB owner, string table, string key, string version, List<DynamicObject.Property> properties, bool createIfMissingSave) : base(owner, table, key, version, new LoadedObjectCore(properties), createIfMissingSave)
+            public childDatabaseObject(BigDB owner, string table, string key, string version, List<identifier105.identifier228> properties, bool createIfMissingSave) : base(owner, table, key, version, new _ObjCore(properties), createIfMissingSave)
             {
                 // Records the properties as they came from the server, giving the core a baseline
                 // that it can compare with later changes.
-                ObjectCore<string>.GetCore(this).ServerState = properties;
+                _DBBase<string>.GetCore(this).ServerState = properties;
             }
             /// <summary>
             /// With a null owner, objects made this way report ExistsInDatabase as false and throw
             /// if Save is called on them.
             /// </summary>
-            public childDatabaseObject(ObjectCore<string> core) : base(null, null, null, null, core, false) { }
+            public childDatabaseObject(_DBBase<string> core) : base(null, null, null, null, core, false) { }
         }
     }
 }

@@ -23,7 +23,7 @@ namespace PlayerIOClient
 		/// all getters reflect whatever Core holds. Being internal, it can also be reached directly
 		/// by other code in the same assembly.
 		/// </summary>
-		internal DeepObject<string> Core;
+		internal _DBBase<string> Core;
 
 		/// <summary>
 		/// The id of this vault item.
@@ -45,7 +45,7 @@ namespace PlayerIOClient
 		/// No argument is checked here. A null core is stored as given and only shows up as a
 		/// NullReferenceException in the first member that dereferences Core.
 		/// </summary>
-		protected VaultItem(string id, string itemKey, DateTime purchaseDate, DeepObject<string> core) {
+		protected VaultItem(string id, string itemKey, DateTime purchaseDate, _DBBase<string> core) {
 			// Id, ItemKey and PurchaseDate have private setters, so these assignments fix them for
 			// the life of the object.
 			Id = id;
@@ -65,7 +65,7 @@ namespace PlayerIOClient
 		/// <summary>
 		/// The number of properties in this object
 		/// </summary>
-		public int Count { get { return Core.Properties.Count; } }
+		public int Count { get { return Core.Values.Count; } }
 
 		/// <summary>
 		/// Indexer used to access properties in the cointaining object.
@@ -83,32 +83,32 @@ namespace PlayerIOClient
 		/// <summary>
 		/// The collection of property names in this <see cref="VaultItem"/>
 		/// </summary>
-		public ICollection<string> Properties { get { return Core.Properties.Keys; } }
+		public ICollection<string> Properties { get { return Core.Values.Keys; } }
 
 		///<exclude/>
 		public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
 		{
 			// Unwraps each stored value with GetAsObject, so callers receive plain values rather
-			// than the wrappers held in Core. Only the entries directly in Core.Properties are
+			// than the wrappers held in Core. Only the entries directly in Core.Values are
 			// visited. The order is whatever order that collection enumerates in.
-			foreach (var kv in Core.Properties)
+			foreach (var kv in Core.Values)
 				yield return new KeyValuePair<string, object>(kv.Key, kv.Value.GetAsObject());
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			// Returns the enumerator of Core.Properties itself, so a caller iterating through the
+			// Returns the enumerator of Core.Values itself, so a caller iterating through the
 			// non-generic IEnumerable receives the stored entries without the GetAsObject
 			// conversion that the generic enumerator applies. The two ways of iterating therefore
 			// yield items of different types.
-			return Core.Properties.GetEnumerator();
+			return Core.Values.GetEnumerator();
 		}
 
 		/// <summary>
 		/// Returns true in case there's a property of the given name in the VaultItem
 		/// </summary>
 		/// <param name="propertyExpression">The propertyname or expression to the property to retrieve</param>
-		public bool Contains(string propertyExpression) { return Core.PerformDeepAction(propertyExpression, DeepObjectAction.Get, null) != null; }
+		public bool Contains(string propertyExpression) { return Core.PerformDeepAction(propertyExpression, _DeepAction.Get, null) != null; }
 
 		/// <summary>
 		/// Tries to get the property given. Returns false if not and puts the property value in value if found.
@@ -120,7 +120,7 @@ namespace PlayerIOClient
 		{
 			// Uses the same PerformDeepAction Get call as Contains, with no value argument,
 			// instead of DeepGet. A null result is the only thing treated as absence.
-			var obj = Core.PerformDeepAction(propertyExpression, DeepObjectAction.Get, null);
+			var obj = Core.PerformDeepAction(propertyExpression, _DeepAction.Get, null);
 			if (obj != null) {
 				value = obj.GetAsObject();
 				return true;

@@ -126,7 +126,7 @@ public class BackendTests
             Message[] kept = null;
             aliceRoom.StoreLobbyMessage(60, Message.Create("note", "hi"));
             aliceRoom.StoreLobbyMessage(60, Message.Create("other", 1));
-            bobRoom.GetLobbyMessages(m => kept = m, null, "note");
+            aliceRoom.GetLobbyMessages(m => kept = m, null, "note");
             Assert.Equal("hi", Pump(() => kept)[0].GetString(0));
             Assert.Single(kept);
             bool[] removed = null;

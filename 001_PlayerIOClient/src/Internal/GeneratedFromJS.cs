@@ -319,9 +319,9 @@ namespace PlayerIOClient.Internal
 
 	internal class _ObjCore : _DBBase<string>
 	{
-		private List<Messages.DatabaseInitialObjectProperty> properties;
+		private List<identifier105.identifier228> properties;
 
-		public _ObjCore(List<Messages.DatabaseInitialObjectProperty> properties)
+		public _ObjCore(List<identifier105.identifier228> properties)
 		{
 			// Cores built from server data start as already placed, so a loaded object or array
 			// cannot also be inserted under another parent.
@@ -336,8 +336,8 @@ namespace PlayerIOClient.Internal
 				{
 					// A property without a key gets a unique generated key, so it cannot overwrite
 					// another entry.
-					var key = item.Key != null ? item.Key : "property_key_not_found_" + Guid.NewGuid().ToString();
-					dict[key] = new _ServerDatabaseValue(item.Value);
+					var key = item.identifier229 != null ? item.identifier229 : "property_key_not_found_" + Guid.NewGuid().ToString();
+					dict[key] = new _ServerDatabaseValue(item.identifier230);
 				}
 		}
 
@@ -349,9 +349,9 @@ namespace PlayerIOClient.Internal
 
 	internal class _ArrCore : _DBBase<int>
 	{
-		private List<Messages.DatabaseInitialArrayProperty> properties;
+		private List<identifier105.identifier244> properties;
 
-		public _ArrCore(List<Messages.DatabaseInitialArrayProperty> properties)
+		public _ArrCore(List<identifier105.identifier244> properties)
 		{
 			InObjectGraph = true;
 			this.properties = properties;
@@ -362,7 +362,7 @@ namespace PlayerIOClient.Internal
 			if (properties != null)
 				foreach (var item in properties)
 				{
-					dict[item.Index] = new _ServerDatabaseValue(item.Value);
+					dict[item.identifier245] = new _ServerDatabaseValue(item.identifier246);
 				}
 		}
 
@@ -514,7 +514,7 @@ namespace PlayerIOClient.Internal
 
 	class _ServerDatabaseValue : DatabaseValue
 	{
-		private Messages.DatabaseInitialValue value;
+		private identifier105.identifier231 value;
 
 		// Cache these values to avoid rexepensive dbvalue conversion 
 		// * and to store changes between enumeration if the traversal is done manually on dbarrays and dbobjects
@@ -522,7 +522,7 @@ namespace PlayerIOClient.Internal
 		private DatabaseObject obj = null;
 		private DatabaseArray array = null;
 
-		public _ServerDatabaseValue(Messages.DatabaseInitialValue value)
+		public _ServerDatabaseValue(identifier105.identifier231 value)
 		{
 			this.value = value;
 		}
@@ -531,82 +531,82 @@ namespace PlayerIOClient.Internal
 		{
 			get
 			{
-				switch (value.Type)
+				switch (value.identifier232)
 				{
-					case Messages.DatabaseInitialValueType.String: return _DBTypeEnum.String;
-					case Messages.DatabaseInitialValueType.Int: return _DBTypeEnum.Int;
-					case Messages.DatabaseInitialValueType.UInt: return _DBTypeEnum.UInt;
-					case Messages.DatabaseInitialValueType.Long: return _DBTypeEnum.Long;
-					case Messages.DatabaseInitialValueType.Bool: return _DBTypeEnum.Bool;
-					case Messages.DatabaseInitialValueType.Float: return _DBTypeEnum.Float;
-					case Messages.DatabaseInitialValueType.Double: return _DBTypeEnum.Double;
-					case Messages.DatabaseInitialValueType.ByteArray: return _DBTypeEnum.ByteArray;
-					case Messages.DatabaseInitialValueType.DateTime: return _DBTypeEnum.DateTime;
-					case Messages.DatabaseInitialValueType.Obj: return _DBTypeEnum.Obj;
-					case Messages.DatabaseInitialValueType.Array: return _DBTypeEnum.Array;
-					default: throw new Exception("Unexpected PlayerIOChannel.ValueType:" + value.Type);
+					case identifier105.ObjectValueType.String: return _DBTypeEnum.String;
+					case identifier105.ObjectValueType.Int: return _DBTypeEnum.Int;
+					case identifier105.ObjectValueType.UInt: return _DBTypeEnum.UInt;
+					case identifier105.ObjectValueType.Long: return _DBTypeEnum.Long;
+					case identifier105.ObjectValueType.Bool: return _DBTypeEnum.Bool;
+					case identifier105.ObjectValueType.Float: return _DBTypeEnum.Float;
+					case identifier105.ObjectValueType.Double: return _DBTypeEnum.Double;
+					case identifier105.ObjectValueType.ByteArray: return _DBTypeEnum.ByteArray;
+					case identifier105.ObjectValueType.DateTime: return _DBTypeEnum.DateTime;
+					case identifier105.ObjectValueType.Obj: return _DBTypeEnum.Obj;
+					case identifier105.ObjectValueType.Array: return _DBTypeEnum.Array;
+					default: throw new Exception("Unexpected PlayerIOChannel.ValueType:" + value.identifier232);
 				}
 			}
 		}
 
 		public override string GetString()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.String)
-				return value.StringValue;
+			if (value.identifier232 == identifier105.ObjectValueType.String)
+				return value.identifier233;
 			throw WrongType("a string");
 		}
 
 		public override int GetInt()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Int)
-				return value.IntValue;
+			if (value.identifier232 == identifier105.ObjectValueType.Int)
+				return value.identifier234;
 			throw WrongType("an integer");
 		}
 
 		public override uint GetUInt()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.UInt)
-				return value.UIntValue;
+			if (value.identifier232 == identifier105.ObjectValueType.UInt)
+				return value.identifier235;
 			throw WrongType("an uint");
 		}
 
 		public override long GetLong()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Long)
-				return value.LongValue;
+			if (value.identifier232 == identifier105.ObjectValueType.Long)
+				return value.identifier236;
 			throw WrongType("a long");
 		}
 
 		public override bool GetBool()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Bool)
-				return value.BoolValue;
+			if (value.identifier232 == identifier105.ObjectValueType.Bool)
+				return value.identifier237;
 			throw WrongType("a boolean");
 		}
 
 		public override float GetFloat()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Float)
-				return value.FloatValue;
+			if (value.identifier232 == identifier105.ObjectValueType.Float)
+				return value.identifier238;
 			throw WrongType("a float");
 		}
 
 		public override double GetDouble()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Double)
-				return value.DoubleValue;
+			if (value.identifier232 == identifier105.ObjectValueType.Double)
+				return value.identifier239;
 			throw WrongType("a double");
 		}
 
 		public override byte[] GetBytes()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.ByteArray)
+			if (value.identifier232 == identifier105.ObjectValueType.ByteArray)
 			{
 				//clone the array to make sure that any changes aren't stored internally.
 
 				if (clone == null)
 				{
-					byte[] current = value.ByteArrayValue;
+					byte[] current = value.identifier240;
 					clone = new byte[current.Length];
 					Array.Copy(current, clone, current.Length);
 				}
@@ -617,28 +617,28 @@ namespace PlayerIOClient.Internal
 
 		public override DateTime GetDateTime()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.DateTime)
+			if (value.identifier232 == identifier105.ObjectValueType.DateTime)
 			{
 				// The stored value is milliseconds since 1970-01-01; for example, 86400000 gives
 				// 1970-01-02. The result has an unspecified Kind.
-				return new DateTime(1970, 1, 1).AddMilliseconds(value.DateTimeValue);
+				return new DateTime(1970, 1, 1).AddMilliseconds(value.identifier241);
 			}
 			throw WrongType("a datetime");
 		}
 
 		public override DatabaseObject GetObject()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Obj)
+			if (value.identifier232 == identifier105.ObjectValueType.Obj)
 				//yes I know, this return expression is pretty twisted
-				return obj ?? (obj = new _ServerDatabaseObject(new _ObjCore(value.ObjectValue)));
+				return obj ?? (obj = new childDatabaseObject(new _ObjCore(value.identifier243)));
 			else throw WrongType("an object");
 		}
 
 		public override DatabaseArray GetArray()
 		{
-			if (value.Type == Messages.DatabaseInitialValueType.Array)
+			if (value.identifier232 == identifier105.ObjectValueType.Array)
 				//yes I know, this return expression is pretty twisted
-				return array ?? (array = new _ServerDatabaseArray(new _ArrCore(value.ArrayValue)));
+				return array ?? (array = new CoreDatabaseArray(new _ArrCore(value.identifier242)));
 			else throw WrongType("an array");
 		}
 	}
@@ -759,12 +759,12 @@ namespace PlayerIOClient.Internal
 
 		public override void JoinRoom(string roomId, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
-			channel.JoinRoom(roomId, joinData, DevelopmentServer != null, delegate(Messages.JoinRoomResult result)
+			channel.JoinRoom(roomId, joinData, DevelopmentServer != null, delegate(identifier105.identifier168 result)
 			{
 				// With no success callback, the join key is received but no connection to a room
 				// server is attempted.
 				if (successCallback != null)
-					connect(filterEndpoints(result.RoomServerEndpoints), result.JoinKey, joinData, successCallback, errorCallback);
+					connect(filterEndpoints(result.identifier170), result.identifier169, joinData, successCallback, errorCallback);
 			}, errorCallback);
 		}
 
@@ -781,13 +781,13 @@ namespace PlayerIOClient.Internal
 
 		public override void CreateJoinRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
-			channel.CreateJoinRoom(roomId, roomType, visible, roomData, joinData, DevelopmentServer != null, delegate(Messages.CreateJoinRoomResult result)
+			channel.CreateJoinRoom(roomId, roomType, visible, roomData, joinData, DevelopmentServer != null, delegate(identifier105.identifier182 result)
 			{
 				if (debugChannel != null)
 					debugChannel("got join room response from api server");
 
 				if (successCallback != null)
-					connect(filterEndpoints(result.RoomServerEndpoints), result.JoinKey, joinData, successCallback, errorCallback);
+					connect(filterEndpoints(result.identifier185), result.identifier184, joinData, successCallback, errorCallback);
 			}, errorCallback);
 		}
 
@@ -795,7 +795,7 @@ namespace PlayerIOClient.Internal
 		/// This blocks the calling thread until one of the two callbacks signals the event. It then
 		/// returns the connection or rethrows the reported error.
 		/// </summary>
-		private Connection syncConnect(List<Messages.ServerEndpoint> endpoints, string joinKey, Dictionary<string, string> joinData)
+		private Connection syncConnect(List<identifier105.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData)
 		{
 			ManualResetEvent evt = new ManualResetEvent(false);
 			PlayerIOError resultError = null;
@@ -819,21 +819,21 @@ namespace PlayerIOClient.Internal
 				throw resultError;
 		}
 
-		private void connect(List<Messages.ServerEndpoint> endpoints, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
+		private void connect(List<identifier105.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
 			if (debugChannel != null)
-				debugChannel("Connecting to: " + endpoints[0].Address + ":" + endpoints[0].Port);
+				debugChannel("Connecting to: " + endpoints[0].identifier172 + ":" + endpoints[0].identifier173);
 
 			// Every endpoint gets one attempt, in list order. The list is consumed: each failure
 			// removes the head and recurses, so the caller's list is mutated. An empty list throws
 			// on endpoints[0] before any attempt.
-			new Connection(_EndpointConverter.Convert(endpoints[0]), joinKey, joinData, delegate(Connection connection)
+			new SocketConnection(_EndpointConverter.Convert(endpoints[0]), joinKey, joinData, delegate(Connection connection)
 			{
 				fireCallback(successCallback, connection);
 			}, delegate(PlayerIOError error)
 			{
 				if (debugChannel != null)
-					debugChannel(string.Format("Error connecting to: {0}:{1} {2}", endpoints[0].Address, endpoints[0].Port, error.Message));
+					debugChannel(string.Format("Error connecting to: {0}:{1} {2}", endpoints[0].identifier172, endpoints[0].identifier173, error.Message));
 
 				// Only the error from the last endpoint reaches errorCallback. Earlier failures
 				// appear only on the debug channel.
@@ -863,26 +863,26 @@ namespace PlayerIOClient.Internal
 			UnityMainThreadDispatcher.Enqueue(new UnityMainThreadDispatcher.DispatcherItem<T>() { Callback = callback, Value = value }, true);
 		}
 
-		private List<Messages.ServerEndpoint> filterEndpoints(List<Messages.ServerEndpoint> endpoints)
+		private List<identifier105.identifier171> filterEndpoints(List<identifier105.identifier171> endpoints)
 		{
 			// A development server replaces the whole list with that single endpoint, whatever the
 			// service returned.
 			if (DevelopmentServer != null)
 			{
-				endpoints = new List<Messages.ServerEndpoint>();
-				endpoints.Add(new Messages.ServerEndpoint() { Address = DevelopmentServer.Address, Port = DevelopmentServer.Port });
+				endpoints = new List<identifier105.identifier171>();
+				endpoints.Add(new identifier105.identifier171() { identifier172 = DevelopmentServer.Address, identifier173 = DevelopmentServer.Port });
 			}
 			else if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.ReachableViaCarrierDataNetwork)
 			{
 				//Move exotich ports to the head of the list
-				List<Messages.ServerEndpoint> filteredEndpoints = new List<Messages.ServerEndpoint>();
+				List<identifier105.identifier171> filteredEndpoints = new List<identifier105.identifier171>();
 				// On a carrier network, ports of 1024 and above move to the front, and each one is
 				// inserted at index 0. Their relative order is reversed, while ports below 1024
 				// keep their order at the tail. For example, ports 80, 443, 8184 and 9000 become
 				// 9000, 8184, 80, 443.
 				foreach (var endpoint in endpoints)
 				{
-					if (endpoint.Port < 1024)
+					if (endpoint.identifier173 < 1024)
 					{
 						filteredEndpoints.Add(endpoint);
 					}

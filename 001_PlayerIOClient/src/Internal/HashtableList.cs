@@ -12,7 +12,7 @@ namespace PlayerIOClient.Internal
 		/// <summary>
 		/// Static, so shared by every instance. Nothing in this class reads it.
 		/// </summary>
-		public static DatabaseObject.DatabaseArrayColumn value = null;
-		public static KeyValuePair<int, DatabaseObject.DatabaseArrayColumn> pair = new KeyValuePair<int, DatabaseObject.DatabaseArrayColumn>();
+		public static DatabaseValue value = null;
+		public static KeyValuePair<int, DatabaseValue> pair = new KeyValuePair<int, DatabaseValue>();
 	}
 }

@@ -7,7 +7,7 @@ namespace PlayerIOClient.Internal
 {
 	class VaultItemInternal : VaultItem
 	{
-		public VaultItemInternal(string id, string itemKey, DateTime purchaseDate, DeepObject<string> core)
+		public VaultItemInternal(string id, string itemKey, DateTime purchaseDate, _DBBase<string> core)
 			: base(id, itemKey, purchaseDate, core)
 		{
 		}
