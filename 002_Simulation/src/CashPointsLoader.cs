@@ -60,10 +60,10 @@ internal sealed class CashPointsLoader : IAnswerOnComplete<GalaxyCashEntryPointT
 				message = Message.Create(ResourceStrings.DecodeString(-1506121297), Guid.NewGuid().ToString());
 				// The handler is registered for the message type before sending, so the reply
 				// cannot arrive before a listener exists.
-				connection.bfu(new string[] { message.Type }, OnMessageReceived);
+				connection.AddMessageHandler(new string[] { message.Type }, OnMessageReceived);
 				// Exceptions while subscribing or sending are swallowed, so such a failure reports
 				// nothing to the answer.
-				connection.bfv(message, delegate { });
+				connection.Send(message, delegate { });
 			}
 			catch
 			{

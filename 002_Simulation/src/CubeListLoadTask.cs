@@ -160,7 +160,7 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 		try
 		{
 			Message request = Message.Create(ResourceStrings.DecodeString(-1506121460), new object[1] { Guid.NewGuid().ToString() });
-			connection.bfu(new string[1] { request.Type }, delegate(object sender, Message reply)
+			connection.AddMessageHandler(new string[1] { request.Type }, delegate(object sender, Message reply)
 			{
 				OnMessageReceived(reply);
 			});
@@ -168,7 +168,7 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 			{
 				cachedSendFailure = IgnoreSendFailure;
 			}
-			connection.bfv(request, cachedSendFailure);
+			connection.Send(request, cachedSendFailure);
 		}
 		catch
 		{

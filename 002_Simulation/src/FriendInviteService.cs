@@ -326,14 +326,14 @@ internal sealed class FriendInviteService : InjectableBehaviour, IWaitForFramewo
                 });
                 // The reply handler is registered before the request is sent so a fast reply is
                 // not missed.
-                a.bfu(new[] {
+                a.AddMessageHandler(new[] {
                     ResourceStrings.DecodeString(-1506101333)
                 }, 
                 delegate(object o, Message b){
                     this.OnFriendListReceived(b);
                 }
                 );
-                a.bfv(request, 
+                a.Send(request, 
                 delegate(Exception ex){
                 }
                 );

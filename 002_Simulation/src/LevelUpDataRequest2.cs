@@ -174,11 +174,11 @@ internal sealed class LevelUpDataRequest2 : IAnswerOnComplete<List<LevelUpData>>
 				{
 					Guid.NewGuid().ToString()
 				});
-				connection.bfu(new string[]
+				connection.AddMessageHandler(new string[]
 				{
 					message.Type
 				}, new Action<object, Message>(this.OnReplyReceived));
-				connection.bfv(message, delegate(Exception error)
+				connection.Send(message, delegate(Exception error)
 				{
 				});
 			}

@@ -135,7 +135,7 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
         try
         {
             Message m = Message.Create(ResourceStrings.DecodeString(-1506121391), System.Guid.NewGuid().ToString());
-            connection_.Load(new string[] { m.Type },
+            connection_.AddMessageHandler(new string[] { m.Type },
                 delegate(object sender_, Message message_)
                 {
                     _messageCart = message_;
@@ -143,7 +143,7 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
                 }
             );
 
-            connection_.CreateObject(m, (exception_) => { });
+            connection_.Send(m, (exception_) => { });
         }
         catch { }
     }
@@ -153,9 +153,9 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
         try
         {
             Message m = Message.Create(ResourceStrings.DecodeString(-1506121397), System.Guid.NewGuid().ToString());
-            connection_.Load(new string[] { m.Type }, LoadedWhatWeNeeded);
+            connection_.AddMessageHandler(new string[] { m.Type }, LoadedWhatWeNeeded);
 
-            connection_.CreateObject(m, (exception_) => { });
+            connection_.Send(m, (exception_) => { });
         }
         catch { }
     }

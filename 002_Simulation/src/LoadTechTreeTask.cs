@@ -83,8 +83,8 @@ sealed class LoadTechTreeTask : Svelto.ServiceLayer.IAnswerOnComplete<uint>, aar
                         System.Guid.NewGuid().ToString());
                     // Listens for replies of the same message type that was sent, the one carrying
                     // the new GUID.
-                    con.bfu(new[] {message.Type}, (object sender, PlayerIOClient.Message m) => { OnMessageReceived(m); });
-                    con.bfv(message, (System.Exception e) => { });
+                    con.AddMessageHandler(new[] {message.Type}, (object sender, PlayerIOClient.Message m) => { OnMessageReceived(m); });
+                    con.Send(message, (System.Exception e) => { });
                 }
                 catch
                 {

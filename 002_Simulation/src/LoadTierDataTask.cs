@@ -251,7 +251,7 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 				{
 					Guid.NewGuid().ToString()
 				});
-				connection.bfu(new string[]
+				connection.AddMessageHandler(new string[]
 				{
 					message.Type
 				}, new Action<object, Message>(this.OnJoinReply));
@@ -259,7 +259,7 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 				{
 					LoadTierDataTask.ConnectContext.sendFailureHandler = new Action<Exception>(LoadTierDataTask.ConnectContext.IgnoreSendFailure);
 				}
-				connection.bfv(message, LoadTierDataTask.ConnectContext.sendFailureHandler);
+				connection.Send(message, LoadTierDataTask.ConnectContext.sendFailureHandler);
 			}
 			catch
 			{

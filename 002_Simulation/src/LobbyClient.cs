@@ -126,7 +126,7 @@ sealed class LobbyClient : LoadBalancingClient
         {
             // The reply handler is registered before the request is sent so a fast reply is not
             // missed; the token is taken from the first field of the reply.
-            connection.bfu(new string[]
+            connection.AddMessageHandler(new string[]
             {
                 ResourceStrings.DecodeString(-1506104154)
             }, delegate (object sender, Message message)
@@ -135,7 +135,7 @@ sealed class LobbyClient : LoadBalancingClient
                 onToken(token);
             });
             var ping = Message.Create(ResourceStrings.DecodeString(-1506104154), GetRoomNamePrefix());
-            connection.bfv(ping, delegate (Exception error)
+            connection.Send(ping, delegate (Exception error)
             {
                 Print.LogWarning(ResourceStrings.DecodeString(-1506104173));
             });

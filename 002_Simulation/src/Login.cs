@@ -336,7 +336,7 @@ public class Login : MonoBehaviour
 		this.SvPhotonConnection = photonConnection;
 		// The reply handler is registered before Send, so the reply is dispatched to
 		// OnCCUReceived.
-		this.SvPhotonConnection.AddOnMessage(new string[] { ResourceStrings.DecodeString(-1506145171) }, new Action<object, Message>(this.OnCCUReceived));
+		this.SvPhotonConnection.AddMessageHandler(new string[] { ResourceStrings.DecodeString(-1506145171) }, this.OnCCUReceived);
 		// A send failure is recorded only if no reason is pending and no dialog is open, so an
 		// earlier error is not replaced.
 		this.SvPhotonConnection.Send(m, delegate(Exception e)
@@ -358,7 +358,7 @@ public class Login : MonoBehaviour
 	{
 		this.loadingScreen.text = StringTable.Instance.GetBody(RequestKind.VALIDATE_USER);
 		this.SvPhotonConnection = photonConnection;
-		this.SvPhotonConnection.AddOnMessage(new string[] { ResourceStrings.DecodeString(-1506145214) }, new Action<object, Message>(this.OnCCUReceived));
+		this.SvPhotonConnection.AddMessageHandler(new string[] { ResourceStrings.DecodeString(-1506145214) }, this.OnCCUReceived);
 		this.SvPhotonConnection.Send(m, new Action<Exception>(this.OnJoinRequestSendFailed));
 	}
 

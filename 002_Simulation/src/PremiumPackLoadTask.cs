@@ -104,13 +104,13 @@ internal sealed class PremiumPackLoadTask : IAnswerOnComplete<ResultBuffer>, ISe
 				{
 					//use a message to exchange some information, to make sure the connection is connected, etcetera
 					Message message = Message.Create("ACCEPT_CONNECTION", "message_" + i, Guid.NewGuid().ToString());
-					connection.bfu(new string[] { message.Type },
+					connection.AddMessageHandler(new string[] { message.Type },
 					delegate (object sender, Message e)
 					{
 						onReceiveProxy(e);
 					});
 
-					connection.bfv(message, delegate (Exception e)
+					connection.Send(message, delegate (Exception e)
 					{
 					});
 				}
@@ -129,12 +129,12 @@ internal sealed class PremiumPackLoadTask : IAnswerOnComplete<ResultBuffer>, ISe
 
 					Message configMessage = Message.Create("GET_LOAD_CONFIG", callType);
 
-					panel.bfu(new string[] { configMessage.Type }, delegate (object sender, Message e)
+					panel.AddMessageHandler(new string[] { configMessage.Type }, delegate (object sender, Message e)
 					{
 						onPackLoaded(e);
 					});
 
-					panel.bfv(configMessage, delegate (Exception e)
+					panel.Send(configMessage, delegate (Exception e)
 					{
 					});
 				}

@@ -66,12 +66,12 @@ sealed class ServerLoadBalancingTask : IAnswerOnComplete<IdMap>, IProgressTask, 
 
                 // The handler is registered before the send so a fast reply of this message type
                 // is not missed.
-                connection.bfu(new[] {msg.Type}, delegate(object sender, Message message)
+                connection.AddMessageHandler(new[] {msg.Type}, delegate(object sender, Message message)
                 {
                     IsServersInfoReturned(message);
                 });
 
-                connection.bfv(msg, (a) =>
+                connection.Send(msg, (a) =>
                 {
                 });
             }

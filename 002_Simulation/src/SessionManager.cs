@@ -80,7 +80,7 @@ internal sealed class SessionManager
                         });
                         // The handler is registered before the request is sent so the reply cannot
                         // arrive unhandled.
-                        connection.bfu(new string[] { request.Type }, delegate(object o, PlayerIOClient.Message message)
+                        connection.AddMessageHandler(new string[] { request.Type }, delegate(object o, PlayerIOClient.Message message)
                         {
                             int requiredPlayers = message.GetInt(0u);
                             // Rooms are always listed under the Mothership room type, whatever
@@ -93,7 +93,7 @@ internal sealed class SessionManager
                                 UnityEngine.Debug.LogError(ResourceStrings.DecodeString(-1506138928) + error.ToString());
                             });
                         });
-                        connection.bfv(request, delegate (Exception ex)
+                        connection.Send(request, delegate (Exception ex)
                         {
                         });
                     }
