@@ -155,6 +155,7 @@ namespace Backend
                 case 30: return ListRooms(Read<Api.identifier187>(body));
                 case 50: Read<Api.identifier207>(body); return new Api.identifier213();
                 case 82: return CreateObjects(Read<Api.identifier221>(body));
+                case 88: return SaveObjectChanges(Read<Api.identifier264>(body));
                 case 85: return new Api.identifier261 { identifier262 = LoadObjects(Read<Api.identifier256>(body).identifier257) };
                 case 103: return new Api.identifier307 { identifier308 = LoadOrCreate("PlayerObjects", user) };
                 case 163: return new Api.identifier326 { identifier327 = new Api.identifier328 { identifier329 = "0", identifier330 = 0, identifier331 = new List<Api.identifier332>() } };
@@ -286,6 +287,39 @@ namespace Backend
                 created.Add(stored);
             }
             return new Api.identifier247 { identifier248 = created };
+        }
+
+        /// <summary>
+        /// Applies each changeset: the object must exist (or be created when asked), still have the
+        /// version the changeset names, if it names one; changed properties replace those with the
+        /// same key, or all of them on a full overwrite. Each saved object gets a new version.
+        /// </summary>
+        Api.identifier274 SaveObjectChanges(Api.identifier264 args)
+        {
+            var versions = new List<string>();
+            foreach (var change in args.identifier266 ?? new List<Api.identifier268>())
+            {
+                var table = Table(change.Table);
+                Api.identifier249 stored;
+                if (!table.TryGetValue(change.Key ?? "", out stored))
+                {
+                    if (!args.identifier267)
+                        throw new Failure(ErrorCode.BigDBError, "No object with key " + change.Key + " in " + change.Table);
+                    table[change.Key] = stored = new Api.identifier249 { identifier250 = change.Key, identifier252 = new List<Api.identifier228>() };
+                }
+                else if (change.OnlyIfVersion != null && change.OnlyIfVersion != stored.identifier251)
+                    throw new Failure(ErrorCode.BigDBError, "The object " + change.Key + " was changed since version " + change.OnlyIfVersion);
+                if (change.FullOverwrite)
+                    stored.identifier252 = new List<Api.identifier228>();
+                foreach (var property in change.Changes ?? new List<Api.identifier228>())
+                {
+                    stored.identifier252.RemoveAll(p => p.identifier229 == property.identifier229);
+                    stored.identifier252.Add(property);
+                }
+                stored.identifier251 = (++lastVersion).ToString();
+                versions.Add(stored.identifier251);
+            }
+            return new Api.identifier274 { identifier275 = versions };
         }
 
         List<Api.identifier249> LoadObjects(List<Api.identifier258> ids)

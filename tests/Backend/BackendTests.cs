@@ -44,12 +44,16 @@ public class BackendTests
         {
             var alice = Connect(server, "alice");
             var coins = new Api.identifier228 { identifier229 = "coins", identifier230 = new Api.identifier231 { identifier232 = Api.ObjectValueType.Int, identifier234 = 5 } };
-            Await<List<Api.identifier249>>((ok, err) => alice.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice", identifier227 = new List<Api.identifier228> { coins } } }, false, ok, err));
+            string created = Await<List<Api.identifier249>>((ok, err) => alice.CreateObjects(new List<Api.identifier224> { new Api.identifier224 { identifier225 = "PlayerObjects", identifier226 = "alice", identifier227 = new List<Api.identifier228> { coins } } }, false, ok, err))[0].identifier251;
+            coins.identifier230.identifier234 = 7;
+            var save = new Api.identifier268 { Table = "PlayerObjects", Key = "alice", OnlyIfVersion = created, Changes = new List<Api.identifier228> { coins } };
+            Await<List<string>>((ok, err) => alice.SaveObjectChanges(Api.LockType.NoLocks, new List<Api.identifier268> { save }, false, ok, err));
+            Assert.Equal(PlayerIOClient.ErrorCode.BigDBError, Assert.Throws<PlayerIOError>(() => Await<List<string>>((ok, err) => alice.SaveObjectChanges(Api.LockType.NoLocks, new List<Api.identifier268> { save }, false, ok, err))).ErrorCode);
             var room = Await<Api.identifier182>((ok, err) => alice.CreateJoinRoom("lobby-1", "Lobby", true, null, null, false, ok, err));
 
             var bob = Connect(server, "bob");
             var loaded = Await<List<Api.identifier249>>((ok, err) => bob.LoadObjects(new List<Api.identifier258> { new Api.identifier258 { identifier259 = "PlayerObjects", identifier260 = new List<string> { "alice" } } }, ok, err));
-            Assert.Equal(5, loaded[0].identifier252[0].identifier230.identifier234);
+            Assert.Equal(7, loaded[0].identifier252[0].identifier230.identifier234);
 
             var joined = Await<Api.identifier168>((ok, err) => bob.JoinRoom("lobby-1", null, false, ok, err));
             Assert.NotEqual(room.identifier184, joined.identifier169);

@@ -31,8 +31,58 @@ namespace PlayerIOClient.Internal
 			public int CalculateSize(object sizeCacheId) { return 0; }
 		}
 
-		/// <summary>A BigDB object changeset of SaveObjectChanges.</summary>
-		public class identifier268 : identifier1024 { }
+		/// <summary>A BigDB object changeset of SaveObjectChanges: the object's table and key, the version it must still have, the changed properties, and whether they replace the whole object (the fields of Protocol's BigDBChangeset).</summary>
+		public class identifier268 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string Table { get; set; }
+			public string Key { get; set; }
+			public string OnlyIfVersion { get; set; }
+			public List<identifier228> Changes { get; set; }
+			public bool FullOverwrite { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (Table != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Table); }
+				if (Key != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(Key); }
+				if (OnlyIfVersion != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(OnlyIfVersion); }
+				if (Changes != null) foreach (var x in Changes) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (FullOverwrite) { writer.WriteTag(5, identifier1000.Varint); writer.WriteBool(FullOverwrite); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { Table = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Key"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { OnlyIfVersion = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "OnlyIfVersion"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (Changes == null) Changes = new List<identifier228>(); Changes.Add(reader.ReadMessage(new identifier228())); } else { throw new identifier1015.identifier1016(4, "Changes"); } break;
+						case 5: if (wireType == identifier1000.Varint) { FullOverwrite = reader.ReadBool(); } else { throw new identifier1015.identifier1016(5, "FullOverwrite"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (Table != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(Table);
+				if (Key != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(Key);
+				if (OnlyIfVersion != null) size += identifier1021.GetTagSize(3) + identifier1021.GetStringSize(OnlyIfVersion);
+				if (Changes != null) foreach (var x in Changes) if (x != null) size += identifier1021.GetTagSize(4) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (FullOverwrite) size += identifier1021.GetTagSize(5) + identifier1021.GetBoolSize(FullOverwrite);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
 		/// <summary>PayVaultUsePaymentInfo's reply.</summary>
 		public class identifier379 : identifier1024 { }
 		/// <summary>NotificationsRefresh's reply: PlayerIOChannel's NotificationsRefreshOutput.</summary>
