@@ -14,9 +14,12 @@ namespace PlayerIOClient
 	/// </summary>
 	public static class PlayerIO
 	{
+		/// <summary>The setting (environment variable) that points the API at another address, such as a local backend.</summary>
+		public const string ApiUrlSetting = "PLAYERIO_API_URL";
+
 		internal static PlayerIOChannel GetChannel()
 		{
-			return new PlayerIOChannel.HttpChannel(UseSecureApiRequests ? "https://api.playerio.com/api" : "http://api.playerio.com/api");
+			return new PlayerIOChannel.HttpChannel(Environment.GetEnvironmentVariable(ApiUrlSetting) ?? (UseSecureApiRequests ? "https://api.playerio.com/api" : "http://api.playerio.com/api"));
 		}
 
 		/// <summary>
