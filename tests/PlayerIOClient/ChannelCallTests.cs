@@ -135,4 +135,20 @@ public class ChannelCallTests
         Assert.Equal("v7+1", reply.Version);
         Assert.Equal("mail", reply.Endpoints[0].Type);
     }
+
+    [Fact]
+    public void GameRequestGoesOutWithItsDataAsKeyValuePairs()
+    {
+        Channel.SendMessage seen = null;
+        var channel = new LoopbackPlayerIOChannel { Server = (method, bytes) => {
+            seen = Decode<Channel.SendMessage>(bytes);
+            return new Channel.SendMessageOutput();
+        } };
+        new Channel.SendMessageCall { Channel = channel, RequestType = "invite", RequestData = new Dictionary<string, string> { { "room", "lobby-1" } }, RequestRecipients = new List<string> { "bob" } }.Call();
+
+        Assert.Equal(241, channel.LastMethod);
+        Assert.Equal("invite", seen.RequestType);
+        Assert.Equal("lobby-1", seen.RequestData[0].Value);
+        Assert.Equal(new List<string> { "bob" }, seen.RequestRecipients);
+    }
 }

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 namespace PlayerIOClient.Internal
 {
 	/// <summary>A channel like identifier105, whose Call its notification calls use (refresh 213 and the rest).</summary>
-	public abstract partial class PlayerIOChannel : identifier105
+	public abstract partial class PlayerIOChannel : Channel
 	{
 		/// <summary>The token that identifies the connection: identifier105's identifier106 under the name PlayerIO.cs uses.</summary>
 		public abstract string connectionID { get; set; }

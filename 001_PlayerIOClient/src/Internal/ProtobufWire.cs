@@ -272,6 +272,12 @@ namespace PlayerIOClient
 	/// <summary>Encoded sizes of protocol-buffers fields, matching what BinaryWriter writes.</summary>
 	public static class BinarySizeCalculator
 	{
+		/// <summary>identifier1016 under the name Channel's messages throw (through the ProtocolParser alias).</summary>
+		public class WireTypeException : Internal.identifier1015.identifier1016
+		{
+			public WireTypeException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
+
 		public static int GetTagSize(int fieldNumber) { return VarintSize((uint)(fieldNumber << 3)); }
 		public static int GetStringSize(string value) { return LengthDelimitedSize(Encoding.UTF8.GetByteCount(value)); }
 		public static int GetBytesSize(byte[] value) { return LengthDelimitedSize(value.Length); }
