@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using Backend;
 using PlayerIOClient;
 using PlayerIOClient.Internal;
@@ -21,8 +20,7 @@ public class BackendTests
         E error = null;
         bool done = false;
         call(r => { result = r; done = true; }, e => { error = e; done = true; });
-        for (var until = DateTime.Now.AddSeconds(20); !done && DateTime.Now < until; Thread.Sleep(2))
-            UnityEngine.EngineLoop.RunFrame();
+        EngineFrames.RunUntil(() => done);
         Assert.True(done, "no answer");
         if (error != null) throw error;
         return result;
@@ -95,8 +93,7 @@ public class BackendTests
 
     static T Pump<T>(Func<T> result) where T : class
     {
-        for (var until = DateTime.Now.AddSeconds(20); result() == null && DateTime.Now < until; Thread.Sleep(2))
-            UnityEngine.EngineLoop.RunFrame();
+        EngineFrames.RunUntil(() => result() != null);
         return result();
     }
 

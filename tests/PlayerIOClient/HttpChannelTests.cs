@@ -62,8 +62,7 @@ public class HttpChannelTests
         PlayerIOError error = null;
         new RefreshCaller { Channel = channel, LastVersion = "v1" }.CallAsync(v => version = v, e => error = e);
         new RefreshCaller { Channel = channel, LastVersion = "v2" }.CallAsync(v => version = v, e => error = e);
-        for (var until = DateTime.Now.AddSeconds(20); error == null && DateTime.Now < until; Thread.Sleep(5))
-            UnityEngine.EngineLoop.RunFrame();
+        EngineFrames.RunUntil(() => error != null);
         listener.Stop();
 
         Assert.Equal("v1+1", version);
