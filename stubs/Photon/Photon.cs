@@ -67,23 +67,19 @@ namespace ExitGames.Client.Photon
         LocalPhotonServer server;
 
         public IPhotonPeerListener Listener { get; private set; }
-        public ConnectionProtocol UsedProtocol { get; private set; }
         public PeerStateValue PeerState { get; private set; }
-        public string ServerAddress { get; private set; }
 
         public PhotonPeer(IPhotonPeerListener listener, ConnectionProtocol protocolType)
         {
             Listener = listener;
-            UsedProtocol = protocolType;
         }
 
         public virtual bool Connect(string serverAddress, string applicationName)
         {
             if (PeerState != PeerStateValue.Disconnected)
                 return false;
-            ServerAddress = Environment.GetEnvironmentVariable(ServerAddressSetting) ?? serverAddress;
             PeerState = PeerStateValue.Connecting;
-            server = LocalPhotonServer.At(ServerAddress);
+            server = LocalPhotonServer.At(Environment.GetEnvironmentVariable(ServerAddressSetting) ?? serverAddress);
             if (server == null)
             {
                 Receive(delegate

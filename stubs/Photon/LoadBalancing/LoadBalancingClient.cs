@@ -15,7 +15,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
         public string NickName;
         public AuthenticationValues AuthValues;
         public DisconnectCause DisconnectedCause { get; protected set; }
-        public int LocalActorNumber { get; private set; }
 
         ClientState state = ClientState.Uninitialized;
 
@@ -91,10 +90,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
                     break;
                 case LoadBalancingPeer.JoinGame:
                     if (operationResponse.ReturnCode == 0)
-                    {
-                        LocalActorNumber = (int)operationResponse.Parameters[LoadBalancingPeer.ActorNr];
                         State = ClientState.Joined;
-                    }
                     else
                         State = ClientState.ConnectedToMaster;
                     break;
