@@ -20,6 +20,7 @@ namespace PlayerIOClient.Internal
 		readonly object sync = new object();
 		readonly Queue<KeyValuePair<Kind, Action>> pending = new Queue<KeyValuePair<Kind, Action>>();
 		readonly Dictionary<int, Action<Message>> answers = new Dictionary<int, Action<Message>>();
+		GameObject host;
 		TcpClient client;
 		Stream stream;
 		volatile bool connected;
@@ -28,7 +29,7 @@ namespace PlayerIOClient.Internal
 
 		public SocketConnection(PlayerIOClient.ServerEndpoint endpoint, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback, bool useSecureConnection)
 		{
-			var host = new GameObject("PlayerIO-RoomConnection");
+			host = new GameObject("PlayerIO-RoomConnection");
 			UnityEngine.Object.DontDestroyOnLoad(host);
 			host.AddComponent<Pump>().connection = this;
 			var join = new MessageImpl(RoomMessageFormat.Join, joinKey ?? "");
@@ -39,6 +40,19 @@ namespace PlayerIOClient.Internal
 		}
 
 		void Run(PlayerIOClient.ServerEndpoint endpoint, Message join, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
+		{
+			try
+			{
+				Serve(endpoint, join, successCallback, errorCallback);
+			}
+			finally
+			{
+				// The engine object that delivers is not needed once the connection is gone.
+				Deliver(Kind.Other, () => UnityEngine.Object.Destroy(host));
+			}
+		}
+
+		void Serve(PlayerIOClient.ServerEndpoint endpoint, Message join, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
 			try
 			{
