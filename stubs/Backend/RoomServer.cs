@@ -25,7 +25,7 @@ namespace Backend
 
         class Member
         {
-            public string Room, User;
+            public string Room;
             public Stream Stream;
             public bool InLobbyChat;
         }
@@ -75,7 +75,6 @@ namespace Backend
                     return;
                 }
                 member.Room = room;
-                member.User = user;
                 lock (sync)
                     members.Add(member);
                 Send(member, Message.Create(Format.Joined));
