@@ -292,7 +292,7 @@ namespace Backend
         /// <summary>
         /// Applies each changeset: the object must exist (or be created when asked), still have the
         /// version the changeset names, if it names one; changed properties replace those with the
-        /// same key, or all of them on a full overwrite. Each saved object gets a new version.
+        /// same key (one without a value is removed), or all of them on a full overwrite. Each saved object gets a new version.
         /// </summary>
         Api.identifier274 SaveObjectChanges(Api.identifier264 args)
         {
@@ -314,7 +314,8 @@ namespace Backend
                 foreach (var property in change.Changes ?? new List<Api.identifier228>())
                 {
                     stored.identifier252.RemoveAll(p => p.identifier229 == property.identifier229);
-                    stored.identifier252.Add(property);
+                    if (property.identifier230 != null)
+                        stored.identifier252.Add(property);
                 }
                 stored.identifier251 = (++lastVersion).ToString();
                 versions.Add(stored.identifier251);

@@ -64,6 +64,31 @@ public class BackendTests
         }
     }
 
+    [Fact]
+    public void BigDBObjectsSavedThroughTheClientsBigDBAreLoadedByAnotherUser()
+    {
+        using (var server = BackendServer.Start(0))
+        {
+            var alice = new PlayerIOClient.Internal.BigDB(Connect(server, "alice"));
+            var mine = Await<DatabaseObject[]>((ok, err) => alice.LoadKeysOrCreate("PlayerObjects", new[] { "alice" }, ok, err))[0];
+            mine.Set("coins", 5).Set("name", "Alice");
+            Await<bool>((ok, err) => mine.Save(() => ok(true), err));
+            mine.Set("coins", 6).Remove("name");
+            Await<bool>((ok, err) => mine.Save(true, false, () => ok(true), err));
+
+            var bob = new PlayerIOClient.Internal.BigDB(Connect(server, "bob"));
+            var seen = Await<DatabaseObject[]>((ok, err) => bob.LoadKeys("PlayerObjects", new[] { "alice", "nobody" }, ok, err));
+            Assert.Equal(6, seen[0].GetInt("coins"));
+            Assert.False(seen[0].Contains("name"));
+            Assert.Null(seen[1]);
+
+            seen[0].Set("coins", 1);
+            Await<bool>((ok, err) => seen[0].Save(true, false, () => ok(true), err));
+            mine.Set("coins", 9);
+            Assert.Equal(PlayerIOClient.ErrorCode.BigDBError, Assert.Throws<PlayerIOError>(() => Await<bool>((ok, err) => mine.Save(true, false, () => ok(true), err))).ErrorCode);
+        }
+    }
+
     private class Register : Api.RegisterCall<string>
     {
         public override string Convert(Api.RegisterOutputProto output) { return output.UserId; }

@@ -4,6 +4,10 @@ using System.Threading;
 
 namespace PlayerIOClient.Internal
 {
+    using Connection = PlayerIOClient.Internal.PlayerIOChannel;
+    using Algorithms = PlayerIOClient.Internal.ListConverter;
+    using DatabaseValueType = PlayerIOClient.Internal._DBTypeEnum;
+
     class BigDB : PlayerIOClient.BigDB
     {
         private Connection channel;
@@ -544,27 +548,27 @@ namespace PlayerIOClient.Internal
 
         private static string getVersion(PlayerIOClient.DatabaseObject obj)
         {
-            return DatabaseCore<string>.GetVersion(obj);
+            return _DBBase<string>.GetVersion(obj);
         }
 
         private static void setVersion(DatabaseObject obj, string newVersion)
         {
-            DatabaseCore<string>.SetVersion(obj, newVersion);
+            _DBBase<string>.SetVersion(obj, newVersion);
         }
 
-        private static DatabaseCore<string> getCore(DatabaseObject obj)
+        private static _DBBase<string> getCore(DatabaseObject obj)
         {
-            return DatabaseCore<string>.GetCore(obj);
+            return _DBBase<string>.GetCore(obj);
         }
 
-        private static DatabaseCore<int> getCore(PlayerIOClient.DatabaseArray arr)
+        private static _DBBase<int> getCore(PlayerIOClient.DatabaseArray arr)
         {
-            return DatabaseCore<int>.GetCore(arr);
+            return _DBBase<int>.GetCore(arr);
         }
 
         internal static List<Connection.Property> GetProperties(BuyItemInfo item)
         {
-            return getAllProperties(DatabaseCore<string>.GetCore(item));
+            return getAllProperties(_DBBase<string>.GetCore(item));
         }
 
         #region Find Changes
@@ -803,19 +807,19 @@ namespace PlayerIOClient.Internal
 
         private static List<Connection.Property> getAllProperties(PlayerIOClient.DatabaseObject obj)
         {
-            return getAllProperties(DatabaseCore<string>.GetCore(obj));
+            return getAllProperties(_DBBase<string>.GetCore(obj));
         }
 
         /// <summary>
         /// Flattens an object core into wire properties, recursing into nested objects and arrays.
         /// The result is used both as the save target and as the diff baseline.
         /// </summary>
-        private static List<Connection.Property> getAllProperties(DatabaseCore<string> core)
+        private static List<Connection.Property> getAllProperties(_DBBase<string> core)
         {
             var list = new List<Connection.Property>();
-            foreach (var v in core.Internal)
+            foreach (var v in core.Values)
             {
-                switch (v.Value.ValueType)
+                switch (v.Value.Type)
                 {
                     case DatabaseValueType.Obj:
                         list.Add(new Connection.Property() { Key = v.Key, Value = new Connection.Value() { Type = Connection.ValueType.Obj, O = getAllProperties(getCore(v.Value.GetObject())) } });
@@ -831,12 +835,12 @@ namespace PlayerIOClient.Internal
             return list;
         }
 
-        private static List<Connection.ArrayItem> getAllProperties(DatabaseCore<int> core)
+        private static List<Connection.ArrayItem> getAllProperties(_DBBase<int> core)
         {
             var list = new List<Connection.ArrayItem>();
-            foreach (var v in core.Internal)
+            foreach (var v in core.Values)
             {
-                switch (v.Value.ValueType)
+                switch (v.Value.Type)
                 {
                     case DatabaseValueType.Obj:
                         list.Add(new Connection.ArrayItem() { Index = v.Key, Value = new Connection.Value() { Type = Connection.ValueType.Obj, O = getAllProperties(getCore(v.Value.GetObject())) } });
@@ -858,7 +862,7 @@ namespace PlayerIOClient.Internal
         /// </summary>
         private static Connection.Value getValue(DatabaseValue value)
         {
-            switch (value.ValueType)
+            switch (value.Type)
             {
                 case DatabaseValueType.String: 
                     return new Connection.Value() { Type = Connection.ValueType.String, S = value.GetString() };
@@ -887,20 +891,20 @@ namespace PlayerIOClient.Internal
                     // compare alike.
                     return new Connection.Value() { Type = Connection.ValueType.DateTime, DT = (long)(value.GetDateTime() - new DateTime(1970, 1, 1)).TotalMilliseconds };
                 case DatabaseValueType.Obj:
-                    var objects = getCore(value.GetObject()).Internal;
+                    var objects = getCore(value.GetObject()).Values;
                     var res1 = new List<Connection.Property>(objects.Count);
                     foreach (var v in objects)
                         res1.Add(new Connection.Property() { Key = v.Key, Value = getValue(v.Value) });
                     return new Connection.Value() { Type = Connection.ValueType.Obj, O = res1 };
                 case DatabaseValueType.Array:
-                    var arr = getCore(value.GetArray()).Internal;
+                    var arr = getCore(value.GetArray()).Values;
                     var res2 = new List<Connection.ArrayItem>(arr.Count);
                     foreach (var v in arr)
                         res2.Add(new Connection.ArrayItem() { Index = v.Key, Value = getValue(v.Value) });
                     return new Connection.Value() { Type = Connection.ValueType.Array, A = res2 };
                 default:
                     // Reached only for a value type this mapping does not cover.
-                    throw new Exception("Unexpected DbValueType:" + value.ValueType);
+                    throw new Exception("Unexpected DbValueType:" + value.Type);
             }
         }
 
