@@ -67,7 +67,7 @@ namespace PlayerIOClient.Internal
 		private List<Channel.SellItem> convert(BuyItemInfo[] items)
 		{
 			// Each item is sent as its key plus the properties read from the item object.
-			return CollectionHelpers.ConvertAll<BuyItemInfo, Channel.SellItem>(items, i => new Channel.SellItem { key = i.ItemKey, properties = SerializationHelpers.GetProperties(i) });
+			return ListConverter.ConvertAll<BuyItemInfo, Channel.SellItem>(items, i => new Channel.SellItem { key = i.ItemKey, properties = SerializationHelpers.GetProperties(i) });
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace PlayerIOClient.Internal
 		private Yahoo yahoo;
 		private string[] friends;
 		private string[] blocked;
-		private List<Profile> friendProfiles;
+		private List<YahooProfile> friendProfiles;
 
 		public override YahooProfile[] Friends
 		{
@@ -107,7 +107,7 @@ namespace PlayerIOClient.Internal
 			blocked = content.blocked;
 			// Blocked, friends and friend profiles are all replaced together from one server
 			// reply.
-			friendProfiles = new List<Profile>(Array.ConvertAll(content.friendprofiles, fp => new Profile(fp)));
+			friendProfiles = new List<YahooProfile>(Array.ConvertAll(content.friendprofiles, fp => new YahooProfile(fp)));
 		}
 
 	}

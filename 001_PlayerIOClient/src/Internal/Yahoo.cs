@@ -9,7 +9,7 @@ namespace PlayerIOClient.Internal
 	class Yahoo : PlayerIOClient.Yahoo
 	{
 		internal Channel Channel;
-		private Profiles profiles;
+		private YahooProfiles profiles;
 		private Relations relations;
 		private Payments payments;
 
@@ -33,7 +33,7 @@ namespace PlayerIOClient.Internal
 			Channel = channel;
 			// Sub-objects are created once here, so the properties never return null, though their
 			// data is empty until Refresh.
-			profiles = new Profiles(Channel, this);
+			profiles = new YahooProfiles(Channel, this);
 			relations = new Relations(Channel, this);
 			payments = new Payments(Channel, this);
 		}
@@ -55,7 +55,7 @@ namespace PlayerIOClient.Internal
 		private void refreshed(Channel.socialContent content)
 		{
 			// Payments keeps no cached social data and is left out of the refresh.
-			profiles.Refreshed(new Profile(content.profile));
+			profiles.Refreshed(new YahooProfile(content.profile));
 			relations.Refreshed(content);
 		}
 
@@ -63,7 +63,7 @@ namespace PlayerIOClient.Internal
 		{
 			// The channel token is passed to the native dialog; a null callback makes the result
 			// be dropped.
-			PlayerIOPlugin.ShowDialog(dialog, arguments, channel.token, result =>
+			WebDialog.ShowDialog(dialog, arguments, channel.token, result =>
 			{
 				if (callback != null)
 				{

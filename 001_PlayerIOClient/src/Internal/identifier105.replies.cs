@@ -98,10 +98,104 @@ namespace PlayerIOClient.Internal
 		public class identifier720 : identifier1024 { }
 		/// <summary>DevServerLogin's reply.</summary>
 		public class identifier734 : identifier1024 { }
-		/// <summary>SocialRefresh's reply.</summary>
-		public class identifier748 : identifier1024 { }
-		/// <summary>A profile of SocialLoadProfiles.</summary>
-		public class identifier752 : identifier1024 { }
+		/// <summary>SocialRefresh reply (601): the player's profile, friends and blocked users.</summary>
+		public class identifier748 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public identifier752 identifier749 { get; set; }
+			public List<identifier752> identifier750 { get; set; }
+			public List<string> identifier751 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier749 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier749, sizeCacheId); }
+				if (identifier750 != null) foreach (var x in identifier750) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier751 != null) foreach (var x in identifier751) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(x); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier749 = reader.ReadMessage(new identifier752()); } else { throw new identifier1015.identifier1016(1, "Profile"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier750 == null) identifier750 = new List<identifier752>(); identifier750.Add(reader.ReadMessage(new identifier752())); } else { throw new identifier1015.identifier1016(2, "Friends"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier751 == null) identifier751 = new List<string>(); identifier751.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(3, "Blocked"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier749 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(identifier749, sizeCacheId);
+				if (identifier750 != null) foreach (var x in identifier750) if (x != null) size += identifier1021.GetTagSize(2) + identifier1021.GetMessageSize(x, sizeCacheId);
+				if (identifier751 != null) foreach (var x in identifier751) if (x != null) size += identifier1021.GetTagSize(3) + identifier1021.GetStringSize(x);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
+		/// <summary>A social profile.</summary>
+		public class identifier752 : identifier996
+		{
+			private object cachedSizeId;
+			private int cachedSize;
+			public string identifier753 { get; set; }
+			public string identifier754 { get; set; }
+			public string identifier755 { get; set; }
+			public long identifier756 { get; set; }
+			public string identifier757 { get; set; }
+
+			public void Serialize(identifier1022 writer, object sizeCacheId)
+			{
+				if (identifier753 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier753); }
+				if (identifier754 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier754); }
+				if (identifier755 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier755); }
+				if (identifier756 != 0) { writer.WriteTag(4, identifier1000.Varint); writer.WriteInt64(identifier756); }
+				if (identifier757 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier757); }
+			}
+
+			public void Deserialize(identifier1020 reader)
+			{
+				int fieldNumber;
+				identifier1000 wireType;
+				while (reader.ReadHeader(out fieldNumber, out wireType))
+				{
+					switch (fieldNumber)
+					{
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier753 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "UserId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier754 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "DisplayName"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier755 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "AvatarUrl"); } break;
+						case 4: if (wireType == identifier1000.Varint) { identifier756 = reader.ReadInt64(); } else { throw new identifier1015.identifier1016(4, "LastOnline"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier757 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "CountryCode"); } break;
+						default: reader.Skip(fieldNumber, wireType); break;
+					}
+				}
+			}
+
+			public int CalculateSize(object sizeCacheId)
+			{
+				if (cachedSizeId == sizeCacheId) return cachedSize;
+				int size = 0;
+				if (identifier753 != null) size += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier753);
+				if (identifier754 != null) size += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier754);
+				if (identifier755 != null) size += identifier1021.GetTagSize(3) + identifier1021.GetStringSize(identifier755);
+				if (identifier756 != 0) size += identifier1021.GetTagSize(4) + identifier1021.GetInt64Size(identifier756);
+				if (identifier757 != null) size += identifier1021.GetTagSize(5) + identifier1021.GetStringSize(identifier757);
+				cachedSizeId = sizeCacheId;
+				cachedSize = size;
+				return size;
+			}
+		}
+
 
 		public partial class identifier697
 		{
