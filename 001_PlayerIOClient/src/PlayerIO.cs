@@ -36,7 +36,7 @@ namespace PlayerIOClient
 		/// <summary>
 		/// Provides an API to connect using QuickConnect instances. It is available in both the Facebook Canvas and Experiments API.
 		/// </summary>
-		public static QuickConnect QuickConnect { get { return new QuickConnectImpl(PlayerIO.GetChannel(), delegate(string gameId, string gameFSRedirectMap, string token, string connectUserId, bool showBranding, string partnerId, PlayerIOChannel.PlayerInsightState playerInsightState) {
+		public static QuickConnect QuickConnect { get { return new Internal.QuickConnect(PlayerIO.GetChannel(), delegate(string gameId, string gameFSRedirectMap, string token, string connectUserId, bool showBranding, string partnerId, PlayerIOChannel.PlayerInsightState playerInsightState) {
 				return new ClientImpl(GetChannel(), gameId, gameFSRedirectMap, token, connectUserId, showBranding, false, playerInsightState);	
 			}); } }
 
@@ -75,7 +75,7 @@ namespace PlayerIOClient
 		/// <returns>Returns a new Client object when everything is alright.</returns>
 		public static void Connect(string gameId, string connectionId, string userId, string auth, string partnerId, string[] playerInsightSegments, Callback<Client> successCallback, Callback<PlayerIOError> errorCallback) {
 			PlayerIOChannel channel = GetChannel();
-			channel.Connect(gameId, connectionId, userId, auth, partnerId, PlayerInsight.GetSegments(playerInsightSegments), GetClientAPI(), GetClientInfo(), delegate(PlayerIOChannel.ConnectOutput result) {
+			channel.Connect(gameId, connectionId, userId, auth, partnerId, Internal.PlayerInsight.GetSegments(playerInsightSegments), GetClientAPI(), GetClientInfo(), delegate(PlayerIOChannel.ConnectOutput result) {
 				ClientImpl client = new ClientImpl(channel, gameId, result.gameFSRedirectMap, result.token, result.connectUserId, result.showBranding, false, result.playerInsightState);
 				if (successCallback != null) successCallback(client);
 			}, errorCallback);
@@ -247,9 +247,9 @@ namespace PlayerIOClient
 					else 
 					{
 						// Classic authentication
-						channel.Authenticate(gameId, connectionId, authenticationArguments, PlayerInsight.GetSegments(playerInsightSegments), GetClientAPI(), GetClientInfo(), PlayCodes.GetPlayCodes(), delegate(PlayerIOChannel.AuthenticateOutput result) {
+						channel.Authenticate(gameId, connectionId, authenticationArguments, Internal.PlayerInsight.GetSegments(playerInsightSegments), GetClientAPI(), GetClientInfo(), PlayCodeStorage.GetPlayCodes(), delegate(PlayerIOChannel.AuthenticateOutput result) {
 							ClientImpl client = new ClientImpl(channel, gameId, result.gameFSRedirectMap, result.token, result.connectUserId, result.showBranding, result.isSocialNetworkUser, result.playerInsightState);
-							PlayCodes.SetPlayCodes(result.playCodes);
+							PlayCodeStorage.SetPlayCodes(result.playCodes);
 							authSuccess(client, channel, result.dialogs, successCallback);
 						}, errorCallback);
 					}
@@ -268,7 +268,7 @@ namespace PlayerIOClient
 						dic[da.key] = da.value;
 					}
 				}
-				YahooClient.ShowDialog(dialog.type, dic, channel, delegate(Dictionary<string, string> result) {
+				Internal.Yahoo.ShowDialog(dialog.type, dic, channel, delegate(Dictionary<string, string> result) {
 					dialogs.RemoveAt(0);
 					authSuccess(client, channel, dialogs, successCallback);
 				});
@@ -337,13 +337,13 @@ namespace PlayerIOClient
 				channel.ConstantError = new PlayerIOError(ErrorCode.LoggedOut, "This client has been logged out");
 			}
 
-			protected override Multiplayer CreateMultiplayer() { return new MultiplayerClient(channel); }
-			protected override BigDB CreateBigDB() { return new BigDBClient(channel); }
-			protected override ErrorLog CreateErrorLog() { return new ErrorLogClient(channel, "Unity3D Client"); }
-			protected override Notifications CreateNotifications() { return new NotificationsClient(channel); }
+			protected override Multiplayer CreateMultiplayer() { return new JSMultiplayer(channel); }
+			protected override BigDB CreateBigDB() { return new Internal.BigDB(channel); }
+			protected override ErrorLog CreateErrorLog() { return new ClientErrorLog(channel, "Unity3D Client"); }
+			protected override Notifications CreateNotifications() { return new Internal.Notifications(channel); }
 			protected override GameFS CreateGameFS() { return new GameFSInternal(channel, gameId); }
 			protected override PayVault CreatePayVault() { return new PayVaultClient(channel); }
-			protected override PlayerInsight CreatePlayerInsight() { return new PlayerInsight(channel, playerInsightState); }
+			protected override PlayerInsight CreatePlayerInsight() { return new Internal.PlayerInsight(channel, playerInsightState); }
 			protected override GameRequests CreateGameRequests() { return new GameRequestsClient(channel); }
 			protected override Achievements CreateAchievements() { return new AchievementsClient(channel); }
 			protected override Yahoo CreateYahoo()
@@ -352,7 +352,7 @@ namespace PlayerIOClient
 				{
 					throw new PlayerIOError(ErrorCode.YahooNotAvailable, "The Yahoo features are only avaliable when authenticated to PlayerIO using Yahoo authentication. Authentication methods are managed in the connections setting of your game in the admin panel on PlayerIO");
 				}
-				return new YahooClient(channel);
+				return new Internal.Yahoo(channel);
 			}
 
 			private class LogoutChannel : PlayerIOChannel

@@ -139,6 +139,7 @@ namespace Backend
             switch (method)
             {
                 case 10: return Connect(Read<Api.identifier107>(body), ref newToken);
+                case 13: return Authenticate(Read<Messages.ResolveGameAndConnectionIdRequest>(body), ref newToken);
                 case 400: return SimpleConnect(Read<Api.identifier540>(body), ref newToken);
                 case 403: return SimpleRegister(Read<Api.identifier555>(body), ref newToken);
                 case 406:
@@ -171,16 +172,35 @@ namespace Backend
             return new Api.identifier119 { Token = NewToken(args.identifier110, ref newToken), UserId = args.identifier110, ShowBranding = false };
         }
 
-        /// <summary>A simple user signs in with name (or email) and password.</summary>
+        /// <summary>A simple user signs in with name (or email) and password; its connect user id is "simple" and the name.</summary>
         Api.identifier547 SimpleConnect(Api.identifier540 args, ref string newToken)
         {
-            string user = args.identifier542 ?? "";
+            string user = SimpleUser(args.identifier542, args.identifier543);
+            return new Api.identifier547 { identifier548 = NewToken(user, ref newToken), identifier549 = user };
+        }
+
+        string SimpleUser(string nameOrEmail, string password)
+        {
+            string user = nameOrEmail ?? "";
             if (userOfEmail.ContainsKey(user))
                 user = userOfEmail[user];
-            string password;
-            if (!passwordOfUser.TryGetValue(user, out password) || password != args.identifier543)
+            string stored;
+            if (!passwordOfUser.TryGetValue(user, out stored) || stored != password)
                 throw new Failure(ErrorCode.AccessDenied, "Unknown user or wrong password");
-            return new Api.identifier547 { identifier548 = NewToken(user, ref newToken), identifier549 = user };
+            return "simple" + user;
+        }
+
+        /// <summary>Authentication with arguments: a simple user's username (or email) and password.</summary>
+        Messages.ResolveGameAndConnectionIdResponse Authenticate(Messages.ResolveGameAndConnectionIdRequest args, ref string newToken)
+        {
+            string name = null, password = null;
+            foreach (var argument in args.AuthenticationArguments ?? new List<Messages.IdValuePair>())
+            {
+                if (argument.Key == "username" || argument.Key == "email") name = argument.Value;
+                if (argument.Key == "password") password = argument.Value;
+            }
+            string user = SimpleUser(name, password);
+            return new Messages.ResolveGameAndConnectionIdResponse { AuthToken = NewToken(user, ref newToken), UserId = user };
         }
 
         /// <summary>A new simple user: a free name and a non-empty password.</summary>
@@ -194,7 +214,7 @@ namespace Backend
             passwordOfUser[user] = args.identifier558;
             if (!string.IsNullOrEmpty(args.identifier559))
                 userOfEmail[args.identifier559] = user;
-            return new Api.RegisterOutputProto { Token = NewToken(user, ref newToken), UserId = user };
+            return new Api.RegisterOutputProto { Token = NewToken("simple" + user, ref newToken), UserId = "simple" + user };
         }
 
         string NewToken(string user, ref string newToken)

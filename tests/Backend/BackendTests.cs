@@ -4,6 +4,7 @@ using Backend;
 using PlayerIOClient;
 using PlayerIOClient.Internal;
 using Xunit;
+using PlayerIO = PlayerIOClient.PlayerIO;
 using Api = PlayerIOClient.Internal.identifier105;
 
 public class BackendTests
@@ -89,6 +90,41 @@ public class BackendTests
         }
     }
 
+    [Fact]
+    public void TwoPlayersSignedInThroughThePlayerIOClientShareBigDBDataAndRoomMessages()
+    {
+        using (var server = BackendServer.Start(0))
+        {
+            Environment.SetEnvironmentVariable(PlayerIO.ApiUrlSetting, server.ApiUrl);
+            try
+            {
+                var alice = Await<Client, PlayerIORegistrationError>((ok, err) => PlayerIO.QuickConnect.SimpleRegister("game", "alice", "pw1", null, null, null, null, null, null, ok, err));
+                Await<Client, PlayerIORegistrationError>((ok, err) => PlayerIO.QuickConnect.SimpleRegister("game", "bob", "pw2", null, null, null, null, null, null, ok, err));
+                var signIn = new Dictionary<string, string> { { "username", "bob" }, { "password", "pw2" } };
+                var bob = Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", signIn, null, ok, err));
+                Assert.Equal("simplebob", bob.ConnectUserId);
+                signIn["password"] = "pw1";
+                Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", signIn, null, ok, err))).ErrorCode);
+
+                var mine = Await<DatabaseObject>((ok, err) => alice.BigDB.LoadMyPlayerObject(ok, err));
+                mine.Set("wins", 3);
+                Await<bool>((ok, err) => mine.Save(() => ok(true), err));
+                Assert.Equal(3, Await<DatabaseObject>((ok, err) => bob.BigDB.Load("PlayerObjects", alice.ConnectUserId, ok, err)).GetInt("wins"));
+
+                var aliceRoom = Await<Connection>((ok, err) => alice.Multiplayer.CreateJoinRoom("lobby-1", "Lobby", true, null, null, ok, err));
+                var bobRoom = Await<Connection>((ok, err) => bob.Multiplayer.JoinRoom("lobby-1", null, ok, err));
+                Message heard = null;
+                bobRoom.OnMessage += (sender, m) => heard = m;
+                aliceRoom.Send(Message.Create("chat", "hi bob"));
+                Assert.Equal("hi bob", Pump(() => heard).GetString(0));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(PlayerIO.ApiUrlSetting, null);
+            }
+        }
+    }
+
     private class Register : Api.RegisterCall<string>
     {
         public override string Convert(Api.RegisterOutputProto output) { return output.UserId; }
@@ -105,7 +141,7 @@ public class BackendTests
         using (var server = BackendServer.Start(0))
         {
             var channel = new PlayerIOChannel.HttpChannel(server.ApiUrl);
-            Assert.Equal("carol", Await<string, PlayerIORegistrationError>((ok, err) => new Register { Channel = channel, GameId = "game", Username = "carol", Password = "pw1" }.CallAsync(ok, err)));
+            Assert.Equal("simplecarol", Await<string, PlayerIORegistrationError>((ok, err) => new Register { Channel = channel, GameId = "game", Username = "carol", Password = "pw1" }.CallAsync(ok, err)));
             var taken = Assert.Throws<PlayerIORegistrationError>(() => Await<string, PlayerIORegistrationError>((ok, err) => new Register { Channel = channel, GameId = "game", Username = "carol", Password = "x" }.CallAsync(ok, err)));
             Assert.NotNull(taken.UsernameError);
 

@@ -24,15 +24,15 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public override void SimpleConnect(string gameId, string usernameOrEmail, string password, string[] playerInsightSegments, Callback<global::PlayerIOClient.Client> successCallback, Callback<global::PlayerIOClient.PlayerIOError> errorCallback)
 		{
-			this.channel.SimpleConnect(gameId, usernameOrEmail, password, PlayerInsight.GetSegments(playerInsightSegments), PlayerIO.GetClientAPI(), PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.QuickSimpleConnectOutput result)
+			this.channel.SimpleConnect(gameId, usernameOrEmail, password, PlayerInsight.GetSegments(playerInsightSegments), PlayerIOClient.PlayerIO.GetClientAPI(), PlayerIOClient.PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.QuickSimpleConnectOutput result)
 			{
 				Callback<global::PlayerIOClient.Client> callback = successCallback;
 				// With no success callback the reply is dropped and no Client is built.
 				if (callback != null)
 				{
-					// The game filesystem fields, token, user id and warning from the reply all
-					// feed the factory, in this order.
-					callback(this.createClient(gameId, result.gameFSID, result.gameFSKey, result.gameFSAddress, result.authToken, result.userId, result.userWarning));
+					// The game's file map, token, user id, branding flag, partner and Player
+					// Insight state from the reply feed the factory, in this order.
+					callback(this.createClient(gameId, result.gameFSRedirectMap, result.token, result.userId, result.showBranding, result.partnerId, result.playerInsightState));
 				}
 			}, errorCallback);
 		}
@@ -53,12 +53,12 @@ namespace PlayerIOClient.Internal
 		{
 			// Same argument order as SimpleConnect except that registration data is inserted
 			// before the segments.
-			this.channel.SimpleRegister(gameId, username, password, email, captchaKey, captchaValue, extraData, partnerId, PlayerInsight.GetSegments(playerInsightSegments), PlayerIO.GetClientAPI(), PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.SimpleRegisterOutput result)
+			this.channel.SimpleRegister(gameId, username, password, email, captchaKey, captchaValue, extraData, partnerId, PlayerInsight.GetSegments(playerInsightSegments), PlayerIOClient.PlayerIO.GetClientAPI(), PlayerIOClient.PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.SimpleRegisterOutput result)
 			{
 				Callback<global::PlayerIOClient.Client> callback = successCallback;
 				if (callback != null)
 				{
-					callback(this.createClient(gameId, result.gameFSID, result.gameFSKey, result.gameFSAddress, result.authToken, result.userId, result.userWarning));
+					callback(this.createClient(gameId, result.gameFSRedirectMap, result.token, result.userId, result.showBranding, result.partnerId, result.playerInsightState));
 				}
 			}, errorCallback);
 		}
@@ -71,25 +71,25 @@ namespace PlayerIOClient.Internal
 
 		public override void FacebookOAuthConnect(string gameId, string access_token, string partnerId, string[] playerInsightSegments, Callback<global::PlayerIOClient.Client> successCallback, Callback<global::PlayerIOClient.PlayerIOError> errorCallback)
 		{
-			this.channel.FacebookOAuthConnect(gameId, access_token, partnerId, PlayerInsight.GetSegments(playerInsightSegments), PlayerIO.GetClientAPI(), PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.FacebookOAuthConnectOutput result)
+			this.channel.FacebookOAuthConnect(gameId, access_token, partnerId, PlayerInsight.GetSegments(playerInsightSegments), PlayerIOClient.PlayerIO.GetClientAPI(), PlayerIOClient.PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.FacebookOAuthConnectOutput result)
 			{
 				Callback<global::PlayerIOClient.Client> callback = successCallback;
 				if (callback != null)
 				{
-					callback(this.createClient(gameId, result.gameFSID, result.gameFSKey, result.gameFSAddress, result.authToken, result.userId, result.userWarning));
+					callback(this.createClient(gameId, result.gameFSRedirectMap, result.token, result.userId, result.showBranding, result.partnerId, result.playerInsightState));
 				}
 			}, errorCallback);
 		}
 
 		public override void KongregateConnect(string gameId, string userId, string gameAuthToken, string[] playerInsightSegments, Callback<global::PlayerIOClient.Client> successCallback, Callback<global::PlayerIOClient.PlayerIOError> errorCallback)
 		{
-			this.channel.KongregateConnect(gameId, userId, gameAuthToken, PlayerInsight.GetSegments(playerInsightSegments), PlayerIO.GetClientAPI(), PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.KongregateConnectOutput result)
+			this.channel.KongregateConnect(gameId, userId, gameAuthToken, PlayerInsight.GetSegments(playerInsightSegments), PlayerIOClient.PlayerIO.GetClientAPI(), PlayerIOClient.PlayerIO.GetClientInfo(), delegate(global::PlayerIOClient.Internal.Channel.KongregateConnectOutput result)
 			{
 				Callback<global::PlayerIOClient.Client> callback = successCallback;
 				if (callback != null)
 				{
 					// This reply supplies no user id, so the factory receives null for it.
-					callback(this.createClient(gameId, result.gameFSID, result.gameFSKey, result.gameFSAddress, result.authToken, null, result.userWarning));
+					callback(this.createClient(gameId, result.gameFSRedirectMap, result.token, null, result.showBranding, result.partnerId, result.playerInsightState));
 				}
 			}, errorCallback);
 		}

@@ -83,8 +83,8 @@ namespace PlayerIOClient.Internal
 				return size;
 			}
 		}
-		/// <summary>PayVaultUsePaymentInfo's reply.</summary>
-		public class identifier379 : identifier1024 { }
+		/// <summary>PayVaultUsePaymentInfo's reply: Internal.PlayerIO's UseBuyInfoResponse (the provider's results and the vault).</summary>
+		public class identifier379 : PlayerIO.UseBuyInfoResponse { }
 		/// <summary>NotificationsRefresh's reply: PlayerIOChannel's NotificationsRefreshOutput.</summary>
 		public class identifier394 : PlayerIOChannel.NotificationsRefreshOutput { }
 		/// <summary>A notification endpoint of NotificationsRegisterEndpoints: PlayerIOChannel's NotificationsEndpoint.</summary>
