@@ -160,6 +160,8 @@ namespace Backend
                 case 85: return new Api.identifier261 { identifier262 = LoadObjects(Read<Api.identifier256>(body).identifier257) };
                 case 103: return new Api.identifier307 { identifier308 = LoadOrCreate("PlayerObjects", user) };
                 case 163: return new Api.identifier326 { identifier327 = new Api.identifier328 { identifier329 = "0", identifier330 = 0, identifier331 = new List<Api.identifier332>() } };
+                case 181:
+                case 184: throw new Failure(ErrorCode.GeneralError, "The purchase is refused: the user has not paid");
                 case 213: return new PlayerIOChannel.NotificationsRefreshOutput { Version = "0", Endpoints = new List<PlayerIOChannel.NotificationsEndpoint>() };
                 default: throw new Failure(ErrorCode.GeneralError, "Method " + method + " is not served by the local backend");
             }

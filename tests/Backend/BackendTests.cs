@@ -110,6 +110,7 @@ public class BackendTests
                 mine.Set("wins", 3);
                 Await<bool>((ok, err) => mine.Save(() => ok(true), err));
                 Assert.Equal(3, Await<DatabaseObject>((ok, err) => bob.BigDB.Load("PlayerObjects", alice.ConnectUserId, ok, err)).GetInt("wins"));
+                Assert.Contains("not paid", Assert.Throws<PlayerIOError>(() => Await<Dictionary<string, string>>((ok, err) => alice.PayVault.GetBuyCoinsInfo("steam", new Dictionary<string, string>(), ok, err))).Message);
 
                 var aliceRoom = Await<Connection>((ok, err) => alice.Multiplayer.CreateJoinRoom("lobby-1", "Lobby", true, null, null, ok, err));
                 var bobRoom = Await<Connection>((ok, err) => bob.Multiplayer.JoinRoom("lobby-1", null, ok, err));
