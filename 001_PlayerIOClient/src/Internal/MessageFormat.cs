@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Messaging;
 namespace PlayerIOClient.Internal
 {
     abstract class MessageFormat

@@ -60,8 +60,8 @@ namespace PlayerIOClient.Internal
                     {   
                         LogWarn(message, e);
                         string service = "PlayerIOClient.SocketLibrary";
-                        var channel = PlayerIO.GetChannel();
-                        channel.WriteError(service, e.Message, Environment.MachineName, e.StackTrace);
+                        var channel = PlayerIOClient.PlayerIO.GetChannel();
+                        channel.WriteError(service, e.Message, Environment.MachineName, e.StackTrace, null);
                     }
                     catch { }
                 });
