@@ -84,6 +84,12 @@ namespace PlayerIOClient.Internal
 			public MissingField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
+		/// <summary>identifier1016 under the name Protocol.cs's messages throw (through the MessageException alias).</summary>
+		public class InvalidDeserializationException : identifier1016
+		{
+			public InvalidDeserializationException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
+
 		/// <summary>identifier1016 under the name PlayerIOChannel's messages throw (through the ProtoErrors alias).</summary>
 		public class UnexpectedWireTypeException : identifier1016
 		{

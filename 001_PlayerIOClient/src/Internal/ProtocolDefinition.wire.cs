@@ -9,13 +9,30 @@ global using Wire = PlayerIOClient.Internal.BinaryFieldType;
 global using CodedFormatWriter = PlayerIOClient.BinaryWriter;
 global using CodedFormatReader = PlayerIOClient.BinaryReader;
 global using CodedFormatSize = PlayerIOClient.BinarySizeCalculator;
+global using MessageWriter = PlayerIOClient.BinaryWriter;
+global using MessageReader = PlayerIOClient.BinaryReader;
+global using Base128Type = PlayerIOClient.Internal.identifier1000;
+global using MessageException = PlayerIOClient.Internal.identifier1015;
 
 using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510).</summary>
-	public abstract partial class Protocol : identifier105 { }
+	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510, BigDB saves).</summary>
+	public abstract partial class Protocol : identifier105
+	{
+		/// <summary>The message contract of this channel's requests and replies.</summary>
+		public interface Message : identifier996 { }
+
+		/// <summary>A stored object (key, version, properties): identifier105's identifier249.</summary>
+		public class BigDBObject : identifier249, Message { }
+		/// <summary>A named property: identifier105's identifier228.</summary>
+		public class ObjectProperty : identifier228, Message { }
+		/// <summary>A table and keys: identifier105's identifier258.</summary>
+		public class BigDBObjectId : identifier258, Message { }
+		/// <summary>A typed value: identifier105's identifier231.</summary>
+		public class ValueObject : identifier231, Message { }
+	}
 
 	/// <summary>
 	/// A channel like identifier105, whose Call its callers use (captcha 415, initialize connection
