@@ -84,6 +84,12 @@ namespace PlayerIOClient.Internal
 			public MissingField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
+		/// <summary>identifier1016 under the name ChannelContract's messages throw (through the InvalidProtocolBufferException alias).</summary>
+		public class IncorrectWireTypeForField : identifier1016
+		{
+			public IncorrectWireTypeForField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
+		}
+
 		/// <summary>identifier1016 under the name Protocol.cs's messages throw (through the MessageException alias).</summary>
 		public class InvalidDeserializationException : identifier1016
 		{
@@ -128,6 +134,12 @@ namespace PlayerIOClient
 	/// <summary>Writes protocol-buffers fields to a stream.</summary>
 	public class BinaryWriter
 	{
+		// The sizes ChannelContract's messages ask the writer for (through the ProtoWriter alias): BinarySizeCalculator's.
+		public static int GetMessageSize(Internal.identifier105.identifier996 message, object sizeCacheId) { return BinarySizeCalculator.GetMessageSize(message, sizeCacheId); }
+		public static int GetStringSize(string value) { return BinarySizeCalculator.GetStringSize(value); }
+		public static int GetBoolSize(bool value) { return BinarySizeCalculator.GetBoolSize(value); }
+		public static int GetInt32Size(int value) { return BinarySizeCalculator.GetInt32Size(value); }
+
 		private readonly Stream stream;
 
 		public BinaryWriter(Stream stream) { this.stream = stream; }
