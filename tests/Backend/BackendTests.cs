@@ -113,7 +113,9 @@ public class BackendTests
                 Assert.Contains("not paid", Assert.Throws<PlayerIOError>(() => Await<Dictionary<string, string>>((ok, err) => alice.PayVault.GetBuyCoinsInfo("steam", new Dictionary<string, string>(), ok, err))).Message);
 
                 var aliceRoom = Await<Connection>((ok, err) => alice.Multiplayer.CreateJoinRoom("lobby-1", "Lobby", true, null, null, ok, err));
-                var bobRoom = Await<Connection>((ok, err) => bob.Multiplayer.JoinRoom("lobby-1", null, ok, err));
+                var listed = Await<RoomInfo[]>((ok, err) => bob.Multiplayer.ListRooms("Lobby", null, 0, 0, ok, err));
+                Assert.Equal("lobby-1", Assert.Single(listed).Id);
+                var bobRoom = Await<Connection>((ok, err) => bob.Multiplayer.JoinRoom(listed[0].Id, null, ok, err));
                 Message heard = null;
                 bobRoom.OnMessage += (sender, m) => heard = m;
                 aliceRoom.Send(Message.Create("chat", "hi bob"));
