@@ -6,37 +6,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class identifier105
 	{
 		/// <summary>Player Insight refresh (301): no arguments.</summary>
-		public class identifier511 : identifier996
-		{
-			private object cachedSizeId;
-			private int cachedSize;
-
-			public void Serialize(identifier1022 writer, object sizeCacheId)
-			{
-			}
-
-			public void Deserialize(identifier1020 reader)
-			{
-				int fieldNumber;
-				identifier1000 wireType;
-				while (reader.ReadHeader(out fieldNumber, out wireType))
-				{
-					switch (fieldNumber)
-					{
-						default: reader.Skip(fieldNumber, wireType); break;
-					}
-				}
-			}
-
-			public int CalculateSize(object sizeCacheId)
-			{
-				if (cachedSizeId == sizeCacheId) return cachedSize;
-				int size = 0;
-				cachedSizeId = sizeCacheId;
-				cachedSize = size;
-				return size;
-			}
-		}
+		public class identifier511 : identifier1024 { }
 
 		/// <summary>Player Insight refresh (301): the player's state.</summary>
 		public class identifier512 : identifier996
@@ -191,37 +161,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight track invited by (307): no fields.</summary>
-		public class identifier523 : identifier996
-		{
-			private object cachedSizeId;
-			private int cachedSize;
-
-			public void Serialize(identifier1022 writer, object sizeCacheId)
-			{
-			}
-
-			public void Deserialize(identifier1020 reader)
-			{
-				int fieldNumber;
-				identifier1000 wireType;
-				while (reader.ReadHeader(out fieldNumber, out wireType))
-				{
-					switch (fieldNumber)
-					{
-						default: reader.Skip(fieldNumber, wireType); break;
-					}
-				}
-			}
-
-			public int CalculateSize(object sizeCacheId)
-			{
-				if (cachedSizeId == sizeCacheId) return cachedSize;
-				int size = 0;
-				cachedSizeId = sizeCacheId;
-				cachedSize = size;
-				return size;
-			}
-		}
+		public class identifier523 : identifier1024 { }
 
 		/// <summary>Player Insight track events (311): the events.</summary>
 		public class identifier525 : identifier996
@@ -302,37 +242,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight track events (311): no fields.</summary>
-		public class identifier530 : identifier996
-		{
-			private object cachedSizeId;
-			private int cachedSize;
-
-			public void Serialize(identifier1022 writer, object sizeCacheId)
-			{
-			}
-
-			public void Deserialize(identifier1020 reader)
-			{
-				int fieldNumber;
-				identifier1000 wireType;
-				while (reader.ReadHeader(out fieldNumber, out wireType))
-				{
-					switch (fieldNumber)
-					{
-						default: reader.Skip(fieldNumber, wireType); break;
-					}
-				}
-			}
-
-			public int CalculateSize(object sizeCacheId)
-			{
-				if (cachedSizeId == sizeCacheId) return cachedSize;
-				int size = 0;
-				cachedSizeId = sizeCacheId;
-				cachedSize = size;
-				return size;
-			}
-		}
+		public class identifier530 : identifier1024 { }
 
 	}
 
