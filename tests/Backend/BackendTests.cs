@@ -103,6 +103,8 @@ public class BackendTests
                 var signIn = new Dictionary<string, string> { { "username", "bob" }, { "password", "pw2" } };
                 var bob = Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", signIn, null, ok, err));
                 Assert.Equal("simplebob", bob.ConnectUserId);
+                Assert.Equal("dave", Await<Client>((ok, err) => PlayerIO.Connect("game", "public", "dave", PlayerIO.CalcAuth("dave", "secret"), null, null, ok, err)).ConnectUserId);
+                Assert.Throws<PlayerIOError>(() => Await<bool>((ok, err) => PlayerIO.QuickConnect.SimpleRecoverPassword("game", "nobody@example.com", () => ok(true), err)));
                 signIn["password"] = "pw1";
                 Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", signIn, null, ok, err))).ErrorCode);
 
