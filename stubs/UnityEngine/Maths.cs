@@ -474,6 +474,23 @@ namespace UnityEngine
             return new Matrix4x4(new[] { c0.x, c1.x, c2.x, pos.x, c0.y, c1.y, c2.y, pos.y, c0.z, c1.z, c2.z, pos.z, 0f, 0f, 0f, 1f });
         }
 
+        /// <summary>Makes this matrix a translation, rotation and scaling, as TRS does.</summary>
+        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) => this = TRS(pos, q, s);
+
+        public Vector4 GetColumn(int index) => new Vector4(M[index], M[4 + index], M[8 + index], M[12 + index]);
+
+        public Matrix4x4 transpose
+        {
+            get
+            {
+                var r = new float[16];
+                for (int i = 0; i < 4; i++)
+                    for (int j = 0; j < 4; j++)
+                        r[j * 4 + i] = M[i * 4 + j];
+                return new Matrix4x4(r);
+            }
+        }
+
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
             var r = new float[16];

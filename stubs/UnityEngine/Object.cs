@@ -384,6 +384,8 @@ namespace UnityEngine
 
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
+        public HingeJoint hingeJoint => GetComponent<HingeJoint>();
+
         public Collider collider => GetComponent<Collider>();
 
         public Renderer renderer => GetComponent<Renderer>();

@@ -100,7 +100,11 @@ namespace UnityEngine
 
         public Color[] GetPixels() => (Color[])pixels.Clone();
 
+        public void SetPixels32(Color32[] colors) => pixels = Array.ConvertAll(colors, c => (Color)c);
+
         public void Apply() { }
+
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
     }
 
     public class TextAsset : Object
@@ -160,6 +164,8 @@ namespace UnityEngine
         public Vector4[] tangents { get; set; } = new Vector4[0];
 
         public Vector2[] uv { get; set; } = new Vector2[0];
+
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
 
         public Color[] colors { get; set; } = new Color[0];
 
@@ -464,6 +470,13 @@ namespace UnityEngine
         {
             foreach (AnimationState s in states)
                 s.enabled = false;
+        }
+
+        /// <summary>Puts every animation back to its start.</summary>
+        public void Rewind()
+        {
+            foreach (AnimationState s in states)
+                s.time = 0f;
         }
 
         public void Stop(string name)
