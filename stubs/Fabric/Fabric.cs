@@ -28,6 +28,9 @@ namespace Fabric
         }
 
         public bool IsEventActive(string eventName, GameObject source) => active.Contains(eventName);
+
+        /// <summary>Sets a parameter of an event's sound (nothing is heard, so nothing changes).</summary>
+        public void SetParameter(string eventName, string parameterName, float value, GameObject source) { }
     }
 
     /// <summary>A mixer group; its volume is kept, nothing is heard.</summary>

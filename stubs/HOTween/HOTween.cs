@@ -79,8 +79,21 @@ namespace Holoville.HOTween
             while (!Advance(float.MaxValue)) { }
         }
 
+        /// <summary>Plays the tween again from its start.</summary>
+        public void Restart()
+        {
+            if (killed)
+                return;
+            Rewind();
+            isComplete = false;
+            Play();
+        }
+
         /// <summary>Moves the tween on by the given seconds; true once it has finished.</summary>
         internal abstract bool Advance(float seconds);
+
+        /// <summary>Puts the tween back at its start (a tweener sets its members back to their start values).</summary>
+        internal abstract void Rewind();
     }
 
     public class Tweener : Tween
@@ -114,6 +127,15 @@ namespace Holoville.HOTween
                 return false;
             isComplete = true;
             return true;
+        }
+
+        internal override void Rewind()
+        {
+            elapsed = 0f;
+            isComplete = false;
+            if (starts != null)
+                for (int i = 0; i < starts.Length; i++)
+                    Set(parms.properties[i].Key, starts[i]);
         }
 
         float Eased(float t)
@@ -179,6 +201,13 @@ namespace Holoville.HOTween
 
         public void AppendInterval(float seconds) => parts.Add(new Interval(seconds));
 
+        internal override void Rewind()
+        {
+            for (int i = parts.Count - 1; i >= 0; i--)
+                parts[i].Rewind();
+            index = 0;
+        }
+
         internal override bool Advance(float seconds)
         {
             while (index < parts.Count && parts[index].Advance(seconds))
@@ -202,6 +231,8 @@ namespace Holoville.HOTween
             public Interval(float seconds) => this.seconds = seconds;
 
             internal override bool Advance(float step) => (elapsed = Math.Min(seconds, elapsed + step)) >= seconds;
+
+            internal override void Rewind() => elapsed = 0f;
         }
     }
 

@@ -106,9 +106,25 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
 }
 
-public class UIButton : MonoBehaviour
+/// <summary>A widget tinted by its state (normal, hover, pressed, disabled).</summary>
+public class UIButtonColor : MonoBehaviour
+{
+    public enum State { Normal, Hover, Pressed, Disabled }
+
+    /// <summary>Tints the widget for the state; tinting is rendering, so nothing is drawn here.</summary>
+    public void SetState(State state, bool immediate) { }
+}
+
+public class UIButton : UIButtonColor
 {
     public GameObject tweenTarget;
+
+    /// <summary>Whether the button takes clicks: its collider, when it has one, is switched with it.</summary>
+    public bool isEnabled
+    {
+        get { var c = GetComponent<Collider>(); return enabled && (c == null || c.enabled); }
+        set { var c = GetComponent<Collider>(); if (c != null) c.enabled = value; else enabled = value; }
+    }
 }
 
 public class UIToggle : MonoBehaviour
