@@ -131,6 +131,11 @@ namespace PlayerIOClient.Internal
 		{
 			public string Table;
 			public List<string> Keys;
+
+			internal static List<identifier258> ToWire(List<InputBigDBLoadedObject> ids)
+			{
+				return ids.ConvertAll(i => new identifier258 { identifier259 = i.Table, identifier260 = i.Keys });
+			}
 		}
 
 		public class OutputBigDBCreateObject { public List<ObjectInfo> Objects; }
@@ -152,11 +157,6 @@ namespace PlayerIOClient.Internal
 			}
 
 			protected abstract void Send(Callback<O> onSuccess, Callback<PlayerIOError> onError);
-
-			protected static List<identifier258> ToWire(List<InputBigDBLoadedObject> ids)
-			{
-				return ids.ConvertAll(i => new identifier258 { identifier259 = i.Table, identifier260 = i.Keys });
-			}
 		}
 
 		public abstract class InputBigDBCreateObjects<T> : InputBigDBCall<OutputBigDBCreateObject, T>
@@ -185,7 +185,7 @@ namespace PlayerIOClient.Internal
 
 			protected override void Send(Callback<OutputBigDBLoad> onSuccess, Callback<PlayerIOError> onError)
 			{
-				Channel.LoadObjects(ToWire(ObjectIds), list => onSuccess(new OutputBigDBLoad { Objects = ObjectInfo.From(list) }), onError);
+				Channel.LoadObjects(InputBigDBLoadedObject.ToWire(ObjectIds), list => onSuccess(new OutputBigDBLoad { Objects = ObjectInfo.From(list) }), onError);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace PlayerIOClient.Internal
 
 			public void CallAsync(Callback onSuccess, Callback<PlayerIOError> onError)
 			{
-				Channel.DeleteObjects(ObjectIds.ConvertAll(i => new identifier258 { identifier259 = i.Table, identifier260 = i.Keys }), onSuccess, onError);
+				Channel.DeleteObjects(InputBigDBLoadedObject.ToWire(ObjectIds), onSuccess, onError);
 			}
 		}
 

@@ -53,7 +53,8 @@ namespace PlayerIOClient.Internal
 				return output =>
 				{
 					if (onSuccess == null) return;
-					var list = endpoints(output) == null ? null : endpoints(output).ConvertAll(e => new Endpoint { Type = e.Type, Identifier = e.Identifier, Configuration = e.Configuration, Enabled = e.Enabled });
+					var received = endpoints(output);
+					var list = received == null ? null : received.ConvertAll(e => new Endpoint { Type = e.Type, Identifier = e.Identifier, Configuration = e.Configuration, Enabled = e.Enabled });
 					onSuccess(new EndpointsOutput { version = version(output), endpoints = list });
 				};
 			}

@@ -35,15 +35,20 @@ namespace PlayerIOClient.Internal
 			return vault;
 		}
 
+		/// <summary>Keeps the vault a reply carries, when it carries one.</summary>
+		private void Store(identifier105.identifier328 contents)
+		{
+			if (contents == null)
+				return;
+			vault = contents;
+			items = ListConverter.ConvertToArray(contents.identifier331, i => (VaultItem)new VaultItemInternal(i.identifier333, i.identifier334, new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(i.identifier335), new _ObjCore(i.identifier336)));
+		}
+
 		private Callback<identifier105.identifier328> Updated(Callback successCallback)
 		{
 			return contents =>
 			{
-				if (contents != null)
-				{
-					vault = contents;
-					items = ListConverter.ConvertToArray(contents.identifier331, i => (VaultItem)new VaultItemInternal(i.identifier333, i.identifier334, new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(i.identifier335), new _ObjCore(i.identifier336)));
-				}
+				Store(contents);
 				if (successCallback != null)
 					successCallback();
 			};
@@ -107,7 +112,7 @@ namespace PlayerIOClient.Internal
 		{
 			channel.PayVaultUsePaymentInfo(provider, providerArguments, output =>
 			{
-				Updated(null)(output.VaultContents);
+				Store(output.VaultContents);
 				if (successCallback != null)
 					successCallback(identifier29.Convert(ListConverter.ConvertAll<PlayerIO.StringPair, identifier105.identifier116>(output.ProviderResults, p => p)));
 			}, errorCallback);

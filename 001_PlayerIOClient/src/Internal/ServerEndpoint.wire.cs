@@ -13,8 +13,8 @@ namespace PlayerIOClient.Internal
 		public class identifier423 : PlayerIOChannel.NotificationsEndpointId { }
 		public class identifier426 : PlayerIOChannel.NotificationsToggleEndpointsOutput { }
 		public class identifier433 : Channel.Messages_ep { }
-		/// <summary>Game requests send reply (241): ApiChannel's delete-requests reply has the same (empty) form.</summary>
-		public class identifier441 : ApiChannel.DeleteRequestsResponse { }
+		/// <summary>Game requests send reply (241): no fields.</summary>
+		public class identifier441 : identifier1024 { }
 		public class identifier445 : Channel.Gets { }
 		public class identifier458 : Channel.GetRequestsOutput { }
 		public class identifier464 : ApiChannel.GetResponse { }
