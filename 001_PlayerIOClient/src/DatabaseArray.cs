@@ -71,6 +71,7 @@ namespace PlayerIOClient
                 }
                 //Removing from end to start is more effective
 
+                removals.Sort();
                 removals.Reverse();
                 // Each RemoveAt shifts the following indexes down by one. Working from the highest
                 // key means the keys still waiting in the list have not moved yet.
@@ -157,9 +158,8 @@ namespace PlayerIOClient
         /// <returns>The enumerator object.</returns>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            // Returns the stored column objects as they are, without calling GetAsObject. This
-            // differs from the generic enumerator, which unwraps each value.
-            return Core.Values.Values.GetEnumerator();
+            // Uses the generic enumerator, so each value is unwrapped the same way.
+            return ((IEnumerable<object>)this).GetEnumerator();
         }
 
         /// <summary>

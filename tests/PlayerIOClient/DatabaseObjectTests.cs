@@ -1,3 +1,4 @@
+using System.Linq;
 using PlayerIOClient;
 using Xunit;
 
@@ -20,6 +21,12 @@ public class DatabaseObjectTests
         Assert.Equal("jet", player.GetArray("robots").GetString(0));
         Assert.Equal(2, robots.Count);
         Assert.Equal("walker", player.GetString("robots.1"));
+
+        // Shrinking drops every index at or above the new count, whatever order they were set in.
+        var slots = new DatabaseArray();
+        slots.Set(4, "late").Set(3, "early").Set(0, "kept");
+        slots.Count = 3;
+        Assert.Equal(new object[] { "kept" }, ((System.Collections.IEnumerable)slots).Cast<object>());
     }
 
     [Fact]
