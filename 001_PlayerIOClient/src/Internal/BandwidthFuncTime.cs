@@ -20,10 +20,11 @@ namespace PlayerIOClient.Internal
             var span = now - windowStart;
             if (span > measureWindow || lastSnapshot == null)
             {
+                var seconds = Math.Max(span.TotalSeconds, measureWindow.TotalSeconds);
                 var result = new Snapshot
                 {
-                    AverageSentBPS = sentBytesWindow / span.TotalSeconds,
-                    AverageReceivedBPS = receivedBytesWindow / span.TotalSeconds
+                    AverageSentBPS = sentBytesWindow / seconds,
+                    AverageReceivedBPS = receivedBytesWindow / seconds
                 };
                 windowStart = now;
                 sentBytesWindow = 0;
