@@ -424,9 +424,11 @@ namespace PlayerIOClient.Internal
             List<BigDBQueuedSave> saving = null;
             lock (queuedSaves)
             {
-                for (var n = queuedSaves.First; n != null; n = n.Next)
+                LinkedListNode<BigDBQueuedSave> following = null;
+                for (var n = queuedSaves.First; n != null; n = following)
                 {
                     var queuedSave = n.Value;
+                    following = n.Next;
                     var canStart = true;
                      
                     // Dont start saves early
