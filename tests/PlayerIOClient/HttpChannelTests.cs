@@ -41,7 +41,7 @@ public class HttpChannelTests
         listener.Start();
         var seen = new List<string>();
         var server = new Thread(() => {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 var context = listener.GetContext();
                 var body = new MemoryStream();
@@ -50,7 +50,9 @@ public class HttpChannelTests
                 seen.Add(context.Request.Url.AbsolutePath + " " + context.Request.Headers["playertoken"] + " " + args.LastVersion);
                 byte[] reply = i == 0
                     ? Reply(Encoding.UTF8.GetBytes("token-2"), true, new PlayerIOChannel.NotificationsRefreshOutput { Version = args.LastVersion + "+1" })
-                    : Reply(null, false, new ManagementClient.ErrorOutput { ErrorCode = (int)PlayerIOClient.ErrorCode.AccessDenied, Message = "no" });
+                    : i == 1 ? Reply(null, false, new ManagementClient.ErrorOutput { ErrorCode = (int)PlayerIOClient.ErrorCode.AccessDenied, Message = "no" })
+                    // A success whose body can't be read: its version field comes as a number.
+                    : new byte[] { 0, 1, 0x08, 1 };
                 context.Response.OutputStream.Write(reply, 0, reply.Length);
                 context.Response.Close();
             }
@@ -62,12 +64,15 @@ public class HttpChannelTests
         PlayerIOError error = null;
         new RefreshCaller { Channel = channel, LastVersion = "v1" }.CallAsync(v => version = v, e => error = e);
         new RefreshCaller { Channel = channel, LastVersion = "v2" }.CallAsync(v => version = v, e => error = e);
-        EngineFrames.RunUntil(() => error != null);
+        PlayerIOError unreadable = null;
+        new RefreshCaller { Channel = channel, LastVersion = "v3" }.CallAsync(v => version = v, e => unreadable = e);
+        EngineFrames.RunUntil(() => unreadable != null);
         listener.Stop();
 
         Assert.Equal("v1+1", version);
         Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, error.ErrorCode);
-        Assert.Equal(new List<string> { "/api/213 token-1 v1", "/api/213 token-2 v2" }, seen);
+        Assert.Equal(PlayerIOClient.ErrorCode.GeneralError, unreadable.ErrorCode);
+        Assert.Equal(new List<string> { "/api/213 token-1 v1", "/api/213 token-2 v2", "/api/213 token-2 v3" }, seen);
         Assert.Throws<PlayerIOError>(() => new RefreshCaller { Channel = channel }.Call());
     }
 }

@@ -921,22 +921,28 @@ namespace PlayerIOClient.Internal {
                 // Yielding the WWW suspends the coroutine until the download finishes or fails,
                 // without blocking the game loop.
                 yield return request;
-                // Every exception from parsing or from the callbacks themselves is caught and only
-                // logged, so a throwing success or error callback never propagates out of the
-                // coroutine.
+                // Every exception from parsing or from the callbacks themselves is caught and
+                // logged; a parsing failure is also passed to the error callback, and a throwing
+                // success or error callback never propagates out of the coroutine.
+                bool notified = false;
                 try {
                     if(request.error == null) {
                         using(MemoryStream responseStream = new MemoryStream(request.bytes)) {
                             if(readHeader(responseStream)) {
+                                O output = Serializer.Deserialize<O>(responseStream);
+                                notified = true;
                                 if(success != null)
-                                    success(Serializer.Deserialize<O>(responseStream));
+                                    success(output);
                                 
                             } else {
+                                E errorOutput = GetError<E>(responseStream);
+                                notified = true;
                                 if(error != null)
-                                    error(GetError<E>(responseStream));
+                                    error(errorOutput);
                             }
                         }
                     } else {
+                        notified = true;
                         if(error != null) {
                             // Only this exact message text is classed as a network issue; every
                             // other transport error is reported as a general error.
@@ -954,6 +960,8 @@ namespace PlayerIOClient.Internal {
                 }
                 catch (Exception e) {
                     UnityEngine.Debug.LogError(e.ToString());
+                    if(!notified && error != null)
+                        error(new PlayerIOError(ErrorCode.GeneralError, e.Message) as E);
                 }
             }
 			
