@@ -236,8 +236,8 @@ namespace PlayerIOClient.Internal
 			bool result;
 			try
 			{
-				// Matches on key only; the value of the item is ignored.
-				result = this.dict.ContainsKey(item.Key);
+				// Matches on both key and value of the item.
+				result = ((ICollection<KeyValuePair<TKey, TValue>>)this.dict).Contains(item);
 			}
 			finally
 			{
@@ -269,8 +269,8 @@ namespace PlayerIOClient.Internal
 			bool result;
 			try
 			{
-				// Removes by key only, even when the stored value differs from the item's value.
-				result = this.dict.Remove(item.Key);
+				// Removes only when both the key and the stored value match the item.
+				result = ((ICollection<KeyValuePair<TKey, TValue>>)this.dict).Remove(item);
 			}
 			finally
 			{
