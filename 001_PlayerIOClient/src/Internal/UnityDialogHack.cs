@@ -161,7 +161,7 @@ namespace PlayerIOClient.Internal
 						{
 							result.Append(input[i]);
 						}
-						else if (input[i] < '\uD800' || input[i] > '\uDFFF') //not a multicharacter unicode
+						else //every other character, including each half of a surrogate pair, is written as \uXXXX
 						{
 							var escapeBuffer = new char[4];
 							int value = input[i];
@@ -416,6 +416,8 @@ namespace PlayerIOClient.Internal
 		Rect rect;
 		bool webViewVisible;
 		bool loadingVisible;
+		Texture2D webViewTexture;
+		Texture2D loadingTexture;
 
 		public override string CommunicationMethod { get { return "none"; } }
 
@@ -469,10 +471,14 @@ namespace PlayerIOClient.Internal
 		{
 			// This large negative depth draws the placeholder above other GUI layers.
 			GUI.depth = -999999999;
+			if (webViewTexture == null)
+				webViewTexture = createTexture("bob", Color.green);
+			if (loadingTexture == null)
+				loadingTexture = createTexture("bob", Color.gray);
 			if (webViewVisible)
-				GUI.DrawTexture(rect, createTexture("bob", Color.green));
+				GUI.DrawTexture(rect, webViewTexture);
 			if (loadingVisible)
-				GUI.DrawTexture(new Rect(rect.x + rect.width / 2 - 10, rect.y + rect.height / 2 - 10, 20, 20), createTexture("bob", Color.gray));
+				GUI.DrawTexture(new Rect(rect.x + rect.width / 2 - 10, rect.y + rect.height / 2 - 10, 20, 20), loadingTexture);
 		}
 
 		Texture2D createTexture(string name, Color color)
@@ -488,6 +494,8 @@ namespace PlayerIOClient.Internal
 		protected override void Cleanup()
 		{
 			GameObject.Destroy(root);
+			if (webViewTexture != null) Texture2D.Destroy(webViewTexture);
+			if (loadingTexture != null) Texture2D.Destroy(loadingTexture);
 		}
 
 		public override Dictionary<string, string> GetCookies(string domain)
