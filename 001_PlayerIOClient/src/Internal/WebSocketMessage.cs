@@ -61,7 +61,8 @@ namespace PlayerIOClient.Internal
                         else
                         {
                             int send = line.IndexOf(':');
-                            Headers[line.Substring(0, send).ToLower()] = line.Substring(send + 2);
+                            if (send >= 0)
+                                Headers[line.Substring(0, send).ToLower()] = line.Substring(Math.Min(send + 2, line.Length));
                         }
                         break;
                     case 2: //body
