@@ -115,7 +115,7 @@ namespace PlayerIOClient.Internal
 								// and the result delivered.
 								animations.Animate(__PlayerIO_DialogBox_Animations.Anchor.Center, dialogWidth, 0, false, 0.25f, delegate() {
 									animations.Animate(__PlayerIO_DialogBox_Animations.Anchor.Top, dialogWidth, 0, false, 0.25f, delegate() {
-										GameObject.Destroy(animations);
+										GameObject.Destroy(animations.gameObject);
 										// The slot is freed before the callback runs, so the
 										// callback may open the next dialog.
 										currentDialog = null;
