@@ -137,10 +137,8 @@ namespace PlayerIOClient.Internal
 
         private bool isValidCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-        	//early out if no SSL errors or chain errors only
+        	//early out if no SSL errors
             if (sslPolicyErrors == SslPolicyErrors.None)
-                return true;
-            if ((sslPolicyErrors & SslPolicyErrors.RemoteCertificateChainErrors) != 0)
                 return true;
             return false;
         }
