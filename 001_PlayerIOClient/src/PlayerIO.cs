@@ -128,7 +128,6 @@ namespace PlayerIOClient
 		/// <param name="playerInsightSegments">An optional list of segments to add to the user upon login, useful for analytics. Maximum of 25 segments.</param>
 		/// <returns>Returns a new Client object when everything is alright.</returns>
 		public static void Authenticate(string gameId, string connectionId, Dictionary<string, string> authenticationArguments, string[] playerInsightSegments, Callback<Client> successCallback) {
-			ensureInitialized();
 			Authenticate(gameId, connectionId, authenticationArguments, playerInsightSegments, successCallback, null);
 		}
 
@@ -144,7 +143,7 @@ namespace PlayerIOClient
 			ensureInitialized(delegate{
 				//When trying to authenticate to Yahoo on any of the Unity target platforms other than the web player, we need to do a bit of hacking. :-)
 				string yahooAuthType = "";
-				if(authenticationArguments.TryGetValue("yahoologin", out yahooAuthType)) {
+				if(authenticationArguments != null && authenticationArguments.TryGetValue("yahoologin", out yahooAuthType)) {
 					if(yahooAuthType == "auto") {
 						switch(UnityEngine.Application.platform) {	
 							case UnityEngine.RuntimePlatform.OSXEditor:
@@ -229,7 +228,7 @@ namespace PlayerIOClient
 					PlayerIOChannel channel = GetChannel();
 
 					// Perform a secure simple user password...
-					if (authenticationArguments.ContainsKey("secureSimpleUserPasswordsOverHttp") && authenticationArguments["secureSimpleUserPasswordsOverHttp"] == "true" && !authenticationArguments.ContainsKey("nonce"))
+					if (authenticationArguments != null && authenticationArguments.ContainsKey("secureSimpleUserPasswordsOverHttp") && authenticationArguments["secureSimpleUserPasswordsOverHttp"] == "true" && !authenticationArguments.ContainsKey("nonce"))
 					{
 						// At first, get secure login info from server..
 						channel.SimpleUserGetSecureLoginInfo(delegate(PlayerIOChannel.SimpleUserGetSecureLoginInfoOutput output)

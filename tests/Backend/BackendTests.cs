@@ -107,6 +107,8 @@ public class BackendTests
                 Assert.Throws<PlayerIOError>(() => Await<bool>((ok, err) => PlayerIO.QuickConnect.SimpleRecoverPassword("game", "nobody@example.com", () => ok(true), err)));
                 signIn["password"] = "pw1";
                 Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", signIn, null, ok, err))).ErrorCode);
+                // Without arguments the sign-in goes to the backend as a guest one, which it refuses.
+                Assert.Equal(PlayerIOClient.ErrorCode.AccessDenied, Assert.Throws<PlayerIOError>(() => Await<Client>((ok, err) => PlayerIO.Authenticate("game", "public", null, null, ok, err))).ErrorCode);
 
                 var mine = Await<DatabaseObject>((ok, err) => alice.BigDB.LoadMyPlayerObject(ok, err));
                 mine.Set("wins", 3);
