@@ -3,8 +3,8 @@ using PlayerIOClient.Internal;
 
 public partial class __PlayerIO_DialogBox_Animations : MonoBehaviour {
 	/// <summary>
-	/// With duration &lt;= 0 the box jumps straight to the new location and no callback is stored
-	/// or run.
+	/// With duration &lt;= 0 the box jumps straight to the new location and the given callback is
+	/// neither stored nor run.
 	/// </summary>
 	internal void Animate(__PlayerIO_DialogBox_Animations.Anchor anchor, int contentWidth, int contentHeight, bool loading, float duration = 0, PlayerIOClient.Callback animationCallback = null) {
 		if (duration > 0) {
@@ -31,6 +31,12 @@ public partial class __PlayerIO_DialogBox_Animations : MonoBehaviour {
 				Height = contentHeight,
 				Width = contentWidth
 			};
+			// A jump ends a running animation, whose callback still runs.
+			PlayerIOClient.Callback pending = this.animationCallback;
+			animationTarget = null;
+			this.animationCallback = null;
+			if (pending != null)
+				pending();
 		}
 	}
 
