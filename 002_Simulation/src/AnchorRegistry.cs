@@ -17,7 +17,7 @@ internal sealed class AnchorRegistry
     public void RegisterAnchor(int id, IEnumerable<AnchorPoint> points)
     {
         AnchorEntry entry = new AnchorEntry();
-        entry.bounds = GridConversion.GetBoundsOfBlocks(points);
+        entry.positions = GridConversion.GetBoundsOfBlocks(points);
         // Add throws if an id is registered twice.
         _anchors.Add(id, entry);
     }
@@ -34,7 +34,7 @@ internal sealed class AnchorRegistry
         Vector3[] bounds = new Vector3[2];
         // Copies the stored min and max so shifting by the pivot leaves the stored bounds as they
         // were.
-        Array.Copy(_anchors[id].bounds, bounds, 2);
+        Array.Copy(_anchors[id].positions, bounds, 2);
         Vector3 offset = Placement.GetPivotOffset(id);
         for (int i = 0; i < bounds.Length; i++)
         {
@@ -89,6 +89,6 @@ internal sealed class AnchorRegistry
 
     private void SetInactive(int id)
     {
-        _anchors[id].isActive = false;
+        _anchors[id].enabled = false;
     }
 }
