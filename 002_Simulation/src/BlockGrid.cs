@@ -418,7 +418,10 @@ internal sealed class BlockGrid : CubeEventHub
 
             // Every cell of a block shares one view, so a block with several cells is added only
             // once.
-            if (machine != null && !machines.Contains(machine))
+            if (machine != null && !machines.Contains(machine) &&
+                (!sameTypeSearch ||
+                 GetCell(newPos).GetTile().GetTemplateData().cubeType ==
+                 GetCell(pos).GetTile().GetTemplateData().cubeType))
             {
                 machines.Add(machine);
 
@@ -443,14 +446,15 @@ internal sealed class BlockGrid : CubeEventHub
     public void Rebuild(Int3 center)
     {
         // Cells are copied out before clearing, because AddBlock writes into the same dictionary.
-        List<PlacedMachine> oldMachineCubes = new List<PlacedMachine>(_blocks.Values);
+        List<KeyValuePair<uint, PlacedMachine>> oldMachineCubes = new List<KeyValuePair<uint, PlacedMachine>>(_blocks);
         ClearLevel();
 
-        foreach (PlacedMachine cube in oldMachineCubes)
+        foreach (KeyValuePair<uint, PlacedMachine> cube in oldMachineCubes)
         {
-            cube.Shift(center);
-            // Active cells raise the placed event again as they are put back.
-            AddBlock(cube.GetGridPosition(), cube);
+            cube.Value.Shift(center);
+            // Each cell goes back at its own position, moved like its anchor; active cells raise
+            // the placed event again as they are put back.
+            AddBlock(new Byte3((byte)(cube.Key + center.x), (byte)((cube.Key >> 8) + center.y), (byte)((cube.Key >> 16) + center.z)), cube.Value);
         }
     }
 
