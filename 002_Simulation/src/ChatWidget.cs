@@ -309,9 +309,9 @@ public class ChatWidget : MonoBehaviour, InjectableBehaviour
 			width = (int)(num9 + this.backgroundPadding * 2f);
 			// Keeps the background at least as tall as its top plus bottom border so the sliced
 			// sprite does not collapse.
-			if ((float)width < this.serverTextBackground.border.z + this.serverTextBackground.border.w)
+			if ((float)width < this.serverTextBackground.border.y + this.serverTextBackground.border.w)
 			{
-				width = (int)(this.serverTextBackground.border.z + this.serverTextBackground.border.w);
+				width = (int)(this.serverTextBackground.border.y + this.serverTextBackground.border.w);
 			}
 			this.serverTextBackground.SetDimensions(height, width);
 		}
