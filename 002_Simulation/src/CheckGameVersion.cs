@@ -73,7 +73,7 @@ public sealed class CheckGameVersion : MonoBehaviour
 		{
 			if (request.error == null && request.responseHeaders["STATUS"].Contains("200"))
 			{
-				int remoteVersion = Convert.ToInt32(request.text.Trim().Substring(request.text.LastIndexOf(">") + 1));
+				int remoteVersion = Convert.ToInt32(request.text.Trim().Substring(request.text.Trim().LastIndexOf(">") + 1));
 				this.IsVersionCurrent(remoteVersion);
 			}
 		}
@@ -85,6 +85,7 @@ public sealed class CheckGameVersion : MonoBehaviour
 			Debug.LogError(lastException.Message);
 			Debug.LogError("StackTrace:\n" + lastException.StackTrace);
 		}
+		request.Dispose();
 		yield break;
 	}
 
