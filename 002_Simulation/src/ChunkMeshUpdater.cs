@@ -83,7 +83,7 @@ public sealed class ChunkMeshUpdater : MonoBehaviour
 				List<CubeMeshCombiner.BatchEntry> list;
 				if (this.chunkTextures.TryGetValue(hashCode, out list))
 				{
-					this.UpdateNeighbourPixels(cube, dictionary, false);
+					this.UpdateNeighbourPixels(cube, dictionary, true);
 					this.UpdateCubePixels(cube, list, dictionary, true);
 				}
 			}
@@ -95,7 +95,7 @@ public sealed class ChunkMeshUpdater : MonoBehaviour
 			List<CubeMeshCombiner.BatchEntry> list2;
 			if (this.chunkTextures.TryGetValue(hashCode2, out list2))
 			{
-				this.UpdateNeighbourPixels(cube2, dictionary, true);
+				this.UpdateNeighbourPixels(cube2, dictionary, false);
 				this.UpdateCubePixels(cube2, list2, dictionary, false);
 			}
 		}
@@ -178,7 +178,7 @@ public sealed class ChunkMeshUpdater : MonoBehaviour
 					Color32[] colors = batchEntry.ShadowPixels;
 					// Seventh pixel alpha 255 means the neighbour is present; only those
 					// neighbours get their facing pixels changed.
-					if (colors[batchEntry.PixelOffset + 6].a != 255)
+					if (colors[batchEntry.PixelOffset + 6].a == 255)
 					{
 						if (!dictionary.ContainsKey(batchEntry.FilterInstanceId))
 						{
