@@ -153,10 +153,14 @@ internal sealed class ChunkPhysicsController
 			{
 				transforms = DataRepository.eqc(chunkId).nej(itemsToAdd, isPrimaryCube ? Layers.dbr : (ConfigFlags.dyx() ? Layers.dbt : Layers.dbv), isPrimaryCube ? 1.5f : (ConfigFlags.dyx() ? 3f : 10f), ObjectPool);
 			}
-			// When both lists are non-empty this result replaces the one above, so only these
-			// transforms are reparented.
+			// When both lists are non-empty the transforms above are reparented before this result
+			// replaces them.
 			if (secondaryItems.Count > 0)
 			{
+				if (transforms != null)
+				{
+					ChassisBuilder.ReparentParts(body.transform, transforms);
+				}
 				transforms = DataRepository.eqc(chunkId).nek(secondaryItems, isPrimaryCube ? Layers.dbr : (ConfigFlags.dyx() ? Layers.dbt : Layers.dbv), isPrimaryCube ? 1.5f : (ConfigFlags.dyx() ? 3f : 10f), ObjectPool);
 			}
 			if (transforms != null)
