@@ -151,7 +151,7 @@ public partial class CollisionAudio : MonoBehaviour
 				this.activeSounds[a] = float.MaxValue;
 				EventManager.Instance.PostEvent(a, EventAction.PlaySound, null, base.gameObject);
 			}
-			if (c == CollisionAudio.AudioUpdateMode.Impact)
+			if (c == CollisionAudio.AudioUpdateMode.Continuous)
 			{
 				EventManager.Instance.SetParameter(a, "RelativeVelocity", b, base.gameObject);
 			}
