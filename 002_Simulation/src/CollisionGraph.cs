@@ -115,7 +115,7 @@ sealed class CollisionGraph
 
             PartChainNode currentSet = new PartChainNode(min, p0 => AddToTree(p0), p1 => RemoveFromTree(p1));
 
-            if (currentSet.GetMembers().Count == 0)
+            if (currentSet.GetMembers().Count > 0)
                 e.Add((Cluster)currentSet);
         }
     }
