@@ -51,6 +51,14 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 			if (cpu != machineCpu)
 			{
 				machineCpu = cpu;
+				if (machineCpu > cpuLimit)
+				{
+					RecalculateHighlights();
+				}
+				else
+				{
+					RemoveHighlights();
+				}
 			}
 		});
 		CubeRegistry.__n206cf23104fd04d5cb7e6dea(OnCubePlaced);
