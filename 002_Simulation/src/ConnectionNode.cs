@@ -113,8 +113,12 @@ internal sealed class ConnectionNode
         for (int i = this.children.Count - 1; i >= 0; i--)
         {
             this.children[i].RemoveChild(this);
+            this.children[i].connections.UnorderredRemove(this);
+            this.children[i].connectionPointsByNode.Remove(this);
             this.RemoveChild(this.children[i]);
         }
+        this.connections.Clear();
+        this.connectionPointsByNode.Clear();
     }
     
     public FasterList<ConnectionNode> GetChildren()

@@ -29,5 +29,14 @@ public class ConnectionGraphTests
         seat.RemoveChild(above);
         Assert.Empty(seat.GetChildren());
         Assert.Empty(seat.GetParents());
+
+        // Disconnecting a node drops its links on both sides.
+        ConnectionNode side = Node(new Byte3(2, 1, 1), 2);
+        seat.AddConnection(side, point);
+        side.AddConnection(seat, point);
+        side.DisconnectAll();
+        Assert.DoesNotContain(side, seat.GetConnections());
+        Assert.Empty(side.GetConnections());
+        Assert.Empty(seat.GetChildren());
     }
 }
