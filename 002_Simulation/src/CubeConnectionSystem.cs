@@ -253,7 +253,7 @@ internal sealed class CubeConnectionSystem : InjectableBehaviour
     /// </summary>
     void SolveConstructingQueue(Queue<ConnectionNode> cubePool)
     {
-        HashSet<ConnectionNode> enqueuedCubes = new HashSet<ConnectionNode>();
+        HashSet<ConnectionNode> enqueuedCubes = new HashSet<ConnectionNode>(cubePool);
 
         while (cubePool.Count > 0)
         {
