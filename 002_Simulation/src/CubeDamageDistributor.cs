@@ -96,7 +96,7 @@ internal sealed class CubeDamageDistributor
             // A hit that does not destroy always leaves at least 1 hit point. For example, 10 hp
             // and 30 damage with 5 absorbed takes 9.
             int maxDamage = Mathf.Max(cube.hitPoints - 1, 0);
-            damage = Mathf.Min(damage - store.Absorbed, maxDamage);
+            damage = Mathf.Clamp(damage - store.Absorbed, 0, maxDamage);
         }
 
         cube.damageTaken += damage;
@@ -171,9 +171,8 @@ internal sealed class CubeDamageDistributor
 
             if (processed.Contains(a)) continue;
 
-            // The remaining-points test looks at current, not a, so every neighbour gets the same
-            // answer.
-            if (!IsDrivingSeat(typeId) && (!storedDict.ContainsKey(current) || storedDict[current] > 0))
+            // The remaining-points test looks at each neighbour's own tally.
+            if (!IsDrivingSeat(typeId) && (!storedDict.ContainsKey(a) || storedDict[a] > 0))
             {
                 positiveAdj.Add(a);
                 continue;
@@ -203,17 +202,18 @@ internal sealed class CubeDamageDistributor
 
         // Searches depth-first through random fallback neighbours and drops each branch that finds
         // nothing.
-        while(neutralAdj.Count > 0)
+        HashSet<Cube> fallback = new HashSet<Cube>(neutralAdj);
+        while(fallback.Count > 0)
         {
-            int index = UnityEngine.Random.Range(0, neutralAdj.Count);
-            Cube e = neutralAdj.ToArray()[index];
+            int index = UnityEngine.Random.Range(0, fallback.Count);
+            Cube e = fallback.ToArray()[index];
 
             Cube temp = GetNextAdjacent(e, exclusions, candidates, ref storedDict);
 
             if (temp != null)
                 return temp;
 
-            neutralAdj.Remove(e);
+            fallback.Remove(e);
         }
 
         return null;
@@ -272,7 +272,7 @@ internal sealed class CubeDamageDistributor
         // The driving seat never takes the direct hit while any active cube can stand in for it.
         if (IsDrivingSeat(cube.GetCubeInfo().cubeType))
         {
-            Cube replacement = PickRandomCube(cubes);
+            Cube replacement = PickRandomExcluding(new HashSet<Cube> { cube }, cubes);
 
             if (replacement != null)
                 cube = replacement;
