@@ -21,9 +21,9 @@ internal sealed class CubeFactory : CubeFactoryBase, ICubeFactory, INetworkCubeF
 
     public GameObject BuildCube(CubeTypeID cubeType)
     {
-        // The base call is virtual, so it dispatches to the override below. The network name and
+        // The call is virtual, so it dispatches to the override below. The network name and
         // grid key are unused.
-        return base.CreateCubeObject(cubeType, false, false, default(Byte3));
+        return CreateCubeObject(cubeType, false, false, default(Byte3));
     }
 
     protected sealed override GameObject CreateCubeObject(CubeTypeID cubeType, bool useNetworkName, bool useGridKey, Byte3 gridKey)
