@@ -40,7 +40,7 @@ public sealed class CubeLaunchTween : MonoBehaviour
         startPosition = transform.localPosition; 
         Vector3 diff = WorldStartPosition - WorldEndPosition;
         Vector3 newTransform = transform.parent.InverseTransformDirection(diff);
-        transform.localPosition = startPosition + newTransform;
+        transform.localPosition = startPosition + (newTransform / parentScale);
         transform.localScale = startScale * .3f; 
     }
 
