@@ -316,9 +316,9 @@ sealed class CubeLegsController : FootPlacementBase
 		// straight-down force gives -1, which becomes 0.
 		Single upFactor = Vector3.Dot(Vector3.up, force.normalized);
 		upFactor = (upFactor + 1f) * 0.5f;
-		if (upFactor < 0f)
+		if (upFactor < 0.5f)
 		{
-			force -= force * downwardForceReduction * Mathf.Abs(upFactor);
+			force -= force * downwardForceReduction * Mathf.Abs(upFactor * 2f - 1f);
 		}
 		force *= leg.diminishingReturns.currentDiminishingReturnsScale;
 		Debug.DrawRay(leg.vet(), force * 0.001f, Color.white);
