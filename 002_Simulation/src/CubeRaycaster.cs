@@ -51,7 +51,7 @@ public sealed class CubeRaycaster : MonoBehaviour
 
             if (DetectViableSurface(hit))
             {
-                wantToBuild = PlacementValidator.CanRemoveCube(hit, CubeHolder.selectedCubeID);
+                wantToBuild = PlacementValidator.CanPlaceCube(hit, CubeHolder.selectedCubeID);
                 visibleSurface = true;
             }
 
