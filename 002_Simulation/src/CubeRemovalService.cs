@@ -268,7 +268,7 @@ internal sealed class CubeRemovalService : InjectableBehaviour, Svelto.Context.I
 		// otherwise the whole machine is destroyed.
 		bool cubeStructureIsRebuilt = UpdateCubeCounts(associatedCube, _destroyedCubes, unionList);
 
-		if (!cubeStructureIsRebuilt)
+		if (cubeStructureIsRebuilt)
 		{
 			RemoveDestroyedCubes(scene, associatedCube, adapter, health, rigidbody, baseTransform, unionList, cubeStructureIsRebuilt);
 		}
