@@ -125,7 +125,7 @@ internal sealed class CubeSequencer : ITickable
     }
     public void ApplyForces(bool fire)
     {
-        if (this.isActive)
+        if (this.isActive && this.leadCube != null)
         {
             // Firing consumes the activation: cubes deactivate and listeners are told right after.
             this.leadCube.ApplyForces(fire);
