@@ -118,7 +118,9 @@ internal sealed class CubeStockTracker : CubeDepotStorage, InjectableBehaviour
         uint available = 0u;
         if (HasCube(cubeType))
         {
-            available = ownedCounts[cubeType.ID] - usedCounts[cubeType.ID];
+            uint owned = ownedCounts[cubeType.ID];
+            uint used = usedCounts[cubeType.ID];
+            available = owned > used ? owned - used : 0u;
         }
 
         return available;
