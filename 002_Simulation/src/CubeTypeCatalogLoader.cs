@@ -55,7 +55,7 @@ internal sealed class CubeTypeCatalogLoader : CubeTypeProvider
         {
             // Only active cubes are scanned, so disabled cubes never appear in a category.
             CubeTypeData data = CubeCatalog.CubeTypeDataOf(pair.Key);
-            if (data.cubeData.category == category)
+            if (data != null && data.cubeData.category == category)
             {
                 cubes.Add(pair.Value);
             }
