@@ -39,8 +39,14 @@ internal sealed class DisconnectErrorHandler : ICommand
             GenericErrorDialogue dialogue = this.gameObjectFactory.Build(Prefabs.GenericError).GetComponent<GenericErrorDialogue>();
             // Every call to Execute adds another close handler, and the earlier handlers stay
             // attached to the shared errorData.
+            bool closed = false;
             this.errorData.onOkClicked += ()=>
             {
+                if (closed)
+                {
+                    return;
+                }
+                closed = true;
                 dialogue.Close();
                 this.Ui2.ToggleScreen(GuiScreens.None, GuiInputType.Toggle);
                 UnityEngine.Object.Destroy(dialogue.gameObject);
