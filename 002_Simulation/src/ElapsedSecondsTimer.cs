@@ -61,13 +61,15 @@ internal sealed class ElapsedSecondsTimer : IWaitForFrameworkDestruction
     private IEnumerator CountSeconds()
     {
         DateTime startTime = DateTime.UtcNow;
+        bool firstTick = true;
 
         while (true)
         {
             float elapsed = (float)(DateTime.UtcNow - startTime).TotalSeconds;
             int seconds = Mathf.FloorToInt(elapsed);
-            if (seconds != _elapsedSeconds || _elapsedSeconds == 0)
+            if (seconds != _elapsedSeconds || firstTick)
             {
+                firstTick = false;
                 _onTick(seconds);
                 _elapsedSeconds = seconds;
             }

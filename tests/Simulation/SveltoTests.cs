@@ -27,12 +27,13 @@ public class SveltoTests
         timer.AddTickListener(ticks.Add);
         timer.Start();
         EngineLoop.Run(3);
-        // The first step runs at Start, as with an engine coroutine, then one step a frame.
-        Assert.Equal(new[] { 0, 0, 0, 0 }, ticks);
+        // The first step runs at Start and ticks once; within the first second no more come.
+        Assert.Equal(new[] { 0 }, ticks);
 
+        // Stopping the timer reports zero once, and no step runs after it.
         container.NotifyFrameworkDeinitialized();
         EngineLoop.Run(3);
-        Assert.Equal(5, ticks.Count);
+        Assert.Equal(new[] { 0, 0 }, ticks);
     }
 
     [Fact]
