@@ -15,13 +15,13 @@ public sealed class FadeInMachinePart : MonoBehaviour
 	/// Keyed by the per-renderer material instances from renderer.materials, so restoring puts each
 	/// instance back on its own shader.
 	/// </summary>
-	private Dictionary<Material, Shader> originalShaders;
+	private Dictionary<Material, Shader> originalShaders = new Dictionary<Material, Shader>();
 
-	private Renderer[] childRenderers;
+	private Renderer[] childRenderers = new Renderer[0];
 
-	private List<Renderer> childrenToScaleUp;
+	private List<Renderer> childrenToScaleUp = new List<Renderer>();
 
-	private List<Vector3> originalScales;
+	private List<Vector3> originalScales = new List<Vector3>();
 
 	private float _progressFraction;
 
@@ -107,7 +107,7 @@ public sealed class FadeInMachinePart : MonoBehaviour
 	/// </summary>
 	private bool rendererParentNotMesh(Renderer renderer)
 	{
-		Transform transform = renderer.transform.parent;
+		Transform transform = (renderer.transform == base.transform) ? base.transform : renderer.transform.parent;
 		while (!(transform == base.transform) && transform.GetComponent<MeshRenderer>() == null)
 		{
 			transform = transform.parent;
