@@ -20,7 +20,7 @@ internal sealed class FriendPhotonRouter
 
     public void Register()
     {
-        this.lobbyClient.RemoveObserver(this);
+        this.lobbyClient.AddObserver(this);
     }
 
     /// <summary>
