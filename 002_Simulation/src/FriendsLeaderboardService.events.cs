@@ -134,6 +134,8 @@ sealed class FriendsLeaderboardController : InjectableBehaviour, IWaitForFramewo
     void LoadPage(uint pageIndex)
     {
         // Locked pages send no request, so _loading stays false.
+        if (_view == null)
+            return;
         bool locked = pageIndex < 2u;
         _view.SetLeaderboardLocked(locked);
         if (!locked)
@@ -157,9 +159,9 @@ sealed class FriendsLeaderboardController : InjectableBehaviour, IWaitForFramewo
                         StatusFeedSource.AddListRefreshedListener(OnListRefreshed);
                         _registeredForModelUpdates = true;
                     }
-                    if (_pageIndex <= 2u)
+                    if (_view != null && _pageIndex <= 2u)
                         _view.OnFirstPageLeft();
-                    if (_pageIndex >= 10u)
+                    if (_view != null && _pageIndex >= 10u)
                         _view.OnLastPageRight();
                 }
                 else
@@ -193,7 +195,7 @@ sealed class FriendsLeaderboardController : InjectableBehaviour, IWaitForFramewo
     void OnListRefreshed()
     {
         // While the board is locked there may be no loaded page to update.
-        if (!_view.IsLocked())
+        if (_view != null && !_view.IsLocked())
         {
             foreach (string name in _currentPage.Names)
                 _view.UpdateOnLineStatus(name, StatusFeedSource.HasAcceptedInvite(name));
