@@ -12,7 +12,7 @@ static class GameObjectUtils
         if (self == null) return;
 
         // GetComponentsInChildren includes the root itself and inactive children.
-        foreach (var tf in self.GetComponentsInChildren<Transform>())
+        foreach (var tf in self.GetComponentsInChildren<Transform>(true))
             tf.gameObject.layer = newLayer;
     }
 
