@@ -124,6 +124,7 @@ internal sealed class GarageReloadHotkey : Framework.Tick.ITickable {
     }
 
     void OnReloadFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
+        HideLoadingScreen();
         ErrorWindow.ShowStandardErrorWindow(behaviour);
     }
 
