@@ -173,7 +173,7 @@ public sealed class GarageView : MonoBehaviour, InjectableBehaviour, IChainListe
 
             numberOfSlots = (uint)slots.Count;
 
-            var thisBayIndex = (int) currentGarageSlotId;
+            var thisBayIndex = currentGarageSlotId < numberOfSlots ? (int) currentGarageSlotId : 0;
             // The slider value is saved before the strip is rebuilt and restored after the panel
             // size changes, keeping the scroll position.
             var thisBayX = _slider.value;
