@@ -79,8 +79,8 @@ internal sealed class GenericErrorCommand : CommandBase, ICommand
         errorData.header = StringTable.Instance.GetTitle(modeData.Mode);
         errorData.body = StringTable.Instance.GetBody(modeData.Mode);
         context.dialogue = gameObjectFactory.Build(Prefabs.GenericError).GetComponent<GenericErrorDialogue>();
-        // Adds a close handler on every Execute and never removes it, so each run adds another
-        // subscriber to the same errorData.
+        // Adds a close handler on every Execute; the handler removes itself from the same
+        // errorData when it runs.
         errorData.onOkClicked += context.CloseAndRestoreInput;
         // Keyboard shortcuts stay blocked until the dialogue's close handler toggles the screens
         // back.
@@ -107,6 +107,7 @@ internal sealed class GenericErrorCommand : CommandBase, ICommand
 
         internal void CloseAndRestoreInput()
         {
+            owner.errorData.onOkClicked -= CloseAndRestoreInput;
             dialogue.Close();
             owner.GuiInput.ToggleScreen(GuiScreens.None, GuiInputType.Toggle);
             UnityEngine.Object.Destroy(dialogue.gameObject);
