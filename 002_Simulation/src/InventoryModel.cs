@@ -119,7 +119,7 @@ internal sealed class InventoryModel : InjectableBehaviour
                                       , ResourceStrings.DecodeString(-1506112093)
                                       , closureBehaviour.alternativeText
                                       , delegate { this.ShowLoading(); closureBehaviour.Retry(); }
-                                      , delegate { closureBehaviour.Alternative(); this.SetCounts(this.availabilities); } );
+                                      , delegate { closureBehaviour.Alternative(); if (this.availabilities != null) { this.SetCounts(this.availabilities); } } );
         ErrorWindow.ShowErrorWindow(data);
     }
 
@@ -213,11 +213,11 @@ internal sealed class InventoryModel : InjectableBehaviour
     public void HideLoading()
     {
         this.ShortCuts.SetShortCutMode(ShortCutMode.AllShortCuts);
-        // Destroys the dialog, but the field keeps pointing at it until Unity reports it as
-        // destroyed, which is then seen as null.
+        // Destroys the dialog and clears the field, so a later ShowLoading builds a new one.
         if (this.loadingDialog != null)
         {
             GameObject.Destroy(this.loadingDialog);
+            this.loadingDialog = null;
         }
     }
 }
