@@ -123,8 +123,10 @@ sealed class ItemRotationController : FireTiming
 
     public float GetFillRatio()
     {
-        // Zero min distance yields division by zero; Clamp01 keeps the ratio in range for positive
-        // values.
+        // Zero capacity is a full ratio, also with a zero min distance, where the division would
+        // give NaN; Clamp01 keeps the ratio in range for positive values.
+        if (m_capacity == 0f)
+            return 1f;
         return Mathf.Clamp01(1 - m_capacity / m_MinDistance);
     }
 
