@@ -4,7 +4,7 @@ using UnityEngine;
 using Framework.ES;
 
 /// <summary>
-/// Polls the keyboard every Execute and passes the accumulated pressed-key map to registered
+/// Polls the keyboard every Execute and passes the current frame's pressed-key map to registered
 /// listeners.
 /// </summary>
 internal sealed class KeyInputPlugin : IComponent, IInputPlugin
@@ -38,6 +38,7 @@ internal sealed class KeyInputPlugin : IComponent, IInputPlugin
 
 	public void Execute()
 	{
+		this.m_pressedKeys.Clear();
 		if (Input.anyKeyDown)
 		{
 			for (int i = 0; i < this.m_keyCodes.Length; i++)
@@ -45,8 +46,8 @@ internal sealed class KeyInputPlugin : IComponent, IInputPlugin
 				KeyCode keyCode = (KeyCode)this.m_keyCodes.GetValue(i);
 				if (Input.GetKeyDown(keyCode))
 				{
-					// Entries are only ever set to true and never cleared here, so the map keeps
-					// every key pressed since creation.
+					// The map is cleared at the start of each Execute, so it holds only the keys
+					// pressed this frame.
 					this.m_pressedKeys[keyCode] = true;
 				}
 			}
