@@ -53,9 +53,20 @@ public sealed partial class LevelUpWidget : MonoBehaviour, InjectableBehaviour
 			closeAnimName = string.Empty;
 		}
 
+		playerLevel.UnregisterOnPlayerLevelChangedAfterLoading(this.OnPlayerLevelChanged);
 		playerLevel.OnPlayerLevelChangedAfterLoading(this.OnPlayerLevelChanged);
 
 		innerAnim.gameObject.SetActive(false);
+	}
+
+	private void OnEnable()
+	{
+		// Listens again after OnDisable; before injection there is nothing to listen to.
+		if (playerLevel != null)
+		{
+			playerLevel.UnregisterOnPlayerLevelChangedAfterLoading(this.OnPlayerLevelChanged);
+			playerLevel.OnPlayerLevelChangedAfterLoading(this.OnPlayerLevelChanged);
+		}
 	}
 
 	private void OnDisable()
