@@ -101,12 +101,12 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 		this.serviceBehaviour.Retry = new Action(context.Reconnect);
 		ServerConnector connector = ServerConnector.GetInstance();
 		Action<RoomConnection2> sendRequest = new Action<RoomConnection2>(context.SendJoinRequest);
-		// The handler is created once and shared by every instance; it ignores connect failures.
+		// Connect failures are reported through this instance's failure path.
 		if (LoadTierDataTask.connectFailureHandler == null)
 		{
 			LoadTierDataTask.connectFailureHandler = new Action<Exception, bool>(LoadTierDataTask.IgnoreConnectFailure);
 		}
-		connector.ConnectSession(sendRequest, LoadTierDataTask.connectFailureHandler);
+		connector.ConnectSession(sendRequest, (exception, flag) => this.OnDataError(exception));
 	}
 
 	private void CreateServiceBehaviour()
@@ -240,8 +240,7 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 		}
 
 		/// <summary>
-		/// Each request carries a fresh Guid. Exceptions while sending are swallowed, so the task
-		/// may then never complete.
+		/// Each request carries a fresh Guid. Exceptions while sending are reported as failures.
 		/// </summary>
 		internal void SendJoinRequest(RoomConnection2 connection)
 		{
@@ -261,8 +260,9 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 				}
 				connection.Send(message, LoadTierDataTask.ConnectContext.sendFailureHandler);
 			}
-			catch
+			catch (Exception exception)
 			{
+				this.owner.OnDataError(exception);
 			}
 		}
 
