@@ -83,6 +83,7 @@ public sealed class LobbyClientUnityTest : MonoBehaviour, InjectableBehaviour
         if (!RoomConnector2.GetInstance().IsConnected() && !this.callbackFinished
             && Time.realtimeSinceStartup - lastServiceCheckTime > timeBetweenServiceChecks)
         {
+            lastServiceCheckTime = Time.realtimeSinceStartup;
             ConnectToLobbyService();
         }
     }
