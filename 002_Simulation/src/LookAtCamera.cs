@@ -40,9 +40,9 @@ public sealed class LookAtCamera : MonoBehaviour
 		this.mySelf.LookAt(this.mainCam.position, Vector3.up);
 		if (this.flipAroundYAxis)
 		{
-			// Multiplying on the left rotates about world Y, so the object faces directly away
+			// Multiplying on the right rotates about local Y, so the object faces directly away
 			// from the camera.
-			this.mySelf.rotation = Quaternion.Euler(0f, 180f, 0f) * this.mySelf.rotation;
+			this.mySelf.rotation = this.mySelf.rotation * Quaternion.Euler(0f, 180f, 0f);
 		}
 		if (this.lockY)
 		{
