@@ -67,8 +67,8 @@ internal sealed class MachineAutoSaver : InjectableBehaviour, IWaitForFrameworkD
 		}
 		if (cubeDisconnector != null)
 		{
-			cubeDisconnector.AddCubeDisconnectedListener(OnCubeChanged);
-			cubeDisconnector.AddCubeRemovedListener(OnCubeChanged);
+			cubeDisconnector.RemoveCubeDisconnectedListener(OnCubeChanged);
+			cubeDisconnector.RemoveCubeRemovedListener(OnCubeChanged);
 		}
 	}
 
