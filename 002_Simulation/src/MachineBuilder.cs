@@ -137,10 +137,11 @@ internal sealed class MachineBuilder
     
     void ProcessInput(KeyedItemList input, ref bool isProtonBased)
     {
-        // Clears the model and cell tables only; the driving seat is not reset, so a seat from an
-        // earlier input stays if the new input has none.
+        // Clears the model and cell tables and the driving seat, so only a seat from this input
+        // is used.
         connectionDataByColliders.Clear();
         addedCellsByWorldPos.Clear();
+        drivingSeat = null;
 
         foreach (AnchorPoint item in input.GetEnumerator2())
         {
