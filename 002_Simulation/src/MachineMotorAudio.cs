@@ -126,9 +126,9 @@ public sealed class MachineMotorAudio : MonoBehaviour
 					//sum the wheel torque
 					totalTorquePercent += wheels[index].GetWheelMotorPowerPercent();
 
-					// Unlike Start, there is no range check here. A level outside 1 to 5 throws
-					// IndexOutOfRangeException.
+					// As in Start, only levels 1 to 5 are summed per level.
 					int wheelLevel = wheels[index].Level;
+					if (wheelLevel <= 0 || wheelLevel > 5) continue;
 					
 					//sum the each wheel level rpm
 					wheelLevelsRPMPercent[wheelLevel - 1] += wheelRPMPercent;
