@@ -143,6 +143,9 @@ public class MachinePartDarkener : MonoBehaviour
 
 	public void PlayDamageAnimation()
 	{
+		if (fadingHealthColorTask != null)
+			fadingHealthColorTask.Stop();
+
 		repairTimeOffset = 0f;
 		
 		fadingHealthColorTask = TaskRunner.Instance.CreateTask(PlayDamageAnimationCoroutine());
@@ -172,7 +175,7 @@ public class MachinePartDarkener : MonoBehaviour
 			{
 				foreach (Material matToDarken in materialsToDarken)
 				{
-					matToDarken.SetFloat("_HP1", 1f);
+					matToDarken.SetFloat("_HP1", this.currentHealth);
 				}
 
 				break;
