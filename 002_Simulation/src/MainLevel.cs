@@ -20,8 +20,8 @@ public sealed class MainLevel : SystemRoot, IEntitySystemContext, IUnityContext,
 	//Functions
 	public MainLevel():base( new PublicUnityAPI() )
 	{
-		// Any failure during start-up is only logged, so later steps are skipped and the hub may
-		// come up partly wired.
+		// Any failure during start-up is logged and then rethrown, so the hub does not come up
+		// partly wired.
 		try
 		{
 			// The room connection is requested before anything else is bound, so it does not wait
@@ -41,6 +41,7 @@ public sealed class MainLevel : SystemRoot, IEntitySystemContext, IUnityContext,
 	    catch (Exception e)
 	    {
 			Debug.LogError(e);
+			throw;
 		}
 	}
 	/// <summary>
