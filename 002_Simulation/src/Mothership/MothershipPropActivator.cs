@@ -154,7 +154,7 @@ namespace Mothership
             currentGarageProp.SetActive(false);
             // The ship is brought back only when the robot shop prop is not showing; otherwise the
             // camera and avatars are left as they are.
-            if (!robotShopProp.activeSelf)
+            if (!currentShopProp.activeSelf)
             {
                 Camera.main.transform.localPosition = Vector3.zero;
                 currentShipProp.SetActive(true);
@@ -167,7 +167,7 @@ namespace Mothership
         public void OnLeaveRobotShopScreen()
         {
             currentShopProp.SetActive(false);
-            if (!garageProp.activeSelf)
+            if (!currentGarageProp.activeSelf)
             {
                 Camera.main.transform.localPosition = Vector3.zero;
                 currentShipProp.SetActive(true);
