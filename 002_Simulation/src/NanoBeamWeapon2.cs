@@ -469,7 +469,7 @@ internal sealed class NanoBeamWeapon2 : WeaponController
             }
             // The start frame only opens the beam and adds no contact time, because the delta time
             // then covers the time since the last beam.
-            if (!started)
+            if (!started && flags.IsLocked)
             {
                 Accumulate(!flags.IsLinked ? _damageTargets : _healTargets, cube, hitPlayerId);
             }
