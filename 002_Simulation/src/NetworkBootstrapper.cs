@@ -22,6 +22,7 @@ internal sealed class NetworkBootstrapper : INetworkInitialisation
         // container built here.
         this.BuildMediators();
         this.BindMediators();
+        this.SetCachedComponentServices();
     }
 
     public void Start()
