@@ -35,13 +35,16 @@ internal sealed class NetworkEventRouter : EventDispatcher
 	public void SendEvent(NetworkEvents.NetworkEvent networkEvent, int playerId, SerializableData eventData)
 	{
 		byte[] data = eventData.Serialize();
-		eventSender.SendEvent<int>(networkEvent, 0, data);
+		eventSender.SendEvent<int>(networkEvent, playerId, data);
 	}
 
 	public void SendEvent(NetworkEvents.NetworkEvent networkEvent, int[] playerIds, SerializableData eventData)
 	{
 		byte[] data = eventData.Serialize();
-		eventSender.SendEvent<int>(networkEvent, 0, data);
+		foreach (int playerId in playerIds)
+		{
+			eventSender.SendEvent<int>(networkEvent, playerId, data);
+		}
 	}
 
 	public void SendEvent(NetworkEvents.NetworkEvent networkEvent, SerializableData eventData)
@@ -57,7 +60,7 @@ internal sealed class NetworkEventRouter : EventDispatcher
 			return;
 		}
 		byte[] data = eventData.Serialize();
-		eventSender.SendEvent<int>(networkEvent, 0, data);
+		eventSender.SendEvent<int>(networkEvent, playerId, data);
 	}
 
 	public void OnEventReceived<T>(NetworkEvents.NetworkEvent networkEvent, T sender, byte[] data)
