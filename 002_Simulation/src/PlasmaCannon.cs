@@ -46,7 +46,10 @@ public sealed class PlasmaCannon : BaseWeapon, InjectableBehaviour
 
 	private void OnDisable()
 	{
-		this._plasmaShot.OnDeactivated();
+		if (this._plasmaShot != null)
+		{
+			this._plasmaShot.OnDeactivated();
+		}
 	}
 
 	private void Update()
