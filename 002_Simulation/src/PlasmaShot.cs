@@ -396,11 +396,15 @@ internal sealed class PlasmaShot : WeaponController
         SetCurrentTarget(cube);
         Quaternion quaternion = Quaternion.identity;
         // LookRotation needs an up vector that is not parallel to the forward vector; a normal
-        // exactly equal to up keeps the identity rotation. A normal pointing straight down still
-        // gives a zero cross product.
+        // exactly equal to up keeps the identity rotation. A normal pointing straight down gives a
+        // zero cross product, so world forward is used as the forward vector instead.
         if (!object.Equals(normal, Vector3.up))
         {
             Vector3 vector = Vector3.Cross(normal, Vector3.up);
+            if (vector == Vector3.zero)
+            {
+                vector = Vector3.forward;
+            }
             quaternion = Quaternion.LookRotation(vector, normal);
         }
 
