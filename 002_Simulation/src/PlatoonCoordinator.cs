@@ -175,6 +175,10 @@ internal sealed partial class PlatoonCoordinator : InjectableBehaviour, IWaitFor
         {
             this.Cursor.OnSwitch -= new Action<Mode>(this.OnCursorModeSwitched);
         }
+        if (this.Chat != null)
+        {
+            this.Chat.OnReadyChanged -= new Action<bool>(this.OnLocalReadyChanged);
+        }
     }
 
     public void RefreshState()
@@ -329,6 +333,9 @@ internal sealed partial class PlatoonCoordinator : InjectableBehaviour, IWaitFor
 
     private void RegisterListeners()
     {
+        RoomClient.GetInstance().RemoveMessageListener(new Action<Message>(this.OnMessageReceived));
+        RoomClient.GetInstance().RemoveRoomCallbacks(null, new Action<string>(this.OnPlayerLeftRoom));
+        this.Chat.OnReadyChanged -= new Action<bool>(this.OnLocalReadyChanged);
         RoomClient.GetInstance().AddMessageListener(new Action<Message>(this.OnMessageReceived));
         RoomClient.GetInstance().AddRoomCallbacks(null, new Action<string>(this.OnPlayerLeftRoom));
         this.Chat.OnReadyChanged += new Action<bool>(this.OnLocalReadyChanged);
@@ -645,6 +652,7 @@ internal sealed partial class PlatoonCoordinator : InjectableBehaviour, IWaitFor
             }
             k++;
         }
+        this.readyPlayers.Clear();
         int i3 = a.GetInt(num++);
         int l = 0;
         while (l < i3)
@@ -914,7 +922,7 @@ internal sealed partial class PlatoonCoordinator : InjectableBehaviour, IWaitFor
                 }
                 else
                 {
-                    this.ResetPlatoon();
+                    PlatoonCoordinator.isLeader = false;
                 }
             }
             else
