@@ -156,7 +156,7 @@ public sealed class PlatoonLayout : MonoBehaviour, InjectableBehaviour, IChainLi
 		}
 		foreach (string text in playerIds)
 		{
-			if (text != ownerId)
+			if (text != ownerId && text != myUserId)
 			{
 				this._platoonPlayerList.AddPlayer(PlatoonCoordinator.StripPrefix(text), Platoon.Status.Accepted, this.buildButtonPropertyMap(text), new Action<string, string>(this.onPlatoonButtonClicked));
 			}
