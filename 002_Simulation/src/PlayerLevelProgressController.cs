@@ -148,10 +148,9 @@ sealed class PlayerLevelProgressController : InjectableBehaviour,
     {
         // Level n's threshold is the total RP needed to leave level n, so several thresholds can
         // be crossed by one award.
-        while (_totalRp >=
+        while (_currentLevel + 1 < _levels.Count && _totalRp >=
 
-            _levels[(int)_currentLevel].pointsRequiredToGetNextLevel
-            && _currentLevel <= _levels.Count)
+            _levels[(int)_currentLevel].pointsRequiredToGetNextLevel)
         {
             _currentLevel++;
 
