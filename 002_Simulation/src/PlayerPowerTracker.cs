@@ -260,9 +260,9 @@ internal sealed class PlayerPowerTracker : InjectableBehaviour, CpuMinimumServic
 			if (multiplier != 1f && multiplier != 0f)
 			{
 				cpuMultiplier *= multiplier;
-				// This path reports base times multiplier and leaves out bonusCpu, unlike the
-				// other notifications.
-				onCpuPowerChanged((uint)((float)baseCpuPower * cpuMultiplier), cpuMultiplier);
+				// This path reports base plus bonusCpu with the multiplier, like the other
+				// notifications.
+				onCpuPowerChanged(baseCpuPower + bonusCpu, cpuMultiplier);
 			}
 		}
 	}
@@ -279,7 +279,7 @@ internal sealed class PlayerPowerTracker : InjectableBehaviour, CpuMinimumServic
 			if (multiplier != 1f && multiplier != 0f)
 			{
 				cpuMultiplier /= multiplier;
-				onCpuPowerChanged((uint)((float)baseCpuPower * cpuMultiplier), cpuMultiplier);
+				onCpuPowerChanged(baseCpuPower + bonusCpu, cpuMultiplier);
 			}
 		}
 	}
