@@ -216,10 +216,10 @@ sealed class ProfanityFilter
         List<ProfanityNode> newListOfActiveNodes = new List<ProfanityNode>();
 
         // Adds alternative nodes from start node to active node list
-        if (!inWord && letterIndex == 0)
+        if (!inWord)
         {
             ProfanityNode spaceNode = m_rootNode.children.Find(n => n.ch.Equals(' '));
-            if (spaceNode != null)
+            if (spaceNode != null && letterIndex == 0)
             {
                 // This checks for a space before an expression
                 SimpleSearch(ref chatMessage, 0, 0, true, spaceNode, zeroes);
