@@ -11,10 +11,10 @@ using Mothership;
 sealed class PromoCodeRedeemer
 {
     /// <summary>
-    /// Unanchored, so any code containing a capital letter after upper-casing matches.
+    /// Anchored, so only a whole code in the gift-code format matches after upper-casing.
     /// </summary>
     private readonly Regex _giftCodePattern = new Regex
-        ("[A-Z][A-Z0-9]*(-[A-Z0-9]+)*");
+        ("^[A-Z][A-Z0-9]*(-[A-Z0-9]+)*$");
 
     private IServiceRequestFactory _serviceRequestFactory;
 
