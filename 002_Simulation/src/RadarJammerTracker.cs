@@ -54,10 +54,12 @@ sealed class RadarJammerTracker : InjectableBehaviour, IWaitForFrameworkDestruct
 
     void OnMachineSpawned(GameObject machine)
     {
-		// A new task is created on every spawn, and only the latest one is kept to be stopped on
-		// teardown.
-		_updateJammers = TaskRunner.Instance.CreateTask(UpdateJammers());
-		_updateJammers.Start();
+		// The task is created on the first spawn only, and is kept to be stopped on teardown.
+		if (_updateJammers == null)
+		{
+			_updateJammers = TaskRunner.Instance.CreateTask(UpdateJammers());
+			_updateJammers.Start();
+		}
     }
 
     public void AddJammer(int playerId, CubeRadarJammer cube)
