@@ -135,7 +135,10 @@ public sealed class RailGun : BaseWeapon
 
     private void OnDisable()
 	{
-        shot.OnDeactivated();
+        if (shot != null)
+        {
+            shot.OnDeactivated();
+        }
 
     }
 	private void Start()
