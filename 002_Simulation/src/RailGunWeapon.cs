@@ -12,7 +12,7 @@ internal sealed class RailGunWeapon : WeaponBase
     {
         // Strength is clamped to the table length so the loop stays in bounds. For example, a
         // table of 4 and strength 6 averages the first 4 entries.
-        strength = Mathf.Min(CubeTargetSelector.GetCooldownTable().Length, strength);
+        strength = Mathf.Min(RequestProvider.gal().Length, strength);
         float averageRange = 0;
         for (int i = 0; i < strength; ++i)
         {
