@@ -90,7 +90,7 @@ internal sealed class Raycasting {
 
 
         // Defines the main axis
-        if (absChangeX > absChangeY && absChangeX > absChangeZ) {
+        if (absChangeX >= absChangeY && absChangeX >= absChangeZ) {
             int j = 0;
             yError = twiceAbsChangeY - absChangeX;
             zError = twiceAbsChangeZ - absChangeX;
@@ -119,7 +119,7 @@ internal sealed class Raycasting {
                 zError += twiceAbsChangeZ;
                 oldCoords.x += signOfChangeX;
             }
-        } else if (absChangeY > absChangeX && absChangeY > absChangeZ) {
+        } else if (absChangeY > absChangeX && absChangeY >= absChangeZ) {
             int t = 0;
             yError = twiceAbsChangeX - absChangeY;
             zError = twiceAbsChangeZ - absChangeY;
@@ -247,7 +247,7 @@ internal sealed class Raycasting {
         signOfChangeZ = changeInZ >= 0 ? 1 : -1;
 
 
-        if (absChangeX > absChangeY && absChangeX > absChangeZ) {
+        if (absChangeX >= absChangeY && absChangeX >= absChangeZ) {
             yError = twiceAbsChangeY - absChangeX;
             zError = twiceAbsChangeZ - absChangeX;
             gridSize = pla.machine.GetGridSize();
@@ -281,7 +281,7 @@ internal sealed class Raycasting {
 
 
             }
-        } else if (absChangeY > absChangeX && absChangeY > absChangeZ) {
+        } else if (absChangeY > absChangeX && absChangeY >= absChangeZ) {
             int t = 0;
             yError = twiceAbsChangeX - absChangeY;
             zError = twiceAbsChangeZ - absChangeY;
