@@ -194,13 +194,12 @@ sealed internal class RoomClient
                             fnCB(isOwner);
                         }
                     );
-                    // Send errors and any thrown exception are swallowed, so on failure fnCB is
-                    // never called.
-                    payVault.Send(message, delegate(System.Exception e){});
+                    // Send errors and any thrown exception report false through fnCB.
+                    payVault.Send(message, delegate(System.Exception e){ fnCB(false); });
                 }
-                catch{}
+                catch{ fnCB(false); }
             },
-            delegate(System.Exception e, bool b){});
+            delegate(System.Exception e, bool b){ fnCB(false); });
         });
     }
 
