@@ -213,7 +213,10 @@ internal sealed class RoomConnector2
                 if (mode == JoinMode.Automatic)
                     TaskRunner.Instance.Run(RetryAfterDelay(10f, joinService, id, roomType, client, options, onJoined, onError));
                 else
+                {
                     onError(error);
+                    isConnecting = false;
+                }
             });
     }
 
@@ -258,7 +261,7 @@ internal sealed class RoomConnector2
 
     /// <summary>
     /// Counts the delay down by frame time, so it runs slower when frames are long; with retries
-    /// disabled the coroutine just ends.
+    /// disabled the coroutine clears isConnecting and ends.
     /// </summary>
     private IEnumerator RetryAfterDelay(float delay, RoomJoinService joinService, string id, string roomType, PlayerIOClient.Client client, Dictionary<string, string> options, Action<RoomConnection> onJoined, Action<Exception> onError)
     {
@@ -274,6 +277,10 @@ internal sealed class RoomConnector2
                 // A retry always asks for a new room by tier instead of rejoining the failed id.
                 JoinForTier(client, JoinMode.Automatic, joinService, options, onJoined, onError);
             });
+        }
+        else
+        {
+            isConnecting = false;
         }
     }
 
