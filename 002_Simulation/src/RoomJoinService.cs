@@ -111,6 +111,7 @@ sealed class RoomJoinService : InjectableBehaviour
 
                 delegate (PlayerIOError error)
                 {
+                    onRoomId(string.Empty);
                 });
         });
     }
@@ -154,6 +155,7 @@ sealed class RoomJoinService : InjectableBehaviour
 
                     delegate (PlayerIOError error)
     {
+        onFailed(error.Message);
     }
             );
             });
