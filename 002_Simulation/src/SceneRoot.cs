@@ -21,7 +21,12 @@ internal sealed class SceneRoot
             _helperGO = GameObject.Find(ResourceStrings.DecodeString(-1506146107));
 
             if (_helperGO != null)
-                UnityEngine.Object.Destroy(_helperGO);
+            {
+                if (Application.isPlaying)
+                    UnityEngine.Object.Destroy(_helperGO);
+                else
+                    UnityEngine.Object.DestroyImmediate(_helperGO);
+            }
             _helperGO = new GameObject(ResourceStrings.DecodeString(-1506146107));
             var UnityContext = UnityEngine.Object.FindObjectOfType(typeof(UnityContext)) as UnityContext;
             // Parented under the context when one exists so it shares that object's lifetime.
