@@ -109,7 +109,9 @@ namespace Serialization
                 var outByteArray = new Byte[length];
                 using (ICSharpCode.SharpZipLib.GZip.GZipInputStream bzipInStream = new ICSharpCode.SharpZipLib.GZip.GZipInputStream(inStream))
                 {
-                    bzipInStream.Read(outByteArray, 0, length);
+                    int totalRead = 0, chunkRead;
+                    while (totalRead < length && (chunkRead = bzipInStream.Read(outByteArray, totalRead, length - totalRead)) > 0)
+                        totalRead += chunkRead;
                     outStream.Write(outByteArray, 0, length);
                 }
             }
@@ -126,7 +128,10 @@ namespace Serialization
         public static void WriteObjectToFile<T>(T writeObject, string FilePath, SerializationType SType, CompressionType CType)
             where T : System.Runtime.Serialization.ISerializable
         {
-            WriteObjectToFile(writeObject, System.IO.File.Open(FilePath, System.IO.FileMode.Create), SType, CType);
+            using (var createdStream = System.IO.File.Open(FilePath, System.IO.FileMode.Create))
+            {
+                WriteObjectToFile(writeObject, createdStream, SType, CType);
+            }
         }
 
         public static void WriteObjectToFile<T>(T writeObject, Stream FileStream, SerializationType SType, CompressionType CType)
@@ -163,7 +168,10 @@ namespace Serialization
         {
             if (File.Exists(filePath))
             {
-                return ReadObjectFromStream<T>(File.OpenRead(filePath), sType, cType);
+                using (var fileStream = File.OpenRead(filePath))
+                {
+                    return ReadObjectFromStream<T>(fileStream, sType, cType);
+                }
             }
             else return null;
         }
