@@ -75,11 +75,14 @@ sealed class ServerLoadBalancingTask : IAnswerOnComplete<IdMap>, IProgressTask, 
                 {
                 });
             }
-            catch
+            catch (Exception ex)
             {
+                isFailed2(ex);
             }
         }, (a, b) =>
         {
+            _serviceBehaviour.reasonID = FailureReason.SERVER_WAS_UNABLE_TO_REPLY;
+            TriggerFail(a, b);
         });
     }
 
@@ -137,9 +140,9 @@ sealed class ServerLoadBalancingTask : IAnswerOnComplete<IdMap>, IProgressTask, 
     }
     void LoadFileInDictionary(Message m)
     {
-        // The cache is replaced before parsing, so a parse that throws partway leaves a partly
-        // filled map behind.
-        GameDataCache.priceMap = new Dictionary<uint, uint>();
+        // The cache is replaced only after parsing completes, so a parse that throws partway
+        // leaves no partly filled map behind.
+        var map = new Dictionary<uint, uint>();
 
         uint at = 0;
 
@@ -150,8 +153,10 @@ sealed class ServerLoadBalancingTask : IAnswerOnComplete<IdMap>, IProgressTask, 
         {
             uint v = m.GetUInt(at++);
 
-            GameDataCache.priceMap.Add(i, v);
+            map.Add(i, v);
         }
+
+        GameDataCache.priceMap = map;
     }
 }
 #endregion
