@@ -68,6 +68,7 @@ sealed class ShieldRechargeController
         
         SetCube(null);
         
+        _statusBroadcaster.RemoveStatusListener(new Action<int, string, MachineContext>(OnStatusChanged));
         _statusBroadcaster = null;
         _rechargeRegistry = null;
         _gameState = null;
@@ -78,8 +79,8 @@ sealed class ShieldRechargeController
         float cur_shield = ShieldScan(MachineCatalog.GetElapsedSeconds());
 
         // Once the no-charge delay has passed, the recharge sound starts once per recharge; the
-        // flag drops back to false on the next update, so the sound can be started again on a
-        // later frame.
+        // flag drops back to false once the shields are full, so the sound can be started again
+        // for a later recharge.
         if ((MachineCatalog.GetElapsedSeconds() - _lastShieldChargingTimeCheck) > _electroplateCube.chargingDisabledTime)
         {
             if (cur_shield < _startingShields && !_recharging)
@@ -89,7 +90,7 @@ sealed class ShieldRechargeController
                 
                 _recharging = true;
             }
-            else
+            else if (cur_shield >= _startingShields)
                 _recharging = false;
         }
 
