@@ -80,8 +80,7 @@ internal sealed class ShipBatchLoader
 
 	/// <summary>
 	/// The first result for a machine is stored as is; later ones are merged into its damagedCubes.
-	/// Adding a cube already present there throws, and the caller swallows that for the whole
-	/// connection.
+	/// A cube already present there has the new damage added to its stored damage.
 	/// </summary>
 	private static void AddResult(Dictionary<int, DamageResult> results, int machineId, DamageResult result)
 	{
@@ -92,7 +91,10 @@ internal sealed class ShipBatchLoader
 		}
 		foreach (KeyValuePair<Cube, int> damagedCube in result.damagedCubes)
 		{
-			results[machineId].damagedCubes.Add(damagedCube.Key, damagedCube.Value);
+			if (results[machineId].damagedCubes.ContainsKey(damagedCube.Key))
+				results[machineId].damagedCubes[damagedCube.Key] += damagedCube.Value;
+			else
+				results[machineId].damagedCubes.Add(damagedCube.Key, damagedCube.Value);
 		}
 	}
 }
