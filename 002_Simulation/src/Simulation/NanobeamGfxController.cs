@@ -109,7 +109,7 @@ namespace Simulation {
 				// The attack beam shrinks with a tween while the normal beam grows from its
 				// current scale.
 				AttackingBeam.StopBeam(true);
-				NormalBeam.StartBeam(false, distance, () => {
+				NormalBeam.StartBeam(true, distance, () => {
 					UpdateActiveEffects(trueAttackResult.IsLocked,
 					                      trueAttackResult.IsLinked,
 					                      trueAttackResult.IsActive,
@@ -239,8 +239,10 @@ namespace Simulation {
 
 			if (didHitObstacle) {
 				SetActiveImpactEffect(_hitSelfEffect);
-				_impactSoundSource = _hitSelfEffect;
-				EventManager.Instance.PostEvent (Effects.AudioHitGround, EventAction.PlaySound, null, _impactSoundSource);
+				if (_impactSoundSource != _hitSelfEffect) {
+					_impactSoundSource = _hitSelfEffect;
+					EventManager.Instance.PostEvent (Effects.AudioHitGround, EventAction.PlaySound, null, _impactSoundSource);
+				}
 			}
 			else if (didHitEnemy) {
 				// With the enemy flag set, the linked flag picks the healing effect over the
@@ -249,8 +251,10 @@ namespace Simulation {
 			}
 			else if (didHitPowerup) {
 				SetActiveImpactEffect(_dustEffect);
-				_impactSoundSource = _dustEffect;
-				EventManager.Instance.PostEvent (Effects.AudioHitGround, EventAction.PlaySound, null, _impactSoundSource);
+				if (_impactSoundSource != _dustEffect) {
+					_impactSoundSource = _dustEffect;
+					EventManager.Instance.PostEvent (Effects.AudioHitGround, EventAction.PlaySound, null, _impactSoundSource);
+				}
 			}
 			else {
 				DeactivateImpactEffect(_activeImpactEffect);
