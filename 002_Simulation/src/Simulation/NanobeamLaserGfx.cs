@@ -66,6 +66,10 @@ namespace Simulation {
 				});
 			}
 			else {
+				if (_sequence != null) {
+					_sequence.Kill();
+					_sequence = null;
+				}
 				var t = transform;
 				var scale = t.localScale;
 				scale.z = distance * beamScaleFactor;
