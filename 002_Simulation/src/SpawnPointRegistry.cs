@@ -66,8 +66,7 @@ sealed class SpawnPointRegistry
 
     public void MarkOccupied(uint slotNum, int room)
     {
-        // Throws if the room was never registered, or if occupancy was cleared and the room not
-        // registered again.
+        // Throws if the room was never registered.
         _playerIdsToSpawningPoint[room].Add(slotNum);
     }
 
@@ -78,9 +77,11 @@ sealed class SpawnPointRegistry
 
     public void ClearOccupancy()
     {
-        // Removes the per-room sets themselves, so MarkOccupied fails until the rooms are
-        // registered again.
-        _playerIdsToSpawningPoint.Clear();
+        // Empties the per-room sets but keeps them, so the rooms stay usable without registering again.
+        foreach (HashSet<uint> occupied in _playerIdsToSpawningPoint.Values)
+        {
+            occupied.Clear();
+        }
     }
 
     private bool IsSpawnPointTaken(uint slotNum, int room)
