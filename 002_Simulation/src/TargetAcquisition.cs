@@ -92,9 +92,10 @@ internal sealed class TargetAcquisition
                         }
                         else
                         {
-                            // The ray length is the follow range and uses the layer mask set in
+                            // The ray stops at the target and uses the layer mask set in
                             // the constructor.
-                            this.hasTarget = Physics.Raycast(this.ownTransform.position, normalized, this.shootingInfo.FollowTargetWithinRanges, this.layerMask);
+                            RaycastHit hit;
+                            this.hasTarget = !Physics.Raycast(this.ownTransform.position, normalized, out hit, Mathf.Sqrt(sqrMagnitude), this.layerMask) || hit.transform.IsChildOf(this.bounds.Root);
                         }
                     }
                 }
