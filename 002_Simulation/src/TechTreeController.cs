@@ -12,8 +12,8 @@ internal sealed class TechTreeController : InjectableBehaviour, IWaitForFramewor
 {
     private Dictionary<uint, uint> _pendingUpgrades;
     /// <summary>
-    /// Stays null until SetBackupTechTree runs, so attaching a trade view before any counts arrive
-    /// would throw in AttachTradeTierView and ResetOverallAccounting.
+    /// Stays empty until SetBackupTechTree runs, so a trade view attached before any counts arrive
+    /// sees no balances in AttachTradeTierView and ResetOverallAccounting.
     /// </summary>
     private Dictionary<uint, uint> _tierTradeBalances;
     private UnlockTechTreeNodeDialog _unlockTechTreeDialog;
@@ -33,6 +33,7 @@ internal sealed class TechTreeController : InjectableBehaviour, IWaitForFramewor
     public TechTreeController()
     {
         _pendingUpgrades = new Dictionary<uint, uint>();
+        _tierTradeBalances = new Dictionary<uint, uint>();
         // Empty delegates let the Notify methods invoke each event without a null check, even when
         // no listener is attached.
         onPendingUpgradeChanged = delegate(uint tier, uint balance){};
@@ -226,8 +227,8 @@ internal sealed class TechTreeController : InjectableBehaviour, IWaitForFramewor
         else
         {
             var total = default(uint);
-            // Traded points are credited to tier 0; if tier 0 has no entry yet it is created at 0
-            // and the pending sum is not added.
+            // Traded points are credited to tier 0; if tier 0 has no entry yet it is created with
+            // the pending sum.
             if (_tierTradeBalances.TryGetValue(0, out total))
             {
                 total += _overallPendingTechPointChangeSum;
@@ -235,7 +236,7 @@ internal sealed class TechTreeController : InjectableBehaviour, IWaitForFramewor
             }
             else
             {
-                _tierTradeBalances[0] = 0;
+                _tierTradeBalances[0] = _overallPendingTechPointChangeSum;
             }
             TechTreeData.RequestUpdate(_pendingUpgrades);
         }
