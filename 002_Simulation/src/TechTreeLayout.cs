@@ -128,8 +128,8 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
     }
 
     /// <summary>
-    /// Refreshes each newly unlocked node's hex if it has been built, and then every hex in that
-    /// node's lil list; the lil lookups use the indexer and so expect those hexes to exist already.
+    /// Refreshes each newly unlocked node's hex if it has been built, and then every built hex in
+    /// that node's lil list; hexes not yet registered are skipped.
     /// </summary>
     void HandleNodesUnlocked(uint[] obj)
     {
@@ -144,7 +144,11 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
 
             foreach (CubeColorInfo child in currentnode.lil)
             {
-                SetStateOfHex(child, _hexYPositionsDictionary[child.lij]);
+                GameObject childObj;
+                if (_hexYPositionsDictionary.TryGetValue(child.lij, out childObj))
+                {
+                    SetStateOfHex(child, childObj);
+                }
             }
         }
     }
@@ -214,6 +218,7 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
     {
         GameTimeService.RemoveCountdownTickListener ( OnCountdownTick );
         GameTimeService.RemoveCountdownFinishedListener ( OnCountdownFinished );
+        UnlockedItemsData.OnNodesUnlocked -= HandleNodesUnlocked;
     }
 
     /// <summary>
