@@ -73,7 +73,7 @@ internal static class Telemetry
     /// </summary>
     public static void ShowRateRequest()
     {
-        if (UnityEngine.Time.time - lastRateRequestTime > 60f)
+        if (UnityEngine.Time.time - lastRateRequestTime >= 60f)
         {
             lastRateRequestTime = UnityEngine.Time.time;
             AnalyticsService.TrackEvent(ResourceStrings.DecodeString(-1506113843));
@@ -93,7 +93,7 @@ internal static class Telemetry
     /// </summary>
     public static void ShowRatingPrompt()
     {
-        if (UnityEngine.Time.time - lastRatingPromptTime > 60f)
+        if (UnityEngine.Time.time - lastRatingPromptTime >= 60f)
         {
             lastRatingPromptTime = UnityEngine.Time.time;
             AnalyticsService.TrackEvent(ResourceStrings.DecodeString(-1506113665));
