@@ -47,6 +47,6 @@ sealed public class TerrainQualitySetter : MonoBehaviour
 		t.materialTemplate = qualityLevelSettings[qualitylevel].alternativeMaterial;
 
 		Print.LogWarning("setting shadows for terrain to this value: " + t.castShadows);
-		Print.LogWarning("setting terrain material to this value: " + t.materialTemplate.name);
+		Print.LogWarning("setting terrain material to this value: " + (t.materialTemplate != null ? t.materialTemplate.name : "null"));
     }
 }
