@@ -36,8 +36,8 @@ sealed public class TextureDebugger
     {
         get
         {
-            // Created on first access; later calls return the same instance.
-            if (_me == null)
+            // Created on first access, and again once its overlay object has been destroyed.
+            if (_me == null || _me._meBehaviour == null)
             {
                 _me = new TextureDebugger();
             }
