@@ -129,8 +129,7 @@ internal sealed class WeaponAccuracyCalculator
 			}
 			else
 			{
-				increase = 1f;
-				changed = true;
+				increase = Mathf.Max(increase, 0f);
 			}
 		}
 		if (weapon.IsAimOnTarget())
