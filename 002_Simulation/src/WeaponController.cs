@@ -268,7 +268,7 @@ internal abstract class WeaponController
         PreallocateMuzzleFlashes();
         CacheInitialState();
 
-        IsActive = true;
+        IsActive = Raycast != null;
 
         OnActivated();
     }
@@ -332,7 +332,7 @@ internal abstract class WeaponController
 
     /// <summary>
     /// Failures are logged and not rethrown, so activation carries on. Raycast can then stay null
-    /// and UpdateAim would throw.
+    /// and Activate leaves the weapon inactive.
     /// </summary>
     protected virtual void CacheInitialState()
     {
