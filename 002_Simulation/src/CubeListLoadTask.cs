@@ -78,7 +78,7 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 		{
 			cachedConnectFailure = IgnoreConnectFailure;
 		}
-		connector.ConnectSession(onConnected, cachedConnectFailure);
+		connector.ConnectSession(onConnected, (e, serverError) => Fail(e, false));
 	}
 
 	private void OnMessageReceived(Message message)
@@ -170,8 +170,9 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 			}
 			connection.Send(request, cachedSendFailure);
 		}
-		catch
+		catch (Exception e)
 		{
+			Fail(e, false);
 		}
 	}
 
