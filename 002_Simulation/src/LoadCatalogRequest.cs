@@ -68,9 +68,9 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
         {
             // The cart and bag sessions load in parallel. Whichever arrives second triggers the
             // conversion through LoadedAllInformation.
-            ServerConnector.GetInstance().ConnectSession(LoadPlayerCart, (exception_, isServerException_) => { });
+            ServerConnector.GetInstance().ConnectSession(LoadPlayerCart, OnGalaxyCashCatalogFail);
 
-            ServerConnector.GetInstance().ConnectSession(LoadPlayerBag, (exception_, isServerException_) => { });
+            ServerConnector.GetInstance().ConnectSession(LoadPlayerBag, OnGalaxyCashCatalogFail);
         });
     }
 
@@ -145,7 +145,7 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
 
             connection_.Send(m, (exception_) => { });
         }
-        catch { }
+        catch (Exception exception_) { OnGalaxyCashCatalogFail(exception_); }
     }
     
     void LoadPlayerBag(RoomConnection2 connection_)
@@ -157,7 +157,7 @@ internal sealed class LoadCatalogRequest : IAnswerOnComplete<CatalogResult>, IBa
 
             connection_.Send(m, (exception_) => { });
         }
-        catch { }
+        catch (Exception exception_) { OnGalaxyCashCatalogFail(exception_); }
     }
 
     void ConvertPlayerIODataIntoDictionary()
