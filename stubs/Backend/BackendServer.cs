@@ -48,7 +48,7 @@ namespace Backend
         {
             public readonly ErrorCode Code;
             public Failure(ErrorCode code, string message) : base(message) { Code = code; }
-            public virtual identifier996 Body() { return new ManagementClient.ErrorOutput { ErrorCode = (int)Code, Message = Message }; }
+            public virtual IProtobufMessage Body() { return new ManagementClient.ErrorOutput { ErrorCode = (int)Code, Message = Message }; }
         }
 
         /// <summary>A refused registration, in the layout registration errors are read in.</summary>
@@ -56,7 +56,7 @@ namespace Backend
         {
             readonly string usernameError, passwordError;
             public RegistrationFailure(string message, string usernameError, string passwordError) : base(ErrorCode.GeneralError, message) { this.usernameError = usernameError; this.passwordError = passwordError; }
-            public override identifier996 Body() { return new Api.identifier574 { ErrorCode = (int)Code, Message = Message, UsernameError = usernameError, PasswordError = passwordError }; }
+            public override IProtobufMessage Body() { return new Api.identifier574 { ErrorCode = (int)Code, Message = Message, UsernameError = usernameError, PasswordError = passwordError }; }
         }
 
         public static BackendServer Start(int port, int roomPort = 0)
@@ -102,7 +102,7 @@ namespace Backend
             try
             {
                 string newToken = null;
-                identifier996 output;
+                IProtobufMessage output;
                 lock (sync)
                     output = Handle(method, new MemoryStream(body.ToArray()), token, ref newToken);
                 if (newToken != null)
@@ -129,12 +129,12 @@ namespace Backend
             context.Response.Close();
         }
 
-        static T Read<T>(Stream body) where T : identifier996, new()
+        static T Read<T>(Stream body) where T : IProtobufMessage, new()
         {
             return identifier1023.Deserialize<T>(body);
         }
 
-        identifier996 Handle(int method, Stream body, string token, ref string newToken)
+        IProtobufMessage Handle(int method, Stream body, string token, ref string newToken)
         {
             switch (method)
             {

@@ -13,7 +13,7 @@ public class ChannelCallTests
     /// </summary>
     private class LoopbackChannel : ProtocolDefinition
     {
-        public Func<int, byte[], identifier996> Server;
+        public Func<int, byte[], IProtobufMessage> Server;
         public int LastMethod;
 
         public override O Call<A, O, E>(int methodId, A args)
@@ -34,7 +34,7 @@ public class ChannelCallTests
     /// <summary>The same loopback for PlayerIOChannel's calls.</summary>
     private class LoopbackPlayerIOChannel : PlayerIOChannel
     {
-        public Func<int, byte[], identifier996> Server;
+        public Func<int, byte[], IProtobufMessage> Server;
         public int LastMethod;
 
         public override O Call<A, O, E>(int methodId, A args)
@@ -51,7 +51,7 @@ public class ChannelCallTests
         public override string connectionID { get; set; }
     }
 
-    private static O RoundTrip<O>(Func<int, byte[], identifier996> server, int methodId, identifier996 args) where O : identifier996, new()
+    private static O RoundTrip<O>(Func<int, byte[], IProtobufMessage> server, int methodId, IProtobufMessage args) where O : IProtobufMessage, new()
     {
         var request = new MemoryStream();
         identifier1023.Serialize(request, args);
@@ -60,7 +60,7 @@ public class ChannelCallTests
         return identifier1023.Deserialize<O>(new MemoryStream(reply.ToArray()));
     }
 
-    private static T Decode<T>(byte[] bytes) where T : identifier996, new()
+    private static T Decode<T>(byte[] bytes) where T : IProtobufMessage, new()
     {
         return identifier1023.Deserialize<T>(new MemoryStream(bytes));
     }

@@ -16,7 +16,7 @@ public class HttpChannelTests
         public override string Convert(PlayerIOChannel.NotificationsRefreshOutput output) { return output.Version; }
     }
 
-    static byte[] Reply(byte[] tokenHeader, bool ok, identifier996 body)
+    static byte[] Reply(byte[] tokenHeader, bool ok, IProtobufMessage body)
     {
         var reply = new MemoryStream();
         reply.WriteByte((byte)(tokenHeader != null ? 1 : 0));

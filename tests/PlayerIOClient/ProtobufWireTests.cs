@@ -5,7 +5,7 @@ using Xunit;
 
 public class ProtobufWireTests
 {
-    private static byte[] Encode(identifier996 message)
+    private static byte[] Encode(IProtobufMessage message)
     {
         var stream = new MemoryStream();
         identifier1023.Serialize(stream, message);

@@ -11,13 +11,13 @@ namespace PlayerIOClient.Generic
 	}
 
 	/// <summary>ApiChannel's message contract; it is the client's message contract through these forms of the codec.</summary>
-	public interface Message : Internal.identifier105.identifier996
+	public interface Message : Internal.IProtobufMessage
 	{
 		void Serialize(ICodedOutputStream writer, object sizeCacheId);
 		void Deserialize(CodedInputStream reader);
 
-		void Internal.identifier996.Serialize(BinaryWriter writer, object sizeCacheId) { Serialize(new CodedOutputStream(writer), sizeCacheId); }
-		void Internal.identifier996.Deserialize(BinaryReader reader) { Deserialize(new CodedInputStream(reader)); }
+		void Internal.IProtobufMessage.Serialize(BinaryWriter writer, object sizeCacheId) { Serialize(new CodedOutputStream(writer), sizeCacheId); }
+		void Internal.IProtobufMessage.Deserialize(BinaryReader reader) { Deserialize(new CodedInputStream(reader)); }
 	}
 
 	public interface ICodedOutputStream

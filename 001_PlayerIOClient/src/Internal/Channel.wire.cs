@@ -12,7 +12,7 @@ using System.Collections.Generic;
 namespace ProtoBufLite
 {
 	/// <summary>The message contract of Channel's messages: identifier105's.</summary>
-	public interface IExtensible : PlayerIOClient.Internal.identifier105.identifier996 { }
+	public interface IExtensible : PlayerIOClient.Internal.IProtobufMessage { }
 }
 
 namespace PlayerIOClient.Internal

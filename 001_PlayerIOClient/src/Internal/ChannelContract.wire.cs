@@ -8,7 +8,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class ChannelContract : identifier105
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
-		public interface ProtoObject : identifier996 { }
+		public interface ProtoObject : IProtobufMessage { }
 
 		/// <summary>An achievement of a progress reply; nothing in the first commit reads its fields.</summary>
 		public class ChannelAchievement : identifier1024, ProtoObject { }

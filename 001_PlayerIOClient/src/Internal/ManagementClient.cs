@@ -116,7 +116,7 @@ namespace PlayerIOClient.Internal
 		/// Request message for authentication. Field numbers 1 to 8 are the wire contract and must
 		/// not be renumbered.
 		/// </summary>
-		public class AuthenticateArgs : identifier996
+		public class AuthenticateArgs : IProtobufMessage
 		{
 			object cachedSizeId;
 			int cachedSize;
@@ -295,7 +295,7 @@ namespace PlayerIOClient.Internal
 		/// A key/value pair sent as a nested message. Either side may be null, and a null side is
 		/// simply left out.
 		/// </summary>
-		public class KeyValue : identifier996
+		public class KeyValue : IProtobufMessage
 		{
 			object cachedSizeId;
 			int cachedSize;
@@ -362,7 +362,7 @@ namespace PlayerIOClient.Internal
 		/// Reply to authentication. PlayerInsightState is nested as a length-delimited message in
 		/// field 6.
 		/// </summary>
-		public class AuthenticateOutput : identifier996
+		public class AuthenticateOutput : IProtobufMessage
 		{
 			object cachedSizeId;
 			int cachedSize;
@@ -474,7 +474,7 @@ namespace PlayerIOClient.Internal
 		/// <summary>
 		/// Nested message. Segments reuses KeyValue for its entries.
 		/// </summary>
-		public class PlayerInsightState : identifier996
+		public class PlayerInsightState : IProtobufMessage
 		{
 			object cachedSizeId;
 			int cachedSize;
@@ -548,7 +548,7 @@ namespace PlayerIOClient.Internal
 		/// <summary>
 		/// Body of a PlayerIOError reply, read by GetError.
 		/// </summary>
-		public class ErrorOutput : identifier996
+		public class ErrorOutput : IProtobufMessage
 		{
 			object cachedSizeId;
 			int cachedSize;

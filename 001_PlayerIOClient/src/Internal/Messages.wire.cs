@@ -11,8 +11,8 @@ namespace PlayerIOClient.Internal
 		Fixed32 = 5
 	}
 
-	/// <summary>The message contract of Messages.cs: identifier996 under its name there.</summary>
-	public interface IMessage : identifier105.identifier996 { }
+	/// <summary>The message contract of Messages.cs: IProtobufMessage under its name there.</summary>
+	public interface IMessage : IProtobufMessage { }
 
 	/// <summary>Holds the exception Messages.cs throws for a field that arrived with the wrong wire type.</summary>
 	public static class BinaryReader

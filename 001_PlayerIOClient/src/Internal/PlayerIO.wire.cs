@@ -14,7 +14,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class PlayerIO : identifier105
 	{
 		/// <summary>The message contract of this channel: identifier105's.</summary>
-		public interface ICodedMessage : identifier996 { }
+		public interface ICodedMessage : IProtobufMessage { }
 		/// <summary>An item to buy: identifier105's identifier358 (item key and payload).</summary>
 		public class PurchaseItem : identifier358, ICodedMessage { }
 		/// <summary>The PayVault contents a reply carries: identifier105's identifier328.</summary>

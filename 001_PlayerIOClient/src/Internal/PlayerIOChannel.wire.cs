@@ -24,7 +24,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>The message contract of this channel: identifier105's.</summary>
-		public interface IProtoMessage : identifier996 { }
+		public interface IProtoMessage : IProtobufMessage { }
 		/// <summary>A key/value entry: identifier116.</summary>
 		public class KeyValueData : identifier116, IProtoMessage { }
 		/// <summary>NotificationsRefresh's arguments: identifier392, the last version the client holds.</summary>

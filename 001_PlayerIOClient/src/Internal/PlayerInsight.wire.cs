@@ -9,7 +9,7 @@ namespace PlayerIOClient.Internal
 		public class identifier511 : identifier1024 { }
 
 		/// <summary>Player Insight refresh (301): the player's state.</summary>
-		public class identifier512 : identifier996
+		public class identifier512 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -46,7 +46,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight set segments (304): the segments to set.</summary>
-		public class identifier515 : identifier996
+		public class identifier515 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -83,7 +83,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight set segments (304): the player's state after the change.</summary>
-		public class identifier517 : identifier996
+		public class identifier517 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -120,7 +120,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight track invited by (307): who invited the player, and through which channel.</summary>
-		public class identifier520 : identifier996
+		public class identifier520 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -164,7 +164,7 @@ namespace PlayerIOClient.Internal
 		public class identifier523 : identifier1024 { }
 
 		/// <summary>Player Insight track events (311): the events.</summary>
-		public class identifier525 : identifier996
+		public class identifier525 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -201,7 +201,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Player Insight event: its type and value.</summary>
-		public class identifier527 : identifier996
+		public class identifier527 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

@@ -13,17 +13,11 @@ namespace PlayerIOClient.Internal
 	/// A protocol-buffers message as Protobuf.cs generates it: it writes its fields, reads them back,
 	/// and knows its encoded size (cached per sizeCacheId, so one pass sizes nested messages once).
 	/// </summary>
-	public interface identifier996
+	public interface IProtobufMessage
 	{
 		void Serialize(identifier1022 writer, object sizeCacheId);
 		void Deserialize(identifier1020 reader);
 		int CalculateSize(object sizeCacheId);
-	}
-
-	public abstract partial class identifier105
-	{
-		/// <summary>The same message contract, as the generated classes inside identifier105 name it.</summary>
-		public interface identifier996 : Internal.identifier996 { }
 	}
 
 	/// <summary>Wire types of the protocol-buffers encoding; the values are the ones on the wire.</summary>
@@ -106,19 +100,19 @@ namespace PlayerIOClient.Internal
 	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>
 	public static class identifier1023
 	{
-		public static void Serialize(Stream stream, identifier996 message)
+		public static void Serialize(Stream stream, IProtobufMessage message)
 		{
 			message.Serialize(new identifier1022(stream), new object());
 		}
 
-		public static byte[] Serialize(identifier996 message)
+		public static byte[] Serialize(IProtobufMessage message)
 		{
 			var stream = new MemoryStream();
 			Serialize(stream, message);
 			return stream.ToArray();
 		}
 
-		public static T Deserialize<T>(Stream stream) where T : identifier996, new()
+		public static T Deserialize<T>(Stream stream) where T : IProtobufMessage, new()
 		{
 			T message = new T();
 			message.Deserialize(new identifier1020(stream));
@@ -135,7 +129,7 @@ namespace PlayerIOClient
 	public class BinaryWriter
 	{
 		// The sizes ChannelContract's messages ask the writer for (through the ProtoWriter alias): BinarySizeCalculator's.
-		public static int GetMessageSize(Internal.identifier105.identifier996 message, object sizeCacheId) { return BinarySizeCalculator.GetMessageSize(message, sizeCacheId); }
+		public static int GetMessageSize(IProtobufMessage message, object sizeCacheId) { return BinarySizeCalculator.GetMessageSize(message, sizeCacheId); }
 		public static int GetStringSize(string value) { return BinarySizeCalculator.GetStringSize(value); }
 		public static int GetBoolSize(bool value) { return BinarySizeCalculator.GetBoolSize(value); }
 		public static int GetInt32Size(int value) { return BinarySizeCalculator.GetInt32Size(value); }
@@ -155,7 +149,7 @@ namespace PlayerIOClient
 		public void WriteFloat(float value) { WriteLittleEndian(BitConverter.GetBytes(value)); }
 		public void WriteDouble(double value) { WriteLittleEndian(BitConverter.GetBytes(value)); }
 
-		public void WriteMessage(identifier996 message, object sizeCacheId)
+		public void WriteMessage(IProtobufMessage message, object sizeCacheId)
 		{
 			WriteVarint((ulong)message.CalculateSize(sizeCacheId));
 			message.Serialize(this, sizeCacheId);
@@ -246,7 +240,7 @@ namespace PlayerIOClient
 			return bytes;
 		}
 
-		public T ReadMessage<T>(T message) where T : identifier996
+		public T ReadMessage<T>(T message) where T : IProtobufMessage
 		{
 			int length = (int)ReadVarint();
 			int outerLimit = limit;
@@ -305,7 +299,7 @@ namespace PlayerIOClient
 		public static int GetBoolSize(bool value) { return 1; }
 		public static int GetFloatSize(float value) { return 4; }
 		public static int GetDoubleSize(double value) { return 8; }
-		public static int GetMessageSize(identifier996 message, object sizeCacheId) { return LengthDelimitedSize(message.CalculateSize(sizeCacheId)); }
+		public static int GetMessageSize(IProtobufMessage message, object sizeCacheId) { return LengthDelimitedSize(message.CalculateSize(sizeCacheId)); }
 
 		private static int LengthDelimitedSize(int length) { return VarintSize((uint)length) + length; }
 

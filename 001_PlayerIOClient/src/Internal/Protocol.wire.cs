@@ -103,7 +103,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Session stats arguments (510), in the tags of the server heartbeat identifier679.</summary>
-		public class SessionStatsInput : identifier996
+		public class SessionStatsInput : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

@@ -22,7 +22,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class Protocol : identifier105
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
-		public interface Message : identifier996 { }
+		public interface Message : IProtobufMessage { }
 
 		/// <summary>A stored object (key, version, properties): identifier105's identifier249.</summary>
 		public class BigDBObject : identifier249, Message { }
@@ -41,7 +41,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class ProtocolDefinition : identifier105
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
-		public interface Message : identifier996 { }
+		public interface Message : IProtobufMessage { }
 
 		/// <summary>A client info key/value: ManagementClient's KeyValue.</summary>
 		public class ClientInfoPair : ManagementClient.KeyValue, Message { }

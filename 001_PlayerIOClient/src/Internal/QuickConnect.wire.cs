@@ -9,7 +9,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class identifier105
 	{
 		/// <summary>SimpleGetCaptcha arguments (415): the game and the image size.</summary>
-		public class identifier601 : identifier996
+		public class identifier601 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -54,7 +54,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>SimpleGetCaptcha reply (415): the captcha key and its image.</summary>
-		public class identifier605 : identifier996
+		public class identifier605 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -95,7 +95,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>FacebookOAuthConnect arguments (418).</summary>
-		public class identifier609 : identifier996
+		public class identifier609 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -152,7 +152,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>FacebookOAuthConnect reply (418), laid out as the other connect replies.</summary>
-		public class identifier616 : identifier996
+		public class identifier616 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

@@ -44,7 +44,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Notifications send arguments (219): the notifications.</summary>
-		public class identifier410 : identifier996
+		public class identifier410 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -81,7 +81,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Notifications toggle arguments (222): the last version, the endpoints and whether they are enabled.</summary>
-		public class identifier419 : identifier996
+		public class identifier419 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -126,7 +126,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Notifications delete arguments (225): the last version and the endpoints.</summary>
-		public class identifier430 : identifier996
+		public class identifier430 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -167,7 +167,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Game requests send arguments (241): the type, data and recipients.</summary>
-		public class identifier437 : identifier996
+		public class identifier437 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -212,7 +212,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Game requests refresh arguments (244): the play codes.</summary>
-		public class identifier443 : identifier996
+		public class identifier443 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -249,7 +249,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Game requests delete arguments (247): the request ids.</summary>
-		public class identifier456 : identifier996
+		public class identifier456 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -286,7 +286,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievements refresh arguments (271): the last version.</summary>
-		public class identifier462 : identifier996
+		public class identifier462 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -323,7 +323,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievements load arguments (274): the users.</summary>
-		public class identifier476 : identifier996
+		public class identifier476 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -360,7 +360,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievements load reply (274): each user's achievements.</summary>
-		public class identifier478 : identifier996
+		public class identifier478 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -397,7 +397,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievement progress set arguments (277).</summary>
-		public class identifier484 : identifier996
+		public class identifier484 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -438,7 +438,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievement progress add arguments (280).</summary>
-		public class identifier491 : identifier996
+		public class identifier491 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -479,7 +479,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievement progress max arguments (283).</summary>
-		public class identifier498 : identifier996
+		public class identifier498 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -520,7 +520,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Achievement progress complete arguments (286).</summary>
-		public class identifier505 : identifier996
+		public class identifier505 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

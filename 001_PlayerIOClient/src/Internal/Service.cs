@@ -878,7 +878,7 @@ namespace PlayerIOClient.Internal {
                 }
             }
 			
-            private WWW getRequest<A>(int method, identifier996 args) {
+            private WWW getRequest<A>(int method, IProtobufMessage args) {
                 try {
                     byte[] data = Serializer.Serialize(args);
                     string url = endpointUrl + "/" + method;
@@ -914,8 +914,8 @@ namespace PlayerIOClient.Internal {
             }
 			
             private IEnumerator call<A, O, E>(int method, A args, Callback<O> success, Callback<E> error) 
-            where A : identifier996, new()
-            where O : identifier996, new()
+            where A : IProtobufMessage, new()
+            where O : IProtobufMessage, new()
             where E : Exception {
                 WWW request = getRequest<A>(method, args);
                 // Yielding the WWW suspends the coroutine until the download finishes or fails,

@@ -15,7 +15,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class Service : PlayerIOChannel
 	{
 		/// <summary>The message contract of this channel: identifier105's.</summary>
-		public interface Message : identifier996 { }
+		public interface Message : IProtobufMessage { }
 
 		public abstract string PlayerToken { get; set; }
 		public override string connectionID { get { return PlayerToken; } set { PlayerToken = value; } }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
     public abstract partial class identifier105 {
-        public partial class identifier660 : identifier996 {
+        public partial class identifier660 : IProtobufMessage {
             /// <summary>
             /// Identity-keyed size cache, used in the same way as in the other message types.
             /// </summary>

@@ -13,7 +13,7 @@ namespace PlayerIOClient
 	{
 		public abstract partial class identifier105
 		{
-			public partial class identifier228 :  identifier996 {
+			public partial class identifier228 :  IProtobufMessage {
 				   public int CalculateSize(object sizeCacheId) {
 					  if (cachedSizeId == sizeCacheId) return cachedSize;
 					  int tot = 0;
@@ -27,7 +27,7 @@ namespace PlayerIOClient
 
 
 			}
-			public class identifier231 :  identifier996 {
+			public class identifier231 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
@@ -235,7 +235,7 @@ namespace PlayerIOClient
 
 			}
 
-			public class identifier244 :  identifier996 {
+			public class identifier244 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
@@ -291,7 +291,7 @@ namespace PlayerIOClient
 
 			}
 
-			public class identifier247 :  identifier996 {
+			public class identifier247 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				private List<identifier105.identifier249> objects;
@@ -348,7 +348,7 @@ namespace PlayerIOClient
 
 			}
 
-			public class identifier249 :  identifier996 {
+			public class identifier249 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
@@ -489,7 +489,7 @@ namespace PlayerIOClient
 				public abstract T Convert(identifier105.identifier247 output);
 			}
 			
-			public class identifier256 :  identifier996 {
+			public class identifier256 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				private List<identifier105.identifier258> objectIds;
@@ -546,7 +546,7 @@ namespace PlayerIOClient
 
 			}
 
-			public class identifier258 :  identifier996 {
+			public class identifier258 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
@@ -616,7 +616,7 @@ namespace PlayerIOClient
 
 			}
 
-			public class identifier261 :  identifier996 {
+			public class identifier261 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				private List<identifier105.identifier249> objects;
@@ -717,7 +717,7 @@ namespace PlayerIOClient
 				public abstract T Convert(identifier105.identifier261 output);
 			}
 			
-			public partial class identifier264 :  identifier996 {
+			public partial class identifier264 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				private identifier105.LockType hi;

@@ -6,7 +6,7 @@ using Type = PlayerIOClient.Internal.identifier1000;
 
 namespace PlayerIOClient.Internal {
 	public abstract partial class identifier105 {
-		public partial class identifier532 : identifier105.identifier996
+		public partial class identifier532 : IProtobufMessage
 		{
 			/// <summary>
 			/// Fields are written only when set: a null Currency or an Amount of 0 is left out, so
@@ -89,7 +89,7 @@ namespace PlayerIOClient.Internal {
 				set { nh = value; }
 			}
 		}
-		public class identifier535 : identifier105.identifier996
+		public class identifier535 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;
@@ -162,7 +162,7 @@ namespace PlayerIOClient.Internal {
 				if(onSuccess != null) onSuccess();
 			}
 		}
-		public class identifier537 : identifier105.identifier996
+		public class identifier537 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;
@@ -191,7 +191,7 @@ namespace PlayerIOClient.Internal {
 				return size;
 			}
 		}
-		public class identifier538 : identifier105.identifier996
+		public class identifier538 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;
@@ -247,7 +247,7 @@ namespace PlayerIOClient.Internal {
 				if(onSuccess != null) onSuccess();
 			}
 		}
-		public class identifier540 : identifier105.identifier996
+		public class identifier540 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;
@@ -430,7 +430,7 @@ namespace PlayerIOClient.Internal {
 				set { nn = value; }
 			}
 		}
-		public class identifier547 : identifier105.identifier996
+		public class identifier547 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;
@@ -644,7 +644,7 @@ namespace PlayerIOClient.Internal {
 		/// lists repeat their tag once per element, so an empty list and a null list produce the
 		/// same bytes.
 		/// </summary>
-		public class identifier555 : identifier105.identifier996
+		public class identifier555 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize = 0;

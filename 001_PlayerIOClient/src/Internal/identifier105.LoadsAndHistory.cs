@@ -5,7 +5,7 @@ namespace PlayerIOClient.Internal
 {
 public abstract partial class identifier105
     {
-        public partial class identifier296 : identifier996
+        public partial class identifier296 : IProtobufMessage
         {
 
             /// <summary>
@@ -120,7 +120,7 @@ public abstract partial class identifier105
         /// Request body for deleting a range of index entries (request 100): table, index name, and
         /// start and stop key lists. Field numbers 1 to 4 must match what the server expects.
         /// </summary>
-        public class identifier299 : identifier996
+        public class identifier299 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -300,7 +300,7 @@ public abstract partial class identifier105
         /// Empty response for request 100. It carries no fields, and any fields the server sends
         /// are skipped.
         /// </summary>
-        public class identifier304 : identifier996
+        public class identifier304 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -389,7 +389,7 @@ public abstract partial class identifier105
         /// Empty request body for request 103. The server identifies the player by the connection,
         /// not by any field sent here.
         /// </summary>
-        public class identifier306 : identifier996
+        public class identifier306 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -419,7 +419,7 @@ public abstract partial class identifier105
         /// <summary>
         /// Response for request 103, holding at most one stored player record in field 1.
         /// </summary>
-        public class identifier307 : identifier996
+        public class identifier307 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -523,7 +523,7 @@ public abstract partial class identifier105
         /// Paging request for request 160. Zero values are not sent, so page 0 and pageSize 0 both
         /// reach the server as absent, and the server's defaults apply.
         /// </summary>
-        public class identifier310 : identifier996
+        public class identifier310 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -619,7 +619,7 @@ public abstract partial class identifier105
         /// <summary>
         /// Response for request 160, an ordered list of history entries in field 1.
         /// </summary>
-        public class identifier313 : identifier996
+        public class identifier313 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -695,7 +695,7 @@ public abstract partial class identifier105
         /// One history entry: amount, type, timestamp, item keys, reason, and provider transaction
         /// details, in fields 1 to 7.
         /// </summary>
-        public class identifier315 : identifier996
+        public class identifier315 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -977,7 +977,7 @@ public abstract partial class identifier105
         /// Request holding the version string of a previously loaded record in field 1. A null
         /// value is not sent.
         /// </summary>
-        public class identifier324 : identifier996
+        public class identifier324 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -1043,7 +1043,7 @@ public abstract partial class identifier105
         /// Response wrapping the contents message in field 1. A later field 1 replaces the earlier
         /// one.
         /// </summary>
-        public class identifier326 : identifier996
+        public class identifier326 : IProtobufMessage
         {
 
             private object cachedSizeId;
@@ -1105,7 +1105,7 @@ public abstract partial class identifier105
             }
         }
 
-        public partial class identifier328 : identifier996
+        public partial class identifier328 : IProtobufMessage
         {
 
             /// <summary>

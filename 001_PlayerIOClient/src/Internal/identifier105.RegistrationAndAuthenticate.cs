@@ -9,7 +9,7 @@ namespace PlayerIOClient.Internal
         /// its default (null string, false flag, null message) is written by neither Serialize nor
         /// CalculateSize, and reads back as that same default.
         /// </summary>
-        public class RegisterOutputProto : identifier996
+        public class RegisterOutputProto : IProtobufMessage
         {
             /// <summary>
             /// Holds the sizeCacheId of the last CalculateSize pass, compared by reference. While
@@ -224,7 +224,7 @@ namespace PlayerIOClient.Internal
         /// Error details for a failed registration. Per-field messages are kept separate from the
         /// general Message.
         /// </summary>
-        public class RegisterErrorProto : identifier996
+        public class RegisterErrorProto : IProtobufMessage
         {
             private object cachedSizeId;
             private int cachedSize;
@@ -541,7 +541,7 @@ namespace PlayerIOClient.Internal
         /// <summary>
         /// Arguments for method 406. Each field is written only when it is not null.
         /// </summary>
-        public class RecoverPasswordArgsProto : identifier996
+        public class RecoverPasswordArgsProto : IProtobufMessage
         {
             private object cachedSizeId;
             private int cachedSize;
@@ -634,7 +634,7 @@ namespace PlayerIOClient.Internal
         /// <summary>
         /// The reply carries no fields. Its size is always zero.
         /// </summary>
-        public class RecoverPasswordOutputProto : identifier996
+        public class RecoverPasswordOutputProto : IProtobufMessage
         {
             private object cachedSizeId;
             private int cachedSize;
@@ -735,7 +735,7 @@ namespace PlayerIOClient.Internal
         /// Arguments for method 412. PlayerInsightSegments and ClientInfo are repeated fields: each
         /// element goes out as its own tagged entry.
         /// </summary>
-        public class AuthenticateArgsProto : identifier996
+        public class AuthenticateArgsProto : IProtobufMessage
         {
             private object cachedSizeId;
             private int cachedSize;
@@ -961,7 +961,7 @@ namespace PlayerIOClient.Internal
         /// PlayerInsightState is field 5 here but field 6 there. Do not share field numbers between
         /// the two.
         /// </summary>
-        public class AuthenticateOutputProto : identifier996
+        public class AuthenticateOutputProto : IProtobufMessage
         {
             private object cachedSizeId;
             private int cachedSize;

@@ -5,7 +5,7 @@ namespace PlayerIOClient.Internal
 {
 	public abstract partial class identifier105
 	{
-		public partial class identifier164 : identifier996
+		public partial class identifier164 : IProtobufMessage
 		{
 			public string identifier165
 			{
@@ -167,7 +167,7 @@ namespace PlayerIOClient.Internal
 		/// This is the reply to the call with id 24. It carries the join key and a list of
 		/// endpoints, each decoded as identifier171.
 		/// </summary>
-		public class identifier168 : identifier996
+		public class identifier168 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -282,7 +282,7 @@ namespace PlayerIOClient.Internal
 		/// Each endpoint is an address and port pair. Both are optional on the wire, and their
 		/// defaults are null and 0.
 		/// </summary>
-		public class identifier171 : identifier996
+		public class identifier171 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -455,7 +455,7 @@ namespace PlayerIOClient.Internal
 		/// This is the request for id 27. RoomData and JoinData are separate repeated fields,
 		/// numbered 4 and 5.
 		/// </summary>
-		public class identifier175 : identifier996
+		public class identifier175 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -710,7 +710,7 @@ namespace PlayerIOClient.Internal
 		/// This is the reply to id 27. It is like identifier168, but field 1 is the room id, so the
 		/// join key moves to 2 and the endpoints to 3.
 		/// </summary>
-		public class identifier182 : identifier996
+		public class identifier182 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -922,7 +922,7 @@ namespace PlayerIOClient.Internal
 		/// This is a listing query. An omitted limit or offset reaches the receiver as 0, and an
 		/// empty criteria list is not sent at all.
 		/// </summary>
-		public class identifier187 : identifier996
+		public class identifier187 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -1130,7 +1130,7 @@ namespace PlayerIOClient.Internal
 		/// The reply holds a list of identifier195 entries, all as field 1. An empty result decodes
 		/// with the property left null.
 		/// </summary>
-		public class identifier193 : identifier996
+		public class identifier193 : IProtobufMessage
 		{
 			object cachedSizeId;
 
@@ -1212,7 +1212,7 @@ namespace PlayerIOClient.Internal
 				return num;
 			}
 		}
-		public partial class identifier195 : identifier996
+		public partial class identifier195 : IProtobufMessage
 		{
 			object cachedSizeId;
 

@@ -1,6 +1,6 @@
 namespace PlayerIOClient.Internal {
     public abstract partial class identifier105 {
-        public partial class identifier660 : identifier996 {
+        public partial class identifier660 : IProtobufMessage {
             /// <summary>
             /// Reads fields until ReadHeader returns false. Each known field number must arrive
             /// with the one wire type shown, or an identifier1016 naming the field is thrown and
@@ -464,7 +464,7 @@ namespace PlayerIOClient.Internal {
         /// numbers start at 2 and skip 10, so 1 and 10 are unused on the wire and any that arrive
         /// are skipped on read.
         /// </summary>
-        public class identifier679 : identifier996 {
+        public class identifier679 : IProtobufMessage {
             private object cachedSizeId;
             private int cachedSize;
             private string serverId;
@@ -1026,7 +1026,7 @@ namespace PlayerIOClient.Internal {
             }
         }
 
-        public partial class identifier697 : identifier996 {
+        public partial class identifier697 : IProtobufMessage {
             private object cachedSizeId;
             private int cachedSize;
             private string extendedRoomId;

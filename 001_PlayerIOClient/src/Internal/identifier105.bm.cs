@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
 	public abstract partial class identifier105 {
-		public partial class identifier195 : identifier996 {
+		public partial class identifier195 : IProtobufMessage {
 			/// <summary>
 			/// Serializes the fields on this instance to the buffer.
 			/// </summary>
@@ -261,7 +261,7 @@ namespace PlayerIOClient.Internal {
 		/// Request message for a room update. It carries a string id, an integer count and a flag
 		/// as fields 1 to 3.
 		/// </summary>
-		public class identifier201 : identifier996 {
+		public class identifier201 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -407,7 +407,7 @@ namespace PlayerIOClient.Internal {
 		/// Reply with no fields. Deserialize only skips whatever fields it receives, and its size
 		/// is always 0.
 		/// </summary>
-		public class identifier205 : identifier996 {
+		public class identifier205 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -535,7 +535,7 @@ namespace PlayerIOClient.Internal {
 		/// Error report message. It holds four optional strings as fields 1 to 4, plus repeated
 		/// field 5 entries built from a string dictionary.
 		/// </summary>
-		public class identifier207 : identifier996 {
+		public class identifier207 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -750,7 +750,7 @@ namespace PlayerIOClient.Internal {
 		/// <summary>
 		/// Empty reply for the error report. Both sizing and writing produce zero bytes.
 		/// </summary>
-		public class identifier213 : identifier996 {
+		public class identifier213 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -884,7 +884,7 @@ namespace PlayerIOClient.Internal {
 		/// Request message that sets a room's visibility value as an integer and replaces the room
 		/// data as repeated field 3.
 		/// </summary>
-		public class identifier215 : identifier996 {
+		public class identifier215 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -1039,7 +1039,7 @@ namespace PlayerIOClient.Internal {
 		/// <summary>
 		/// Empty reply for the visibility and room data update.
 		/// </summary>
-		public class identifier219 : identifier996 {
+		public class identifier219 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -1166,7 +1166,7 @@ namespace PlayerIOClient.Internal {
 		/// Request carrying repeated object entries as field 1, plus a flag as field 2 that is only
 		/// written when true.
 		/// </summary>
-		public class identifier221 : identifier996 {
+		public class identifier221 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -1294,7 +1294,7 @@ namespace PlayerIOClient.Internal {
 		/// <summary>
 		/// Stored object with a table name, a key and repeated named properties as field 3.
 		/// </summary>
-		public class identifier224 : identifier996 {
+		public class identifier224 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;
@@ -1448,7 +1448,7 @@ namespace PlayerIOClient.Internal {
 				return totalSize;
 			}
 		}
-		public partial class identifier228 : identifier996 {
+		public partial class identifier228 : IProtobufMessage {
 			private object cachedSizeId;
 
 			private int cachedSize;

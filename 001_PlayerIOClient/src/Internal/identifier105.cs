@@ -13,14 +13,14 @@ namespace PlayerIOClient.Internal {
 		/// callback wrapper, and both must send the same id and the same argument type, or the two
 		/// forms would reach different operations.
 		/// </summary>
-		public abstract O Call<A,O,E>(int methodId, A args) where A:identifier996,new() where O:identifier996,new() where E:System.Exception;
+		public abstract O Call<A,O,E>(int methodId, A args) where A:IProtobufMessage,new() where O:IProtobufMessage,new() where E:System.Exception;
 		/// <summary>
 		/// Non-blocking form of the transport. The wrappers below pass null for success when the
 		/// caller gave no success callback, so implementations must accept a null success delegate.
 		/// The caller's error callback is passed on unwrapped, so any exception it throws is not
 		/// routed to identifier9.identifier12 the way success-callback exceptions are.
 		/// </summary>
-		public abstract void Call<A,O,E>(int methodId, A args, Callback<O> success, Callback<E> error) where A:identifier996,new() where O:identifier996,new() where E:Exception;
+		public abstract void Call<A,O,E>(int methodId, A args, Callback<O> success, Callback<E> error) where A:IProtobufMessage,new() where O:IProtobufMessage,new() where E:Exception;
 		public abstract string identifier106 { get; set; }
 		
 		/// <summary>

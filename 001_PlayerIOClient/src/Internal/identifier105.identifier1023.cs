@@ -2,7 +2,7 @@ namespace PlayerIOClient.Internal
 {
 	public abstract partial class identifier105
 	{
-		public partial class identifier328 : identifier996
+		public partial class identifier328 : IProtobufMessage
 		{
 			public int CalculateSize (object sizeCacheId)
 			{
@@ -31,7 +31,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier332 : identifier996
+		public class identifier332 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -237,7 +237,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier338 : identifier996
+		public class identifier338 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -322,7 +322,7 @@ namespace PlayerIOClient.Internal
 		/// Reply that wraps the vault contents. Field 1 is absent when the contents are null, and
 		/// after reading such a reply the property stays null.
 		/// </summary>
-		public class identifier340 : identifier996
+		public class identifier340 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -426,7 +426,7 @@ namespace PlayerIOClient.Internal
 		/// the wire zero and unset look the same, and the reader leaves the field at its default of
 		/// 0.
 		/// </summary>
-		public class identifier343 : identifier996
+		public class identifier343 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -508,7 +508,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier346 : identifier996
+		public class identifier346 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -612,7 +612,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier349 : identifier996
+		public class identifier349 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -691,7 +691,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier352 : identifier996
+		public class identifier352 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -798,7 +798,7 @@ namespace PlayerIOClient.Internal
 		/// Request that gives the server a list of items. Field 2 is a flag; false is the default
 		/// and is never written, so only true goes out on the wire.
 		/// </summary>
-		public class identifier355 : identifier996
+		public class identifier355 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -905,7 +905,7 @@ namespace PlayerIOClient.Internal
 		/// from the wire, and null payload elements are skipped in both Serialize and
 		/// CalculateSize.
 		/// </summary>
-		public class identifier358 : identifier996
+		public class identifier358 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1000,7 +1000,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public class identifier361 : identifier996
+		public class identifier361 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1103,7 +1103,7 @@ namespace PlayerIOClient.Internal
 			}
 		}
 
-		public partial class identifier364 : identifier996
+		public partial class identifier364 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

@@ -9,15 +9,15 @@ namespace PlayerIOClient.Internal
 	public abstract partial class identifier105
 	{
 		/// <summary>Connect's reply (method 10): ManagementClient's AuthenticateOutput.</summary>
-		public class identifier119 : ManagementClient.AuthenticateOutput, identifier996 { }
+		public class identifier119 : ManagementClient.AuthenticateOutput, IProtobufMessage { }
 
 		/// <summary>Authenticate's reply: AuthenticateOutputProto.</summary>
-		public class identifier141 : AuthenticateOutputProto, identifier996 { }
+		public class identifier141 : AuthenticateOutputProto, IProtobufMessage { }
 
 		/// <summary>
 		/// A message whose fields no caller sets or reads: it writes nothing and skips every field it reads.
 		/// </summary>
-		public abstract class identifier1024 : identifier996
+		public abstract class identifier1024 : IProtobufMessage
 		{
 			public void Serialize(identifier1022 writer, object sizeCacheId) { }
 
@@ -32,7 +32,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>A BigDB object changeset of SaveObjectChanges: the object's table and key, the version it must still have, the changed properties, and whether they replace the whole object (the fields of Protocol's BigDBChangeset).</summary>
-		public class identifier268 : identifier996
+		public class identifier268 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -99,7 +99,7 @@ namespace PlayerIOClient.Internal
 		/// <summary>DevServerLogin's reply.</summary>
 		public class identifier734 : identifier1024 { }
 		/// <summary>SocialRefresh reply (601): the player's profile, friends and blocked users.</summary>
-		public class identifier748 : identifier996
+		public class identifier748 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -144,7 +144,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>A social profile.</summary>
-		public class identifier752 : identifier996
+		public class identifier752 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -313,7 +313,7 @@ namespace PlayerIOClient.Internal
 		public class identifier747 : identifier1024 { }
 
 		/// <summary>A registration error reply: RegisterErrorProto, under the names GetError reads.</summary>
-		public class identifier574 : RegisterErrorProto, identifier996
+		public class identifier574 : RegisterErrorProto, IProtobufMessage
 		{
 			public int identifier575 { get { return ErrorCode; } }
 			public string identifier576 { get { return Message; } }
@@ -324,7 +324,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>GetGameAssemblyUrl's arguments.</summary>
-		public class identifier724 : identifier996
+		public class identifier724 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -369,7 +369,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>GetGameAssemblyUrl's reply.</summary>
-		public class identifier728 : identifier996
+		public class identifier728 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -406,7 +406,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>DevServerLogin's arguments.</summary>
-		public class identifier731 : identifier996
+		public class identifier731 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -447,7 +447,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>WebserviceOnlineTest's reply.</summary>
-		public class identifier739 : identifier996
+		public class identifier739 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -484,7 +484,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>GetServerInfo's arguments.</summary>
-		public class identifier742 : identifier996
+		public class identifier742 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -521,7 +521,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>GetServerInfo's reply.</summary>
-		public class identifier744 : identifier996
+		public class identifier744 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -558,7 +558,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>SocialLoadProfiles' arguments.</summary>
-		public class identifier759 : identifier996
+		public class identifier759 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -595,7 +595,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>SocialLoadProfiles' reply.</summary>
-		public class identifier761 : identifier996
+		public class identifier761 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -633,7 +633,7 @@ namespace PlayerIOClient.Internal
 
 	
 		/// <summary>Connect's arguments (method 10): ManagementClient's AuthenticateArgs, under the names Connect sets.</summary>
-		public class identifier107 : ManagementClient.AuthenticateArgs, identifier996
+		public class identifier107 : ManagementClient.AuthenticateArgs, IProtobufMessage
 		{
 			public string identifier108 { get { return GameId; } set { GameId = value; } }
 			public string identifier109 { get { return ConnectionId; } set { ConnectionId = value; } }
@@ -682,7 +682,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Authenticate's arguments.</summary>
-		public class identifier133 : identifier996
+		public class identifier133 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -743,7 +743,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>CreateRoom's arguments.</summary>
-		public class identifier155 : identifier996
+		public class identifier155 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -796,7 +796,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>CreateRoom's reply.</summary>
-		public class identifier161 : identifier996
+		public class identifier161 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -833,7 +833,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>SaveObjectChanges' reply.</summary>
-		public class identifier274 : identifier996
+		public class identifier274 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -870,7 +870,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>DeleteObjects' arguments.</summary>
-		public class identifier278 : identifier996
+		public class identifier278 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -907,7 +907,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>LoadMatchingObjects' arguments.</summary>
-		public class identifier282 : identifier996
+		public class identifier282 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -956,7 +956,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>LoadMatchingObjects' reply.</summary>
-		public class identifier287 : identifier996
+		public class identifier287 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -993,7 +993,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>LoadIndexRange's arguments.</summary>
-		public class identifier290 : identifier996
+		public class identifier290 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1046,7 +1046,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PayVaultGive's reply.</summary>
-		public class identifier366 : identifier996
+		public class identifier366 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1083,7 +1083,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PayVaultPaymentInfo's arguments.</summary>
-		public class identifier369 : identifier996
+		public class identifier369 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1128,7 +1128,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PayVaultPaymentInfo's reply.</summary>
-		public class identifier373 : identifier996
+		public class identifier373 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1165,7 +1165,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PayVaultUsePaymentInfo's arguments.</summary>
-		public class identifier376 : identifier996
+		public class identifier376 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1206,7 +1206,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PartnerPayTrigger's arguments.</summary>
-		public class identifier383 : identifier996
+		public class identifier383 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1247,7 +1247,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>PartnerPaySetTag's arguments.</summary>
-		public class identifier388 : identifier996
+		public class identifier388 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1284,7 +1284,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>NotificationsRefresh's arguments.</summary>
-		public class identifier392 : identifier996
+		public class identifier392 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1321,7 +1321,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>NotificationsRegisterEndpoints' arguments.</summary>
-		public class identifier403 : identifier996
+		public class identifier403 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;
@@ -1362,7 +1362,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Steam connect arguments (method 421).</summary>
-		public class identifier625 : identifier996
+		public class identifier625 : IProtobufMessage
 		{
 			private object cachedSizeId;
 			private int cachedSize;

@@ -12,10 +12,10 @@ namespace PlayerIOClient.Internal
 	public abstract partial class identifier105
 	{
 		/// <summary>A key and a value on the wire (room data, join data, client info, arguments): the KeyValue message.</summary>
-		public class identifier116 : ManagementClient.KeyValue, identifier996 { }
+		public class identifier116 : ManagementClient.KeyValue, IProtobufMessage { }
 
 		/// <summary>The PlayerInsight state an authentication answer carries: the PlayerInsightState message.</summary>
-		public class identifier126 : ManagementClient.PlayerInsightState, identifier996 { }
+		public class identifier126 : ManagementClient.PlayerInsightState, IProtobufMessage { }
 	}
 
 	/// <summary>

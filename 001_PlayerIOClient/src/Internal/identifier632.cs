@@ -1,6 +1,6 @@
 namespace PlayerIOClient.Internal {
     public abstract partial class identifier105 {
-        public partial class identifier632 : identifier996 {
+        public partial class identifier632 : IProtobufMessage {
             /// <summary>
             /// Writes only fields that differ from their defaults: null strings and messages and a
             /// false flag produce no bytes, so a reader sees them as absent and keeps its own

@@ -3,7 +3,7 @@ namespace PlayerIOClient.Internal {
         /// <summary>
         /// Request with no fields: it writes nothing, and any fields it reads are skipped.
         /// </summary>
-        public class identifier640 : identifier996 {
+        public class identifier640 : IProtobufMessage {
             public void Serialize(identifier1022 writer, object sizeCacheId) {
             }
 

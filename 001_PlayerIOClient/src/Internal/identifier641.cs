@@ -3,7 +3,7 @@ namespace PlayerIOClient.Internal {
         /// <summary>
         /// Reply holding a byte field (1) and a string field (2), both length-delimited.
         /// </summary>
-        public class identifier641 : identifier996 {
+        public class identifier641 : IProtobufMessage {
             public byte[] identifier642 {
                 get { return publicKey; }
                 set { publicKey = value; }

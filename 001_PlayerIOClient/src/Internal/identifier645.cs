@@ -7,7 +7,7 @@ namespace PlayerIOClient.Internal {
         /// Machine description. Field numbers jump from 5 to 10, and any field numbered 6 to 9 that
         /// arrives goes to the default Skip branch.
         /// </summary>
-        public class identifier645 : identifier996 {
+        public class identifier645 : IProtobufMessage {
             public string identifier646 {
                 get { return clusterAccessKey; }
                 set { clusterAccessKey = value; }
