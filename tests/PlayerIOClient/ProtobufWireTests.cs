@@ -33,7 +33,7 @@ public class ProtobufWireTests
         var bytes = new byte[] { 0x98, 0x06, 7, 0x92, 0x06, 2, (byte)'a', (byte)'b', 13 << 3, 5 };
         Assert.Equal(5u, identifier1023.Deserialize<identifier105.identifier645>(new MemoryStream(bytes)).identifier654);
         var wrongType = new byte[] { 1 << 3, 1 };  // field 1 as a varint instead of a string
-        Assert.Throws<identifier1015.identifier1016>(() => identifier1023.Deserialize<identifier105.identifier645>(new MemoryStream(wrongType)));
-        Assert.Throws<identifier1015>(() => identifier1023.Deserialize<identifier105.identifier645>(new MemoryStream(new byte[] { 1 << 3 | 2, 5, 1 })));
+        Assert.Throws<ProtobufException.InvalidProtobufStream>(() => identifier1023.Deserialize<identifier105.identifier645>(new MemoryStream(wrongType)));
+        Assert.Throws<ProtobufException>(() => identifier1023.Deserialize<identifier105.identifier645>(new MemoryStream(new byte[] { 1 << 3 | 2, 5, 1 })));
     }
 }

@@ -77,12 +77,12 @@ namespace PlayerIOClient.Generic
 		public T ReadMessage<T>(T message) where T : Message { return reader.ReadMessage(message); }
 	}
 
-	public class InvalidProtocolBufferException : Internal.identifier1015
+	public class InvalidProtocolBufferException : Internal.ProtobufException
 	{
 		public InvalidProtocolBufferException(string message) : base(message) { }
 
-		/// <summary>A field that arrived with the wrong wire type: identifier1016.</summary>
-		public class InvalidWireTypeException : identifier1016
+		/// <summary>A field that arrived with the wrong wire type: InvalidProtobufStream.</summary>
+		public class InvalidWireTypeException : InvalidProtobufStream
 		{
 			public InvalidWireTypeException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}

@@ -1,6 +1,6 @@
 // The names ChannelContract's generated messages give the protocol-buffers codec of ProtobufWire.cs.
 global using ProtoWireType = PlayerIOClient.Internal.identifier1000;
-global using InvalidProtocolBufferException = PlayerIOClient.Internal.identifier1015;
+global using InvalidProtocolBufferException = PlayerIOClient.Internal.ProtobufException;
 
 namespace PlayerIOClient.Internal
 {
@@ -38,8 +38,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { AchievementId = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { ProgressDelta = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "ProgressDelta"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { AchievementId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == identifier1000.Varint) { ProgressDelta = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -210,16 +210,16 @@ namespace PlayerIOClient.Internal
 						// without breaking this reader. A known number with the wrong wire type
 						// throws instead.
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { GameId = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { ConnectionId = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "ConnectionId"); }; break;
-						case 3: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "UserId"); }; break;
-						case 4: if(fieldType == identifier1000.LengthDelimited) { Auth = reader.ReadString(); } else { throw new identifier1015.identifier1016(4, "Auth"); }; break;
-						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "PartnerId"); }; break;
+						case 1: if(fieldType == identifier1000.LengthDelimited) { GameId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); }; break;
+						case 2: if(fieldType == identifier1000.LengthDelimited) { ConnectionId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); }; break;
+						case 3: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "UserId"); }; break;
+						case 4: if(fieldType == identifier1000.LengthDelimited) { Auth = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Auth"); }; break;
+						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
 						// Repeated entries are appended, so reading into an object that already
 						// holds segments adds to them rather than replacing them.
-						case 6: if(fieldType == identifier1000.LengthDelimited) { if(PlayerInsightSegments == null) { PlayerInsightSegments = new List<string>(); } PlayerInsightSegments.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(6, "PlayerInsightSegments"); }; break;
-						case 7: if(fieldType == identifier1000.LengthDelimited) { ClientAPI = reader.ReadString(); } else { throw new identifier1015.identifier1016(7, "ClientAPI"); }; break;
-						case 8: if(fieldType == identifier1000.LengthDelimited) { if(ClientInfo == null) { ClientInfo = new List<KeyValue>(); } ClientInfo.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new identifier1015.identifier1016(8, "ClientInfo"); }; break;
+						case 6: if(fieldType == identifier1000.LengthDelimited) { if(PlayerInsightSegments == null) { PlayerInsightSegments = new List<string>(); } PlayerInsightSegments.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightSegments"); }; break;
+						case 7: if(fieldType == identifier1000.LengthDelimited) { ClientAPI = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(7, "ClientAPI"); }; break;
+						case 8: if(fieldType == identifier1000.LengthDelimited) { if(ClientInfo == null) { ClientInfo = new List<KeyValue>(); } ClientInfo.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(8, "ClientInfo"); }; break;
 					}
 				}
 			}
@@ -329,8 +329,8 @@ namespace PlayerIOClient.Internal
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Key"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { Value = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Value"); }; break;
+						case 1: if(fieldType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); }; break;
+						case 2: if(fieldType == identifier1000.LengthDelimited) { Value = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); }; break;
 					}
 				}
 			}
@@ -422,12 +422,12 @@ namespace PlayerIOClient.Internal
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Token"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "UserId"); }; break;
-						case 3: if(fieldType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "ShowBranding"); }; break;
-						case 4: if(fieldType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new identifier1015.identifier1016(4, "GameFSRedirectMap"); }; break;
-						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "PartnerId"); }; break;
-						case 6: if(fieldType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage<PlayerInsightState>(new PlayerInsightState()); } else { throw new identifier1015.identifier1016(6, "PlayerInsightState"); }; break;
+						case 1: if(fieldType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); }; break;
+						case 2: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); }; break;
+						case 3: if(fieldType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); }; break;
+						case 4: if(fieldType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); }; break;
+						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
+						case 6: if(fieldType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage<PlayerInsightState>(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); }; break;
 					}
 				}
 			}
@@ -514,8 +514,8 @@ namespace PlayerIOClient.Internal
 						default: reader.Skip(fieldNumber, fieldType); break;
 						// Read as a varint Int32. Writer and reader must agree on this encoding,
 						// since the type check accepts any varint.
-						case 1: if(fieldType == identifier1000.Varint) { PlayersOnline = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(1, "PlayersOnline"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { if(Segments == null) { Segments = new List<KeyValue>(); } Segments.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new identifier1015.identifier1016(2, "Segments"); }; break;
+						case 1: if(fieldType == identifier1000.Varint) { PlayersOnline = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayersOnline"); }; break;
+						case 2: if(fieldType == identifier1000.LengthDelimited) { if(Segments == null) { Segments = new List<KeyValue>(); } Segments.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Segments"); }; break;
 					}
 				}
 			}
@@ -580,8 +580,8 @@ namespace PlayerIOClient.Internal
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.Varint) { ErrorCode = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(1, "ErrorCode"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { Message = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Message"); }; break;
+						case 1: if(fieldType == identifier1000.Varint) { ErrorCode = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ErrorCode"); }; break;
+						case 2: if(fieldType == identifier1000.LengthDelimited) { Message = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Message"); }; break;
 					}
 				}
 			}

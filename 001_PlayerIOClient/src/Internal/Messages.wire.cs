@@ -17,7 +17,7 @@ namespace PlayerIOClient.Internal
 	/// <summary>Holds the exception Messages.cs throws for a field that arrived with the wrong wire type.</summary>
 	public static class BinaryReader
 	{
-		public class UnexpectedFieldException : identifier1015.identifier1016
+		public class UnexpectedFieldException : ProtobufException.InvalidProtobufStream
 		{
 			public UnexpectedFieldException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
@@ -63,9 +63,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Name"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (Arguments == null) Arguments = new List<IdValuePair>(); Arguments.Add(reader.ReadMessage(new IdValuePair())); } else { throw new identifier1015.identifier1016(2, "Arguments"); } break;
-						case 3: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "Flag"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (Arguments == null) Arguments = new List<IdValuePair>(); Arguments.Add(reader.ReadMessage(new IdValuePair())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Arguments"); } break;
+						case 3: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Flag"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

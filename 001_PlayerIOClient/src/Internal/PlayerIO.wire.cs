@@ -4,7 +4,7 @@ global using CodedInputStream = PlayerIOClient.BinaryReader;
 global using CodedOutputStream = PlayerIOClient.BinaryWriter;
 global using SizeCalculator = PlayerIOClient.BinarySizeCalculator;
 global using WireType = PlayerIOClient.Internal.identifier1000;
-global using CodedErrors = PlayerIOClient.Internal.identifier1015;
+global using CodedErrors = PlayerIOClient.Internal.ProtobufException;
 
 using System.Collections.Generic;
 
@@ -68,10 +68,10 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Name"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { Address = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Address"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (Properties == null) Properties = new List<StringPair>(); Properties.Add(reader.ReadMessage(new StringPair())); } else { throw new identifier1015.identifier1016(3, "Properties"); } break;
-						case 4: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new identifier1015.identifier1016(4, "Flag"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { Address = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Address"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (Properties == null) Properties = new List<StringPair>(); Properties.Add(reader.ReadMessage(new StringPair())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Properties"); } break;
+						case 4: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Flag"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -3,7 +3,7 @@
 global using ProtoWriter = PlayerIOClient.BinaryWriter;
 global using ProtoReader = PlayerIOClient.BinaryReader;
 global using ProtoSizer = PlayerIOClient.BinarySizeCalculator;
-global using ProtoErrors = PlayerIOClient.Internal.identifier1015;
+global using ProtoErrors = PlayerIOClient.Internal.ProtobufException;
 global using ConnectionUnity3D = PlayerIOClient.Internal.PlayerIOChannel;
 
 using System.Collections.Generic;

@@ -28,7 +28,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier513 = reader.ReadMessage(new identifier126()); } else { throw new identifier1015.identifier1016(1, "State"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier513 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -65,7 +65,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier516 == null) identifier516 = new List<string>(); identifier516.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "Segments"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier516 == null) identifier516 = new List<string>(); identifier516.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Segments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -102,7 +102,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier518 = reader.ReadMessage(new identifier126()); } else { throw new identifier1015.identifier1016(1, "State"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier518 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -141,8 +141,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier521 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "InvitingUserId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier522 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "InvitationChannel"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier521 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "InvitingUserId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier522 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "InvitationChannel"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -183,7 +183,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier526 == null) identifier526 = new List<identifier527>(); identifier526.Add(reader.ReadMessage(new identifier527())); } else { throw new identifier1015.identifier1016(1, "Events"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier526 == null) identifier526 = new List<identifier527>(); identifier526.Add(reader.ReadMessage(new identifier527())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Events"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -222,8 +222,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier528 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "EventType"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier529 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "Value"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier528 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "EventType"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier529 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -99,7 +99,7 @@ namespace PlayerIOClient.Internal{
 						output.AppendLine(i+"\t\tif( "+field.Name+"!=null && "+field.Name+".Count>0 ){ foreach(var x in "+field.Name+" ){ "+repeatedFieldSet+" } }");
 						break;
 					default:
-						throw new identifier1015("Unknown option: "+field.Option);
+						throw new ProtobufException("Unknown option: "+field.Option);
 				}
 			}	
 
@@ -158,7 +158,7 @@ namespace PlayerIOClient.Internal{
 						output.AppendLine(i+"		if( "+field.Name+"!=null && "+field.Name+".Count>0 ){ foreach(var x in "+field.Name+" ){ "+cs+" } }");
 						break;
 					default:
-						throw new identifier1015("Unknown option: "+field.Option);
+						throw new ProtobufException("Unknown option: "+field.Option);
 				}
 			}
 			output.AppendLine(i+"		cachedSizeId = sizeCacheId;");
@@ -185,7 +185,7 @@ namespace PlayerIOClient.Internal{
 				// methods.
 				return opt+"("+field.CSharpType+")reader.ReadInt32()"+end;
 			}
-			throw new identifier1015("Unexpected field:"+field.GetType().FullName);
+			throw new ProtobufException("Unexpected field:"+field.GetType().FullName);
 		}
 
 		private string getWriteValue(ProtobufField field, string variableName){
@@ -197,7 +197,7 @@ namespace PlayerIOClient.Internal{
 			}else if( field is ProtobufEnumField ){
 				return "writer.WriteTag("+field.FieldNumber+",WireType."+field.WireType+"); writer.WriteInt32((int)"+variableName+");";
 			}
-			throw new identifier1015("Unexpected field:"+field.GetType().FullName);
+			throw new ProtobufException("Unexpected field:"+field.GetType().FullName);
 		}
 
 		private string getCalculateSize(ProtobufField field, string variableName){
@@ -213,7 +213,7 @@ namespace PlayerIOClient.Internal{
 			}else if( field is ProtobufEnumField ){
 				value += "ProtobufSizeCalculator.GetInt32Size((int)"+variableName+")";
 			}else{
-				throw new identifier1015("Unexpected field:"+field.GetType().FullName);
+				throw new ProtobufException("Unexpected field:"+field.GetType().FullName);
 			}
 			return value +")";
 		}
@@ -272,7 +272,7 @@ namespace PlayerIOClient.Internal{
 				case Internal.identifier997.Bool: return "bool";
 				case Internal.identifier997.String: return "string";
 				case Internal.identifier997.Bytes: return "byte[]";
-				default: throw new identifier1015("unknown type:"+type);
+				default: throw new ProtobufException("unknown type:"+type);
 			}
 		}
 		
@@ -293,7 +293,7 @@ namespace PlayerIOClient.Internal{
 				case Internal.identifier997.Bool: return identifier1000.Varint;
 				case Internal.identifier997.String: return identifier1000.LengthDelimited;
 				case Internal.identifier997.Bytes: return identifier1000.LengthDelimited;
-				default: throw new identifier1015("unknown type:"+type);
+				default: throw new ProtobufException("unknown type:"+type);
 			}
 		}
 		

@@ -42,56 +42,56 @@ namespace PlayerIOClient.Internal
 	}
 
 	/// <summary>
-	/// A protocol-buffers encoding error; identifier1016 is a field that arrived with the wrong wire type.
+	/// A protocol-buffers encoding error; InvalidProtobufStream is a field that arrived with the wrong wire type.
 	/// </summary>
-	public class identifier1015 : Exception
+	public class ProtobufException : Exception
 	{
-		public identifier1015(string message) : base(message) { }
+		public ProtobufException(string message) : base(message) { }
 
-		public class identifier1016 : identifier1015
+		public class InvalidProtobufStream : ProtobufException
 		{
-			public identifier1016(int fieldNumber, string fieldName)
+			public InvalidProtobufStream(int fieldNumber, string fieldName)
 				: base("Invalid protobuf stream: field " + fieldNumber + " (" + fieldName + ") has an unexpected wire type") { }
 		}
 
-		/// <summary>identifier1016 under the name ProtocolDefinition's messages throw (through the ProtocolBufferException alias).</summary>
-		public class UnexpectedType : identifier1016
+		/// <summary>InvalidProtobufStream under the name ProtocolDefinition's messages throw (through the ProtocolBufferException alias).</summary>
+		public class UnexpectedType : InvalidProtobufStream
 		{
 			public UnexpectedType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name Internal/PlayerIO.cs's messages throw (through the CodedErrors alias).</summary>
-		public class ReadingException : identifier1016
+		/// <summary>InvalidProtobufStream under the name Internal/PlayerIO.cs's messages throw (through the CodedErrors alias).</summary>
+		public class ReadingException : InvalidProtobufStream
 		{
 			public ReadingException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name Protocol's messages throw.</summary>
-		public class InvalidWireType : identifier1016
+		/// <summary>InvalidProtobufStream under the name Protocol's messages throw.</summary>
+		public class InvalidWireType : InvalidProtobufStream
 		{
 			public InvalidWireType(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name Service's messages throw (through the ProtocolBufferException alias).</summary>
-		public class MissingField : identifier1016
+		/// <summary>InvalidProtobufStream under the name Service's messages throw (through the ProtocolBufferException alias).</summary>
+		public class MissingField : InvalidProtobufStream
 		{
 			public MissingField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name ChannelContract's messages throw (through the InvalidProtocolBufferException alias).</summary>
-		public class IncorrectWireTypeForField : identifier1016
+		/// <summary>InvalidProtobufStream under the name ChannelContract's messages throw (through the InvalidProtocolBufferException alias).</summary>
+		public class IncorrectWireTypeForField : InvalidProtobufStream
 		{
 			public IncorrectWireTypeForField(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name Protocol.cs's messages throw (through the MessageException alias).</summary>
-		public class InvalidDeserializationException : identifier1016
+		/// <summary>InvalidProtobufStream under the name Protocol.cs's messages throw (through the MessageException alias).</summary>
+		public class InvalidDeserializationException : InvalidProtobufStream
 		{
 			public InvalidDeserializationException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
 
-		/// <summary>identifier1016 under the name PlayerIOChannel's messages throw (through the ProtoErrors alias).</summary>
-		public class UnexpectedWireTypeException : identifier1016
+		/// <summary>InvalidProtobufStream under the name PlayerIOChannel's messages throw (through the ProtoErrors alias).</summary>
+		public class UnexpectedWireTypeException : InvalidProtobufStream
 		{
 			public UnexpectedWireTypeException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}
@@ -220,7 +220,7 @@ namespace PlayerIOClient
 				case identifier1000.Fixed64: Take(8); break;
 				case identifier1000.Fixed32: Take(4); break;
 				case identifier1000.LengthDelimited: Take((int)ReadVarint()); break;
-				default: throw new identifier1015("Cannot skip field " + fieldNumber + " of wire type " + (int)wireType);
+				default: throw new ProtobufException("Cannot skip field " + fieldNumber + " of wire type " + (int)wireType);
 			}
 		}
 
@@ -245,7 +245,7 @@ namespace PlayerIOClient
 			int length = (int)ReadVarint();
 			int outerLimit = limit;
 			limit = position + length;
-			if (limit > outerLimit) throw new identifier1015("Truncated protobuf message");
+			if (limit > outerLimit) throw new ProtobufException("Truncated protobuf message");
 			message.Deserialize(this);
 			position = limit;
 			limit = outerLimit;
@@ -254,7 +254,7 @@ namespace PlayerIOClient
 
 		private int Take(int count)
 		{
-			if (count < 0 || position + count > limit) throw new identifier1015("Truncated protobuf stream");
+			if (count < 0 || position + count > limit) throw new ProtobufException("Truncated protobuf stream");
 			int start = position;
 			position += count;
 			return start;
@@ -277,15 +277,15 @@ namespace PlayerIOClient
 				value |= (ulong)(b & 0x7F) << shift;
 				if (b < 0x80) return value;
 			}
-			throw new identifier1015("Malformed varint");
+			throw new ProtobufException("Malformed varint");
 		}
 	}
 
 	/// <summary>Encoded sizes of protocol-buffers fields, matching what BinaryWriter writes.</summary>
 	public static class BinarySizeCalculator
 	{
-		/// <summary>identifier1016 under the name Channel's messages throw (through the ProtocolParser alias).</summary>
-		public class WireTypeException : Internal.identifier1015.identifier1016
+		/// <summary>InvalidProtobufStream under the name Channel's messages throw (through the ProtocolParser alias).</summary>
+		public class WireTypeException : Internal.ProtobufException.InvalidProtobufStream
 		{
 			public WireTypeException(int fieldNumber, string fieldName) : base(fieldNumber, fieldName) { }
 		}

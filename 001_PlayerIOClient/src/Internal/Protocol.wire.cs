@@ -154,23 +154,23 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 2: if (wireType == identifier1000.LengthDelimited) { ServerId = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "ServerId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { AppDomains = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(3, "AppDomains"); } break;
-						case 4: if (wireType == identifier1000.Varint) { ServerTypes = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(4, "ServerTypes"); } break;
-						case 5: if (wireType == identifier1000.Varint) { MachineCPU = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(5, "MachineCPU"); } break;
-						case 6: if (wireType == identifier1000.Varint) { ProcessCPU = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(6, "ProcessCPU"); } break;
-						case 7: if (wireType == identifier1000.Varint) { MemoryUsage = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(7, "MemoryUsage"); } break;
-						case 8: if (wireType == identifier1000.Varint) { AvaliableMemory = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(8, "AvaliableMemory"); } break;
-						case 9: if (wireType == identifier1000.Varint) { FreeMemory = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(9, "FreeMemory"); } break;
-						case 11: if (wireType == identifier1000.LengthDelimited) { if (RunningRooms == null) RunningRooms = new List<SessionStatsRoom>(); RunningRooms.Add(reader.ReadMessage(new SessionStatsRoom())); } else { throw new identifier1015.identifier1016(11, "RunningRooms"); } break;
-						case 12: if (wireType == identifier1000.LengthDelimited) { if (UsedResources == null) UsedResources = new List<SessionStatsExtra>(); UsedResources.Add(reader.ReadMessage(new SessionStatsExtra())); } else { throw new identifier1015.identifier1016(12, "UsedResources"); } break;
-						case 13: if (wireType == identifier1000.Varint) { APIRequests = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(13, "APIRequests"); } break;
-						case 14: if (wireType == identifier1000.Varint) { APIRequestsError = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(14, "APIRequestsError"); } break;
-						case 15: if (wireType == identifier1000.Varint) { APIRequestsFailed = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(15, "APIRequestsFailed"); } break;
-						case 16: if (wireType == identifier1000.Varint) { APIRequestsExecuting = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(16, "APIRequestsExecuting"); } break;
-						case 17: if (wireType == identifier1000.Varint) { APIRequestsQueued = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(17, "APIRequestsQueued"); } break;
-						case 18: if (wireType == identifier1000.Varint) { APIRequestsTime = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(18, "APIRequestsTime"); } break;
-						case 19: if (wireType == identifier1000.Varint) { ServerUnixTimeUtc = reader.ReadInt64(); } else { throw new identifier1015.identifier1016(19, "ServerUnixTimeUtc"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { ServerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ServerId"); } break;
+						case 3: if (wireType == identifier1000.Varint) { AppDomains = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AppDomains"); } break;
+						case 4: if (wireType == identifier1000.Varint) { ServerTypes = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "ServerTypes"); } break;
+						case 5: if (wireType == identifier1000.Varint) { MachineCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "MachineCPU"); } break;
+						case 6: if (wireType == identifier1000.Varint) { ProcessCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(6, "ProcessCPU"); } break;
+						case 7: if (wireType == identifier1000.Varint) { MemoryUsage = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(7, "MemoryUsage"); } break;
+						case 8: if (wireType == identifier1000.Varint) { AvaliableMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(8, "AvaliableMemory"); } break;
+						case 9: if (wireType == identifier1000.Varint) { FreeMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(9, "FreeMemory"); } break;
+						case 11: if (wireType == identifier1000.LengthDelimited) { if (RunningRooms == null) RunningRooms = new List<SessionStatsRoom>(); RunningRooms.Add(reader.ReadMessage(new SessionStatsRoom())); } else { throw new ProtobufException.InvalidProtobufStream(11, "RunningRooms"); } break;
+						case 12: if (wireType == identifier1000.LengthDelimited) { if (UsedResources == null) UsedResources = new List<SessionStatsExtra>(); UsedResources.Add(reader.ReadMessage(new SessionStatsExtra())); } else { throw new ProtobufException.InvalidProtobufStream(12, "UsedResources"); } break;
+						case 13: if (wireType == identifier1000.Varint) { APIRequests = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(13, "APIRequests"); } break;
+						case 14: if (wireType == identifier1000.Varint) { APIRequestsError = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(14, "APIRequestsError"); } break;
+						case 15: if (wireType == identifier1000.Varint) { APIRequestsFailed = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(15, "APIRequestsFailed"); } break;
+						case 16: if (wireType == identifier1000.Varint) { APIRequestsExecuting = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(16, "APIRequestsExecuting"); } break;
+						case 17: if (wireType == identifier1000.Varint) { APIRequestsQueued = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(17, "APIRequestsQueued"); } break;
+						case 18: if (wireType == identifier1000.Varint) { APIRequestsTime = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(18, "APIRequestsTime"); } break;
+						case 19: if (wireType == identifier1000.Varint) { ServerUnixTimeUtc = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(19, "ServerUnixTimeUtc"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -4,7 +4,7 @@ global using Datatype = PlayerIOClient.Internal.identifier1000;
 global using CodedOutput = PlayerIOClient.BinaryWriter;
 global using CodedInput = PlayerIOClient.BinaryReader;
 global using CodedSize = PlayerIOClient.BinarySizeCalculator;
-global using ProtocolBufferException = PlayerIOClient.Internal.identifier1015;
+global using ProtocolBufferException = PlayerIOClient.Internal.ProtobufException;
 global using Wire = PlayerIOClient.Internal.BinaryFieldType;
 global using CodedFormatWriter = PlayerIOClient.BinaryWriter;
 global using CodedFormatReader = PlayerIOClient.BinaryReader;
@@ -12,7 +12,7 @@ global using CodedFormatSize = PlayerIOClient.BinarySizeCalculator;
 global using MessageWriter = PlayerIOClient.BinaryWriter;
 global using MessageReader = PlayerIOClient.BinaryReader;
 global using Base128Type = PlayerIOClient.Internal.identifier1000;
-global using MessageException = PlayerIOClient.Internal.identifier1015;
+global using MessageException = PlayerIOClient.Internal.ProtobufException;
 
 using System.Collections.Generic;
 
@@ -79,12 +79,12 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Token"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "UserId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "ShowBranding"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new identifier1015.identifier1016(4, "GameFSRedirectMap"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "PartnerId"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage(new PlayerInsightState()); } else { throw new identifier1015.identifier1016(6, "PlayerInsightState"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
+						case 3: if (wireType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

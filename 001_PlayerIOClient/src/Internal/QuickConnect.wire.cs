@@ -32,9 +32,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier602 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier603 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "Width"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier604 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(3, "Height"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier602 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier603 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Width"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier604 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Height"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -75,8 +75,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier606 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "CaptchaKey"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier607 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "CaptchaImageUrl"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier606 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "CaptchaKey"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier607 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "CaptchaImageUrl"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -124,12 +124,12 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier610 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier611 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "AccessToken"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier612 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "PartnerId"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier613 == null) identifier613 = new List<string>(); identifier613.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier614 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier615 == null) identifier615 = new List<identifier116>(); identifier615.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(6, "ClientInfo"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier610 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier611 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "AccessToken"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier612 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "PartnerId"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier613 == null) identifier613 = new List<string>(); identifier613.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier614 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier615 == null) identifier615 = new List<identifier116>(); identifier615.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -181,12 +181,12 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier617 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Token"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier618 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "UserId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier619 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "ShowBranding"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { identifier620 = reader.ReadString(); } else { throw new identifier1015.identifier1016(4, "GameFSRedirectMap"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier621 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "PartnerId"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { identifier622 = reader.ReadMessage(new identifier126()); } else { throw new identifier1015.identifier1016(6, "PlayerInsightState"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier617 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier618 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier619 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { identifier620 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier621 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { identifier622 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -63,7 +63,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier411 == null) identifier411 = new List<identifier412>(); identifier411.Add(reader.ReadMessage(new identifier412())); } else { throw new identifier1015.identifier1016(1, "Notifications"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier411 == null) identifier411 = new List<identifier412>(); identifier411.Add(reader.ReadMessage(new identifier412())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Notifications"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -104,9 +104,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier420 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier421 == null) identifier421 = new List<identifier423>(); identifier421.Add(reader.ReadMessage(new identifier423())); } else { throw new identifier1015.identifier1016(2, "Endpoints"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier422 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "Enabled"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier420 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier421 == null) identifier421 = new List<identifier423>(); identifier421.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier422 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Enabled"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -147,8 +147,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier431 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier432 == null) identifier432 = new List<identifier423>(); identifier432.Add(reader.ReadMessage(new identifier423())); } else { throw new identifier1015.identifier1016(2, "Endpoints"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier431 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier432 == null) identifier432 = new List<identifier423>(); identifier432.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -190,9 +190,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier438 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "RequestType"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier439 == null) identifier439 = new List<identifier116>(); identifier439.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(2, "RequestData"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier440 == null) identifier440 = new List<string>(); identifier440.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(3, "RequestRecipients"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier438 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestType"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier439 == null) identifier439 = new List<identifier116>(); identifier439.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "RequestData"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier440 == null) identifier440 = new List<string>(); identifier440.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "RequestRecipients"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -231,7 +231,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier444 == null) identifier444 = new List<string>(); identifier444.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "PlayCodes"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier444 == null) identifier444 = new List<string>(); identifier444.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayCodes"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -268,7 +268,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier457 == null) identifier457 = new List<string>(); identifier457.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "RequestIds"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier457 == null) identifier457 = new List<string>(); identifier457.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -305,7 +305,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier463 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier463 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -342,7 +342,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier477 == null) identifier477 = new List<string>(); identifier477.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "UserIds"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier477 == null) identifier477 = new List<string>(); identifier477.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -379,7 +379,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier479 == null) identifier479 = new List<identifier480>(); identifier479.Add(reader.ReadMessage(new identifier480())); } else { throw new identifier1015.identifier1016(1, "UserAchievements"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier479 == null) identifier479 = new List<identifier480>(); identifier479.Add(reader.ReadMessage(new identifier480())); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserAchievements"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -418,8 +418,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier485 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier486 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "Progress"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier485 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier486 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -459,8 +459,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier492 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier493 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "ProgressDelta"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier492 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier493 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -500,8 +500,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier499 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier500 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(2, "Progress"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier499 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier500 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -539,7 +539,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier506 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "AchievementId"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier506 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -131,65 +131,65 @@ namespace PlayerIOClient
 							case 1:
 							   if (type == identifier1000.Varint) {
 								  identifier232 = (ObjectValueType) reader.ReadInt32();
-							   } else { throw new identifier1015.identifier1016(1,"ValueType"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"ValueType"); }
 							   break;
 							case 2:
 							   if (type == identifier1000.LengthDelimited) { 
 								  identifier233 = reader.ReadString();
-							   } else { throw new identifier1015.identifier1016(2,"String"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(2,"String"); }
 							   break;
 							case 3:
 							   if (type == identifier1000.Varint) {
 								  identifier234 = reader.ReadInt32();
-							   } else { throw new identifier1015.identifier1016(3,"Int"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(3,"Int"); }
 							   break;
 							case 4:
 							   if (type == identifier1000.Varint) {
 								  identifier235 = reader.ReadUInt32();
-							   } else { throw new identifier1015.identifier1016(4,"UInt"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(4,"UInt"); }
 							   break;
 							case 5:
 							   if (type == identifier1000.Varint) {
 								  identifier236 = reader.ReadInt64();
-							   } else { throw new identifier1015.identifier1016(5,"Long"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(5,"Long"); }
 							   break;
 							case 6:
 							   if (type == identifier1000.Varint) {
 								  identifier237 = reader.ReadBool();
-							   } else { throw new identifier1015.identifier1016(6,"Bool"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(6,"Bool"); }
 							   break;
 							case 7:
 							   if (type == identifier1000.Fixed32) {
 								  identifier238 = reader.ReadFloat();
-							   } else { throw new identifier1015.identifier1016(7,"Float"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(7,"Float"); }
 							   break;
 							case 8:
 							   if (type == identifier1000.Fixed64) {
 								  identifier239 = reader.ReadDouble();
-							   } else { throw new identifier1015.identifier1016(8,"Double"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(8,"Double"); }
 							   break;
 							case 9:
 							   if (type == identifier1000.LengthDelimited) { 
 								  identifier240 = reader.ReadBytes();
-							   } else { throw new identifier1015.identifier1016(9,"ByteArray"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(9,"ByteArray"); }
 							   break;
 							   
 							case 10:
 							   if (type == identifier1000.Varint) {
 								  identifier241 = reader.ReadInt64();
-							   } else { throw new identifier1015.identifier1016(10,"DateTime"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(10,"DateTime"); }
 							   break;
 							case 11:
 							   if (type == identifier1000.LengthDelimited){ 
 								  if(identifier242 == null) identifier242 = new List<identifier105.identifier244>();
 								  identifier242.Add(reader.ReadMessage<identifier105.identifier244>(new identifier105.identifier244() {}));
-							   } else { throw new identifier1015.identifier1016(11,"ArrayProperties"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(11,"ArrayProperties"); }
 							   break;
 							case 12:
 							   if (type == identifier1000.LengthDelimited){ 
 								  if(identifier243 == null) identifier243 = new List<identifier105.identifier228>();
 								  identifier243.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
-							   } else { throw new identifier1015.identifier1016(12,"ObjectProperties"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(12,"ObjectProperties"); }
 							   break;
 
 							default:
@@ -263,12 +263,12 @@ namespace PlayerIOClient
 							case 1:
 							   if (type == identifier1000.Varint) {
 								  identifier245 = reader.ReadInt32();
-							   } else { throw new identifier1015.identifier1016(1,"Index"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Index"); }
 							   break;
 							case 2:
 							   if (type == identifier1000.LengthDelimited) { 
 								  this.identifier246 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231() {});
-							   } else { throw new identifier1015.identifier1016(2,"Value"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Value"); }
 							   break;
 							default:
 							   reader.Skip(num,type);
@@ -321,7 +321,7 @@ namespace PlayerIOClient
 							   if (type == identifier1000.LengthDelimited) { 
 								  if(identifier248 == null) identifier248 = new List<identifier105.identifier249>();
 								  identifier248.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
-							   } else { throw new identifier1015.identifier1016(1,"Objects"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }
 							   break;
 							default:
 							   reader.Skip(num,type);
@@ -396,23 +396,23 @@ namespace PlayerIOClient
 							case 1:
 							   if (type == identifier1000.LengthDelimited) { 
 								  identifier250 = reader.ReadString();
-							   } else { throw new identifier1015.identifier1016(1,"Key"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Key"); }
 							   break;
 							case 2:
 							   if (type == identifier1000.LengthDelimited) { 
 								  identifier251 = reader.ReadString();
-							   } else { throw new identifier1015.identifier1016(2,"Version"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Version"); }
 							   break;
 							case 3:
 							   if (type == identifier1000.LengthDelimited){ 
 								  if(identifier252 == null) identifier252 = new List<identifier105.identifier228>();
 								  identifier252.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
-							   } else { throw new identifier1015.identifier1016(3,"Properties"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(3,"Properties"); }
 							   break;    
 							case 4:
 							   if (type == identifier1000.Varint) {
 								  identifier253 = reader.ReadUInt32();
-							   } else { throw new identifier1015.identifier1016(4,"Creator"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(4,"Creator"); }
 							   break;
 							default:
 							   reader.Skip(num,type);
@@ -519,7 +519,7 @@ namespace PlayerIOClient
 							   if (type == identifier1000.LengthDelimited) { 
 								  if(identifier257 == null) identifier257 = new List<identifier105.identifier258>();
 								  identifier257.Add(reader.ReadMessage<identifier105.identifier258>(new identifier105.identifier258() {}));
-							   } else { throw new identifier1015.identifier1016(1,"ObjectIds"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"ObjectIds"); }
 							   break;
 							default:
 							   reader.Skip(num,type);
@@ -582,13 +582,13 @@ namespace PlayerIOClient
 							case 1:
 							   if (type == identifier1000.LengthDelimited) { 
 								  identifier259 = reader.ReadString();
-							   } else { throw new identifier1015.identifier1016(1,"Table"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Table"); }
 							   break;
 							case 2:
 							   if (type == identifier1000.LengthDelimited){ 
 								  if(identifier260 == null) identifier260 = new List<string>();
 								  identifier260.Add(reader.ReadString());
-							   } else { throw new identifier1015.identifier1016(2,"Keys"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Keys"); }
 							   break;
 							default:
 							   reader.Skip(num,type);
@@ -646,7 +646,7 @@ namespace PlayerIOClient
 							   if (type == identifier1000.LengthDelimited) { 
 								  if(identifier262 == null) identifier262 = new List<identifier105.identifier249>();
 								  identifier262.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
-							   } else { throw new identifier1015.identifier1016(1,"Objects"); }
+							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }
 							   break;
 							default:
 							   reader.Skip(num,type);

@@ -39,13 +39,13 @@ namespace PlayerIOClient.Internal {
 							// A known field number arriving with the wrong wire type is rejected
 							// rather than skipped, so a type change on either side breaks
 							// decoding.
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(1, "Currency");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Currency");
 							identifier533 = reader.ReadString();
 							break;
 						}
 						case 2:
 						{
-							if(type != Type.Varint) throw new identifier1015.identifier1016(2, "Amount");
+							if(type != Type.Varint) throw new ProtobufException.InvalidProtobufStream(2, "Amount");
 							identifier534 = reader.ReadInt32();
 							break;
 						}
@@ -306,25 +306,25 @@ namespace PlayerIOClient.Internal {
 					{
 						case 1:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(1, "GameId");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "GameId");
 							identifier541 = reader.ReadString();
 							break;
 						}
 						case 2:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(2, "UsernameOrEmail");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(2, "UsernameOrEmail");
 							identifier542 = reader.ReadString();
 							break;
 						}
 						case 3:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(3, "Password");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(3, "Password");
 							identifier543 = reader.ReadString();
 							break;
 						}
 						case 4:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(4, "PlayerInsightSegments");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments");
 							// A repeated field arrives as one entry per occurrence; the list is
 							// created on first use and stays null when none arrive.
 							if (identifier544 == null) identifier544 = new List<string>();
@@ -333,13 +333,13 @@ namespace PlayerIOClient.Internal {
 						}
 						case 5:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(5, "ClientAPI");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI");
 							identifier545 = reader.ReadString();
 							break;
 						}
 						case 6:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(6, "ClientInfo");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo");
 							if (identifier546 == null) identifier546 = new List<identifier116>();
 							identifier546.Add(reader.ReadMessage<identifier116>(new identifier116()));
 							break;
@@ -477,37 +477,37 @@ namespace PlayerIOClient.Internal {
 					{
 						case 1:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(1, "Token");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Token");
 							identifier548 = reader.ReadString();
 							break;
 						}
 						case 2:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(2, "UserId");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(2, "UserId");
 							identifier549 = reader.ReadString();
 							break;
 						}
 						case 3:
 						{
-							if(type != Type.Varint) throw new identifier1015.identifier1016(3, "ShowBranding");
+							if(type != Type.Varint) throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
 							identifier550 = reader.ReadBool();
 							break;
 						}
 						case 4:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(4, "GameFSRedirectMap");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
 							identifier551 = reader.ReadString();
 							break;
 						}
 						case 5:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(5, "PartnerId");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(5, "PartnerId");
 							identifier552 = reader.ReadString();
 							break;
 						}
 						case 6:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(6, "PlayerInsightState");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState");
 							// The nested message is read into a fresh instance, so a second field
 							// 6 replaces the first rather than merging into it.
 							identifier553 = reader.ReadMessage<identifier126>(new identifier126());
@@ -730,37 +730,37 @@ namespace PlayerIOClient.Internal {
 					{
 						case 1:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(1, "GameId");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "GameId");
 							identifier556 = reader.ReadString();
 							break;
 						}
 						case 2:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(2, "Username");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(2, "Username");
 							identifier557 = reader.ReadString();
 							break;
 						}
 						case 3:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(3, "Password");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(3, "Password");
 							identifier558 = reader.ReadString();
 							break;
 						}
 						case 4:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(4, "Email");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(4, "Email");
 							identifier559 = reader.ReadString();
 							break;
 						}
 						case 6:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(6, "CaptchaKey");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(6, "CaptchaKey");
 							identifier560 = reader.ReadString();
 							break;
 						}
 						case 7:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(7, "CaptchaValue");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(7, "CaptchaValue");
 							identifier561 = reader.ReadString();
 							break;
 						}
@@ -768,33 +768,33 @@ namespace PlayerIOClient.Internal {
 						// has no effect on the result.
 						case 5:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(5, "ExtraData");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(5, "ExtraData");
 							if (identifier562 == null) identifier562 = new List<identifier116>();
 							identifier562.Add(reader.ReadMessage<identifier116>(new identifier116()));
 							break;
 						}
 						case 8:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(8, "PartnerId");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(8, "PartnerId");
 							identifier563 = reader.ReadString();
 							break;
 						}
 						case 9:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(9, "PlayerInsightSegments");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(9, "PlayerInsightSegments");
 							if (identifier564 == null) identifier564 = new List<string>();
 							identifier564.Add(reader.ReadString());
 							break;
 						}
 						case 10:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(10, "ClientAPI");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(10, "ClientAPI");
 							identifier565 = reader.ReadString();
 							break;
 						}
 						case 11:
 						{
-							if(type != Type.LengthDelimited) throw new identifier1015.identifier1016(11, "ClientInfo");
+							if(type != Type.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(11, "ClientInfo");
 							if (identifier566 == null) identifier566 = new List<identifier116>();
 							identifier566.Add(reader.ReadMessage<identifier116>(new identifier116()));
 							break;

@@ -213,7 +213,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "Table");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Table");
                             }
                             break;
                         case 2:
@@ -223,7 +223,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(2, "Index");
+                                throw new ProtobufException.InvalidProtobufStream(2, "Index");
                             }
                             break;
                         case 3:
@@ -237,7 +237,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(3, "StartIndexValue");
+                                throw new ProtobufException.InvalidProtobufStream(3, "StartIndexValue");
                             }
                             break;
                         case 4:
@@ -248,7 +248,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(4, "StopIndexValue");
+                                throw new ProtobufException.InvalidProtobufStream(4, "StopIndexValue");
                             }
                             break;
                         default:
@@ -457,7 +457,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "PlayerObject");
+                                throw new ProtobufException.InvalidProtobufStream(1, "PlayerObject");
                             }
                             break;
                         default:
@@ -572,7 +572,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "Page");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Page");
                             }
                             break;
                         case 2:
@@ -582,7 +582,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(2, "PageSize");
+                                throw new ProtobufException.InvalidProtobufStream(2, "PageSize");
                             }
                             break;
                         default:
@@ -662,7 +662,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "Entries");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Entries");
                             }
                             break;
                         default:
@@ -810,7 +810,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "Amount");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Amount");
                             }
                             break;
                         case 2:
@@ -820,7 +820,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(2, "Type");
+                                throw new ProtobufException.InvalidProtobufStream(2, "Type");
                             }
                             break;
                         case 3:
@@ -830,7 +830,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(3, "Timestamp");
+                                throw new ProtobufException.InvalidProtobufStream(3, "Timestamp");
                             }
                             break;
                         case 4:
@@ -841,7 +841,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(4, "ItemKeys");
+                                throw new ProtobufException.InvalidProtobufStream(4, "ItemKeys");
                             }
                             break;
                         case 5:
@@ -851,7 +851,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(5, "Reason");
+                                throw new ProtobufException.InvalidProtobufStream(5, "Reason");
                             }
                             break;
                         case 6:
@@ -861,7 +861,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(6, "ProviderTransactionId");
+                                throw new ProtobufException.InvalidProtobufStream(6, "ProviderTransactionId");
                             }
                             break;
                         case 7:
@@ -871,7 +871,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(7, "ProviderPrice");
+                                throw new ProtobufException.InvalidProtobufStream(7, "ProviderPrice");
                             }
                             break;
                         default:
@@ -1013,7 +1013,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "LastVersion");
+                                throw new ProtobufException.InvalidProtobufStream(1, "LastVersion");
                             }
                             break;
                         default:
@@ -1079,7 +1079,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "VaultContents");
+                                throw new ProtobufException.InvalidProtobufStream(1, "VaultContents");
                             }
                             break;
                         default:
@@ -1178,7 +1178,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(1, "Version");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Version");
                             }
                             break;
                         case 2:
@@ -1188,7 +1188,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(2, "Coins");
+                                throw new ProtobufException.InvalidProtobufStream(2, "Coins");
                             }
                             break;
                         case 3:
@@ -1199,7 +1199,7 @@ public abstract partial class identifier105
                             }
                             else
                             {
-                                throw new identifier1015.identifier1016(3, "Items");
+                                throw new ProtobufException.InvalidProtobufStream(3, "Items");
                             }
                             break;
                         default:

@@ -134,35 +134,35 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.Token = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(1, "Token");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Token");
                             }
                             break;
                         case 2:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(2, "UserId");
+                                throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
                             if ((type == identifier1000.Varint)) {
                                 this.ShowBranding = reader.ReadBool();
                             } else {
-                                throw new identifier1015.identifier1016(3, "ShowBranding");
+                                throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                             }
                             break;
                         case 4:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.GameFSRedirectMap = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(4, "GameFSRedirectMap");
+                                throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
                             }
                             break;
                         case 5:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.PartnerId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(5, "PartnerId");
+                                throw new ProtobufException.InvalidProtobufStream(5, "PartnerId");
                             }
                             break;
                         case 6:
@@ -171,7 +171,7 @@ namespace PlayerIOClient.Internal
                                 // replaces the first rather than merging into it.
                                 this.PlayerInsightState = reader.ReadMessage<identifier126>(new identifier126());
                             } else {
-                                throw new identifier1015.identifier1016(6, "PlayerInsightState");
+                                throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState");
                             }
                             break;
                         default:
@@ -329,42 +329,42 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.Varint)) {
                                 this.ErrorCode = reader.ReadInt32();
                             } else {
-                                throw new identifier1015.identifier1016(1, "ErrorCode");
+                                throw new ProtobufException.InvalidProtobufStream(1, "ErrorCode");
                             }
                             break;
                         case 2:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.Message = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(2, "Message");
+                                throw new ProtobufException.InvalidProtobufStream(2, "Message");
                             }
                             break;
                         case 3:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.UsernameError = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(3, "UsernameError");
+                                throw new ProtobufException.InvalidProtobufStream(3, "UsernameError");
                             }
                             break;
                         case 4:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.PasswordError = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(4, "PasswordError");
+                                throw new ProtobufException.InvalidProtobufStream(4, "PasswordError");
                             }
                             break;
                         case 5:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.EmailError = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(5, "EmailError");
+                                throw new ProtobufException.InvalidProtobufStream(5, "EmailError");
                             }
                             break;
                         case 6:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.CaptchaError = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(6, "CaptchaError");
+                                throw new ProtobufException.InvalidProtobufStream(6, "CaptchaError");
                             }
                             break;
                         default:
@@ -593,14 +593,14 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.GameId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(1, "GameId");
+                                throw new ProtobufException.InvalidProtobufStream(1, "GameId");
                             }
                             break;
                         case 2:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.UsernameOrEmail = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(2, "UsernameOrEmail");
+                                throw new ProtobufException.InvalidProtobufStream(2, "UsernameOrEmail");
                             }
                             break;
                         default:
@@ -858,21 +858,21 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.GameId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(1, "GameId");
+                                throw new ProtobufException.InvalidProtobufStream(1, "GameId");
                             }
                             break;
                         case 2:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(2, "UserId");
+                                throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.GameAuthToken = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(3, "GameAuthToken");
+                                throw new ProtobufException.InvalidProtobufStream(3, "GameAuthToken");
                             }
                             break;
                         case 4:
@@ -885,14 +885,14 @@ namespace PlayerIOClient.Internal
                                 }
                                 this.PlayerInsightSegments.Add(reader.ReadString());
                             } else {
-                                throw new identifier1015.identifier1016(4, "PlayerInsightSegments");
+                                throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments");
                             }
                             break;
                         case 5:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.ClientAPI = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(5, "ClientAPI");
+                                throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI");
                             }
                             break;
                         case 6:
@@ -904,7 +904,7 @@ namespace PlayerIOClient.Internal
                                 }
                                 this.ClientInfo.Add(reader.ReadMessage<identifier116>(new identifier116()));
                             } else {
-                                throw new identifier1015.identifier1016(6, "ClientInfo");
+                                throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo");
                             }
                             break;
                         default:
@@ -1052,28 +1052,28 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.Token = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(1, "Token");
+                                throw new ProtobufException.InvalidProtobufStream(1, "Token");
                             }
                             break;
                         case 2:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(2, "UserId");
+                                throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
                             if ((type == identifier1000.Varint)) {
                                 this.ShowBranding = reader.ReadBool();
                             } else {
-                                throw new identifier1015.identifier1016(3, "ShowBranding");
+                                throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                             }
                             break;
                         case 4:
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.GameFSRedirectMap = reader.ReadString();
                             } else {
-                                throw new identifier1015.identifier1016(4, "GameFSRedirectMap");
+                                throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
                             }
                             break;
                         // Field 5 holds PlayerInsightState in this message.
@@ -1081,7 +1081,7 @@ namespace PlayerIOClient.Internal
                             if ((type == identifier1000.LengthDelimited)) {
                                 this.PlayerInsightState = reader.ReadMessage<identifier126>(new identifier126());
                             } else {
-                                throw new identifier1015.identifier1016(5, "PlayerInsightState");
+                                throw new ProtobufException.InvalidProtobufStream(5, "PlayerInsightState");
                             }
                             break;
                         default:

@@ -94,14 +94,14 @@ namespace PlayerIOClient.Internal
 						// which lets newer senders add fields.
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "RoomId");
+							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier165 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(2, "JoinData");
+							throw new ProtobufException.InvalidProtobufStream(2, "JoinData");
 						}
 						// The list is created only when the first element arrives. Decoding into
 						// an instance that already holds a list appends to it instead of replacing
@@ -115,7 +115,7 @@ namespace PlayerIOClient.Internal
 					case 3:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(3, "IsDevRoom");
+							throw new ProtobufException.InvalidProtobufStream(3, "IsDevRoom");
 						}
 						this.identifier167 = reader.ReadBool();
 						break;
@@ -231,14 +231,14 @@ namespace PlayerIOClient.Internal
 					case 1:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "JoinKey");
+							throw new ProtobufException.InvalidProtobufStream(1, "JoinKey");
 						}
 						this.identifier169 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(2, "Endpoints");
+							throw new ProtobufException.InvalidProtobufStream(2, "Endpoints");
 						}
 						if (this.identifier170 == null)
 						{
@@ -344,14 +344,14 @@ namespace PlayerIOClient.Internal
 					case 1:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "Address");
+							throw new ProtobufException.InvalidProtobufStream(1, "Address");
 						}
 						this.identifier172 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(2, "Port");
+							throw new ProtobufException.InvalidProtobufStream(2, "Port");
 						}
 						this.identifier173 = reader.ReadInt32();
 						break;
@@ -603,28 +603,28 @@ namespace PlayerIOClient.Internal
 					case 1:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "RoomId");
+							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier176 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(2, "RoomType");
+							throw new ProtobufException.InvalidProtobufStream(2, "RoomType");
 						}
 						this.identifier177 = reader.ReadString();
 						break;
 					case 3:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(3, "Visible");
+							throw new ProtobufException.InvalidProtobufStream(3, "Visible");
 						}
 						this.identifier178 = reader.ReadBool();
 						break;
 					case 4:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(4, "RoomData");
+							throw new ProtobufException.InvalidProtobufStream(4, "RoomData");
 						}
 						if (this.identifier179 == null)
 						{
@@ -635,7 +635,7 @@ namespace PlayerIOClient.Internal
 					case 5:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(5, "JoinData");
+							throw new ProtobufException.InvalidProtobufStream(5, "JoinData");
 						}
 						if (this.identifier180 == null)
 						{
@@ -646,7 +646,7 @@ namespace PlayerIOClient.Internal
 					case 6:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(6, "IsDevRoom");
+							throw new ProtobufException.InvalidProtobufStream(6, "IsDevRoom");
 						}
 						this.identifier181 = reader.ReadBool();
 						break;
@@ -793,21 +793,21 @@ namespace PlayerIOClient.Internal
 					case 1:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "RoomId");
+							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier183 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(2, "JoinKey");
+							throw new ProtobufException.InvalidProtobufStream(2, "JoinKey");
 						}
 						this.identifier184 = reader.ReadString();
 						break;
 					case 3:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(3, "Endpoints");
+							throw new ProtobufException.InvalidProtobufStream(3, "Endpoints");
 						}
 						if (this.identifier185 == null)
 						{
@@ -1045,14 +1045,14 @@ namespace PlayerIOClient.Internal
 					case 1:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "RoomType");
+							throw new ProtobufException.InvalidProtobufStream(1, "RoomType");
 						}
 						this.identifier188 = reader.ReadString();
 						break;
 					case 2:
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(2, "SearchCriteria");
+							throw new ProtobufException.InvalidProtobufStream(2, "SearchCriteria");
 						}
 						if (this.identifier189 == null)
 						{
@@ -1063,21 +1063,21 @@ namespace PlayerIOClient.Internal
 					case 3:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(3, "ResultLimit");
+							throw new ProtobufException.InvalidProtobufStream(3, "ResultLimit");
 						}
 						this.identifier190 = reader.ReadInt32();
 						break;
 					case 4:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(4, "ResultOffset");
+							throw new ProtobufException.InvalidProtobufStream(4, "ResultOffset");
 						}
 						this.identifier191 = reader.ReadInt32();
 						break;
 					case 5:
 						if (wireType != identifier1000.Varint)
 						{
-							throw new identifier1015.identifier1016(5, "OnlyDevRooms");
+							throw new ProtobufException.InvalidProtobufStream(5, "OnlyDevRooms");
 						}
 						this.identifier192 = reader.ReadBool();
 						break;
@@ -1180,7 +1180,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (wireType != identifier1000.LengthDelimited)
 						{
-							throw new identifier1015.identifier1016(1, "Rooms");
+							throw new ProtobufException.InvalidProtobufStream(1, "Rooms");
 						}
 						if (this.identifier194 == null)
 						{

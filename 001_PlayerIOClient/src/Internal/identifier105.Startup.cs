@@ -3,7 +3,7 @@ namespace PlayerIOClient.Internal {
         public partial class identifier660 : IProtobufMessage {
             /// <summary>
             /// Reads fields until ReadHeader returns false. Each known field number must arrive
-            /// with the one wire type shown, or an identifier1016 naming the field is thrown and
+            /// with the one wire type shown, or an InvalidProtobufStream naming the field is thrown and
             /// the read stops with the fields read so far already assigned. Unknown field numbers
             /// are skipped, so a newer sender that adds fields can still be read.
             /// </summary>
@@ -20,7 +20,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     1, "InstanceId");
                             }
 
@@ -31,7 +31,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     2, "JoinedClusterName");
                             }
 
@@ -42,7 +42,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     3, "MaxPlayersPerRoom");
                             }
 
@@ -53,7 +53,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     4, "MaxCPUWatchTime");
                             }
 
@@ -64,7 +64,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     5, "MaxRoomMB");
                             }
 
@@ -75,7 +75,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     6, "CodescanGameCode");
                             }
 
@@ -86,7 +86,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     7, "EncryptionKey");
                             }
 
@@ -116,7 +116,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     8, "ValidEndpoints");
                             }
 
@@ -127,7 +127,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     9, "DevelopmentServerRequiredVersion");
                             }
 
@@ -138,7 +138,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     10, "DevelopmentServerLatestVersion");
                             }
 
@@ -149,7 +149,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     11, "DevelopmentServerDownloadUrl");
                             }
 
@@ -160,7 +160,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     12, "DevelopmentServerReleaseNotes");
                             }
 
@@ -178,7 +178,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     13, "APIEndpoints");
                             }
 
@@ -189,7 +189,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     14, "MaxRoomCloseAPIRequests");
                             }
 
@@ -200,7 +200,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     15, "ApiServerName");
                             }
 
@@ -211,7 +211,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     16, "ApiServerVersion");
                             }
 
@@ -222,7 +222,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     17, "ActivityLog");
                             }
 
@@ -700,7 +700,7 @@ namespace PlayerIOClient.Internal {
 
             /// <summary>
             /// Same reading rules as the startup settings reader: wrong wire type throws
-            /// identifier1016 naming the field, unknown numbers are skipped, scalars take the last
+            /// InvalidProtobufStream naming the field, unknown numbers are skipped, scalars take the last
             /// value seen.
             /// </summary>
             public void Deserialize(identifier1020 reader) {
@@ -714,7 +714,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     2, "ServerId");
                             }
 
@@ -725,7 +725,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     3, "AppDomains");
                             }
 
@@ -736,7 +736,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     4, "ServerTypes");
                             }
 
@@ -747,7 +747,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     5, "MachineCPU");
                             }
 
@@ -758,7 +758,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     6, "ProcessCPU");
                             }
 
@@ -769,7 +769,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     7, "MemoryUsage");
                             }
 
@@ -780,7 +780,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     8, "AvaliableMemory");
                             }
 
@@ -791,7 +791,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     9, "FreeMemory");
                             }
 
@@ -815,7 +815,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     11, "RunningRooms");
                             }
 
@@ -837,7 +837,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     12, "UsedResources");
                             }
 
@@ -848,7 +848,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     13, "APIRequests");
                             }
 
@@ -859,7 +859,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     14, "APIRequestsError");
                             }
 
@@ -870,7 +870,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     15, "APIRequestsFailed");
                             }
 
@@ -881,7 +881,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     16, "APIRequestsExecuting");
                             }
 
@@ -892,7 +892,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     17, "APIRequestsQueued");
                             }
 
@@ -903,7 +903,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     18, "APIRequestsTime");
                             }
 
@@ -914,7 +914,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     19, "ServerUnixTimeUtc");
                             }
 
@@ -1129,7 +1129,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     1, "ExtendedRoomId");
                             }
 
@@ -1140,7 +1140,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     2, "OnlineCount");
                             }
 
@@ -1162,7 +1162,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     3, "RoomData");
                             }
 
@@ -1180,7 +1180,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     4, "OnlineUserIds");
                             }
 
@@ -1198,7 +1198,7 @@ namespace PlayerIOClient.Internal {
                             }
 
                             else {
-                                throw new identifier1015.identifier1016(
+                                throw new ProtobufException.InvalidProtobufStream(
                                     5, "OnlinePlayerTokens");
                             }
 

@@ -64,7 +64,7 @@ namespace PlayerIOClient.Internal {
 							 identifier196 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "Id");
+							throw new ProtobufException.InvalidProtobufStream(1, "Id");
 						}
 						break;
 						
@@ -73,7 +73,7 @@ namespace PlayerIOClient.Internal {
 							 identifier197 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "RoomType");
+							throw new ProtobufException.InvalidProtobufStream(2, "RoomType");
 						}
 						break;
 						
@@ -82,7 +82,7 @@ namespace PlayerIOClient.Internal {
 							identifier198 = reader.ReadInt32();
 
 						} else {
-							throw new identifier1015.identifier1016(3, "OnlineUsers");
+							throw new ProtobufException.InvalidProtobufStream(3, "OnlineUsers");
 						}
 						break;
 						
@@ -98,7 +98,7 @@ namespace PlayerIOClient.Internal {
 							identifier199.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 
 						} else {
-							throw new identifier1015.identifier1016(4, "RoomData");
+							throw new ProtobufException.InvalidProtobufStream(4, "RoomData");
 						}
 						break;
 
@@ -338,7 +338,7 @@ namespace PlayerIOClient.Internal {
 							 identifier202 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "ExtendedRoomId");
+							throw new ProtobufException.InvalidProtobufStream(1, "ExtendedRoomId");
 						}
 						break;
 						
@@ -347,7 +347,7 @@ namespace PlayerIOClient.Internal {
 							identifier203 = reader.ReadInt32();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "NewPlayerCount");
+							throw new ProtobufException.InvalidProtobufStream(2, "NewPlayerCount");
 						}
 						break;
 						
@@ -356,7 +356,7 @@ namespace PlayerIOClient.Internal {
 							identifier204 = reader.ReadBool();
 
 						} else {
-							throw new identifier1015.identifier1016(3, "Closed");
+							throw new ProtobufException.InvalidProtobufStream(3, "Closed");
 						}
 						break;
 
@@ -647,7 +647,7 @@ namespace PlayerIOClient.Internal {
 							 identifier208 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "Source");
+							throw new ProtobufException.InvalidProtobufStream(1, "Source");
 						}
 						break;
 						
@@ -656,7 +656,7 @@ namespace PlayerIOClient.Internal {
 							 identifier209 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "Error");
+							throw new ProtobufException.InvalidProtobufStream(2, "Error");
 						}
 						break;
 						
@@ -665,7 +665,7 @@ namespace PlayerIOClient.Internal {
 							 identifier210 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(3, "Details");
+							throw new ProtobufException.InvalidProtobufStream(3, "Details");
 						}
 						break;
 						
@@ -674,7 +674,7 @@ namespace PlayerIOClient.Internal {
 							 identifier211 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(4, "Stacktrace");
+							throw new ProtobufException.InvalidProtobufStream(4, "Stacktrace");
 						}
 						break;
 						
@@ -687,7 +687,7 @@ namespace PlayerIOClient.Internal {
 							identifier212.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 
 						} else {
-							throw new identifier1015.identifier1016(5, "ExtraData");
+							throw new ProtobufException.InvalidProtobufStream(5, "ExtraData");
 						}
 						break;
 
@@ -964,7 +964,7 @@ namespace PlayerIOClient.Internal {
 							 identifier216 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "ExtendedRoomId");
+							throw new ProtobufException.InvalidProtobufStream(1, "ExtendedRoomId");
 						}
 						break;
 						
@@ -973,7 +973,7 @@ namespace PlayerIOClient.Internal {
 							identifier217 = reader.ReadInt32();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "Visible");
+							throw new ProtobufException.InvalidProtobufStream(2, "Visible");
 						}
 						break;
 						
@@ -986,7 +986,7 @@ namespace PlayerIOClient.Internal {
 							identifier218.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 
 						} else {
-							throw new identifier1015.identifier1016(3, "RoomData");
+							throw new ProtobufException.InvalidProtobufStream(3, "RoomData");
 						}
 						break;
 
@@ -1237,7 +1237,7 @@ namespace PlayerIOClient.Internal {
 							identifier222.Add(reader.ReadMessage<identifier105.identifier224>(new identifier105.identifier224()));
 
 						} else {
-							throw new identifier1015.identifier1016(1, "Objects");
+							throw new ProtobufException.InvalidProtobufStream(1, "Objects");
 						}
 						break;
 						
@@ -1246,7 +1246,7 @@ namespace PlayerIOClient.Internal {
 							identifier223 = reader.ReadBool();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "LoadExisting");
+							throw new ProtobufException.InvalidProtobufStream(2, "LoadExisting");
 						}
 						break;
 
@@ -1374,7 +1374,7 @@ namespace PlayerIOClient.Internal {
 							 identifier225 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "Table");
+							throw new ProtobufException.InvalidProtobufStream(1, "Table");
 						}
 						break;
 						
@@ -1383,7 +1383,7 @@ namespace PlayerIOClient.Internal {
 							 identifier226 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(2, "Key");
+							throw new ProtobufException.InvalidProtobufStream(2, "Key");
 						}
 						break;
 						
@@ -1398,7 +1398,7 @@ namespace PlayerIOClient.Internal {
 							identifier227.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228()));
 
 						} else {
-							throw new identifier1015.identifier1016(3, "Properties");
+							throw new ProtobufException.InvalidProtobufStream(3, "Properties");
 						}
 						break;
 
@@ -1512,7 +1512,7 @@ namespace PlayerIOClient.Internal {
 							 identifier229 = reader.ReadString();
 
 						} else {
-							throw new identifier1015.identifier1016(1, "Name");
+							throw new ProtobufException.InvalidProtobufStream(1, "Name");
 						}
 						break;
 						
@@ -1523,7 +1523,7 @@ namespace PlayerIOClient.Internal {
 							 identifier230 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231());
 
 						} else {
-							throw new identifier1015.identifier1016(2, "Value");
+							throw new ProtobufException.InvalidProtobufStream(2, "Value");
 						}
 						break;
 

@@ -110,7 +110,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "Id");
+								throw new ProtobufException.InvalidProtobufStream (1, "Id");
 							}
 							break;
 						case 2:
@@ -120,7 +120,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (2, "ItemKey");
+								throw new ProtobufException.InvalidProtobufStream (2, "ItemKey");
 							}
 							break;
 						case 3:
@@ -130,7 +130,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (3, "PurchaseDate");
+								throw new ProtobufException.InvalidProtobufStream (3, "PurchaseDate");
 							}
 							break;
 						case 4:
@@ -146,7 +146,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (4, "Properties");
+								throw new ProtobufException.InvalidProtobufStream (4, "Properties");
 							}
 							break;
 					}
@@ -292,7 +292,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "Ids");
+								throw new ProtobufException.InvalidProtobufStream (1, "Ids");
 							}
 							break;
 					}
@@ -358,7 +358,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "VaultContents");
+								throw new ProtobufException.InvalidProtobufStream (1, "VaultContents");
 							}
 							break;
 					}
@@ -476,7 +476,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "Amount");
+								throw new ProtobufException.InvalidProtobufStream (1, "Amount");
 							}
 							break;
 						case 2:
@@ -486,7 +486,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (2, "Reason");
+								throw new ProtobufException.InvalidProtobufStream (2, "Reason");
 							}
 							break;
 					}
@@ -544,7 +544,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "VaultContents");
+								throw new ProtobufException.InvalidProtobufStream (1, "VaultContents");
 							}
 							break;
 					}
@@ -659,7 +659,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "Amount");
+								throw new ProtobufException.InvalidProtobufStream (1, "Amount");
 							}
 							break;
 						case 2:
@@ -669,7 +669,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (2, "Reason");
+								throw new ProtobufException.InvalidProtobufStream (2, "Reason");
 							}
 							break;
 					}
@@ -727,7 +727,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "VaultContents");
+								throw new ProtobufException.InvalidProtobufStream (1, "VaultContents");
 							}
 							break;
 					}
@@ -862,7 +862,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "Items");
+								throw new ProtobufException.InvalidProtobufStream (1, "Items");
 							}
 							break;
 						case 2:
@@ -872,7 +872,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (2, "StoreItems");
+								throw new ProtobufException.InvalidProtobufStream (2, "StoreItems");
 							}
 							break;
 					}
@@ -958,7 +958,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "ItemKey");
+								throw new ProtobufException.InvalidProtobufStream (1, "ItemKey");
 							}
 							break;
 						case 2:
@@ -972,7 +972,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (2, "Payload");
+								throw new ProtobufException.InvalidProtobufStream (2, "Payload");
 							}
 							break;
 					}
@@ -1036,7 +1036,7 @@ namespace PlayerIOClient.Internal
 							}
 							else
 							{
-								throw new identifier1015.identifier1016 (1, "VaultContents");
+								throw new ProtobufException.InvalidProtobufStream (1, "VaultContents");
 							}
 							break;
 					}

@@ -59,11 +59,11 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Table = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Key"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { OnlyIfVersion = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "OnlyIfVersion"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (Changes == null) Changes = new List<identifier228>(); Changes.Add(reader.ReadMessage(new identifier228())); } else { throw new identifier1015.identifier1016(4, "Changes"); } break;
-						case 5: if (wireType == identifier1000.Varint) { FullOverwrite = reader.ReadBool(); } else { throw new identifier1015.identifier1016(5, "FullOverwrite"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { Table = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Key"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { OnlyIfVersion = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "OnlyIfVersion"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (Changes == null) Changes = new List<identifier228>(); Changes.Add(reader.ReadMessage(new identifier228())); } else { throw new ProtobufException.InvalidProtobufStream(4, "Changes"); } break;
+						case 5: if (wireType == identifier1000.Varint) { FullOverwrite = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "FullOverwrite"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -122,9 +122,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier749 = reader.ReadMessage(new identifier752()); } else { throw new identifier1015.identifier1016(1, "Profile"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier750 == null) identifier750 = new List<identifier752>(); identifier750.Add(reader.ReadMessage(new identifier752())); } else { throw new identifier1015.identifier1016(2, "Friends"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier751 == null) identifier751 = new List<string>(); identifier751.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(3, "Blocked"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier749 = reader.ReadMessage(new identifier752()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profile"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier750 == null) identifier750 = new List<identifier752>(); identifier750.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Friends"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier751 == null) identifier751 = new List<string>(); identifier751.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "Blocked"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -171,11 +171,11 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier753 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "UserId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier754 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "DisplayName"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier755 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "AvatarUrl"); } break;
-						case 4: if (wireType == identifier1000.Varint) { identifier756 = reader.ReadInt64(); } else { throw new identifier1015.identifier1016(4, "LastOnline"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier757 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "CountryCode"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier753 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier754 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "DisplayName"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier755 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AvatarUrl"); } break;
+						case 4: if (wireType == identifier1000.Varint) { identifier756 = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(4, "LastOnline"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier757 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "CountryCode"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -235,9 +235,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.Varint) { identifier265 = (LockType)reader.ReadInt32(); } else { throw new identifier1015.identifier1016(1, "LockType"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier266 == null) identifier266 = new List<identifier268>(); identifier266.Add(reader.ReadMessage(new identifier268())); } else { throw new identifier1015.identifier1016(2, "Changesets"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier267 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "CreateIfMissing"); } break;
+						case 1: if (wireType == identifier1000.Varint) { identifier265 = (LockType)reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LockType"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier266 == null) identifier266 = new List<identifier268>(); identifier266.Add(reader.ReadMessage(new identifier268())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Changesets"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier267 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "CreateIfMissing"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -274,7 +274,7 @@ namespace PlayerIOClient.Internal
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					if (fieldNumber != 1) { reader.Skip(fieldNumber, wireType); continue; }
-					if (wireType != identifier1000.LengthDelimited) throw new identifier1015.identifier1016(1, "Objects");
+					if (wireType != identifier1000.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Objects");
 					if (identifier297 == null) identifier297 = new List<identifier249>();
 					identifier297.Add(reader.ReadMessage(new identifier249()));
 				}
@@ -290,7 +290,7 @@ namespace PlayerIOClient.Internal
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					if (fieldNumber != 1) { reader.Skip(fieldNumber, wireType); continue; }
-					if (wireType != identifier1000.LengthDelimited) throw new identifier1015.identifier1016(1, "Items");
+					if (wireType != identifier1000.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Items");
 					if (identifier365 == null) identifier365 = new List<identifier358>();
 					identifier365.Add(reader.ReadMessage(new identifier358()));
 				}
@@ -347,9 +347,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier725 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "ClusterAccessKey"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier726 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "GameCodeId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier727 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "MachineId"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier725 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ClusterAccessKey"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier726 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "GameCodeId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier727 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "MachineId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -388,7 +388,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier729 == null) identifier729 = new List<string>(); identifier729.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "Urls"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier729 == null) identifier729 = new List<string>(); identifier729.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Urls"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -427,8 +427,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier732 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Username"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier733 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Password"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier732 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Username"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier733 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Password"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -466,7 +466,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier740 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Message"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier740 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Message"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -503,7 +503,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier743 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "MachineId"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier743 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "MachineId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -540,7 +540,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.Varint) { if (identifier745 == null) identifier745 = new List<int>(); identifier745.Add(reader.ReadInt32()); } else { throw new identifier1015.identifier1016(1, "Values"); } break;
+						case 1: if (wireType == identifier1000.Varint) { if (identifier745 == null) identifier745 = new List<int>(); identifier745.Add(reader.ReadInt32()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Values"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -577,7 +577,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier760 == null) identifier760 = new List<string>(); identifier760.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "UserIds"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier760 == null) identifier760 = new List<string>(); identifier760.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -614,7 +614,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier762 == null) identifier762 = new List<identifier752>(); identifier762.Add(reader.ReadMessage(new identifier752())); } else { throw new identifier1015.identifier1016(1, "Profiles"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier762 == null) identifier762 = new List<identifier752>(); identifier762.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profiles"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -713,13 +713,13 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier134 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier135 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "ConnectionId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier136 == null) identifier136 = new List<identifier116>(); identifier136.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(3, "AuthenticationArguments"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier137 == null) identifier137 = new List<string>(); identifier137.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier138 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier139 == null) identifier139 = new List<identifier116>(); identifier139.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(6, "ClientInfo"); } break;
-						case 7: if (wireType == identifier1000.LengthDelimited) { if (identifier140 == null) identifier140 = new List<string>(); identifier140.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(7, "PlayCodes"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier134 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier135 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier136 == null) identifier136 = new List<identifier116>(); identifier136.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(3, "AuthenticationArguments"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier137 == null) identifier137 = new List<string>(); identifier137.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier138 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier139 == null) identifier139 = new List<identifier116>(); identifier139.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
+						case 7: if (wireType == identifier1000.LengthDelimited) { if (identifier140 == null) identifier140 = new List<string>(); identifier140.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(7, "PlayCodes"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -770,11 +770,11 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier156 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "RoomId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier157 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "RoomType"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier158 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(3, "Visible"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier159 == null) identifier159 = new List<identifier116>(); identifier159.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(4, "RoomData"); } break;
-						case 5: if (wireType == identifier1000.Varint) { identifier160 = reader.ReadBool(); } else { throw new identifier1015.identifier1016(5, "IsDevRoom"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier156 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier157 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "RoomType"); } break;
+						case 3: if (wireType == identifier1000.Varint) { identifier158 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Visible"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier159 == null) identifier159 = new List<identifier116>(); identifier159.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(4, "RoomData"); } break;
+						case 5: if (wireType == identifier1000.Varint) { identifier160 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "IsDevRoom"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -815,7 +815,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier162 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "RoomId"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier162 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -852,7 +852,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier275 == null) identifier275 = new List<string>(); identifier275.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(1, "Versions"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier275 == null) identifier275 = new List<string>(); identifier275.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Versions"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -889,7 +889,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier279 == null) identifier279 = new List<identifier258>(); identifier279.Add(reader.ReadMessage(new identifier258())); } else { throw new identifier1015.identifier1016(1, "ObjectIds"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier279 == null) identifier279 = new List<identifier258>(); identifier279.Add(reader.ReadMessage(new identifier258())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ObjectIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -932,10 +932,10 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier283 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier284 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Index"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier285 == null) identifier285 = new List<identifier231>(); identifier285.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(3, "IndexValue"); } break;
-						case 4: if (wireType == identifier1000.Varint) { identifier286 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(4, "Limit"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier283 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier284 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier285 == null) identifier285 = new List<identifier231>(); identifier285.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "IndexValue"); } break;
+						case 4: if (wireType == identifier1000.Varint) { identifier286 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Limit"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -975,7 +975,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier288 == null) identifier288 = new List<identifier249>(); identifier288.Add(reader.ReadMessage(new identifier249())); } else { throw new identifier1015.identifier1016(1, "Objects"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier288 == null) identifier288 = new List<identifier249>(); identifier288.Add(reader.ReadMessage(new identifier249())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Objects"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1020,11 +1020,11 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier291 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier292 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "Index"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier293 == null) identifier293 = new List<identifier231>(); identifier293.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(3, "StartIndexValue"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier294 == null) identifier294 = new List<identifier231>(); identifier294.Add(reader.ReadMessage(new identifier231())); } else { throw new identifier1015.identifier1016(4, "StopIndexValue"); } break;
-						case 5: if (wireType == identifier1000.Varint) { identifier295 = reader.ReadInt32(); } else { throw new identifier1015.identifier1016(5, "Limit"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier291 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier292 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier293 == null) identifier293 = new List<identifier231>(); identifier293.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "StartIndexValue"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier294 == null) identifier294 = new List<identifier231>(); identifier294.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(4, "StopIndexValue"); } break;
+						case 5: if (wireType == identifier1000.Varint) { identifier295 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "Limit"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1065,7 +1065,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier367 = reader.ReadMessage(new identifier328()); } else { throw new identifier1015.identifier1016(1, "VaultContents"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier367 = reader.ReadMessage(new identifier328()); } else { throw new ProtobufException.InvalidProtobufStream(1, "VaultContents"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1106,9 +1106,9 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier370 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Provider"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier371 == null) identifier371 = new List<identifier116>(); identifier371.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(2, "PurchaseArguments"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier372 == null) identifier372 = new List<identifier358>(); identifier372.Add(reader.ReadMessage(new identifier358())); } else { throw new identifier1015.identifier1016(3, "Items"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier370 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier371 == null) identifier371 = new List<identifier116>(); identifier371.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "PurchaseArguments"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier372 == null) identifier372 = new List<identifier358>(); identifier372.Add(reader.ReadMessage(new identifier358())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Items"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1147,7 +1147,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier374 == null) identifier374 = new List<identifier116>(); identifier374.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(1, "ProviderArguments"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier374 == null) identifier374 = new List<identifier116>(); identifier374.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ProviderArguments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1186,8 +1186,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier377 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Provider"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier378 == null) identifier378 = new List<identifier116>(); identifier378.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(2, "ProviderArguments"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier377 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier378 == null) identifier378 = new List<identifier116>(); identifier378.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProviderArguments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1227,8 +1227,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier384 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "Key"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier385 = reader.ReadUInt32(); } else { throw new identifier1015.identifier1016(2, "Count"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier384 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); } break;
+						case 2: if (wireType == identifier1000.Varint) { identifier385 = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Count"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1266,7 +1266,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier389 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "PartnerId"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier389 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PartnerId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1303,7 +1303,7 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier393 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier393 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1342,8 +1342,8 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier404 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier405 == null) identifier405 = new List<identifier397>(); identifier405.Add(reader.ReadMessage(new identifier397())); } else { throw new identifier1015.identifier1016(2, "Endpoints"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier404 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier405 == null) identifier405 = new List<identifier397>(); identifier405.Add(reader.ReadMessage(new identifier397())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1391,12 +1391,12 @@ namespace PlayerIOClient.Internal
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier626 = reader.ReadString(); } else { throw new identifier1015.identifier1016(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier627 = reader.ReadString(); } else { throw new identifier1015.identifier1016(2, "SteamAppId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier628 = reader.ReadString(); } else { throw new identifier1015.identifier1016(3, "SteamSessionTicket"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier629 == null) identifier629 = new List<string>(); identifier629.Add(reader.ReadString()); } else { throw new identifier1015.identifier1016(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier630 = reader.ReadString(); } else { throw new identifier1015.identifier1016(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier631 == null) identifier631 = new List<identifier116>(); identifier631.Add(reader.ReadMessage(new identifier116())); } else { throw new identifier1015.identifier1016(6, "ClientInfo"); } break;
+						case 1: if (wireType == identifier1000.LengthDelimited) { identifier626 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == identifier1000.LengthDelimited) { identifier627 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "SteamAppId"); } break;
+						case 3: if (wireType == identifier1000.LengthDelimited) { identifier628 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "SteamSessionTicket"); } break;
+						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier629 == null) identifier629 = new List<string>(); identifier629.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == identifier1000.LengthDelimited) { identifier630 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier631 == null) identifier631 = new List<identifier116>(); identifier631.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -52,35 +52,35 @@ namespace PlayerIOClient.Internal {
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier633 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(1, "Token");
+                            throw new ProtobufException.InvalidProtobufStream(1, "Token");
                         }
                         break;
                     case 2:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier634 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(2, "UserId");
+                            throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                         }
                         break;
                     case 3:
                         if (wireType == identifier1000.Varint) {
                             identifier635 = reader.ReadBool();
                         } else {
-                            throw new identifier1015.identifier1016(3, "ShowBranding");
+                            throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                         }
                         break;
                     case 4:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier636 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(4, "GameFSRedirectMap");
+                            throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
                         }
                         break;
                     case 5:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier637 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(5, "PartnerId");
+                            throw new ProtobufException.InvalidProtobufStream(5, "PartnerId");
                         }
                         break;
                     case 6:
@@ -89,7 +89,7 @@ namespace PlayerIOClient.Internal {
                             // the earlier message rather than merging into it.
                             identifier638 = reader.ReadMessage<identifier105.identifier126>(new identifier105.identifier126());
                         } else {
-                            throw new identifier1015.identifier1016(6, "PlayerInsightState");
+                            throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState");
                         }
                         break;
                     default:

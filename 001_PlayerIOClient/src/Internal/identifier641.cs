@@ -44,14 +44,14 @@ namespace PlayerIOClient.Internal {
                             // reference without making a copy.
                             identifier642 = reader.ReadBytes();
                         } else {
-                            throw new identifier1015.identifier1016(1, "PublicKey");
+                            throw new ProtobufException.InvalidProtobufStream(1, "PublicKey");
                         }
                         break;
                     case 2:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier643 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(2, "Nonce");
+                            throw new ProtobufException.InvalidProtobufStream(2, "Nonce");
                         }
                         break;
                     default:

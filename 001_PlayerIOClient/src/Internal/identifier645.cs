@@ -173,14 +173,14 @@ namespace PlayerIOClient.Internal {
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier646 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(1, "ClusterAccessKey");
+                            throw new ProtobufException.InvalidProtobufStream(1, "ClusterAccessKey");
                         }
                         break;
                     case 2:
                         if (wireType == identifier1000.Varint) {
                             identifier647 = reader.ReadBool();
                         } else {
-                            throw new identifier1015.identifier1016(2, "IsDevelopmentServer");
+                            throw new ProtobufException.InvalidProtobufStream(2, "IsDevelopmentServer");
                         }
                         break;
                     case 3:
@@ -193,84 +193,84 @@ namespace PlayerIOClient.Internal {
                             }
                             identifier648.Add(reader.ReadInt32());
                         } else {
-                            throw new identifier1015.identifier1016(3, "Ports");
+                            throw new ProtobufException.InvalidProtobufStream(3, "Ports");
                         }
                         break;
                     case 4:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier649 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(4, "MachineName");
+                            throw new ProtobufException.InvalidProtobufStream(4, "MachineName");
                         }
                         break;
                     case 5:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier650 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(5, "Version");
+                            throw new ProtobufException.InvalidProtobufStream(5, "Version");
                         }
                         break;
                     case 10:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier651 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(10, "MachineId");
+                            throw new ProtobufException.InvalidProtobufStream(10, "MachineId");
                         }
                         break;
                     case 11:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier652 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(11, "os");
+                            throw new ProtobufException.InvalidProtobufStream(11, "os");
                         }
                         break;
                     case 12:
                         if (wireType == identifier1000.LengthDelimited) {
                             identifier653 = reader.ReadString();
                         } else {
-                            throw new identifier1015.identifier1016(12, "cpu");
+                            throw new ProtobufException.InvalidProtobufStream(12, "cpu");
                         }
                         break;
                     case 13:
                         if (wireType == identifier1000.Varint) {
                             identifier654 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(13, "cpuCores");
+                            throw new ProtobufException.InvalidProtobufStream(13, "cpuCores");
                         }
                         break;
                     case 14:
                         if (wireType == identifier1000.Varint) {
                             identifier655 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(14, "cpuLogicalCores");
+                            throw new ProtobufException.InvalidProtobufStream(14, "cpuLogicalCores");
                         }
                         break;
                     case 15:
                         if (wireType == identifier1000.Varint) {
                             identifier656 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(15, "cpuAddressWidth");
+                            throw new ProtobufException.InvalidProtobufStream(15, "cpuAddressWidth");
                         }
                         break;
                     case 16:
                         if (wireType == identifier1000.Varint) {
                             identifier657 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(16, "cpuMaxClockSpeed");
+                            throw new ProtobufException.InvalidProtobufStream(16, "cpuMaxClockSpeed");
                         }
                         break;
                     case 17:
                         if (wireType == identifier1000.Varint) {
                             identifier658 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(17, "ramMegabytes");
+                            throw new ProtobufException.InvalidProtobufStream(17, "ramMegabytes");
                         }
                         break;
                     case 18:
                         if (wireType == identifier1000.Varint) {
                             identifier659 = reader.ReadUInt32();
                         } else {
-                            throw new identifier1015.identifier1016(18, "ramSpeed");
+                            throw new ProtobufException.InvalidProtobufStream(18, "ramSpeed");
                         }
                         break;
                     default:
