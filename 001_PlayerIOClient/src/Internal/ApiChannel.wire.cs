@@ -37,7 +37,7 @@ namespace PlayerIOClient.Generic
 
 		public CodedOutputStream(BinaryWriter writer) { this.writer = writer; }
 
-		public void WriteTag(int fieldNumber, WireType wireType) { writer.WriteTag(fieldNumber, (Internal.identifier1000)wireType); }
+		public void WriteTag(int fieldNumber, WireType wireType) { writer.WriteTag(fieldNumber, (Internal.WireType)wireType); }
 		public void WriteString(string value) { writer.WriteString(value); }
 		public void WriteInt32(int value) { writer.WriteInt32(value); }
 		public void WriteUInt32(uint value) { writer.WriteUInt32(value); }
@@ -62,13 +62,13 @@ namespace PlayerIOClient.Generic
 
 		public bool ReadHeader(out int fieldNumber, out WireType wireType)
 		{
-			Internal.identifier1000 type;
+			Internal.WireType type;
 			bool read = reader.ReadHeader(out fieldNumber, out type);
 			wireType = (WireType)type;
 			return read;
 		}
 
-		public void Skip(int fieldNumber, WireType wireType) { reader.Skip(fieldNumber, (Internal.identifier1000)wireType); }
+		public void Skip(int fieldNumber, WireType wireType) { reader.Skip(fieldNumber, (Internal.WireType)wireType); }
 		public string ReadString() { return reader.ReadString(); }
 		public int ReadInt32() { return reader.ReadInt32(); }
 		public uint ReadUInt32() { return reader.ReadUInt32(); }

@@ -1,5 +1,5 @@
 // The names ChannelContract's generated messages give the protocol-buffers codec of ProtobufWire.cs.
-global using ProtoWireType = PlayerIOClient.Internal.identifier1000;
+global using ProtoWireType = PlayerIOClient.Internal.WireType;
 global using InvalidProtocolBufferException = PlayerIOClient.Internal.ProtobufException;
 
 namespace PlayerIOClient.Internal
@@ -26,20 +26,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (AchievementId != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(AchievementId); }
-				if (ProgressDelta != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(ProgressDelta); }
+				if (AchievementId != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(AchievementId); }
+				if (ProgressDelta != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(ProgressDelta); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { AchievementId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { ProgressDelta = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { AchievementId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == WireType.Varint) { ProgressDelta = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

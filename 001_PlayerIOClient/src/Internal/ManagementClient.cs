@@ -140,27 +140,27 @@ namespace PlayerIOClient.Internal
 			{
 				if(GameId != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(GameId);
 				}
 				if(ConnectionId != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(ConnectionId);
 				}
 				if(UserId != null)
 				{
-					writer.WriteTag(3, identifier1000.LengthDelimited);
+					writer.WriteTag(3, WireType.LengthDelimited);
 					writer.WriteString(UserId);
 				}
 				if(Auth != null)
 				{
-					writer.WriteTag(4, identifier1000.LengthDelimited);
+					writer.WriteTag(4, WireType.LengthDelimited);
 					writer.WriteString(Auth);
 				}
 				if(PartnerId != null)
 				{
-					writer.WriteTag(5, identifier1000.LengthDelimited);
+					writer.WriteTag(5, WireType.LengthDelimited);
 					writer.WriteString(PartnerId);
 				}
 				// A repeated field: every non-null entry gets its own tag 6. Null entries are
@@ -172,14 +172,14 @@ namespace PlayerIOClient.Internal
 					{
 						if(x != null)
 						{
-							writer.WriteTag(6, identifier1000.LengthDelimited);
+							writer.WriteTag(6, WireType.LengthDelimited);
 							writer.WriteString(x);
 						}
 					}
 				}
 				if(ClientAPI != null)
 				{
-					writer.WriteTag(7, identifier1000.LengthDelimited);
+					writer.WriteTag(7, WireType.LengthDelimited);
 					writer.WriteString(ClientAPI);
 				}
 				if(ClientInfo != null && ClientInfo.Count > 0)
@@ -188,7 +188,7 @@ namespace PlayerIOClient.Internal
 					{
 						if(x != null)
 						{
-							writer.WriteTag(8, identifier1000.LengthDelimited);
+							writer.WriteTag(8, WireType.LengthDelimited);
 							// The same token is passed down so that each nested message's length
 							// prefix matches the size worked out in CalculateSize for this write.
 							writer.WriteMessage(x, sizeCacheId);
@@ -199,7 +199,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 fieldType;
+				WireType fieldType;
 				// Reads until the reader reports no more headers. Fields may come in any order,
 				// and for a single-valued field the last occurrence wins.
 				while(reader.ReadHeader(out fieldNumber, out fieldType))
@@ -210,16 +210,16 @@ namespace PlayerIOClient.Internal
 						// without breaking this reader. A known number with the wrong wire type
 						// throws instead.
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { GameId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { ConnectionId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); }; break;
-						case 3: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "UserId"); }; break;
-						case 4: if(fieldType == identifier1000.LengthDelimited) { Auth = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Auth"); }; break;
-						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
+						case 1: if(fieldType == WireType.LengthDelimited) { GameId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); }; break;
+						case 2: if(fieldType == WireType.LengthDelimited) { ConnectionId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); }; break;
+						case 3: if(fieldType == WireType.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "UserId"); }; break;
+						case 4: if(fieldType == WireType.LengthDelimited) { Auth = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Auth"); }; break;
+						case 5: if(fieldType == WireType.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
 						// Repeated entries are appended, so reading into an object that already
 						// holds segments adds to them rather than replacing them.
-						case 6: if(fieldType == identifier1000.LengthDelimited) { if(PlayerInsightSegments == null) { PlayerInsightSegments = new List<string>(); } PlayerInsightSegments.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightSegments"); }; break;
-						case 7: if(fieldType == identifier1000.LengthDelimited) { ClientAPI = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(7, "ClientAPI"); }; break;
-						case 8: if(fieldType == identifier1000.LengthDelimited) { if(ClientInfo == null) { ClientInfo = new List<KeyValue>(); } ClientInfo.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(8, "ClientInfo"); }; break;
+						case 6: if(fieldType == WireType.LengthDelimited) { if(PlayerInsightSegments == null) { PlayerInsightSegments = new List<string>(); } PlayerInsightSegments.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightSegments"); }; break;
+						case 7: if(fieldType == WireType.LengthDelimited) { ClientAPI = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(7, "ClientAPI"); }; break;
+						case 8: if(fieldType == WireType.LengthDelimited) { if(ClientInfo == null) { ClientInfo = new List<KeyValue>(); } ClientInfo.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(8, "ClientInfo"); }; break;
 					}
 				}
 			}
@@ -311,26 +311,26 @@ namespace PlayerIOClient.Internal
 			{
 				if(Key != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(Key);
 				}
 				if(Value != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(Value);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 fieldType;
+				WireType fieldType;
 				while(reader.ReadHeader(out fieldNumber, out fieldType))
 				{
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { Value = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); }; break;
+						case 1: if(fieldType == WireType.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); }; break;
+						case 2: if(fieldType == WireType.LengthDelimited) { Value = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); }; break;
 					}
 				}
 			}
@@ -382,52 +382,52 @@ namespace PlayerIOClient.Internal
 			{
 				if(Token != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(Token);
 				}
 				if(UserId != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(UserId);
 				}
 				// false is the default and is not written, so a reader that finds no field 3 gets
 				// false. The effect is the same as sending false.
 				if(ShowBranding != false)
 				{
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					writer.WriteBool(ShowBranding);
 				}
 				if(GameFSRedirectMap != null)
 				{
-					writer.WriteTag(4, identifier1000.LengthDelimited);
+					writer.WriteTag(4, WireType.LengthDelimited);
 					writer.WriteString(GameFSRedirectMap);
 				}
 				if(PartnerId != null)
 				{
-					writer.WriteTag(5, identifier1000.LengthDelimited);
+					writer.WriteTag(5, WireType.LengthDelimited);
 					writer.WriteString(PartnerId);
 				}
 				if(PlayerInsightState != null)
 				{
-					writer.WriteTag(6, identifier1000.LengthDelimited);
+					writer.WriteTag(6, WireType.LengthDelimited);
 					writer.WriteMessage(PlayerInsightState, sizeCacheId);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 fieldType;
+				WireType fieldType;
 				while(reader.ReadHeader(out fieldNumber, out fieldType))
 				{
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); }; break;
-						case 3: if(fieldType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); }; break;
-						case 4: if(fieldType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); }; break;
-						case 5: if(fieldType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
-						case 6: if(fieldType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage<PlayerInsightState>(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); }; break;
+						case 1: if(fieldType == WireType.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); }; break;
+						case 2: if(fieldType == WireType.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); }; break;
+						case 3: if(fieldType == WireType.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); }; break;
+						case 4: if(fieldType == WireType.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); }; break;
+						case 5: if(fieldType == WireType.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); }; break;
+						case 6: if(fieldType == WireType.LengthDelimited) { PlayerInsightState = reader.ReadMessage<PlayerInsightState>(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); }; break;
 					}
 				}
 			}
@@ -488,7 +488,7 @@ namespace PlayerIOClient.Internal
 				// PlayersOnline at 0.
 				if(PlayersOnline != 0)
 				{
-					writer.WriteTag(1, identifier1000.Varint);
+					writer.WriteTag(1, WireType.Varint);
 					writer.WriteInt32(PlayersOnline);
 				}
 				if(Segments != null && Segments.Count > 0)
@@ -497,7 +497,7 @@ namespace PlayerIOClient.Internal
 					{
 						if(x != null)
 						{
-							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteTag(2, WireType.LengthDelimited);
 							writer.WriteMessage(x, sizeCacheId);
 						}
 					}
@@ -506,7 +506,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 fieldType;
+				WireType fieldType;
 				while(reader.ReadHeader(out fieldNumber, out fieldType))
 				{
 					switch(fieldNumber)
@@ -514,8 +514,8 @@ namespace PlayerIOClient.Internal
 						default: reader.Skip(fieldNumber, fieldType); break;
 						// Read as a varint Int32. Writer and reader must agree on this encoding,
 						// since the type check accepts any varint.
-						case 1: if(fieldType == identifier1000.Varint) { PlayersOnline = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayersOnline"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { if(Segments == null) { Segments = new List<KeyValue>(); } Segments.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Segments"); }; break;
+						case 1: if(fieldType == WireType.Varint) { PlayersOnline = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayersOnline"); }; break;
+						case 2: if(fieldType == WireType.LengthDelimited) { if(Segments == null) { Segments = new List<KeyValue>(); } Segments.Add(reader.ReadMessage<KeyValue>(new KeyValue())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Segments"); }; break;
 					}
 				}
 			}
@@ -562,26 +562,26 @@ namespace PlayerIOClient.Internal
 				// with no code field at all.
 				if(ErrorCode != 0)
 				{
-					writer.WriteTag(1, identifier1000.Varint);
+					writer.WriteTag(1, WireType.Varint);
 					writer.WriteInt32(ErrorCode);
 				}
 				if(Message != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(Message);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 fieldType;
+				WireType fieldType;
 				while(reader.ReadHeader(out fieldNumber, out fieldType))
 				{
 					switch(fieldNumber)
 					{
 						default: reader.Skip(fieldNumber, fieldType); break;
-						case 1: if(fieldType == identifier1000.Varint) { ErrorCode = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ErrorCode"); }; break;
-						case 2: if(fieldType == identifier1000.LengthDelimited) { Message = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Message"); }; break;
+						case 1: if(fieldType == WireType.Varint) { ErrorCode = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ErrorCode"); }; break;
+						case 2: if(fieldType == WireType.LengthDelimited) { Message = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Message"); }; break;
 					}
 				}
 			}

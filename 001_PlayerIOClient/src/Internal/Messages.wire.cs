@@ -50,22 +50,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (Name != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Name); }
-				if (Arguments != null) foreach (var x in Arguments) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (Flag) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(Flag); }
+				if (Name != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(Name); }
+				if (Arguments != null) foreach (var x in Arguments) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (Flag) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(Flag); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (Arguments == null) Arguments = new List<IdValuePair>(); Arguments.Add(reader.ReadMessage(new IdValuePair())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Arguments"); } break;
-						case 3: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Flag"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (Arguments == null) Arguments = new List<IdValuePair>(); Arguments.Add(reader.ReadMessage(new IdValuePair())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Arguments"); } break;
+						case 3: if (wireType == WireType.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Flag"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -3,7 +3,6 @@
 global using CodedInputStream = PlayerIOClient.BinaryReader;
 global using CodedOutputStream = PlayerIOClient.BinaryWriter;
 global using SizeCalculator = PlayerIOClient.BinarySizeCalculator;
-global using WireType = PlayerIOClient.Internal.identifier1000;
 global using CodedErrors = PlayerIOClient.Internal.ProtobufException;
 
 using System.Collections.Generic;
@@ -54,24 +53,24 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (Name != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Name); }
-				if (Address != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(Address); }
-				if (Properties != null) foreach (var x in Properties) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (Flag) { writer.WriteTag(4, identifier1000.Varint); writer.WriteBool(Flag); }
+				if (Name != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(Name); }
+				if (Address != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(Address); }
+				if (Properties != null) foreach (var x in Properties) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (Flag) { writer.WriteTag(4, WireType.Varint); writer.WriteBool(Flag); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { Address = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Address"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (Properties == null) Properties = new List<StringPair>(); Properties.Add(reader.ReadMessage(new StringPair())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Properties"); } break;
-						case 4: if (wireType == identifier1000.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Flag"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { Name = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Name"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { Address = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Address"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (Properties == null) Properties = new List<StringPair>(); Properties.Add(reader.ReadMessage(new StringPair())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Properties"); } break;
+						case 4: if (wireType == WireType.Varint) { Flag = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Flag"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

@@ -17,18 +17,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier513 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier513, sizeCacheId); }
+				if (identifier513 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(identifier513, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier513 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier513 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -54,18 +54,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier516 != null) foreach (var x in identifier516) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier516 != null) foreach (var x in identifier516) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier516 == null) identifier516 = new List<string>(); identifier516.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Segments"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier516 == null) identifier516 = new List<string>(); identifier516.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Segments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -91,18 +91,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier518 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier518, sizeCacheId); }
+				if (identifier518 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(identifier518, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier518 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier518 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(1, "State"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -129,20 +129,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier521 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier521); }
-				if (identifier522 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier522); }
+				if (identifier521 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier521); }
+				if (identifier522 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier522); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier521 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "InvitingUserId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier522 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "InvitationChannel"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier521 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "InvitingUserId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier522 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "InvitationChannel"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -172,18 +172,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier526 != null) foreach (var x in identifier526) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier526 != null) foreach (var x in identifier526) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier526 == null) identifier526 = new List<identifier527>(); identifier526.Add(reader.ReadMessage(new identifier527())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Events"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier526 == null) identifier526 = new List<identifier527>(); identifier526.Add(reader.ReadMessage(new identifier527())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Events"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -210,20 +210,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier528 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier528); }
-				if (identifier529 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(identifier529); }
+				if (identifier528 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier528); }
+				if (identifier529 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(identifier529); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier528 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "EventType"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier529 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier528 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "EventType"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier529 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Value"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

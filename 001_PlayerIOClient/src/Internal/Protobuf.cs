@@ -223,12 +223,12 @@ namespace PlayerIOClient.Internal{
 	internal abstract class ProtobufField{
 		public readonly string Name;
 		public readonly string CSharpType;
-		public readonly identifier1000 WireType;
+		public readonly WireType WireType;
 		public readonly int FieldNumber;
 		public readonly identifier998 Option;
 		public readonly bool CSharpTypeCanBeNull;
 		
-		public ProtobufField(string name, string cSharpType, identifier1000 wireType, int fieldNumber, identifier998 option, bool cSharpTypeCanBeNull){
+		public ProtobufField(string name, string cSharpType, WireType wireType, int fieldNumber, identifier998 option, bool cSharpTypeCanBeNull){
 			// Numbers below 1 and the range 19000-19999, reserved by the protobuf format, are
 			// rejected. No upper bound is checked.
 			if(fieldNumber < 1 || (fieldNumber >= 19000 && fieldNumber <= 19999)){
@@ -276,23 +276,23 @@ namespace PlayerIOClient.Internal{
 			}
 		}
 		
-		public static identifier1000 getWireType(identifier997 type){
+		public static WireType getWireType(identifier997 type){
 			switch(type){
-				case Internal.identifier997.Double: return identifier1000.Fixed64;
-				case Internal.identifier997.Float: return identifier1000.Fixed32;
-				case Internal.identifier997.Int32: return identifier1000.Varint;
-				case Internal.identifier997.Int64: return identifier1000.Varint;
-				case Internal.identifier997.UInt32: return identifier1000.Varint;
-				case Internal.identifier997.UInt64: return identifier1000.Varint;
-				case Internal.identifier997.SInt32: return identifier1000.Varint;
-				case Internal.identifier997.SInt64: return identifier1000.Varint;
-				case Internal.identifier997.Fixed32: return identifier1000.Fixed32;
-				case Internal.identifier997.Fixed64: return identifier1000.Fixed64;
-				case Internal.identifier997.SFixed32: return identifier1000.Fixed32;
-				case Internal.identifier997.SFixed64: return identifier1000.Fixed64;
-				case Internal.identifier997.Bool: return identifier1000.Varint;
-				case Internal.identifier997.String: return identifier1000.LengthDelimited;
-				case Internal.identifier997.Bytes: return identifier1000.LengthDelimited;
+				case Internal.identifier997.Double: return WireType.Fixed64;
+				case Internal.identifier997.Float: return WireType.Fixed32;
+				case Internal.identifier997.Int32: return WireType.Varint;
+				case Internal.identifier997.Int64: return WireType.Varint;
+				case Internal.identifier997.UInt32: return WireType.Varint;
+				case Internal.identifier997.UInt64: return WireType.Varint;
+				case Internal.identifier997.SInt32: return WireType.Varint;
+				case Internal.identifier997.SInt64: return WireType.Varint;
+				case Internal.identifier997.Fixed32: return WireType.Fixed32;
+				case Internal.identifier997.Fixed64: return WireType.Fixed64;
+				case Internal.identifier997.SFixed32: return WireType.Fixed32;
+				case Internal.identifier997.SFixed64: return WireType.Fixed64;
+				case Internal.identifier997.Bool: return WireType.Varint;
+				case Internal.identifier997.String: return WireType.LengthDelimited;
+				case Internal.identifier997.Bytes: return WireType.LengthDelimited;
 				default: throw new ProtobufException("unknown type:"+type);
 			}
 		}
@@ -311,11 +311,11 @@ namespace PlayerIOClient.Internal{
 	}
 
 	internal class ProtobufSubMessageField : ProtobufField{
-		public ProtobufSubMessageField(string name, string cSharpType, int tag, identifier998 option):base(name, cSharpType, identifier1000.LengthDelimited, tag, option, true){}
+		public ProtobufSubMessageField(string name, string cSharpType, int tag, identifier998 option):base(name, cSharpType, WireType.LengthDelimited, tag, option, true){}
 	}
 
 	internal class ProtobufEnumField : ProtobufField{
-		public ProtobufEnumField(string name, string enumCSharpType, int tag, identifier998 option):base(name, enumCSharpType, identifier1000.Varint, tag, option, true){}
+		public ProtobufEnumField(string name, string enumCSharpType, int tag, identifier998 option):base(name, enumCSharpType, WireType.Varint, tag, option, true){}
 	}
 
 	internal class ProtobufMessage{

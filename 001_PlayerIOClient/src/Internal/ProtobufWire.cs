@@ -21,7 +21,7 @@ namespace PlayerIOClient.Internal
 	}
 
 	/// <summary>Wire types of the protocol-buffers encoding; the values are the ones on the wire.</summary>
-	public enum identifier1000
+	public enum WireType
 	{
 		Varint = 0,
 		Fixed64 = 1,
@@ -138,8 +138,8 @@ namespace PlayerIOClient
 
 		public BinaryWriter(Stream stream) { this.stream = stream; }
 
-		public void WriteTag(int fieldNumber, BinaryFieldType wireType) { WriteTag(fieldNumber, (identifier1000)wireType); }
-		public void WriteTag(int fieldNumber, identifier1000 wireType) { WriteVarint((ulong)(uint)((fieldNumber << 3) | (int)wireType)); }
+		public void WriteTag(int fieldNumber, BinaryFieldType wireType) { WriteTag(fieldNumber, (WireType)wireType); }
+		public void WriteTag(int fieldNumber, WireType wireType) { WriteVarint((ulong)(uint)((fieldNumber << 3) | (int)wireType)); }
 		public void WriteString(string value) { WriteBytes(Encoding.UTF8.GetBytes(value)); }
 		public void WriteBytes(byte[] value) { WriteVarint((ulong)value.Length); stream.Write(value, 0, value.Length); }
 		public void WriteInt32(int value) { WriteVarint((ulong)(long)value); }
@@ -190,36 +190,36 @@ namespace PlayerIOClient
 		/// <summary>Reads the next field header; false at the end of the current message.</summary>
 		public bool ReadHeader(out int fieldNumber, out BinaryFieldType wireType)
 		{
-			identifier1000 type;
+			WireType type;
 			bool read = ReadHeader(out fieldNumber, out type);
 			wireType = (BinaryFieldType)type;
 			return read;
 		}
 
-		public void Skip(int fieldNumber, BinaryFieldType wireType) { Skip(fieldNumber, (identifier1000)wireType); }
+		public void Skip(int fieldNumber, BinaryFieldType wireType) { Skip(fieldNumber, (WireType)wireType); }
 
-		public bool ReadHeader(out int fieldNumber, out identifier1000 wireType)
+		public bool ReadHeader(out int fieldNumber, out WireType wireType)
 		{
 			if (position >= limit)
 			{
 				fieldNumber = 0;
-				wireType = identifier1000.Varint;
+				wireType = WireType.Varint;
 				return false;
 			}
 			uint tag = (uint)ReadVarint();
 			fieldNumber = (int)(tag >> 3);
-			wireType = (identifier1000)(tag & 7);
+			wireType = (WireType)(tag & 7);
 			return true;
 		}
 
-		public void Skip(int fieldNumber, identifier1000 wireType)
+		public void Skip(int fieldNumber, WireType wireType)
 		{
 			switch (wireType)
 			{
-				case identifier1000.Varint: ReadVarint(); break;
-				case identifier1000.Fixed64: Take(8); break;
-				case identifier1000.Fixed32: Take(4); break;
-				case identifier1000.LengthDelimited: Take((int)ReadVarint()); break;
+				case WireType.Varint: ReadVarint(); break;
+				case WireType.Fixed64: Take(8); break;
+				case WireType.Fixed32: Take(4); break;
+				case WireType.LengthDelimited: Take((int)ReadVarint()); break;
 				default: throw new ProtobufException("Cannot skip field " + fieldNumber + " of wire type " + (int)wireType);
 			}
 		}

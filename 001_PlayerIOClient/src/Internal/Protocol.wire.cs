@@ -30,26 +30,26 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(CodedFormatWriter writer, object sizeCacheId)
 			{
-				if (RoomId != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(RoomId); }
-				if (OnlineUsers != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(OnlineUsers); }
-				if (RoomData != null) foreach (var o in RoomData) if (o != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(o, sizeCacheId); }
-				if (ConnectionIds != null) foreach (var o in ConnectionIds) { writer.WriteTag(4, identifier1000.Varint); writer.WriteUInt32(o); }
-				if (ConnectedUserIds != null) foreach (var o in ConnectedUserIds) if (o != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(o); }
+				if (RoomId != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(RoomId); }
+				if (OnlineUsers != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(OnlineUsers); }
+				if (RoomData != null) foreach (var o in RoomData) if (o != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(o, sizeCacheId); }
+				if (ConnectionIds != null) foreach (var o in ConnectionIds) { writer.WriteTag(4, WireType.Varint); writer.WriteUInt32(o); }
+				if (ConnectedUserIds != null) foreach (var o in ConnectedUserIds) if (o != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(o); }
 			}
 
 			public void Deserialize(CodedFormatReader reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { RoomId = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(1, "RoomId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { OnlineUsers = reader.ReadInt32(); } else { throw new ProtocolBufferException.InvalidWireType(2, "OnlineUsers"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (RoomData == null) RoomData = new List<RoomDataEntry>(); RoomData.Add(reader.ReadMessage(new RoomDataEntry())); } else { throw new ProtocolBufferException.InvalidWireType(3, "RoomData"); } break;
-						case 4: if (wireType == identifier1000.Varint) { if (ConnectionIds == null) ConnectionIds = new List<uint>(); ConnectionIds.Add(reader.ReadUInt32()); } else { throw new ProtocolBufferException.InvalidWireType(4, "ConnectionIds"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { if (ConnectedUserIds == null) ConnectedUserIds = new List<string>(); ConnectedUserIds.Add(reader.ReadString()); } else { throw new ProtocolBufferException.InvalidWireType(5, "ConnectedUserIds"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { RoomId = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(1, "RoomId"); } break;
+						case 2: if (wireType == WireType.Varint) { OnlineUsers = reader.ReadInt32(); } else { throw new ProtocolBufferException.InvalidWireType(2, "OnlineUsers"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (RoomData == null) RoomData = new List<RoomDataEntry>(); RoomData.Add(reader.ReadMessage(new RoomDataEntry())); } else { throw new ProtocolBufferException.InvalidWireType(3, "RoomData"); } break;
+						case 4: if (wireType == WireType.Varint) { if (ConnectionIds == null) ConnectionIds = new List<uint>(); ConnectionIds.Add(reader.ReadUInt32()); } else { throw new ProtocolBufferException.InvalidWireType(4, "ConnectionIds"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { if (ConnectedUserIds == null) ConnectedUserIds = new List<string>(); ConnectedUserIds.Add(reader.ReadString()); } else { throw new ProtocolBufferException.InvalidWireType(5, "ConnectedUserIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -62,13 +62,13 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(CodedFormatReader reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(1, "Token"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { Endpoint = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(2, "Endpoint"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(1, "Token"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { Endpoint = reader.ReadString(); } else { throw new ProtocolBufferException.InvalidWireType(2, "Endpoint"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -127,50 +127,50 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (ServerId != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(ServerId); }
-				if (AppDomains != 0) { writer.WriteTag(3, identifier1000.Varint); writer.WriteInt32(AppDomains); }
-				if (ServerTypes != 0) { writer.WriteTag(4, identifier1000.Varint); writer.WriteInt32(ServerTypes); }
-				if (MachineCPU != 0) { writer.WriteTag(5, identifier1000.Varint); writer.WriteInt32(MachineCPU); }
-				if (ProcessCPU != 0) { writer.WriteTag(6, identifier1000.Varint); writer.WriteInt32(ProcessCPU); }
-				if (MemoryUsage != 0) { writer.WriteTag(7, identifier1000.Varint); writer.WriteInt32(MemoryUsage); }
-				if (AvaliableMemory != 0) { writer.WriteTag(8, identifier1000.Varint); writer.WriteInt32(AvaliableMemory); }
-				if (FreeMemory != 0) { writer.WriteTag(9, identifier1000.Varint); writer.WriteInt32(FreeMemory); }
-				if (RunningRooms != null) foreach (var x in RunningRooms) if (x != null) { writer.WriteTag(11, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (UsedResources != null) foreach (var x in UsedResources) if (x != null) { writer.WriteTag(12, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (APIRequests != 0) { writer.WriteTag(13, identifier1000.Varint); writer.WriteUInt32(APIRequests); }
-				if (APIRequestsError != 0) { writer.WriteTag(14, identifier1000.Varint); writer.WriteUInt32(APIRequestsError); }
-				if (APIRequestsFailed != 0) { writer.WriteTag(15, identifier1000.Varint); writer.WriteUInt32(APIRequestsFailed); }
-				if (APIRequestsExecuting != 0) { writer.WriteTag(16, identifier1000.Varint); writer.WriteUInt32(APIRequestsExecuting); }
-				if (APIRequestsQueued != 0) { writer.WriteTag(17, identifier1000.Varint); writer.WriteUInt32(APIRequestsQueued); }
-				if (APIRequestsTime != 0) { writer.WriteTag(18, identifier1000.Varint); writer.WriteUInt32(APIRequestsTime); }
-				if (ServerUnixTimeUtc != 0) { writer.WriteTag(19, identifier1000.Varint); writer.WriteInt64(ServerUnixTimeUtc); }
+				if (ServerId != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(ServerId); }
+				if (AppDomains != 0) { writer.WriteTag(3, WireType.Varint); writer.WriteInt32(AppDomains); }
+				if (ServerTypes != 0) { writer.WriteTag(4, WireType.Varint); writer.WriteInt32(ServerTypes); }
+				if (MachineCPU != 0) { writer.WriteTag(5, WireType.Varint); writer.WriteInt32(MachineCPU); }
+				if (ProcessCPU != 0) { writer.WriteTag(6, WireType.Varint); writer.WriteInt32(ProcessCPU); }
+				if (MemoryUsage != 0) { writer.WriteTag(7, WireType.Varint); writer.WriteInt32(MemoryUsage); }
+				if (AvaliableMemory != 0) { writer.WriteTag(8, WireType.Varint); writer.WriteInt32(AvaliableMemory); }
+				if (FreeMemory != 0) { writer.WriteTag(9, WireType.Varint); writer.WriteInt32(FreeMemory); }
+				if (RunningRooms != null) foreach (var x in RunningRooms) if (x != null) { writer.WriteTag(11, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (UsedResources != null) foreach (var x in UsedResources) if (x != null) { writer.WriteTag(12, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (APIRequests != 0) { writer.WriteTag(13, WireType.Varint); writer.WriteUInt32(APIRequests); }
+				if (APIRequestsError != 0) { writer.WriteTag(14, WireType.Varint); writer.WriteUInt32(APIRequestsError); }
+				if (APIRequestsFailed != 0) { writer.WriteTag(15, WireType.Varint); writer.WriteUInt32(APIRequestsFailed); }
+				if (APIRequestsExecuting != 0) { writer.WriteTag(16, WireType.Varint); writer.WriteUInt32(APIRequestsExecuting); }
+				if (APIRequestsQueued != 0) { writer.WriteTag(17, WireType.Varint); writer.WriteUInt32(APIRequestsQueued); }
+				if (APIRequestsTime != 0) { writer.WriteTag(18, WireType.Varint); writer.WriteUInt32(APIRequestsTime); }
+				if (ServerUnixTimeUtc != 0) { writer.WriteTag(19, WireType.Varint); writer.WriteInt64(ServerUnixTimeUtc); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 2: if (wireType == identifier1000.LengthDelimited) { ServerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ServerId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { AppDomains = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AppDomains"); } break;
-						case 4: if (wireType == identifier1000.Varint) { ServerTypes = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "ServerTypes"); } break;
-						case 5: if (wireType == identifier1000.Varint) { MachineCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "MachineCPU"); } break;
-						case 6: if (wireType == identifier1000.Varint) { ProcessCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(6, "ProcessCPU"); } break;
-						case 7: if (wireType == identifier1000.Varint) { MemoryUsage = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(7, "MemoryUsage"); } break;
-						case 8: if (wireType == identifier1000.Varint) { AvaliableMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(8, "AvaliableMemory"); } break;
-						case 9: if (wireType == identifier1000.Varint) { FreeMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(9, "FreeMemory"); } break;
-						case 11: if (wireType == identifier1000.LengthDelimited) { if (RunningRooms == null) RunningRooms = new List<SessionStatsRoom>(); RunningRooms.Add(reader.ReadMessage(new SessionStatsRoom())); } else { throw new ProtobufException.InvalidProtobufStream(11, "RunningRooms"); } break;
-						case 12: if (wireType == identifier1000.LengthDelimited) { if (UsedResources == null) UsedResources = new List<SessionStatsExtra>(); UsedResources.Add(reader.ReadMessage(new SessionStatsExtra())); } else { throw new ProtobufException.InvalidProtobufStream(12, "UsedResources"); } break;
-						case 13: if (wireType == identifier1000.Varint) { APIRequests = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(13, "APIRequests"); } break;
-						case 14: if (wireType == identifier1000.Varint) { APIRequestsError = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(14, "APIRequestsError"); } break;
-						case 15: if (wireType == identifier1000.Varint) { APIRequestsFailed = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(15, "APIRequestsFailed"); } break;
-						case 16: if (wireType == identifier1000.Varint) { APIRequestsExecuting = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(16, "APIRequestsExecuting"); } break;
-						case 17: if (wireType == identifier1000.Varint) { APIRequestsQueued = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(17, "APIRequestsQueued"); } break;
-						case 18: if (wireType == identifier1000.Varint) { APIRequestsTime = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(18, "APIRequestsTime"); } break;
-						case 19: if (wireType == identifier1000.Varint) { ServerUnixTimeUtc = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(19, "ServerUnixTimeUtc"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { ServerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ServerId"); } break;
+						case 3: if (wireType == WireType.Varint) { AppDomains = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AppDomains"); } break;
+						case 4: if (wireType == WireType.Varint) { ServerTypes = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "ServerTypes"); } break;
+						case 5: if (wireType == WireType.Varint) { MachineCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "MachineCPU"); } break;
+						case 6: if (wireType == WireType.Varint) { ProcessCPU = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(6, "ProcessCPU"); } break;
+						case 7: if (wireType == WireType.Varint) { MemoryUsage = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(7, "MemoryUsage"); } break;
+						case 8: if (wireType == WireType.Varint) { AvaliableMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(8, "AvaliableMemory"); } break;
+						case 9: if (wireType == WireType.Varint) { FreeMemory = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(9, "FreeMemory"); } break;
+						case 11: if (wireType == WireType.LengthDelimited) { if (RunningRooms == null) RunningRooms = new List<SessionStatsRoom>(); RunningRooms.Add(reader.ReadMessage(new SessionStatsRoom())); } else { throw new ProtobufException.InvalidProtobufStream(11, "RunningRooms"); } break;
+						case 12: if (wireType == WireType.LengthDelimited) { if (UsedResources == null) UsedResources = new List<SessionStatsExtra>(); UsedResources.Add(reader.ReadMessage(new SessionStatsExtra())); } else { throw new ProtobufException.InvalidProtobufStream(12, "UsedResources"); } break;
+						case 13: if (wireType == WireType.Varint) { APIRequests = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(13, "APIRequests"); } break;
+						case 14: if (wireType == WireType.Varint) { APIRequestsError = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(14, "APIRequestsError"); } break;
+						case 15: if (wireType == WireType.Varint) { APIRequestsFailed = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(15, "APIRequestsFailed"); } break;
+						case 16: if (wireType == WireType.Varint) { APIRequestsExecuting = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(16, "APIRequestsExecuting"); } break;
+						case 17: if (wireType == WireType.Varint) { APIRequestsQueued = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(17, "APIRequestsQueued"); } break;
+						case 18: if (wireType == WireType.Varint) { APIRequestsTime = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(18, "APIRequestsTime"); } break;
+						case 19: if (wireType == WireType.Varint) { ServerUnixTimeUtc = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(19, "ServerUnixTimeUtc"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

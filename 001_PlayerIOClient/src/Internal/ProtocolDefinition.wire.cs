@@ -1,6 +1,6 @@
 // The names ProtocolDefinition's and Protocol's generated messages give the protocol-buffers codec
 // of ProtobufWire.cs: the same writer, reader, sizes, wire types and exception.
-global using Datatype = PlayerIOClient.Internal.identifier1000;
+global using Datatype = PlayerIOClient.Internal.WireType;
 global using CodedOutput = PlayerIOClient.BinaryWriter;
 global using CodedInput = PlayerIOClient.BinaryReader;
 global using CodedSize = PlayerIOClient.BinarySizeCalculator;
@@ -11,7 +11,7 @@ global using CodedFormatReader = PlayerIOClient.BinaryReader;
 global using CodedFormatSize = PlayerIOClient.BinarySizeCalculator;
 global using MessageWriter = PlayerIOClient.BinaryWriter;
 global using MessageReader = PlayerIOClient.BinaryReader;
-global using Base128Type = PlayerIOClient.Internal.identifier1000;
+global using Base128Type = PlayerIOClient.Internal.WireType;
 global using MessageException = PlayerIOClient.Internal.ProtobufException;
 
 using System.Collections.Generic;
@@ -63,28 +63,28 @@ namespace PlayerIOClient.Internal
 		{
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (Token != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Token); }
-				if (UserId != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(UserId); }
-				if (ShowBranding) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(ShowBranding); }
-				if (GameFSRedirectMap != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(GameFSRedirectMap); }
-				if (PartnerId != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(PartnerId); }
-				if (PlayerInsightState != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(PlayerInsightState, sizeCacheId); }
+				if (Token != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(Token); }
+				if (UserId != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(UserId); }
+				if (ShowBranding) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(ShowBranding); }
+				if (GameFSRedirectMap != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteString(GameFSRedirectMap); }
+				if (PartnerId != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(PartnerId); }
+				if (PlayerInsightState != null) { writer.WriteTag(6, WireType.LengthDelimited); writer.WriteMessage(PlayerInsightState, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { PlayerInsightState = reader.ReadMessage(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { Token = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { UserId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
+						case 3: if (wireType == WireType.Varint) { ShowBranding = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { GameFSRedirectMap = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { PartnerId = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
+						case 6: if (wireType == WireType.LengthDelimited) { PlayerInsightState = reader.ReadMessage(new PlayerInsightState()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

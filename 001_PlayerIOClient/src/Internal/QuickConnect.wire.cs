@@ -19,22 +19,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier602 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier602); }
-				if (identifier603 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(identifier603); }
-				if (identifier604 != 0) { writer.WriteTag(3, identifier1000.Varint); writer.WriteInt32(identifier604); }
+				if (identifier602 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier602); }
+				if (identifier603 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(identifier603); }
+				if (identifier604 != 0) { writer.WriteTag(3, WireType.Varint); writer.WriteInt32(identifier604); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier602 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier603 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Width"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier604 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Height"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier602 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier603 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Width"); } break;
+						case 3: if (wireType == WireType.Varint) { identifier604 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Height"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -63,20 +63,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier606 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier606); }
-				if (identifier607 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier607); }
+				if (identifier606 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier606); }
+				if (identifier607 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier607); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier606 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "CaptchaKey"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier607 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "CaptchaImageUrl"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier606 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "CaptchaKey"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier607 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "CaptchaImageUrl"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -108,28 +108,28 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier610 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier610); }
-				if (identifier611 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier611); }
-				if (identifier612 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier612); }
-				if (identifier613 != null) foreach (var x in identifier613) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(x); }
-				if (identifier614 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier614); }
-				if (identifier615 != null) foreach (var x in identifier615) if (x != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier610 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier610); }
+				if (identifier611 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier611); }
+				if (identifier612 != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(identifier612); }
+				if (identifier613 != null) foreach (var x in identifier613) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteString(x); }
+				if (identifier614 != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(identifier614); }
+				if (identifier615 != null) foreach (var x in identifier615) if (x != null) { writer.WriteTag(6, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier610 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier611 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "AccessToken"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier612 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "PartnerId"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier613 == null) identifier613 = new List<string>(); identifier613.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier614 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier615 == null) identifier615 = new List<identifier116>(); identifier615.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier610 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier611 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "AccessToken"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { identifier612 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "PartnerId"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (identifier613 == null) identifier613 = new List<string>(); identifier613.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { identifier614 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == WireType.LengthDelimited) { if (identifier615 == null) identifier615 = new List<identifier116>(); identifier615.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -165,28 +165,28 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier617 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier617); }
-				if (identifier618 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier618); }
-				if (identifier619) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(identifier619); }
-				if (identifier620 != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(identifier620); }
-				if (identifier621 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier621); }
-				if (identifier622 != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(identifier622, sizeCacheId); }
+				if (identifier617 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier617); }
+				if (identifier618 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier618); }
+				if (identifier619) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(identifier619); }
+				if (identifier620 != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteString(identifier620); }
+				if (identifier621 != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(identifier621); }
+				if (identifier622 != null) { writer.WriteTag(6, WireType.LengthDelimited); writer.WriteMessage(identifier622, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier617 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier618 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier619 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { identifier620 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier621 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { identifier622 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier617 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Token"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier618 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "UserId"); } break;
+						case 3: if (wireType == WireType.Varint) { identifier619 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { identifier620 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { identifier621 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "PartnerId"); } break;
+						case 6: if (wireType == WireType.LengthDelimited) { identifier622 = reader.ReadMessage(new identifier126()); } else { throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

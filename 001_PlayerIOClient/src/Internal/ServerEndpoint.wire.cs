@@ -52,18 +52,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier411 != null) foreach (var x in identifier411) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier411 != null) foreach (var x in identifier411) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier411 == null) identifier411 = new List<identifier412>(); identifier411.Add(reader.ReadMessage(new identifier412())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Notifications"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier411 == null) identifier411 = new List<identifier412>(); identifier411.Add(reader.ReadMessage(new identifier412())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Notifications"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -91,22 +91,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier420 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier420); }
-				if (identifier421 != null) foreach (var x in identifier421) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier422) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(identifier422); }
+				if (identifier420 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier420); }
+				if (identifier421 != null) foreach (var x in identifier421) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier422) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(identifier422); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier420 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier421 == null) identifier421 = new List<identifier423>(); identifier421.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier422 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Enabled"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier420 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier421 == null) identifier421 = new List<identifier423>(); identifier421.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
+						case 3: if (wireType == WireType.Varint) { identifier422 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Enabled"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -135,20 +135,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier431 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier431); }
-				if (identifier432 != null) foreach (var x in identifier432) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier431 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier431); }
+				if (identifier432 != null) foreach (var x in identifier432) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier431 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier432 == null) identifier432 = new List<identifier423>(); identifier432.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier431 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier432 == null) identifier432 = new List<identifier423>(); identifier432.Add(reader.ReadMessage(new identifier423())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -177,22 +177,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier438 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier438); }
-				if (identifier439 != null) foreach (var x in identifier439) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier440 != null) foreach (var x in identifier440) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier438 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier438); }
+				if (identifier439 != null) foreach (var x in identifier439) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier440 != null) foreach (var x in identifier440) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier438 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestType"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier439 == null) identifier439 = new List<identifier116>(); identifier439.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "RequestData"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier440 == null) identifier440 = new List<string>(); identifier440.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "RequestRecipients"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier438 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestType"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier439 == null) identifier439 = new List<identifier116>(); identifier439.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "RequestData"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier440 == null) identifier440 = new List<string>(); identifier440.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "RequestRecipients"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -220,18 +220,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier444 != null) foreach (var x in identifier444) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier444 != null) foreach (var x in identifier444) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier444 == null) identifier444 = new List<string>(); identifier444.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayCodes"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier444 == null) identifier444 = new List<string>(); identifier444.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "PlayCodes"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -257,18 +257,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier457 != null) foreach (var x in identifier457) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier457 != null) foreach (var x in identifier457) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier457 == null) identifier457 = new List<string>(); identifier457.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestIds"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier457 == null) identifier457 = new List<string>(); identifier457.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "RequestIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -294,18 +294,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier463 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier463); }
+				if (identifier463 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier463); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier463 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier463 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -331,18 +331,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier477 != null) foreach (var x in identifier477) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier477 != null) foreach (var x in identifier477) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier477 == null) identifier477 = new List<string>(); identifier477.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier477 == null) identifier477 = new List<string>(); identifier477.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -368,18 +368,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier479 != null) foreach (var x in identifier479) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier479 != null) foreach (var x in identifier479) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier479 == null) identifier479 = new List<identifier480>(); identifier479.Add(reader.ReadMessage(new identifier480())); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserAchievements"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier479 == null) identifier479 = new List<identifier480>(); identifier479.Add(reader.ReadMessage(new identifier480())); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserAchievements"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -406,20 +406,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier485 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier485); }
-				if (identifier486 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(identifier486); }
+				if (identifier485 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier485); }
+				if (identifier486 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(identifier486); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier485 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier486 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier485 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier486 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -447,20 +447,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier492 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier492); }
-				if (identifier493 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(identifier493); }
+				if (identifier492 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier492); }
+				if (identifier493 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(identifier493); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier492 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier493 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier492 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier493 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProgressDelta"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -488,20 +488,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier499 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier499); }
-				if (identifier500 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteInt32(identifier500); }
+				if (identifier499 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier499); }
+				if (identifier500 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteInt32(identifier500); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier499 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier500 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier499 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier500 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Progress"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -528,18 +528,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier506 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier506); }
+				if (identifier506 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier506); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier506 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier506 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "AchievementId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

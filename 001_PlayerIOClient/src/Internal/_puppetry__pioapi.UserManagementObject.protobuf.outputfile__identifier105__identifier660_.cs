@@ -116,32 +116,32 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Serialize(identifier1022 writer, object sizeCacheId) {
                 if (identifier661 != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier661);
                 }
                 if (identifier662 != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier662);
                 }
                 if (identifier663 != 0u) {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteUInt32(identifier663);
                 }
                 if (identifier664 != 0u) {
-                    writer.WriteTag(4, identifier1000.Varint);
+                    writer.WriteTag(4, WireType.Varint);
                     writer.WriteUInt32(identifier664);
                 }
                 if (identifier665 != 0u) {
-                    writer.WriteTag(5, identifier1000.Varint);
+                    writer.WriteTag(5, WireType.Varint);
                     writer.WriteUInt32(identifier665);
                 }
                 if (identifier666) {
-                    writer.WriteTag(6, identifier1000.Varint);
+                    writer.WriteTag(6, WireType.Varint);
                     writer.WriteBool(identifier666);
                 }
                 // A null byte array is left out, but an empty array is written with zero length.
                 if (identifier667 != null) {
-                    writer.WriteTag(7, identifier1000.LengthDelimited);
+                    writer.WriteTag(7, WireType.LengthDelimited);
                     writer.WriteBytes(identifier667);
                 }
                 // Repeated messages are written unpacked, and null entries are left out. A list
@@ -149,7 +149,7 @@ namespace PlayerIOClient.Internal {
                 if (identifier668 != null && identifier668.Count > 0) {
                     foreach (var element in identifier668) {
                         if (element != null) {
-                            writer.WriteTag(8, identifier1000.LengthDelimited);
+                            writer.WriteTag(8, WireType.LengthDelimited);
                             // Each element is given sizeCacheId so its length prefix can come from
                             // the cached size.
                             writer.WriteMessage(element, sizeCacheId);
@@ -157,19 +157,19 @@ namespace PlayerIOClient.Internal {
                     }
                 }
                 if (identifier669 != null) {
-                    writer.WriteTag(9, identifier1000.LengthDelimited);
+                    writer.WriteTag(9, WireType.LengthDelimited);
                     writer.WriteString(identifier669);
                 }
                 if (identifier670 != null) {
-                    writer.WriteTag(10, identifier1000.LengthDelimited);
+                    writer.WriteTag(10, WireType.LengthDelimited);
                     writer.WriteString(identifier670);
                 }
                 if (identifier671 != null) {
-                    writer.WriteTag(11, identifier1000.LengthDelimited);
+                    writer.WriteTag(11, WireType.LengthDelimited);
                     writer.WriteString(identifier671);
                 }
                 if (identifier672 != null) {
-                    writer.WriteTag(12, identifier1000.LengthDelimited);
+                    writer.WriteTag(12, WireType.LengthDelimited);
                     writer.WriteString(identifier672);
                 }
                 // Null strings in the list are dropped. Empty strings are still written as a tag
@@ -177,26 +177,26 @@ namespace PlayerIOClient.Internal {
                 if (identifier673 != null && identifier673.Count > 0) {
                     foreach (var element in identifier673) {
                         if (element != null) {
-                            writer.WriteTag(13, identifier1000.LengthDelimited);
+                            writer.WriteTag(13, WireType.LengthDelimited);
                             writer.WriteString(element);
                         }
                     }
                 }
                 // Zero is not written and reads back as the default.
                 if (identifier674 != 0u) {
-                    writer.WriteTag(14, identifier1000.Varint);
+                    writer.WriteTag(14, WireType.Varint);
                     writer.WriteUInt32(identifier674);
                 }
                 if (identifier675 != null) {
-                    writer.WriteTag(15, identifier1000.LengthDelimited);
+                    writer.WriteTag(15, WireType.LengthDelimited);
                     writer.WriteString(identifier675);
                 }
                 if (identifier676 != null) {
-                    writer.WriteTag(16, identifier1000.LengthDelimited);
+                    writer.WriteTag(16, WireType.LengthDelimited);
                     writer.WriteString(identifier676);
                 }
                 if (identifier677 != null) {
-                    writer.WriteTag(17, identifier1000.LengthDelimited);
+                    writer.WriteTag(17, WireType.LengthDelimited);
                     writer.WriteString(identifier677);
                 }
             }

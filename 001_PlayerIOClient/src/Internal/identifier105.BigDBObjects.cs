@@ -66,43 +66,43 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if(identifier232 != 0) {
-						 writer.WriteTag(1, identifier1000.Varint);
+						 writer.WriteTag(1, WireType.Varint);
 						 writer.WriteInt32((int)identifier232);
 					  }
 					  if (identifier233 != null) {
-						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteTag(2, WireType.LengthDelimited);
 						 writer.WriteString(identifier233);
 					  }
 					  if(identifier234 != 0) {
-						 writer.WriteTag(3, identifier1000.Varint);
+						 writer.WriteTag(3, WireType.Varint);
 						 writer.WriteInt32(identifier234);
 					  }
 					  if(identifier235 != 0) {
-						 writer.WriteTag(4, identifier1000.Varint);
+						 writer.WriteTag(4, WireType.Varint);
 						 writer.WriteUInt32(identifier235);
 					  }
 					  if(identifier236 != 0) {
-						 writer.WriteTag(5, identifier1000.Varint);
+						 writer.WriteTag(5, WireType.Varint);
 						 writer.WriteInt64(identifier236);
 					  }
 					  if(identifier237 != false) {
-						 writer.WriteTag(6, identifier1000.Varint);
+						 writer.WriteTag(6, WireType.Varint);
 						 writer.WriteBool(identifier237);
 					  }
 					  if(identifier238 != 0) {
-						 writer.WriteTag(7, identifier1000.Fixed32);
+						 writer.WriteTag(7, WireType.Fixed32);
 						 writer.WriteFloat(identifier238);
 					  }
 					  if(identifier239 != 0) {
-						 writer.WriteTag(8, identifier1000.Fixed64);
+						 writer.WriteTag(8, WireType.Fixed64);
 						 writer.WriteDouble(identifier239);
 					  }
 					  if (identifier240 != null) {
-						 writer.WriteTag(9, identifier1000.LengthDelimited);
+						 writer.WriteTag(9, WireType.LengthDelimited);
 						 writer.WriteBytes(identifier240);
 					  }
 					  if(identifier241 != 0) {
-						 writer.WriteTag(10, identifier1000.Varint);
+						 writer.WriteTag(10, WireType.Varint);
 						 writer.WriteInt64(identifier241);
 					  }
 					  if(identifier242 != null && identifier242.Count > 0){
@@ -110,7 +110,7 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(11, identifier1000.LengthDelimited);
+							writer.WriteTag(11, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
@@ -119,74 +119,74 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(12, identifier1000.LengthDelimited);
+							writer.WriteTag(12, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier232 = (ObjectValueType) reader.ReadInt32();
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"ValueType"); }
 							   break;
 							case 2:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  identifier233 = reader.ReadString();
 							   } else { throw new ProtobufException.InvalidProtobufStream(2,"String"); }
 							   break;
 							case 3:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier234 = reader.ReadInt32();
 							   } else { throw new ProtobufException.InvalidProtobufStream(3,"Int"); }
 							   break;
 							case 4:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier235 = reader.ReadUInt32();
 							   } else { throw new ProtobufException.InvalidProtobufStream(4,"UInt"); }
 							   break;
 							case 5:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier236 = reader.ReadInt64();
 							   } else { throw new ProtobufException.InvalidProtobufStream(5,"Long"); }
 							   break;
 							case 6:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier237 = reader.ReadBool();
 							   } else { throw new ProtobufException.InvalidProtobufStream(6,"Bool"); }
 							   break;
 							case 7:
-							   if (type == identifier1000.Fixed32) {
+							   if (type == WireType.Fixed32) {
 								  identifier238 = reader.ReadFloat();
 							   } else { throw new ProtobufException.InvalidProtobufStream(7,"Float"); }
 							   break;
 							case 8:
-							   if (type == identifier1000.Fixed64) {
+							   if (type == WireType.Fixed64) {
 								  identifier239 = reader.ReadDouble();
 							   } else { throw new ProtobufException.InvalidProtobufStream(8,"Double"); }
 							   break;
 							case 9:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  identifier240 = reader.ReadBytes();
 							   } else { throw new ProtobufException.InvalidProtobufStream(9,"ByteArray"); }
 							   break;
 							   
 							case 10:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier241 = reader.ReadInt64();
 							   } else { throw new ProtobufException.InvalidProtobufStream(10,"DateTime"); }
 							   break;
 							case 11:
-							   if (type == identifier1000.LengthDelimited){ 
+							   if (type == WireType.LengthDelimited){ 
 								  if(identifier242 == null) identifier242 = new List<identifier105.identifier244>();
 								  identifier242.Add(reader.ReadMessage<identifier105.identifier244>(new identifier105.identifier244() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(11,"ArrayProperties"); }
 							   break;
 							case 12:
-							   if (type == identifier1000.LengthDelimited){ 
+							   if (type == WireType.LengthDelimited){ 
 								  if(identifier243 == null) identifier243 = new List<identifier105.identifier228>();
 								  identifier243.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(12,"ObjectProperties"); }
@@ -248,25 +248,25 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if(identifier245 != 0) {
-						 writer.WriteTag(1, identifier1000.Varint);
+						 writer.WriteTag(1, WireType.Varint);
 						 writer.WriteInt32(identifier245);
 					  }
 					  if(this.identifier246 != null) {
-						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteTag(2, WireType.LengthDelimited);
 						 writer.WriteMessage(this.identifier246,sizeCacheId);
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier245 = reader.ReadInt32();
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Index"); }
 							   break;
 							case 2:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  this.identifier246 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231() {});
 							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Value"); }
 							   break;
@@ -308,17 +308,17 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteTag(1, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  if(identifier248 == null) identifier248 = new List<identifier105.identifier249>();
 								  identifier248.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }
@@ -368,11 +368,11 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if (identifier250 != null) {
-						 writer.WriteTag(1, identifier1000.LengthDelimited);
+						 writer.WriteTag(1, WireType.LengthDelimited);
 						 writer.WriteString(identifier250);
 					  }
 					  if (identifier251 != null) {
-						 writer.WriteTag(2, identifier1000.LengthDelimited);
+						 writer.WriteTag(2, WireType.LengthDelimited);
 						 writer.WriteString(identifier251);
 					  }
 					  if(identifier252 != null && identifier252.Count > 0){
@@ -380,37 +380,37 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(3, identifier1000.LengthDelimited);
+							writer.WriteTag(3, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
 					  if(identifier253 != 0) {
-						 writer.WriteTag(4, identifier1000.Varint);
+						 writer.WriteTag(4, WireType.Varint);
 						 writer.WriteUInt32(identifier253);
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  identifier250 = reader.ReadString();
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Key"); }
 							   break;
 							case 2:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  identifier251 = reader.ReadString();
 							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Version"); }
 							   break;
 							case 3:
-							   if (type == identifier1000.LengthDelimited){ 
+							   if (type == WireType.LengthDelimited){ 
 								  if(identifier252 == null) identifier252 = new List<identifier105.identifier228>();
 								  identifier252.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(3,"Properties"); }
 							   break;    
 							case 4:
-							   if (type == identifier1000.Varint) {
+							   if (type == WireType.Varint) {
 								  identifier253 = reader.ReadUInt32();
 							   } else { throw new ProtobufException.InvalidProtobufStream(4,"Creator"); }
 							   break;
@@ -506,17 +506,17 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteTag(1, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  if(identifier257 == null) identifier257 = new List<identifier105.identifier258>();
 								  identifier257.Add(reader.ReadMessage<identifier105.identifier258>(new identifier105.identifier258() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"ObjectIds"); }
@@ -562,7 +562,7 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if (identifier259 != null) {
-						 writer.WriteTag(1, identifier1000.LengthDelimited);
+						 writer.WriteTag(1, WireType.LengthDelimited);
 						 writer.WriteString(identifier259);
 					  }
 					  if(identifier260 != null && identifier260.Count > 0){
@@ -570,22 +570,22 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteTag(2, WireType.LengthDelimited);
 							writer.WriteString(prop);
 						 }
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  identifier259 = reader.ReadString();
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Table"); }
 							   break;
 							case 2:
-							   if (type == identifier1000.LengthDelimited){ 
+							   if (type == WireType.LengthDelimited){ 
 								  if(identifier260 == null) identifier260 = new List<string>();
 								  identifier260.Add(reader.ReadString());
 							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Keys"); }
@@ -633,17 +633,17 @@ namespace PlayerIOClient
 						 {
 							if (prop == null)
 							   continue;
-							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteTag(1, WireType.LengthDelimited);
 							writer.WriteMessage(prop,sizeCacheId);
 						 }
 					  }
 				   }
 				   public void Deserialize(identifier1020 reader) {
-					  int num;identifier1000 type;
+					  int num;WireType type;
 					  while(reader.ReadHeader(out num,out type)) {
 						 switch(num) {
 							case 1:
-							   if (type == identifier1000.LengthDelimited) { 
+							   if (type == WireType.LengthDelimited) { 
 								  if(identifier262 == null) identifier262 = new List<identifier105.identifier249>();
 								  identifier262.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }

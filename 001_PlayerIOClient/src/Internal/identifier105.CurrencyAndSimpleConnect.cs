@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using PlayerIOClient;
 
-using Type = PlayerIOClient.Internal.identifier1000;
+using Type = PlayerIOClient.Internal.WireType;
 
 namespace PlayerIOClient.Internal {
 	public abstract partial class identifier105 {

@@ -159,12 +159,12 @@ public abstract partial class identifier105
             {
                 if (identifier300 != null)
                 {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier300);
                 }
                 if (identifier301 != null)
                 {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier301);
                 }
                 // Each list element becomes its own repeated field 3 entry, in list order. Order
@@ -175,7 +175,7 @@ public abstract partial class identifier105
                     {
                         if (value != null)
                         {
-                            writer.WriteTag(3, identifier1000.LengthDelimited);
+                            writer.WriteTag(3, WireType.LengthDelimited);
                             writer.WriteMessage(value, sizeCacheId);
                         }
                     }
@@ -186,7 +186,7 @@ public abstract partial class identifier105
                     {
                         if (value != null)
                         {
-                            writer.WriteTag(4, identifier1000.LengthDelimited);
+                            writer.WriteTag(4, WireType.LengthDelimited);
                             writer.WriteMessage(value, sizeCacheId);
                         }
                     }
@@ -201,13 +201,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier300 = reader.ReadString();
                             }
@@ -217,7 +217,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 2:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier301 = reader.ReadString();
                             }
@@ -227,7 +227,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 3:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 // Repeated fields append to the existing list. Deserializing into
                                 // an instance that already holds values therefore accumulates
@@ -241,7 +241,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 4:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 if (identifier303 == null) identifier303 = new List<identifier105.identifier231>();
                                 identifier303.Add(reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231()));
@@ -314,7 +314,7 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType)) reader.Skip(tag, wireType);
             }
 
@@ -400,7 +400,7 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType)) reader.Skip(tag, wireType);
             }
 
@@ -435,7 +435,7 @@ public abstract partial class identifier105
             {
                 if (identifier308 != null)
                 {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteMessage(identifier308, sizeCacheId);
                 }
             }
@@ -443,13 +443,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 // A repeated field 1 replaces the earlier value instead of merging
                                 // with it.
@@ -547,12 +547,12 @@ public abstract partial class identifier105
                 // only field 2.
                 if (identifier311 != 0u)
                 {
-                    writer.WriteTag(1, identifier1000.Varint);
+                    writer.WriteTag(1, WireType.Varint);
                     writer.WriteUInt32(identifier311);
                 }
                 if (identifier312 != 0u)
                 {
-                    writer.WriteTag(2, identifier1000.Varint);
+                    writer.WriteTag(2, WireType.Varint);
                     writer.WriteUInt32(identifier312);
                 }
             }
@@ -560,13 +560,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.Varint)
+                            if (wireType == WireType.Varint)
                             {
                                 identifier311 = reader.ReadUInt32();
                             }
@@ -576,7 +576,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 2:
-                            if (wireType == identifier1000.Varint)
+                            if (wireType == WireType.Varint)
                             {
                                 identifier312 = reader.ReadUInt32();
                             }
@@ -639,7 +639,7 @@ public abstract partial class identifier105
                     {
                         if (value != null)
                         {
-                            writer.WriteTag(1, identifier1000.LengthDelimited);
+                            writer.WriteTag(1, WireType.LengthDelimited);
                             writer.WriteMessage(value, sizeCacheId);
                         }
                     }
@@ -649,13 +649,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 if (identifier314 == null) identifier314 = new List<identifier105.identifier315>();
                                 identifier314.Add(reader.ReadMessage<identifier105.identifier315>(new identifier105.identifier315()));
@@ -749,20 +749,20 @@ public abstract partial class identifier105
                 // indistinguishable from one with no amount.
                 if (identifier316 != 0)
                 {
-                    writer.WriteTag(1, identifier1000.Varint);
+                    writer.WriteTag(1, WireType.Varint);
                     // Written as a signed int32 varint, so a negative amount takes the full
                     // ten-byte varint form.
                     writer.WriteInt32(identifier316);
                 }
                 if (identifier317 != null)
                 {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier317);
                 }
                 // Timestamp 0 is omitted and reads back as 0. The unit is not fixed by this code.
                 if (identifier318 != 0L)
                 {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteInt64(identifier318);
                 }
                 if (identifier319 != null && identifier319.Count > 0)
@@ -773,24 +773,24 @@ public abstract partial class identifier105
                     {
                         if (value != null)
                         {
-                            writer.WriteTag(4, identifier1000.LengthDelimited);
+                            writer.WriteTag(4, WireType.LengthDelimited);
                             writer.WriteString(value);
                         }
                     }
                 }
                 if (identifier320 != null)
                 {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(identifier320);
                 }
                 if (identifier321 != null)
                 {
-                    writer.WriteTag(6, identifier1000.LengthDelimited);
+                    writer.WriteTag(6, WireType.LengthDelimited);
                     writer.WriteString(identifier321);
                 }
                 if (identifier322 != null)
                 {
-                    writer.WriteTag(7, identifier1000.LengthDelimited);
+                    writer.WriteTag(7, WireType.LengthDelimited);
                     writer.WriteString(identifier322);
                 }
             }
@@ -798,13 +798,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.Varint)
+                            if (wireType == WireType.Varint)
                             {
                                 identifier316 = reader.ReadInt32();
                             }
@@ -814,7 +814,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 2:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier317 = reader.ReadString();
                             }
@@ -824,7 +824,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 3:
-                            if (wireType == identifier1000.Varint)
+                            if (wireType == WireType.Varint)
                             {
                                 identifier318 = reader.ReadInt64();
                             }
@@ -834,7 +834,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 4:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 if (identifier319 == null) identifier319 = new List<string>();
                                 identifier319.Add(reader.ReadString());
@@ -845,7 +845,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 5:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier320 = reader.ReadString();
                             }
@@ -855,7 +855,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 6:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier321 = reader.ReadString();
                             }
@@ -865,7 +865,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 7:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier322 = reader.ReadString();
                             }
@@ -993,7 +993,7 @@ public abstract partial class identifier105
             {
                 if (identifier325 != null)
                 {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier325);
                 }
             }
@@ -1001,13 +1001,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier325 = reader.ReadString();
                             }
@@ -1059,7 +1059,7 @@ public abstract partial class identifier105
             {
                 if (identifier327 != null)
                 {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteMessage(identifier327, sizeCacheId);
                 }
             }
@@ -1067,13 +1067,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier327 = reader.ReadMessage<identifier105.identifier328>(new identifier105.identifier328());
                             }
@@ -1137,13 +1137,13 @@ public abstract partial class identifier105
             {
                 if (identifier329 != null)
                 {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier329);
                 }
                 // A zero balance is omitted from the output and reads back as 0.
                 if (identifier330 != 0)
                 {
-                    writer.WriteTag(2, identifier1000.Varint);
+                    writer.WriteTag(2, WireType.Varint);
                     writer.WriteInt32(identifier330);
                 }
                 if (identifier331 != null && identifier331.Count > 0)
@@ -1152,7 +1152,7 @@ public abstract partial class identifier105
                     {
                         if (value != null)
                         {
-                            writer.WriteTag(3, identifier1000.LengthDelimited);
+                            writer.WriteTag(3, WireType.LengthDelimited);
                             writer.WriteMessage(value, sizeCacheId);
                         }
                     }
@@ -1166,13 +1166,13 @@ public abstract partial class identifier105
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out tag, out wireType))
                 {
                     switch (tag)
                     {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 identifier329 = reader.ReadString();
                             }
@@ -1182,7 +1182,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 2:
-                            if (wireType == identifier1000.Varint)
+                            if (wireType == WireType.Varint)
                             {
                                 identifier330 = reader.ReadInt32();
                             }
@@ -1192,7 +1192,7 @@ public abstract partial class identifier105
                             }
                             break;
                         case 3:
-                            if (wireType == identifier1000.LengthDelimited)
+                            if (wireType == WireType.LengthDelimited)
                             {
                                 if (identifier331 == null) identifier331 = new List<identifier105.identifier332>();
                                 identifier331.Add(reader.ReadMessage<identifier105.identifier332>(new identifier105.identifier332()));

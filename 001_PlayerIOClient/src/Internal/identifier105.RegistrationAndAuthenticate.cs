@@ -89,30 +89,30 @@ namespace PlayerIOClient.Internal
                 // A null string is left out entirely. An empty string is still written, as a tag
                 // followed by a zero-length string.
                 if (this.Token != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(this.Token);
                 }
                 if (this.UserId != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(this.UserId);
                 }
                 // Only true is written, so false and absent cannot be told apart on the wire.
                 if (this.ShowBranding == true) {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteBool(this.ShowBranding);
                 }
                 if (this.GameFSRedirectMap != null) {
-                    writer.WriteTag(4, identifier1000.LengthDelimited);
+                    writer.WriteTag(4, WireType.LengthDelimited);
                     writer.WriteString(this.GameFSRedirectMap);
                 }
                 if (this.PartnerId != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(this.PartnerId);
                 }
                 // The same sizeCacheId is handed down so the nested message can use its own size
                 // cache from this pass.
                 if (this.PlayerInsightState != null) {
-                    writer.WriteTag(6, identifier1000.LengthDelimited);
+                    writer.WriteTag(6, WireType.LengthDelimited);
                     writer.WriteMessage(this.PlayerInsightState, sizeCacheId);
                 }
             }
@@ -126,47 +126,47 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag, field;
-                identifier1000 type;
+                WireType type;
                 while (reader.ReadHeader(out tag, out type)) {
                     field = tag;
                     switch (field) {
                         case 1:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.Token = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(1, "Token");
                             }
                             break;
                         case 2:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
-                            if ((type == identifier1000.Varint)) {
+                            if ((type == WireType.Varint)) {
                                 this.ShowBranding = reader.ReadBool();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                             }
                             break;
                         case 4:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.GameFSRedirectMap = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
                             }
                             break;
                         case 5:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.PartnerId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(5, "PartnerId");
                             }
                             break;
                         case 6:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 // Each occurrence builds a fresh instance, so a second field 6
                                 // replaces the first rather than merging into it.
                                 this.PlayerInsightState = reader.ReadMessage<identifier126>(new identifier126());
@@ -293,27 +293,27 @@ namespace PlayerIOClient.Internal
             {
                 // An ErrorCode of zero is never written, so zero and absent read back the same.
                 if (this.ErrorCode != 0) {
-                    writer.WriteTag(1, identifier1000.Varint);
+                    writer.WriteTag(1, WireType.Varint);
                     writer.WriteInt32(this.ErrorCode);
                 }
                 if (this.Message != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(this.Message);
                 }
                 if (this.UsernameError != null) {
-                    writer.WriteTag(3, identifier1000.LengthDelimited);
+                    writer.WriteTag(3, WireType.LengthDelimited);
                     writer.WriteString(this.UsernameError);
                 }
                 if (this.PasswordError != null) {
-                    writer.WriteTag(4, identifier1000.LengthDelimited);
+                    writer.WriteTag(4, WireType.LengthDelimited);
                     writer.WriteString(this.PasswordError);
                 }
                 if (this.EmailError != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(this.EmailError);
                 }
                 if (this.CaptchaError != null) {
-                    writer.WriteTag(6, identifier1000.LengthDelimited);
+                    writer.WriteTag(6, WireType.LengthDelimited);
                     writer.WriteString(this.CaptchaError);
                 }
             }
@@ -321,47 +321,47 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag, field;
-                identifier1000 type;
+                WireType type;
                 while (reader.ReadHeader(out tag, out type)) {
                     field = tag;
                     switch (field) {
                         case 1:
-                            if ((type == identifier1000.Varint)) {
+                            if ((type == WireType.Varint)) {
                                 this.ErrorCode = reader.ReadInt32();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(1, "ErrorCode");
                             }
                             break;
                         case 2:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.Message = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(2, "Message");
                             }
                             break;
                         case 3:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.UsernameError = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(3, "UsernameError");
                             }
                             break;
                         case 4:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.PasswordError = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(4, "PasswordError");
                             }
                             break;
                         case 5:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.EmailError = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(5, "EmailError");
                             }
                             break;
                         case 6:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.CaptchaError = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(6, "CaptchaError");
@@ -569,11 +569,11 @@ namespace PlayerIOClient.Internal
             public void Serialize(identifier1022 writer, object sizeCacheId)
             {
                 if (this.GameId != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(this.GameId);
                 }
                 if (this.UsernameOrEmail != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(this.UsernameOrEmail);
                 }
             }
@@ -585,19 +585,19 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag, field;
-                identifier1000 type;
+                WireType type;
                 while (reader.ReadHeader(out tag, out type)) {
                     field = tag;
                     switch (field) {
                         case 1:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.GameId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(1, "GameId");
                             }
                             break;
                         case 2:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.UsernameOrEmail = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(2, "UsernameOrEmail");
@@ -646,7 +646,7 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag;
-                identifier1000 type;
+                WireType type;
                 // Every field in the reply is skipped, so extra data from the server does not
                 // break the read.
                 while (reader.ReadHeader(out tag, out type)) {
@@ -807,15 +807,15 @@ namespace PlayerIOClient.Internal
             public void Serialize(identifier1022 writer, object sizeCacheId)
             {
                 if (this.GameId != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(this.GameId);
                 }
                 if (this.UserId != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(this.UserId);
                 }
                 if (this.GameAuthToken != null) {
-                    writer.WriteTag(3, identifier1000.LengthDelimited);
+                    writer.WriteTag(3, WireType.LengthDelimited);
                     writer.WriteString(this.GameAuthToken);
                 }
                 // An empty list and a null list both write nothing, and after a read both come
@@ -825,13 +825,13 @@ namespace PlayerIOClient.Internal
                             && (this.PlayerInsightSegments.Count > 0)) {
                     foreach (string element in this.PlayerInsightSegments) {
                         if ((element != null)) {
-                            writer.WriteTag(4, identifier1000.LengthDelimited);
+                            writer.WriteTag(4, WireType.LengthDelimited);
                             writer.WriteString(element);
                         }
                     }
                 }
                 if (this.ClientAPI != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(this.ClientAPI);
                 }
                 // Null entries are skipped here and in CalculateSize alike, which keeps the
@@ -840,7 +840,7 @@ namespace PlayerIOClient.Internal
                             && (this.ClientInfo.Count > 0)) {
                     foreach (identifier116 element in this.ClientInfo) {
                         if ((element != null)) {
-                            writer.WriteTag(6, identifier1000.LengthDelimited);
+                            writer.WriteTag(6, WireType.LengthDelimited);
                             writer.WriteMessage(element, sizeCacheId);
                         }
                     }
@@ -850,33 +850,33 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag, field;
-                identifier1000 type;
+                WireType type;
                 while (reader.ReadHeader(out tag, out type)) {
                     field = tag;
                     switch (field) {
                         case 1:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.GameId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(1, "GameId");
                             }
                             break;
                         case 2:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.GameAuthToken = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(3, "GameAuthToken");
                             }
                             break;
                         case 4:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 // The list is created only when the first entry arrives, and later
                                 // entries are appended. A reader that gets no field 4 leaves the
                                 // property null.
@@ -889,14 +889,14 @@ namespace PlayerIOClient.Internal
                             }
                             break;
                         case 5:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.ClientAPI = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI");
                             }
                             break;
                         case 6:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 // Each field-6 entry is read into a new instance and appended, so
                                 // the order received is kept.
                                 if ((this.ClientInfo == null)) {
@@ -1019,24 +1019,24 @@ namespace PlayerIOClient.Internal
             public void Serialize(identifier1022 writer, object sizeCacheId)
             {
                 if (this.Token != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(this.Token);
                 }
                 if (this.UserId != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(this.UserId);
                 }
                 // Only true is written. A reader sees false when the field is absent.
                 if (this.ShowBranding == true) {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteBool(this.ShowBranding);
                 }
                 if (this.GameFSRedirectMap != null) {
-                    writer.WriteTag(4, identifier1000.LengthDelimited);
+                    writer.WriteTag(4, WireType.LengthDelimited);
                     writer.WriteString(this.GameFSRedirectMap);
                 }
                 if (this.PlayerInsightState != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteMessage(this.PlayerInsightState, sizeCacheId);
                 }
             }
@@ -1044,33 +1044,33 @@ namespace PlayerIOClient.Internal
             public void Deserialize(identifier1020 reader)
             {
                 int tag, field;
-                identifier1000 type;
+                WireType type;
                 while (reader.ReadHeader(out tag, out type)) {
                     field = tag;
                     switch (field) {
                         case 1:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.Token = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(1, "Token");
                             }
                             break;
                         case 2:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.UserId = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                             }
                             break;
                         case 3:
-                            if ((type == identifier1000.Varint)) {
+                            if ((type == WireType.Varint)) {
                                 this.ShowBranding = reader.ReadBool();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                             }
                             break;
                         case 4:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.GameFSRedirectMap = reader.ReadString();
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
@@ -1078,7 +1078,7 @@ namespace PlayerIOClient.Internal
                             break;
                         // Field 5 holds PlayerInsightState in this message.
                         case 5:
-                            if ((type == identifier1000.LengthDelimited)) {
+                            if ((type == WireType.LengthDelimited)) {
                                 this.PlayerInsightState = reader.ReadMessage<identifier126>(new identifier126());
                             } else {
                                 throw new ProtobufException.InvalidProtobufStream(5, "PlayerInsightState");

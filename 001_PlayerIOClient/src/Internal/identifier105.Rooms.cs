@@ -52,7 +52,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier165 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier165);
 				}
 				// Neither a null list nor an empty list is written. After decoding, the property
@@ -65,7 +65,7 @@ namespace PlayerIOClient.Internal
 						// entries, so the sizes still agree.
 						if (current != null)
 						{
-							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteTag(2, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -74,14 +74,14 @@ namespace PlayerIOClient.Internal
 				// the value false, so the result is the same.
 				if (this.identifier167)
 				{
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					writer.WriteBool(this.identifier167);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				// Fields may arrive in any order and may repeat. A repeated scalar field
 				// overwrites the earlier value, and a repeated list field appends.
 				while (reader.ReadHeader(out num, out wireType))
@@ -92,14 +92,14 @@ namespace PlayerIOClient.Internal
 						// A known field number with the wrong wire type is treated as an error and
 						// stops decoding. Unknown field numbers are skipped at the default case,
 						// which lets newer senders add fields.
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier165 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "JoinData");
 						}
@@ -113,7 +113,7 @@ namespace PlayerIOClient.Internal
 						this.identifier166.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 						break;
 					case 3:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(3, "IsDevRoom");
 						}
@@ -205,7 +205,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier169 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier169);
 				}
 				if (this.identifier170 != null && this.identifier170.Count > 0)
@@ -214,7 +214,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (current != null)
 						{
-							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteTag(2, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -223,20 +223,20 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					switch (num)
 					{
 					case 1:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "JoinKey");
 						}
 						this.identifier169 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "Endpoints");
 						}
@@ -320,14 +320,14 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier172 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier172);
 				}
 				// Port 0 is not written and decodes back as 0. A real port of 0 cannot be told
 				// apart from an absent one.
 				if (this.identifier173 != 0)
 				{
-					writer.WriteTag(2, identifier1000.Varint);
+					writer.WriteTag(2, WireType.Varint);
 					// Int32 values are written as varints. A negative value takes the maximum
 					// varint length rather than a short encoding.
 					writer.WriteInt32(this.identifier173);
@@ -336,20 +336,20 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					switch (num)
 					{
 					case 1:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "Address");
 						}
 						this.identifier172 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "Port");
 						}
@@ -549,19 +549,19 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier176 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier176);
 				}
 				if (this.identifier177 != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(this.identifier177);
 				}
 				// Visible is sent only when it is true. The receiver must treat a missing field 3
 				// as false.
 				if (this.identifier178)
 				{
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					writer.WriteBool(this.identifier178);
 				}
 				if (this.identifier179 != null && this.identifier179.Count > 0)
@@ -570,7 +570,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (current != null)
 						{
-							writer.WriteTag(4, identifier1000.LengthDelimited);
+							writer.WriteTag(4, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -581,48 +581,48 @@ namespace PlayerIOClient.Internal
 					{
 						if (current2 != null)
 						{
-							writer.WriteTag(5, identifier1000.LengthDelimited);
+							writer.WriteTag(5, WireType.LengthDelimited);
 							writer.WriteMessage(current2, sizeCacheId);
 						}
 					}
 				}
 				if (this.identifier181)
 				{
-					writer.WriteTag(6, identifier1000.Varint);
+					writer.WriteTag(6, WireType.Varint);
 					writer.WriteBool(this.identifier181);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					switch (num)
 					{
 					case 1:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier176 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "RoomType");
 						}
 						this.identifier177 = reader.ReadString();
 						break;
 					case 3:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(3, "Visible");
 						}
 						this.identifier178 = reader.ReadBool();
 						break;
 					case 4:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(4, "RoomData");
 						}
@@ -633,7 +633,7 @@ namespace PlayerIOClient.Internal
 						this.identifier179.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 						break;
 					case 5:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(5, "JoinData");
 						}
@@ -644,7 +644,7 @@ namespace PlayerIOClient.Internal
 						this.identifier180.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 						break;
 					case 6:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(6, "IsDevRoom");
 						}
@@ -762,12 +762,12 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier183 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier183);
 				}
 				if (this.identifier184 != null)
 				{
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					writer.WriteString(this.identifier184);
 				}
 				if (this.identifier185 != null && this.identifier185.Count > 0)
@@ -776,7 +776,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (current != null)
 						{
-							writer.WriteTag(3, identifier1000.LengthDelimited);
+							writer.WriteTag(3, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -785,27 +785,27 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					switch (num)
 					{
 					case 1:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "RoomId");
 						}
 						this.identifier183 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "JoinKey");
 						}
 						this.identifier184 = reader.ReadString();
 						break;
 					case 3:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(3, "Endpoints");
 						}
@@ -1002,7 +1002,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier188 != null)
 				{
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					writer.WriteString(this.identifier188);
 				}
 				if (this.identifier189 != null && this.identifier189.Count > 0)
@@ -1011,7 +1011,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (current != null)
 						{
-							writer.WriteTag(2, identifier1000.LengthDelimited);
+							writer.WriteTag(2, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -1020,37 +1020,37 @@ namespace PlayerIOClient.Internal
 				// receiver. For example, a limit of 20 with an offset of 0 sends only field 3.
 				if (this.identifier190 != 0)
 				{
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					writer.WriteInt32(this.identifier190);
 				}
 				if (this.identifier191 != 0)
 				{
-					writer.WriteTag(4, identifier1000.Varint);
+					writer.WriteTag(4, WireType.Varint);
 					writer.WriteInt32(this.identifier191);
 				}
 				if (this.identifier192)
 				{
-					writer.WriteTag(5, identifier1000.Varint);
+					writer.WriteTag(5, WireType.Varint);
 					writer.WriteBool(this.identifier192);
 				}
 			}
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					switch (num)
 					{
 					case 1:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "RoomType");
 						}
 						this.identifier188 = reader.ReadString();
 						break;
 					case 2:
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(2, "SearchCriteria");
 						}
@@ -1061,21 +1061,21 @@ namespace PlayerIOClient.Internal
 						this.identifier189.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
 						break;
 					case 3:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(3, "ResultLimit");
 						}
 						this.identifier190 = reader.ReadInt32();
 						break;
 					case 4:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(4, "ResultOffset");
 						}
 						this.identifier191 = reader.ReadInt32();
 						break;
 					case 5:
-						if (wireType != identifier1000.Varint)
+						if (wireType != WireType.Varint)
 						{
 							throw new ProtobufException.InvalidProtobufStream(5, "OnlyDevRooms");
 						}
@@ -1158,7 +1158,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (current != null)
 						{
-							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteTag(1, WireType.LengthDelimited);
 							writer.WriteMessage(current, sizeCacheId);
 						}
 					}
@@ -1167,7 +1167,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int num;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out num, out wireType))
 				{
 					// This has only one known field, so an if statement replaces the switch. Every
@@ -1178,7 +1178,7 @@ namespace PlayerIOClient.Internal
 					}
 					else
 					{
-						if (wireType != identifier1000.LengthDelimited)
+						if (wireType != WireType.LengthDelimited)
 						{
 							throw new ProtobufException.InvalidProtobufStream(1, "Rooms");
 						}

@@ -9,13 +9,13 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 // Scalar fields are overwritten when repeated, so the last occurrence on the wire
                 // wins; list fields (8 and 13) are appended instead.
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier661 = reader.ReadString();
                             }
 
@@ -26,7 +26,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 2:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier662 = reader.ReadString();
                             }
 
@@ -37,7 +37,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 3:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier663 = reader.ReadUInt32();
                             }
 
@@ -48,7 +48,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 4:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier664 = reader.ReadUInt32();
                             }
 
@@ -59,7 +59,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 5:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier665 = reader.ReadUInt32();
                             }
 
@@ -70,7 +70,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 6:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier666 = reader.ReadBool();
                             }
 
@@ -81,7 +81,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 7:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier667 = reader.ReadBytes();
                             }
 
@@ -92,7 +92,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 8:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 // The list is created lazily, so it stays null when no tag 8
                                 // arrives; callers must treat null as an empty list. Existing
                                 // entries are kept, so reading into a reused instance appends to
@@ -122,7 +122,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 9:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier669 = reader.ReadString();
                             }
 
@@ -133,7 +133,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 10:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier670 = reader.ReadString();
                             }
 
@@ -144,7 +144,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 11:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier671 = reader.ReadString();
                             }
 
@@ -155,7 +155,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 12:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier672 = reader.ReadString();
                             }
 
@@ -166,7 +166,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 13:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 // Same lazy creation as field 8: null means no tag 13 was seen,
                                 // and a reused instance appends to its old entries.
                                 if ((object)identifier673 == null) {
@@ -184,7 +184,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 14:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier674 = reader.ReadUInt32();
                             }
 
@@ -195,7 +195,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 15:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier675 = reader.ReadString();
                             }
 
@@ -206,7 +206,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 16:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier676 = reader.ReadString();
                             }
 
@@ -217,7 +217,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 17:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier677 = reader.ReadString();
                             }
 
@@ -597,44 +597,44 @@ namespace PlayerIOClient.Internal {
             public void Serialize(
                 identifier1022 writer, object sizeCacheId) {
                 if (identifier680 != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier680);
                 }
 
                 // The int fields are written as int32 varints; a negative value takes 10 bytes on
                 // the wire, as with the usual encoding of signed 32-bit varints.
                 if (identifier681 != 0) {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteInt32(identifier681);
                 }
 
                 if (identifier682 != 0) {
-                    writer.WriteTag(4, identifier1000.Varint);
+                    writer.WriteTag(4, WireType.Varint);
                     writer.WriteInt32(identifier682);
                 }
 
                 if (identifier683 != 0) {
-                    writer.WriteTag(5, identifier1000.Varint);
+                    writer.WriteTag(5, WireType.Varint);
                     writer.WriteInt32(identifier683);
                 }
 
                 if (identifier684 != 0) {
-                    writer.WriteTag(6, identifier1000.Varint);
+                    writer.WriteTag(6, WireType.Varint);
                     writer.WriteInt32(identifier684);
                 }
 
                 if (identifier685 != 0) {
-                    writer.WriteTag(7, identifier1000.Varint);
+                    writer.WriteTag(7, WireType.Varint);
                     writer.WriteInt32(identifier685);
                 }
 
                 if (identifier686 != 0) {
-                    writer.WriteTag(8, identifier1000.Varint);
+                    writer.WriteTag(8, WireType.Varint);
                     writer.WriteInt32(identifier686);
                 }
 
                 if (identifier687 != 0) {
-                    writer.WriteTag(9, identifier1000.Varint);
+                    writer.WriteTag(9, WireType.Varint);
                     writer.WriteInt32(identifier687);
                 }
 
@@ -644,7 +644,7 @@ namespace PlayerIOClient.Internal {
                     identifier688.Count > 0) {
                     foreach (var room in identifier688) {
                         if (room != null) {
-                            writer.WriteTag(11, identifier1000.LengthDelimited);
+                            writer.WriteTag(11, WireType.LengthDelimited);
                             writer.WriteMessage(room, sizeCacheId);
                         }
                     }
@@ -654,46 +654,46 @@ namespace PlayerIOClient.Internal {
                     identifier689.Count > 0) {
                     foreach (var resource in identifier689) {
                         if (resource != null) {
-                            writer.WriteTag(12, identifier1000.LengthDelimited);
+                            writer.WriteTag(12, WireType.LengthDelimited);
                             writer.WriteMessage(resource, sizeCacheId);
                         }
                     }
                 }
 
                 if (identifier690 != 0) {
-                    writer.WriteTag(13, identifier1000.Varint);
+                    writer.WriteTag(13, WireType.Varint);
                     writer.WriteUInt32(identifier690);
                 }
 
                 if (identifier691 != 0) {
-                    writer.WriteTag(14, identifier1000.Varint);
+                    writer.WriteTag(14, WireType.Varint);
                     writer.WriteUInt32(identifier691);
                 }
 
                 if (identifier692 != 0) {
-                    writer.WriteTag(15, identifier1000.Varint);
+                    writer.WriteTag(15, WireType.Varint);
                     writer.WriteUInt32(identifier692);
                 }
 
                 if (identifier693 != 0) {
-                    writer.WriteTag(16, identifier1000.Varint);
+                    writer.WriteTag(16, WireType.Varint);
                     writer.WriteUInt32(identifier693);
                 }
 
                 if (identifier694 != 0) {
-                    writer.WriteTag(17, identifier1000.Varint);
+                    writer.WriteTag(17, WireType.Varint);
                     writer.WriteUInt32(identifier694);
                 }
 
                 if (identifier695 != 0) {
-                    writer.WriteTag(18, identifier1000.Varint);
+                    writer.WriteTag(18, WireType.Varint);
                     writer.WriteUInt32(identifier695);
                 }
 
                 // Written as int64 varint; 0 is taken as absent, so a timestamp of exactly 0 is
                 // never sent and reads back as 0 anyway.
                 if (identifier696 != 0L) {
-                    writer.WriteTag(19, identifier1000.Varint);
+                    writer.WriteTag(19, WireType.Varint);
                     writer.WriteInt64(identifier696);
                 }
             }
@@ -705,11 +705,11 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                         case 2:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier680 = reader.ReadString();
                             }
 
@@ -720,7 +720,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 3:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier681 = reader.ReadInt32();
                             }
 
@@ -731,7 +731,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 4:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier682 = reader.ReadInt32();
                             }
 
@@ -742,7 +742,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 5:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier683 = reader.ReadInt32();
                             }
 
@@ -753,7 +753,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 6:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier684 = reader.ReadInt32();
                             }
 
@@ -764,7 +764,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 7:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier685 = reader.ReadInt32();
                             }
 
@@ -775,7 +775,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 8:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier686 = reader.ReadInt32();
                             }
 
@@ -786,7 +786,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 9:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier687 = reader.ReadInt32();
                             }
 
@@ -797,7 +797,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 11:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 // Rooms and resources lists are created only when their first tag
                                 // arrives, and appended to on an instance already holding entries.
                                 if ((object)identifier688 == null) {
@@ -821,7 +821,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 12:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 if ((object)identifier689 == null) {
                                     identifier689 = new System.Collections.Generic.List<
                                             global::PlayerIOClient.Internal.identifier105
@@ -843,7 +843,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 13:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier690 = reader.ReadUInt32();
                             }
 
@@ -854,7 +854,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 14:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier691 = reader.ReadUInt32();
                             }
 
@@ -865,7 +865,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 15:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier692 = reader.ReadUInt32();
                             }
 
@@ -876,7 +876,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 16:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier693 = reader.ReadUInt32();
                             }
 
@@ -887,7 +887,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 17:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier694 = reader.ReadUInt32();
                             }
 
@@ -898,7 +898,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 18:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier695 = reader.ReadUInt32();
                             }
 
@@ -909,7 +909,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 19:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier696 = reader.ReadInt64();
                             }
 
@@ -1073,12 +1073,12 @@ namespace PlayerIOClient.Internal {
             public void Serialize(
                 identifier1022 writer, object sizeCacheId) {
                 if (identifier698 != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier698);
                 }
 
                 if (identifier699 != 0) {
-                    writer.WriteTag(2, identifier1000.Varint);
+                    writer.WriteTag(2, WireType.Varint);
                     writer.WriteInt32(identifier699);
                 }
 
@@ -1086,7 +1086,7 @@ namespace PlayerIOClient.Internal {
                     identifier700.Count > 0) {
                     foreach (var data in identifier700) {
                         if (data != null) {
-                            writer.WriteTag(3, identifier1000.LengthDelimited);
+                            writer.WriteTag(3, WireType.LengthDelimited);
                             writer.WriteMessage(data, sizeCacheId);
                         }
                     }
@@ -1097,7 +1097,7 @@ namespace PlayerIOClient.Internal {
                 if ((object)identifier701 != null &&
                     identifier701.Count > 0) {
                     foreach (var userId in identifier701) {
-                        writer.WriteTag(4, identifier1000.Varint);
+                        writer.WriteTag(4, WireType.Varint);
                         writer.WriteUInt32(userId);
                     }
                 }
@@ -1107,7 +1107,7 @@ namespace PlayerIOClient.Internal {
                     identifier702.Count > 0) {
                     foreach (var playerToken in identifier702) {
                         if (playerToken != null) {
-                            writer.WriteTag(5, identifier1000.LengthDelimited);
+                            writer.WriteTag(5, WireType.LengthDelimited);
                             writer.WriteString(playerToken);
                         }
                     }
@@ -1120,11 +1120,11 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                         case 1:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 identifier698 = reader.ReadString();
                             }
 
@@ -1135,7 +1135,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 2:
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 identifier699 = reader.ReadInt32();
                             }
 
@@ -1146,7 +1146,7 @@ namespace PlayerIOClient.Internal {
 
                             break;
                         case 3:
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 if ((object)identifier700 == null) {
                                     identifier700 = new System.Collections.Generic.List<
                                         global::PlayerIOClient.Internal.identifier105
@@ -1170,7 +1170,7 @@ namespace PlayerIOClient.Internal {
                         case 4:
                             // Only unpacked varint ids are accepted; a packed, length-delimited
                             // field 4 throws here instead of being read.
-                            if (wireType == identifier1000.Varint) {
+                            if (wireType == WireType.Varint) {
                                 if ((object)identifier701 == null) {
                                     identifier701 =
                                         new System.Collections.Generic.List<uint>();
@@ -1188,7 +1188,7 @@ namespace PlayerIOClient.Internal {
                         case 5:
                             // An empty token on the wire reads as an empty string and is kept,
                             // unlike a null on write, which is dropped.
-                            if (wireType == identifier1000.LengthDelimited) {
+                            if (wireType == WireType.LengthDelimited) {
                                 if ((object)identifier702 == null) {
                                     identifier702 =
                                         new System.Collections.Generic.List<string>();

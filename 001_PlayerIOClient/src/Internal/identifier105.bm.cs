@@ -13,14 +13,14 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field Id
 				if(identifier196 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier196);
 				}
 				
 				// Field RoomType
 				if(identifier197 != null) {
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier197);
 				}
@@ -29,7 +29,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier198 != 0) {
 					// A zero count is not written at all, so a reader cannot tell zero apart from
 					// absent, and both decode as the default 0.
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					
 					writer.WriteInt32(identifier198);
 				}
@@ -40,7 +40,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier199 != null && identifier199.Count > 0) {
 					foreach(identifier105.identifier116 e in identifier199) {
 						if(e != null) {
-							writer.WriteTag(4, identifier1000.LengthDelimited);
+							writer.WriteTag(4, WireType.LengthDelimited);
 								
 							writer.WriteMessage(e, sizeCacheId);
 						}
@@ -56,11 +56,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier196 = reader.ReadString();
 
 						} else {
@@ -69,7 +69,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier197 = reader.ReadString();
 
 						} else {
@@ -78,7 +78,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 3:
-						if(wireType == identifier1000.Varint) {
+						if(wireType == WireType.Varint) {
 							identifier198 = reader.ReadInt32();
 
 						} else {
@@ -87,7 +87,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 4:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							// Repeated field 4 records are appended to one list that is created on
 							// the first record. If this instance is deserialized again, the
 							// records are added to the existing list rather than replacing it.
@@ -302,21 +302,21 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field ExtendedRoomId
 				if(identifier202 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier202);
 				}
 				
 				// Field NewPlayerCount
 				if(identifier203 != 0) {
-					writer.WriteTag(2, identifier1000.Varint);
+					writer.WriteTag(2, WireType.Varint);
 					
 					writer.WriteInt32(identifier203);
 				}
 				
 				// Field Closed
 				if(identifier204) {
-					writer.WriteTag(3, identifier1000.Varint);
+					writer.WriteTag(3, WireType.Varint);
 					
 					writer.WriteBool(identifier204);
 				}
@@ -330,11 +330,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier202 = reader.ReadString();
 
 						} else {
@@ -343,7 +343,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.Varint) {
+						if(wireType == WireType.Varint) {
 							identifier203 = reader.ReadInt32();
 
 						} else {
@@ -352,7 +352,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 3:
-						if(wireType == identifier1000.Varint) {
+						if(wireType == WireType.Varint) {
 							identifier204 = reader.ReadBool();
 
 						} else {
@@ -430,7 +430,7 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 
@@ -594,28 +594,28 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field Source
 				if(identifier208 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier208);
 				}
 				
 				// Field Error
 				if(identifier209 != null) {
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier209);
 				}
 				
 				// Field Details
 				if(identifier210 != null) {
-					writer.WriteTag(3, identifier1000.LengthDelimited);
+					writer.WriteTag(3, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier210);
 				}
 				
 				// Field Stacktrace
 				if(identifier211 != null) {
-					writer.WriteTag(4, identifier1000.LengthDelimited);
+					writer.WriteTag(4, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier211);
 				}
@@ -623,7 +623,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier212 != null && identifier212.Count > 0) {
 					foreach(identifier105.identifier116 e in identifier212) {
 						if(e != null) {
-							writer.WriteTag(5, identifier1000.LengthDelimited);
+							writer.WriteTag(5, WireType.LengthDelimited);
 								
 							writer.WriteMessage(e, sizeCacheId);
 						}
@@ -639,11 +639,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier208 = reader.ReadString();
 
 						} else {
@@ -652,7 +652,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier209 = reader.ReadString();
 
 						} else {
@@ -661,7 +661,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 3:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier210 = reader.ReadString();
 
 						} else {
@@ -670,7 +670,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 4:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier211 = reader.ReadString();
 
 						} else {
@@ -679,7 +679,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 5:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							if(identifier212 == null) {
 								identifier212 = new List<identifier105.identifier116>();
 							}
@@ -773,7 +773,7 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 
@@ -925,14 +925,14 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field ExtendedRoomId
 				if(identifier216 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier216);
 				}
 				
 				// Field Visible
 				if(identifier217 != 0) {
-					writer.WriteTag(2, identifier1000.Varint);
+					writer.WriteTag(2, WireType.Varint);
 					
 					writer.WriteInt32(identifier217);
 				}
@@ -940,7 +940,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier218 != null && identifier218.Count > 0) {
 					foreach(identifier105.identifier116 e in identifier218) {
 						if(e != null) {
-							writer.WriteTag(3, identifier1000.LengthDelimited);
+							writer.WriteTag(3, WireType.LengthDelimited);
 								
 							writer.WriteMessage(e, sizeCacheId);
 						}
@@ -956,11 +956,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier216 = reader.ReadString();
 
 						} else {
@@ -969,7 +969,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.Varint) {
+						if(wireType == WireType.Varint) {
 							identifier217 = reader.ReadInt32();
 
 						} else {
@@ -978,7 +978,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 3:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							if(identifier218 == null) {
 								identifier218 = new List<identifier105.identifier116>();
 							}
@@ -1062,7 +1062,7 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 
@@ -1202,7 +1202,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier222 != null && identifier222.Count > 0) {
 					foreach(identifier105.identifier224 e in identifier222) {
 						if(e != null) {
-							writer.WriteTag(1, identifier1000.LengthDelimited);
+							writer.WriteTag(1, WireType.LengthDelimited);
 								
 							writer.WriteMessage(e, sizeCacheId);
 						}
@@ -1211,7 +1211,7 @@ namespace PlayerIOClient.Internal {
 				
 				// Field LoadExisting
 				if(identifier223) {
-					writer.WriteTag(2, identifier1000.Varint);
+					writer.WriteTag(2, WireType.Varint);
 					
 					writer.WriteBool(identifier223);
 				}
@@ -1225,11 +1225,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							if(identifier222 == null) {
 								identifier222 = new List<identifier105.identifier224>();
 							}
@@ -1242,7 +1242,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.Varint) {
+						if(wireType == WireType.Varint) {
 							identifier223 = reader.ReadBool();
 
 						} else {
@@ -1335,14 +1335,14 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field Table
 				if(identifier225 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier225);
 				}
 				
 				// Field Key
 				if(identifier226 != null) {
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier226);
 				}
@@ -1350,7 +1350,7 @@ namespace PlayerIOClient.Internal {
 				if(identifier227 != null && identifier227.Count > 0) {
 					foreach(identifier105.identifier228 e in identifier227) {
 						if(e != null) {
-							writer.WriteTag(3, identifier1000.LengthDelimited);
+							writer.WriteTag(3, WireType.LengthDelimited);
 								
 							writer.WriteMessage(e, sizeCacheId);
 						}
@@ -1366,11 +1366,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier225 = reader.ReadString();
 
 						} else {
@@ -1379,7 +1379,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier226 = reader.ReadString();
 
 						} else {
@@ -1388,7 +1388,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 3:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							// Properties from repeated field 3 records accumulate in the list. A
 							// second Deserialize call appends to the existing properties.
 							if(identifier227 == null) {
@@ -1480,14 +1480,14 @@ namespace PlayerIOClient.Internal {
 			public void Serialize(identifier1022 writer, object sizeCacheId) {
 				// Field Name
 				if(identifier229 != null) {
-					writer.WriteTag(1, identifier1000.LengthDelimited);
+					writer.WriteTag(1, WireType.LengthDelimited);
 					
 					writer.WriteString(identifier229);
 				}
 				
 				// Field Value
 				if(identifier230 != null) {
-					writer.WriteTag(2, identifier1000.LengthDelimited);
+					writer.WriteTag(2, WireType.LengthDelimited);
 					
 					// The nested value is written with the caller's sizeCacheId, so its cached
 					// size must have been computed under that same id for the length prefix to be
@@ -1504,11 +1504,11 @@ namespace PlayerIOClient.Internal {
 			/// </param>
 			public void Deserialize(identifier1020 reader) {
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while(reader.ReadHeader(out fieldNumber, out wireType)) {
 					switch(fieldNumber) {
 					case 1:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 identifier229 = reader.ReadString();
 
 						} else {
@@ -1517,7 +1517,7 @@ namespace PlayerIOClient.Internal {
 						break;
 						
 					case 2:
-						if(wireType == identifier1000.LengthDelimited) {
+						if(wireType == WireType.LengthDelimited) {
 							 // Each field 2 record replaces the previous value with a freshly read
 							 // message rather than merging into it.
 							 identifier230 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231());

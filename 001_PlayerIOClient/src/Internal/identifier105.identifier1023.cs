@@ -63,19 +63,19 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier333 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteString (identifier333);
 				}
 				if (identifier334 != null)
 				{
-					writer.WriteTag (2, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (2, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteString (identifier334);
 				}
 				// A value of 0 is treated as unset and is not written, so the reader reports 0 for
 				// an item whose date was never set.
 				if (identifier335 != 0)
 				{
-					writer.WriteTag (3, global::PlayerIOClient.Internal.identifier1000.Varint);
+					writer.WriteTag (3, global::PlayerIOClient.Internal.WireType.Varint);
 					writer.WriteInt64 (identifier335);
 				}
 				if (identifier336 != null)
@@ -84,7 +84,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (element != null)
 						{
-							writer.WriteTag (4, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+							writer.WriteTag (4, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 							writer.WriteMessage (element, sizeCacheId);
 						}
 					}
@@ -93,7 +93,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				// Unknown tags are skipped so that newer server fields do not break older clients.
 				// A known tag that arrives with the wrong wire type throws and names the field.
 				while (reader.ReadHeader (out tag, out type))
@@ -104,7 +104,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier333 = reader.ReadString();
 							}
@@ -114,7 +114,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 2:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier334 = reader.ReadString();
 							}
@@ -124,7 +124,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 3:
-							if (type == global::PlayerIOClient.Internal.identifier1000.Varint)
+							if (type == global::PlayerIOClient.Internal.WireType.Varint)
 							{
 								identifier335 = reader.ReadInt64();
 							}
@@ -134,7 +134,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 4:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								// Payload properties are appended as they arrive; a reused
 								// instance keeps any entries it already holds.
@@ -260,7 +260,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (element != null)
 						{
-							writer.WriteTag (1, identifier1000.LengthDelimited);
+							writer.WriteTag (1, WireType.LengthDelimited);
 							writer.WriteString (
 							element);
 						}
@@ -270,7 +270,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -279,7 +279,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								// The list is created on the first tag 1 and appended to
 								// afterwards, so deserializing into an instance that already holds
@@ -336,14 +336,14 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier341 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteMessage (identifier341, sizeCacheId);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -352,7 +352,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier341 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
 							}
@@ -449,19 +449,19 @@ namespace PlayerIOClient.Internal
 				// what decides whether it is added or taken away.
 				if (identifier344 != 0)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.Varint);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.Varint);
 					writer.WriteUInt32 (identifier344);
 				}
 				if (identifier345 != null)
 				{
-					writer.WriteTag (2, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (2, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteString (identifier345);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -470,7 +470,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.Varint)
+							if (type == global::PlayerIOClient.Internal.WireType.Varint)
 							{
 								identifier344 = reader.ReadUInt32();
 							}
@@ -480,7 +480,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 2:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier345 = reader.ReadString();
 							}
@@ -522,14 +522,14 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier347 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteMessage (identifier347, sizeCacheId);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -538,7 +538,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier347 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
 							}
@@ -632,19 +632,19 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier350 != 0)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.Varint);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.Varint);
 					writer.WriteUInt32 (identifier350);
 				}
 				if (identifier351 != null)
 				{
-					writer.WriteTag (2, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (2, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteString (identifier351);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -653,7 +653,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.Varint)
+							if (type == global::PlayerIOClient.Internal.WireType.Varint)
 							{
 								identifier350 = reader.ReadUInt32();
 							}
@@ -663,7 +663,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 2:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier351 = reader.ReadString();
 							}
@@ -705,14 +705,14 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier353 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteMessage (identifier353, sizeCacheId);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -721,7 +721,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier353 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
 							}
@@ -827,7 +827,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (element != null)
 						{
-							writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+							writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 							writer.WriteMessage (element, sizeCacheId);
 						}
 					}
@@ -836,14 +836,14 @@ namespace PlayerIOClient.Internal
 				// only when it is true.
 				if (identifier357)
 				{
-					writer.WriteTag (2, global::PlayerIOClient.Internal.identifier1000.Varint);
+					writer.WriteTag (2, global::PlayerIOClient.Internal.WireType.Varint);
 					writer.WriteBool (identifier357);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -852,7 +852,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								if (identifier356 == null)
 								{
@@ -866,7 +866,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 2:
-							if (type == global::PlayerIOClient.Internal.identifier1000.Varint)
+							if (type == global::PlayerIOClient.Internal.WireType.Varint)
 							{
 								identifier357 = reader.ReadBool();
 							}
@@ -925,7 +925,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier359 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteString (identifier359);
 				}
 				if (identifier360 != null)
@@ -934,7 +934,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (element != null)
 						{
-							writer.WriteTag (2, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+							writer.WriteTag (2, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 							writer.WriteMessage (element, sizeCacheId);
 						}
 					}
@@ -943,7 +943,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -952,7 +952,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier359 = reader.ReadString();
 							}
@@ -962,7 +962,7 @@ namespace PlayerIOClient.Internal
 							}
 							break;
 						case 2:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								if (identifier360 == null)
 								{
@@ -1014,14 +1014,14 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier362 != null)
 				{
-					writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+					writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 					writer.WriteMessage (identifier362, sizeCacheId);
 				}
 			}
 			public void Deserialize (identifier1020 reader)
 			{
 				int tag;
-				identifier1000 type;
+				WireType type;
 				while (reader.ReadHeader (out tag, out type))
 				{
 					switch (tag)
@@ -1030,7 +1030,7 @@ namespace PlayerIOClient.Internal
 							reader.Skip (tag, type);
 							break;
 						case 1:
-							if (type == global::PlayerIOClient.Internal.identifier1000.LengthDelimited)
+							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
 								identifier362 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
 							}
@@ -1125,7 +1125,7 @@ namespace PlayerIOClient.Internal
 					{
 						if (element != null)
 						{
-							writer.WriteTag (1, global::PlayerIOClient.Internal.identifier1000.LengthDelimited);
+							writer.WriteTag (1, global::PlayerIOClient.Internal.WireType.LengthDelimited);
 							writer.WriteMessage (element, sizeCacheId);
 						}
 					}

@@ -24,7 +24,7 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType)) reader.Skip(fieldNumber, wireType);
 			}
 
@@ -44,26 +44,26 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (Table != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(Table); }
-				if (Key != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(Key); }
-				if (OnlyIfVersion != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(OnlyIfVersion); }
-				if (Changes != null) foreach (var x in Changes) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (FullOverwrite) { writer.WriteTag(5, identifier1000.Varint); writer.WriteBool(FullOverwrite); }
+				if (Table != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(Table); }
+				if (Key != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(Key); }
+				if (OnlyIfVersion != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(OnlyIfVersion); }
+				if (Changes != null) foreach (var x in Changes) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (FullOverwrite) { writer.WriteTag(5, WireType.Varint); writer.WriteBool(FullOverwrite); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { Table = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Key"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { OnlyIfVersion = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "OnlyIfVersion"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (Changes == null) Changes = new List<identifier228>(); Changes.Add(reader.ReadMessage(new identifier228())); } else { throw new ProtobufException.InvalidProtobufStream(4, "Changes"); } break;
-						case 5: if (wireType == identifier1000.Varint) { FullOverwrite = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "FullOverwrite"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { Table = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { Key = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Key"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { OnlyIfVersion = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "OnlyIfVersion"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (Changes == null) Changes = new List<identifier228>(); Changes.Add(reader.ReadMessage(new identifier228())); } else { throw new ProtobufException.InvalidProtobufStream(4, "Changes"); } break;
+						case 5: if (wireType == WireType.Varint) { FullOverwrite = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "FullOverwrite"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -109,22 +109,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier749 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier749, sizeCacheId); }
-				if (identifier750 != null) foreach (var x in identifier750) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier751 != null) foreach (var x in identifier751) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier749 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(identifier749, sizeCacheId); }
+				if (identifier750 != null) foreach (var x in identifier750) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier751 != null) foreach (var x in identifier751) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier749 = reader.ReadMessage(new identifier752()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profile"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier750 == null) identifier750 = new List<identifier752>(); identifier750.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Friends"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier751 == null) identifier751 = new List<string>(); identifier751.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "Blocked"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier749 = reader.ReadMessage(new identifier752()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profile"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier750 == null) identifier750 = new List<identifier752>(); identifier750.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Friends"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier751 == null) identifier751 = new List<string>(); identifier751.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(3, "Blocked"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -156,26 +156,26 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier753 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier753); }
-				if (identifier754 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier754); }
-				if (identifier755 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier755); }
-				if (identifier756 != 0) { writer.WriteTag(4, identifier1000.Varint); writer.WriteInt64(identifier756); }
-				if (identifier757 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier757); }
+				if (identifier753 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier753); }
+				if (identifier754 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier754); }
+				if (identifier755 != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(identifier755); }
+				if (identifier756 != 0) { writer.WriteTag(4, WireType.Varint); writer.WriteInt64(identifier756); }
+				if (identifier757 != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(identifier757); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier753 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier754 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "DisplayName"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier755 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AvatarUrl"); } break;
-						case 4: if (wireType == identifier1000.Varint) { identifier756 = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(4, "LastOnline"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier757 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "CountryCode"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier753 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier754 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "DisplayName"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { identifier755 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "AvatarUrl"); } break;
+						case 4: if (wireType == WireType.Varint) { identifier756 = reader.ReadInt64(); } else { throw new ProtobufException.InvalidProtobufStream(4, "LastOnline"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { identifier757 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "CountryCode"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -222,22 +222,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier265 != 0) { writer.WriteTag(1, identifier1000.Varint); writer.WriteInt32((int)identifier265); }
-				if (identifier266 != null) foreach (var x in identifier266) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier267) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(identifier267); }
+				if (identifier265 != 0) { writer.WriteTag(1, WireType.Varint); writer.WriteInt32((int)identifier265); }
+				if (identifier266 != null) foreach (var x in identifier266) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier267) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(identifier267); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.Varint) { identifier265 = (LockType)reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LockType"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier266 == null) identifier266 = new List<identifier268>(); identifier266.Add(reader.ReadMessage(new identifier268())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Changesets"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier267 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "CreateIfMissing"); } break;
+						case 1: if (wireType == WireType.Varint) { identifier265 = (LockType)reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LockType"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier266 == null) identifier266 = new List<identifier268>(); identifier266.Add(reader.ReadMessage(new identifier268())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Changesets"); } break;
+						case 3: if (wireType == WireType.Varint) { identifier267 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "CreateIfMissing"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -264,17 +264,17 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier297 != null) foreach (var x in identifier297) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier297 != null) foreach (var x in identifier297) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					if (fieldNumber != 1) { reader.Skip(fieldNumber, wireType); continue; }
-					if (wireType != identifier1000.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Objects");
+					if (wireType != WireType.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Objects");
 					if (identifier297 == null) identifier297 = new List<identifier249>();
 					identifier297.Add(reader.ReadMessage(new identifier249()));
 				}
@@ -286,11 +286,11 @@ namespace PlayerIOClient.Internal
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					if (fieldNumber != 1) { reader.Skip(fieldNumber, wireType); continue; }
-					if (wireType != identifier1000.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Items");
+					if (wireType != WireType.LengthDelimited) throw new ProtobufException.InvalidProtobufStream(1, "Items");
 					if (identifier365 == null) identifier365 = new List<identifier358>();
 					identifier365.Add(reader.ReadMessage(new identifier358()));
 				}
@@ -334,22 +334,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier725 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier725); }
-				if (identifier726 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier726); }
-				if (identifier727 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier727); }
+				if (identifier725 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier725); }
+				if (identifier726 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier726); }
+				if (identifier727 != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(identifier727); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier725 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ClusterAccessKey"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier726 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "GameCodeId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier727 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "MachineId"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier725 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "ClusterAccessKey"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier726 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "GameCodeId"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { identifier727 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "MachineId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -377,18 +377,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier729 != null) foreach (var x in identifier729) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier729 != null) foreach (var x in identifier729) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier729 == null) identifier729 = new List<string>(); identifier729.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Urls"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier729 == null) identifier729 = new List<string>(); identifier729.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Urls"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -415,20 +415,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier732 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier732); }
-				if (identifier733 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier733); }
+				if (identifier732 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier732); }
+				if (identifier733 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier733); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier732 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Username"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier733 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Password"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier732 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Username"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier733 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Password"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -455,18 +455,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier740 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier740); }
+				if (identifier740 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier740); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier740 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Message"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier740 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Message"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -492,18 +492,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier743 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier743); }
+				if (identifier743 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier743); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier743 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "MachineId"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier743 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "MachineId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -529,18 +529,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier745 != null) foreach (var x in identifier745) { writer.WriteTag(1, identifier1000.Varint); writer.WriteInt32(x); }
+				if (identifier745 != null) foreach (var x in identifier745) { writer.WriteTag(1, WireType.Varint); writer.WriteInt32(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.Varint) { if (identifier745 == null) identifier745 = new List<int>(); identifier745.Add(reader.ReadInt32()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Values"); } break;
+						case 1: if (wireType == WireType.Varint) { if (identifier745 == null) identifier745 = new List<int>(); identifier745.Add(reader.ReadInt32()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Values"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -566,18 +566,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier760 != null) foreach (var x in identifier760) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier760 != null) foreach (var x in identifier760) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier760 == null) identifier760 = new List<string>(); identifier760.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier760 == null) identifier760 = new List<string>(); identifier760.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "UserIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -603,18 +603,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier762 != null) foreach (var x in identifier762) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier762 != null) foreach (var x in identifier762) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier762 == null) identifier762 = new List<identifier752>(); identifier762.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profiles"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier762 == null) identifier762 = new List<identifier752>(); identifier762.Add(reader.ReadMessage(new identifier752())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Profiles"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -696,30 +696,30 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier134 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier134); }
-				if (identifier135 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier135); }
-				if (identifier136 != null) foreach (var x in identifier136) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier137 != null) foreach (var x in identifier137) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(x); }
-				if (identifier138 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier138); }
-				if (identifier139 != null) foreach (var x in identifier139) if (x != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier140 != null) foreach (var x in identifier140) if (x != null) { writer.WriteTag(7, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier134 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier134); }
+				if (identifier135 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier135); }
+				if (identifier136 != null) foreach (var x in identifier136) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier137 != null) foreach (var x in identifier137) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteString(x); }
+				if (identifier138 != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(identifier138); }
+				if (identifier139 != null) foreach (var x in identifier139) if (x != null) { writer.WriteTag(6, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier140 != null) foreach (var x in identifier140) if (x != null) { writer.WriteTag(7, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier134 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier135 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier136 == null) identifier136 = new List<identifier116>(); identifier136.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(3, "AuthenticationArguments"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier137 == null) identifier137 = new List<string>(); identifier137.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier138 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier139 == null) identifier139 = new List<identifier116>(); identifier139.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
-						case 7: if (wireType == identifier1000.LengthDelimited) { if (identifier140 == null) identifier140 = new List<string>(); identifier140.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(7, "PlayCodes"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier134 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier135 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "ConnectionId"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier136 == null) identifier136 = new List<identifier116>(); identifier136.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(3, "AuthenticationArguments"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (identifier137 == null) identifier137 = new List<string>(); identifier137.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { identifier138 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == WireType.LengthDelimited) { if (identifier139 == null) identifier139 = new List<identifier116>(); identifier139.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
+						case 7: if (wireType == WireType.LengthDelimited) { if (identifier140 == null) identifier140 = new List<string>(); identifier140.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(7, "PlayCodes"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -755,26 +755,26 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier156 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier156); }
-				if (identifier157 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier157); }
-				if (identifier158) { writer.WriteTag(3, identifier1000.Varint); writer.WriteBool(identifier158); }
-				if (identifier159 != null) foreach (var x in identifier159) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier160) { writer.WriteTag(5, identifier1000.Varint); writer.WriteBool(identifier160); }
+				if (identifier156 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier156); }
+				if (identifier157 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier157); }
+				if (identifier158) { writer.WriteTag(3, WireType.Varint); writer.WriteBool(identifier158); }
+				if (identifier159 != null) foreach (var x in identifier159) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier160) { writer.WriteTag(5, WireType.Varint); writer.WriteBool(identifier160); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier156 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier157 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "RoomType"); } break;
-						case 3: if (wireType == identifier1000.Varint) { identifier158 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Visible"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier159 == null) identifier159 = new List<identifier116>(); identifier159.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(4, "RoomData"); } break;
-						case 5: if (wireType == identifier1000.Varint) { identifier160 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "IsDevRoom"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier156 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier157 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "RoomType"); } break;
+						case 3: if (wireType == WireType.Varint) { identifier158 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(3, "Visible"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (identifier159 == null) identifier159 = new List<identifier116>(); identifier159.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(4, "RoomData"); } break;
+						case 5: if (wireType == WireType.Varint) { identifier160 = reader.ReadBool(); } else { throw new ProtobufException.InvalidProtobufStream(5, "IsDevRoom"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -804,18 +804,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier162 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier162); }
+				if (identifier162 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier162); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier162 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier162 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "RoomId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -841,18 +841,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier275 != null) foreach (var x in identifier275) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(x); }
+				if (identifier275 != null) foreach (var x in identifier275) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(x); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier275 == null) identifier275 = new List<string>(); identifier275.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Versions"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier275 == null) identifier275 = new List<string>(); identifier275.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(1, "Versions"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -878,18 +878,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier279 != null) foreach (var x in identifier279) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier279 != null) foreach (var x in identifier279) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier279 == null) identifier279 = new List<identifier258>(); identifier279.Add(reader.ReadMessage(new identifier258())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ObjectIds"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier279 == null) identifier279 = new List<identifier258>(); identifier279.Add(reader.ReadMessage(new identifier258())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ObjectIds"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -918,24 +918,24 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier283 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier283); }
-				if (identifier284 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier284); }
-				if (identifier285 != null) foreach (var x in identifier285) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier286 != 0) { writer.WriteTag(4, identifier1000.Varint); writer.WriteInt32(identifier286); }
+				if (identifier283 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier283); }
+				if (identifier284 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier284); }
+				if (identifier285 != null) foreach (var x in identifier285) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier286 != 0) { writer.WriteTag(4, WireType.Varint); writer.WriteInt32(identifier286); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier283 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier284 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier285 == null) identifier285 = new List<identifier231>(); identifier285.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "IndexValue"); } break;
-						case 4: if (wireType == identifier1000.Varint) { identifier286 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Limit"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier283 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier284 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier285 == null) identifier285 = new List<identifier231>(); identifier285.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "IndexValue"); } break;
+						case 4: if (wireType == WireType.Varint) { identifier286 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(4, "Limit"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -964,18 +964,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier288 != null) foreach (var x in identifier288) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier288 != null) foreach (var x in identifier288) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier288 == null) identifier288 = new List<identifier249>(); identifier288.Add(reader.ReadMessage(new identifier249())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Objects"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier288 == null) identifier288 = new List<identifier249>(); identifier288.Add(reader.ReadMessage(new identifier249())); } else { throw new ProtobufException.InvalidProtobufStream(1, "Objects"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1005,26 +1005,26 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier291 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier291); }
-				if (identifier292 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier292); }
-				if (identifier293 != null) foreach (var x in identifier293) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier294 != null) foreach (var x in identifier294) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier295 != 0) { writer.WriteTag(5, identifier1000.Varint); writer.WriteInt32(identifier295); }
+				if (identifier291 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier291); }
+				if (identifier292 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier292); }
+				if (identifier293 != null) foreach (var x in identifier293) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier294 != null) foreach (var x in identifier294) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier295 != 0) { writer.WriteTag(5, WireType.Varint); writer.WriteInt32(identifier295); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier291 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier292 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier293 == null) identifier293 = new List<identifier231>(); identifier293.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "StartIndexValue"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier294 == null) identifier294 = new List<identifier231>(); identifier294.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(4, "StopIndexValue"); } break;
-						case 5: if (wireType == identifier1000.Varint) { identifier295 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "Limit"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier291 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Table"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier292 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Index"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier293 == null) identifier293 = new List<identifier231>(); identifier293.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(3, "StartIndexValue"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (identifier294 == null) identifier294 = new List<identifier231>(); identifier294.Add(reader.ReadMessage(new identifier231())); } else { throw new ProtobufException.InvalidProtobufStream(4, "StopIndexValue"); } break;
+						case 5: if (wireType == WireType.Varint) { identifier295 = reader.ReadInt32(); } else { throw new ProtobufException.InvalidProtobufStream(5, "Limit"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1054,18 +1054,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier367 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(identifier367, sizeCacheId); }
+				if (identifier367 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(identifier367, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier367 = reader.ReadMessage(new identifier328()); } else { throw new ProtobufException.InvalidProtobufStream(1, "VaultContents"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier367 = reader.ReadMessage(new identifier328()); } else { throw new ProtobufException.InvalidProtobufStream(1, "VaultContents"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1093,22 +1093,22 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier370 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier370); }
-				if (identifier371 != null) foreach (var x in identifier371) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
-				if (identifier372 != null) foreach (var x in identifier372) if (x != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier370 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier370); }
+				if (identifier371 != null) foreach (var x in identifier371) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier372 != null) foreach (var x in identifier372) if (x != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier370 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier371 == null) identifier371 = new List<identifier116>(); identifier371.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "PurchaseArguments"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { if (identifier372 == null) identifier372 = new List<identifier358>(); identifier372.Add(reader.ReadMessage(new identifier358())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Items"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier370 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier371 == null) identifier371 = new List<identifier116>(); identifier371.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "PurchaseArguments"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { if (identifier372 == null) identifier372 = new List<identifier358>(); identifier372.Add(reader.ReadMessage(new identifier358())); } else { throw new ProtobufException.InvalidProtobufStream(3, "Items"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1136,18 +1136,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier374 != null) foreach (var x in identifier374) if (x != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier374 != null) foreach (var x in identifier374) if (x != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { if (identifier374 == null) identifier374 = new List<identifier116>(); identifier374.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ProviderArguments"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { if (identifier374 == null) identifier374 = new List<identifier116>(); identifier374.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(1, "ProviderArguments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1174,20 +1174,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier377 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier377); }
-				if (identifier378 != null) foreach (var x in identifier378) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier377 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier377); }
+				if (identifier378 != null) foreach (var x in identifier378) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier377 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier378 == null) identifier378 = new List<identifier116>(); identifier378.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProviderArguments"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier377 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Provider"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier378 == null) identifier378 = new List<identifier116>(); identifier378.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(2, "ProviderArguments"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1215,20 +1215,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier384 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier384); }
-				if (identifier385 != 0) { writer.WriteTag(2, identifier1000.Varint); writer.WriteUInt32(identifier385); }
+				if (identifier384 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier384); }
+				if (identifier385 != 0) { writer.WriteTag(2, WireType.Varint); writer.WriteUInt32(identifier385); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier384 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); } break;
-						case 2: if (wireType == identifier1000.Varint) { identifier385 = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Count"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier384 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "Key"); } break;
+						case 2: if (wireType == WireType.Varint) { identifier385 = reader.ReadUInt32(); } else { throw new ProtobufException.InvalidProtobufStream(2, "Count"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1255,18 +1255,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier389 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier389); }
+				if (identifier389 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier389); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier389 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PartnerId"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier389 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "PartnerId"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1292,18 +1292,18 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier393 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier393); }
+				if (identifier393 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier393); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier393 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier393 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1330,20 +1330,20 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier404 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier404); }
-				if (identifier405 != null) foreach (var x in identifier405) if (x != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier404 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier404); }
+				if (identifier405 != null) foreach (var x in identifier405) if (x != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier404 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { if (identifier405 == null) identifier405 = new List<identifier397>(); identifier405.Add(reader.ReadMessage(new identifier397())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier404 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "LastVersion"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { if (identifier405 == null) identifier405 = new List<identifier397>(); identifier405.Add(reader.ReadMessage(new identifier397())); } else { throw new ProtobufException.InvalidProtobufStream(2, "Endpoints"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}
@@ -1375,28 +1375,28 @@ namespace PlayerIOClient.Internal
 
 			public void Serialize(identifier1022 writer, object sizeCacheId)
 			{
-				if (identifier626 != null) { writer.WriteTag(1, identifier1000.LengthDelimited); writer.WriteString(identifier626); }
-				if (identifier627 != null) { writer.WriteTag(2, identifier1000.LengthDelimited); writer.WriteString(identifier627); }
-				if (identifier628 != null) { writer.WriteTag(3, identifier1000.LengthDelimited); writer.WriteString(identifier628); }
-				if (identifier629 != null) foreach (var x in identifier629) if (x != null) { writer.WriteTag(4, identifier1000.LengthDelimited); writer.WriteString(x); }
-				if (identifier630 != null) { writer.WriteTag(5, identifier1000.LengthDelimited); writer.WriteString(identifier630); }
-				if (identifier631 != null) foreach (var x in identifier631) if (x != null) { writer.WriteTag(6, identifier1000.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
+				if (identifier626 != null) { writer.WriteTag(1, WireType.LengthDelimited); writer.WriteString(identifier626); }
+				if (identifier627 != null) { writer.WriteTag(2, WireType.LengthDelimited); writer.WriteString(identifier627); }
+				if (identifier628 != null) { writer.WriteTag(3, WireType.LengthDelimited); writer.WriteString(identifier628); }
+				if (identifier629 != null) foreach (var x in identifier629) if (x != null) { writer.WriteTag(4, WireType.LengthDelimited); writer.WriteString(x); }
+				if (identifier630 != null) { writer.WriteTag(5, WireType.LengthDelimited); writer.WriteString(identifier630); }
+				if (identifier631 != null) foreach (var x in identifier631) if (x != null) { writer.WriteTag(6, WireType.LengthDelimited); writer.WriteMessage(x, sizeCacheId); }
 			}
 
 			public void Deserialize(identifier1020 reader)
 			{
 				int fieldNumber;
-				identifier1000 wireType;
+				WireType wireType;
 				while (reader.ReadHeader(out fieldNumber, out wireType))
 				{
 					switch (fieldNumber)
 					{
-						case 1: if (wireType == identifier1000.LengthDelimited) { identifier626 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
-						case 2: if (wireType == identifier1000.LengthDelimited) { identifier627 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "SteamAppId"); } break;
-						case 3: if (wireType == identifier1000.LengthDelimited) { identifier628 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "SteamSessionTicket"); } break;
-						case 4: if (wireType == identifier1000.LengthDelimited) { if (identifier629 == null) identifier629 = new List<string>(); identifier629.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
-						case 5: if (wireType == identifier1000.LengthDelimited) { identifier630 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
-						case 6: if (wireType == identifier1000.LengthDelimited) { if (identifier631 == null) identifier631 = new List<identifier116>(); identifier631.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
+						case 1: if (wireType == WireType.LengthDelimited) { identifier626 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(1, "GameId"); } break;
+						case 2: if (wireType == WireType.LengthDelimited) { identifier627 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(2, "SteamAppId"); } break;
+						case 3: if (wireType == WireType.LengthDelimited) { identifier628 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(3, "SteamSessionTicket"); } break;
+						case 4: if (wireType == WireType.LengthDelimited) { if (identifier629 == null) identifier629 = new List<string>(); identifier629.Add(reader.ReadString()); } else { throw new ProtobufException.InvalidProtobufStream(4, "PlayerInsightSegments"); } break;
+						case 5: if (wireType == WireType.LengthDelimited) { identifier630 = reader.ReadString(); } else { throw new ProtobufException.InvalidProtobufStream(5, "ClientAPI"); } break;
+						case 6: if (wireType == WireType.LengthDelimited) { if (identifier631 == null) identifier631 = new List<identifier116>(); identifier631.Add(reader.ReadMessage(new identifier116())); } else { throw new ProtobufException.InvalidProtobufStream(6, "ClientInfo"); } break;
 						default: reader.Skip(fieldNumber, wireType); break;
 					}
 				}

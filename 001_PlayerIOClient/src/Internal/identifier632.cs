@@ -9,29 +9,29 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Serialize(identifier1022 writer, object sizeCacheId) {
                 if (identifier633 != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier633);
                 }
                 if (identifier634 != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier634);
                 }
                 // A false flag is never written, so a false value and a missing one read back the
                 // same way.
                 if (identifier635) {
-                    writer.WriteTag(3, identifier1000.Varint);
+                    writer.WriteTag(3, WireType.Varint);
                     writer.WriteBool(identifier635);
                 }
                 if (identifier636 != null) {
-                    writer.WriteTag(4, identifier1000.LengthDelimited);
+                    writer.WriteTag(4, WireType.LengthDelimited);
                     writer.WriteString(identifier636);
                 }
                 if (identifier637 != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(identifier637);
                 }
                 if (identifier638 != null) {
-                    writer.WriteTag(6, identifier1000.LengthDelimited);
+                    writer.WriteTag(6, WireType.LengthDelimited);
                     // The nested message gets the same sizeCacheId so its length prefix can reuse
                     // the size it cached during CalculateSize on this pass.
                     writer.WriteMessage(identifier638, sizeCacheId);
@@ -45,46 +45,46 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                     case 1:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier633 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(1, "Token");
                         }
                         break;
                     case 2:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier634 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(2, "UserId");
                         }
                         break;
                     case 3:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier635 = reader.ReadBool();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(3, "ShowBranding");
                         }
                         break;
                     case 4:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier636 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(4, "GameFSRedirectMap");
                         }
                         break;
                     case 5:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier637 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(5, "PartnerId");
                         }
                         break;
                     case 6:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             // Always decodes into a new instance, so a repeated field 6 replaces
                             // the earlier message rather than merging into it.
                             identifier638 = reader.ReadMessage<identifier105.identifier126>(new identifier105.identifier126());

@@ -9,7 +9,7 @@ namespace PlayerIOClient.Internal {
 
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     reader.Skip(fieldNumber, wireType);
                 }

@@ -20,11 +20,11 @@ namespace PlayerIOClient.Internal {
                 // A null array is left out of the output, but an empty array is still written as a
                 // tag followed by zero length.
                 if (identifier642 != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteBytes(identifier642);
                 }
                 if (identifier643 != null) {
-                    writer.WriteTag(2, identifier1000.LengthDelimited);
+                    writer.WriteTag(2, WireType.LengthDelimited);
                     writer.WriteString(identifier643);
                 }
             }
@@ -35,11 +35,11 @@ namespace PlayerIOClient.Internal {
             /// </summary>
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                     case 1:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             // The array comes from the reader, and the getter returns that same
                             // reference without making a copy.
                             identifier642 = reader.ReadBytes();
@@ -48,7 +48,7 @@ namespace PlayerIOClient.Internal {
                         }
                         break;
                     case 2:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier643 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(2, "Nonce");

@@ -94,12 +94,12 @@ namespace PlayerIOClient.Internal {
             uint ramSpeed;
             public void Serialize(identifier1022 writer, object sizeCacheId) {
                 if (identifier646 != null) {
-                    writer.WriteTag(1, identifier1000.LengthDelimited);
+                    writer.WriteTag(1, WireType.LengthDelimited);
                     writer.WriteString(identifier646);
                 }
                 // False is not written, so it reads back as the default false.
                 if (identifier647) {
-                    writer.WriteTag(2, identifier1000.Varint);
+                    writer.WriteTag(2, WireType.Varint);
                     writer.WriteBool(identifier647);
                 }
                 // Repeated field written unpacked: each port gets its own tag 3 and varint. For
@@ -107,77 +107,77 @@ namespace PlayerIOClient.Internal {
                 // an empty list both produce nothing.
                 if (identifier648 != null && identifier648.Count > 0) {
                     foreach (var element in identifier648) {
-                        writer.WriteTag(3, identifier1000.Varint);
+                        writer.WriteTag(3, WireType.Varint);
                         // With standard varint encoding a negative int takes ten bytes, and
                         // GetInt32Size must count it the same way.
                         writer.WriteInt32(element);
                     }
                 }
                 if (identifier649 != null) {
-                    writer.WriteTag(4, identifier1000.LengthDelimited);
+                    writer.WriteTag(4, WireType.LengthDelimited);
                     writer.WriteString(identifier649);
                 }
                 if (identifier650 != null) {
-                    writer.WriteTag(5, identifier1000.LengthDelimited);
+                    writer.WriteTag(5, WireType.LengthDelimited);
                     writer.WriteString(identifier650);
                 }
                 if (identifier651 != null) {
                     // Tag 10 and higher still fit in a single tag byte (10<<3|2 = 82). Field
                     // numbers from 16 upward need two bytes.
-                    writer.WriteTag(10, identifier1000.LengthDelimited);
+                    writer.WriteTag(10, WireType.LengthDelimited);
                     writer.WriteString(identifier651);
                 }
                 if (identifier652 != null) {
-                    writer.WriteTag(11, identifier1000.LengthDelimited);
+                    writer.WriteTag(11, WireType.LengthDelimited);
                     writer.WriteString(identifier652);
                 }
                 if (identifier653 != null) {
-                    writer.WriteTag(12, identifier1000.LengthDelimited);
+                    writer.WriteTag(12, WireType.LengthDelimited);
                     writer.WriteString(identifier653);
                 }
                 // A zero uint is not written, so zero and absent are the same. For example, 0
                 // cores reads back as 0.
                 if (identifier654 != 0u) {
-                    writer.WriteTag(13, identifier1000.Varint);
+                    writer.WriteTag(13, WireType.Varint);
                     writer.WriteUInt32(identifier654);
                 }
                 if (identifier655 != 0u) {
-                    writer.WriteTag(14, identifier1000.Varint);
+                    writer.WriteTag(14, WireType.Varint);
                     writer.WriteUInt32(identifier655);
                 }
                 if (identifier656 != 0u) {
-                    writer.WriteTag(15, identifier1000.Varint);
+                    writer.WriteTag(15, WireType.Varint);
                     writer.WriteUInt32(identifier656);
                 }
                 if (identifier657 != 0u) {
-                    writer.WriteTag(16, identifier1000.Varint);
+                    writer.WriteTag(16, WireType.Varint);
                     writer.WriteUInt32(identifier657);
                 }
                 if (identifier658 != 0u) {
-                    writer.WriteTag(17, identifier1000.Varint);
+                    writer.WriteTag(17, WireType.Varint);
                     writer.WriteUInt32(identifier658);
                 }
                 if (identifier659 != 0u) {
-                    writer.WriteTag(18, identifier1000.Varint);
+                    writer.WriteTag(18, WireType.Varint);
                     writer.WriteUInt32(identifier659);
                 }
             }
 
             public void Deserialize(identifier1020 reader) {
                 int fieldNumber;
-                identifier1000 wireType;
+                WireType wireType;
                 // Each field overwrites the earlier value, except Ports, which keeps appending.
                 while (reader.ReadHeader(out fieldNumber, out wireType)) {
                     switch (fieldNumber) {
                     case 1:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier646 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(1, "ClusterAccessKey");
                         }
                         break;
                     case 2:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier647 = reader.ReadBool();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(2, "IsDevelopmentServer");
@@ -186,7 +186,7 @@ namespace PlayerIOClient.Internal {
                     case 3:
                         // Only unpacked ports are accepted. A packed (length-delimited) field 3
                         // throws instead.
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             // Created lazily, so a message with no ports leaves the list null.
                             if (identifier648 == null) {
                                 identifier648 = new List<int>();
@@ -197,77 +197,77 @@ namespace PlayerIOClient.Internal {
                         }
                         break;
                     case 4:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier649 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(4, "MachineName");
                         }
                         break;
                     case 5:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier650 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(5, "Version");
                         }
                         break;
                     case 10:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier651 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(10, "MachineId");
                         }
                         break;
                     case 11:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier652 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(11, "os");
                         }
                         break;
                     case 12:
-                        if (wireType == identifier1000.LengthDelimited) {
+                        if (wireType == WireType.LengthDelimited) {
                             identifier653 = reader.ReadString();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(12, "cpu");
                         }
                         break;
                     case 13:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier654 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(13, "cpuCores");
                         }
                         break;
                     case 14:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier655 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(14, "cpuLogicalCores");
                         }
                         break;
                     case 15:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier656 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(15, "cpuAddressWidth");
                         }
                         break;
                     case 16:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier657 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(16, "cpuMaxClockSpeed");
                         }
                         break;
                     case 17:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier658 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(17, "ramMegabytes");
                         }
                         break;
                     case 18:
-                        if (wireType == identifier1000.Varint) {
+                        if (wireType == WireType.Varint) {
                             identifier659 = reader.ReadUInt32();
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(18, "ramSpeed");
