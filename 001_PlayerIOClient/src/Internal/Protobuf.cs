@@ -61,7 +61,7 @@ namespace PlayerIOClient.Internal{
 			output.AppendLine(i+"public class "+msg.Name+" : IProtobufMessage{");
 
 			foreach(var field in msg.fields){
-				if( field.Option == identifier998.Repeated ){
+				if( field.Option == ProtobufFieldOption.Repeated ){
 					output.AppendLine(i+"\tpublic List<"+field.CSharpType+"> "+field.Name+"{get;set;} //FieldNumber="+field.FieldNumber);
 				}else{
 					output.AppendLine(i+"\tpublic "+field.CSharpType+" "+field.Name+" {get;set;} //FieldNumber="+field.FieldNumber);	
@@ -74,13 +74,13 @@ namespace PlayerIOClient.Internal{
 			output.AppendLine(i+"	public void Serialize(ProtobufWriter writer, object sizeCacheId) {");
 			foreach(var field in msg.fields ){
 				switch(field.Option){
-					case identifier998.Optional:
+					case ProtobufFieldOption.Optional:
 						// A value equal to default(T) (0, false, null, or the zero enum value) is
 						// never written. CalculateSize uses the same test, so the size matches
 						// what is written.
 						output.AppendLine(i+"\t\tif( "+field.Name+" != default("+field.CSharpType+") ){ "+getWriteValue(field,field.Name)+" }");
 						break;
-					case identifier998.Required:
+					case ProtobufFieldOption.Required:
 						if (field.CSharpTypeCanBeNull){
 							// A null required field throws here and in CalculateSize, so such a
 							// message can be neither sized nor written.
@@ -89,7 +89,7 @@ namespace PlayerIOClient.Internal{
 							output.AppendLine(i+"\t\t"+getWriteValue(field,field.Name));
 						}
 						break;
-					case identifier998.Repeated:
+					case ProtobufFieldOption.Repeated:
 						var repeatedFieldSet = getWriteValue(field,"x")+";";
 						if( field.CSharpTypeCanBeNull ){
 							repeatedFieldSet = "if(x!=null){ "+repeatedFieldSet+" }";
@@ -113,7 +113,7 @@ namespace PlayerIOClient.Internal{
 			foreach(ProtobufField field in msg.fields){
 				// The list is created on the first matching field and appended to after that, so
 				// repeated entries accumulate across the stream.
-				var before = field.Option == identifier998.Repeated? " if("+field.Name+"==null){"+field.Name+"=new List<"+field.CSharpType+">();}; " : "";
+				var before = field.Option == ProtobufFieldOption.Repeated? " if("+field.Name+"==null){"+field.Name+"=new List<"+field.CSharpType+">();}; " : "";
 				// A known field number arriving with a different wire type throws instead of being
 				// skipped.
 				output.AppendLine(i+"				case "+field.FieldNumber+": if(wireType=="+"WireType."+field.WireType+"){ "+before+getReadValue(field)+" }else{throw new ProtobufException.InvalidProtobufStream("+field.FieldNumber+",\""+field.Name+"\");};break;");	
@@ -138,19 +138,19 @@ namespace PlayerIOClient.Internal{
 			output.AppendLine(i+"		int size = 0;");
 			foreach(var field in msg.fields ){
 				switch(field.Option){
-					case identifier998.Optional:
+					case ProtobufFieldOption.Optional:
 						// Sub-messages get the same sizeCacheId, so one id caches sizes across the
 						// whole message tree.
 						output.AppendLine(i+"\t\tif( "+field.Name+" != default("+field.CSharpType+") ){ size += "+getCalculateSize(field,field.Name)+"; }");
 						break;
-					case identifier998.Required:
+					case ProtobufFieldOption.Required:
 						if (field.CSharpTypeCanBeNull){
 							output.AppendLine(i+"\t\tif( "+field.Name+" != null ){ size += "+getCalculateSize(field,field.Name)+"; }else{throw new ProtobufException.RequiredField(\"Required protobuf field was null: "+field.Name+"\"); }");	
 						}else{
 							output.AppendLine(i+"\t\tsize += "+getCalculateSize(field,field.Name)+";");
 						}
 						break;
-					case identifier998.Repeated:
+					case ProtobufFieldOption.Repeated:
 						var cs = "size += "+getCalculateSize(field,"x")+";";
 						if( field.CSharpTypeCanBeNull ){
 							cs = "if(x!=null){ "+cs+" }";
@@ -173,8 +173,8 @@ namespace PlayerIOClient.Internal{
 		private string getReadValue(ProtobufField field){
 			// Repeated fields add to their list, and all other fields assign, so a singular field
 			// seen twice keeps the last value.
-			var opt = field.Option == identifier998.Repeated? field.Name+".Add(" :field.Name+" = ";
-			var end = field.Option == identifier998.Repeated? ");" : ";";
+			var opt = field.Option == ProtobufFieldOption.Repeated? field.Name+".Add(" :field.Name+" = ";
+			var end = field.Option == ProtobufFieldOption.Repeated? ");" : ";";
 			if(field is ProtobufTypeField){
 				var sf = (ProtobufTypeField)field;
 				return opt+"reader.Read"+sf.Type+"()"+end;
@@ -225,10 +225,10 @@ namespace PlayerIOClient.Internal{
 		public readonly string CSharpType;
 		public readonly WireType WireType;
 		public readonly int FieldNumber;
-		public readonly identifier998 Option;
+		public readonly ProtobufFieldOption Option;
 		public readonly bool CSharpTypeCanBeNull;
 		
-		public ProtobufField(string name, string cSharpType, WireType wireType, int fieldNumber, identifier998 option, bool cSharpTypeCanBeNull){
+		public ProtobufField(string name, string cSharpType, WireType wireType, int fieldNumber, ProtobufFieldOption option, bool cSharpTypeCanBeNull){
 			// Numbers below 1 and the range 19000-19999, reserved by the protobuf format, are
 			// rejected. No upper bound is checked.
 			if(fieldNumber < 1 || (fieldNumber >= 19000 && fieldNumber <= 19999)){
@@ -244,55 +244,55 @@ namespace PlayerIOClient.Internal{
 	}
 
 	internal class ProtobufTypeField : ProtobufField{
-		public readonly identifier997 Type;
+		public readonly ProtobufFieldType Type;
 		/// <summary>
 		/// The C# type, wire type and nullability are all derived from the single protobuf type, so
 		/// they cannot disagree.
 		/// </summary>
-		public ProtobufTypeField(string name, identifier997 type, int tag, identifier998 option):base(name, getCSharpType(type), getWireType(type), tag, option, getCanBeNull(type)){
+		public ProtobufTypeField(string name, ProtobufFieldType type, int tag, ProtobufFieldOption option):base(name, getCSharpType(type), getWireType(type), tag, option, getCanBeNull(type)){
 			Type = type;
 		}
 		
-		public static string getCSharpType(identifier997 type){
+		public static string getCSharpType(ProtobufFieldType type){
 			switch(type){
-				case Internal.identifier997.Double: return "double";
-				case Internal.identifier997.Float: return "float";
-				case Internal.identifier997.Int32: return "int";
-				case Internal.identifier997.Int64: return "long";
-				case Internal.identifier997.UInt32: return "uint";
-				case Internal.identifier997.UInt64: return "ulong";
+				case Internal.ProtobufFieldType.Double: return "double";
+				case Internal.ProtobufFieldType.Float: return "float";
+				case Internal.ProtobufFieldType.Int32: return "int";
+				case Internal.ProtobufFieldType.Int64: return "long";
+				case Internal.ProtobufFieldType.UInt32: return "uint";
+				case Internal.ProtobufFieldType.UInt64: return "ulong";
 				// The signed and fixed variants share C# types with Int32 and Int64. Only the Read
 				// and Write method names, built from Type, tell them apart.
-				case Internal.identifier997.SInt32: return "int";
-				case Internal.identifier997.SInt64: return "long";
-				case Internal.identifier997.Fixed32: return "uint";
-				case Internal.identifier997.Fixed64: return "ulong";
-				case Internal.identifier997.SFixed32: return "int";
-				case Internal.identifier997.SFixed64: return "long";
-				case Internal.identifier997.Bool: return "bool";
-				case Internal.identifier997.String: return "string";
-				case Internal.identifier997.Bytes: return "byte[]";
+				case Internal.ProtobufFieldType.SInt32: return "int";
+				case Internal.ProtobufFieldType.SInt64: return "long";
+				case Internal.ProtobufFieldType.Fixed32: return "uint";
+				case Internal.ProtobufFieldType.Fixed64: return "ulong";
+				case Internal.ProtobufFieldType.SFixed32: return "int";
+				case Internal.ProtobufFieldType.SFixed64: return "long";
+				case Internal.ProtobufFieldType.Bool: return "bool";
+				case Internal.ProtobufFieldType.String: return "string";
+				case Internal.ProtobufFieldType.Bytes: return "byte[]";
 				default: throw new ProtobufException("unknown type:"+type);
 			}
 		}
 		
-		public static WireType getWireType(identifier997 type){
+		public static WireType getWireType(ProtobufFieldType type){
 			switch(type){
-				case Internal.identifier997.Double: return WireType.Fixed64;
-				case Internal.identifier997.Float: return WireType.Fixed32;
-				case Internal.identifier997.Int32: return WireType.Varint;
-				case Internal.identifier997.Int64: return WireType.Varint;
-				case Internal.identifier997.UInt32: return WireType.Varint;
-				case Internal.identifier997.UInt64: return WireType.Varint;
-				case Internal.identifier997.SInt32: return WireType.Varint;
-				case Internal.identifier997.SInt64: return WireType.Varint;
-				case Internal.identifier997.Fixed32: return WireType.Fixed32;
-				case Internal.identifier997.Fixed64: return WireType.Fixed64;
-				case Internal.identifier997.SFixed32: return WireType.Fixed32;
-				case Internal.identifier997.SFixed64: return WireType.Fixed64;
-				case Internal.identifier997.Bool: return WireType.Varint;
-				case Internal.identifier997.String: return WireType.LengthDelimited;
-				case Internal.identifier997.Bytes: return WireType.LengthDelimited;
+				case Internal.ProtobufFieldType.Double: return WireType.Fixed64;
+				case Internal.ProtobufFieldType.Float: return WireType.Fixed32;
+				case Internal.ProtobufFieldType.Int32: return WireType.Varint;
+				case Internal.ProtobufFieldType.Int64: return WireType.Varint;
+				case Internal.ProtobufFieldType.UInt32: return WireType.Varint;
+				case Internal.ProtobufFieldType.UInt64: return WireType.Varint;
+				case Internal.ProtobufFieldType.SInt32: return WireType.Varint;
+				case Internal.ProtobufFieldType.SInt64: return WireType.Varint;
+				case Internal.ProtobufFieldType.Fixed32: return WireType.Fixed32;
+				case Internal.ProtobufFieldType.Fixed64: return WireType.Fixed64;
+				case Internal.ProtobufFieldType.SFixed32: return WireType.Fixed32;
+				case Internal.ProtobufFieldType.SFixed64: return WireType.Fixed64;
+				case Internal.ProtobufFieldType.Bool: return WireType.Varint;
+				case Internal.ProtobufFieldType.String: return WireType.LengthDelimited;
+				case Internal.ProtobufFieldType.Bytes: return WireType.LengthDelimited;
 				default: throw new ProtobufException("unknown type:"+type);
 			}
 		}
@@ -301,21 +301,21 @@ namespace PlayerIOClient.Internal{
 		/// Only string and bytes map to reference types, so only they get null checks. Numeric and
 		/// bool fields are always written when required.
 		/// </summary>
-		public static bool getCanBeNull(identifier997 type){
+		public static bool getCanBeNull(ProtobufFieldType type){
 			switch(type){
-				case Internal.identifier997.String: return true;
-				case Internal.identifier997.Bytes: return true;
+				case Internal.ProtobufFieldType.String: return true;
+				case Internal.ProtobufFieldType.Bytes: return true;
 				default: return false;
 			}
 		}
 	}
 
 	internal class ProtobufSubMessageField : ProtobufField{
-		public ProtobufSubMessageField(string name, string cSharpType, int tag, identifier998 option):base(name, cSharpType, WireType.LengthDelimited, tag, option, true){}
+		public ProtobufSubMessageField(string name, string cSharpType, int tag, ProtobufFieldOption option):base(name, cSharpType, WireType.LengthDelimited, tag, option, true){}
 	}
 
 	internal class ProtobufEnumField : ProtobufField{
-		public ProtobufEnumField(string name, string enumCSharpType, int tag, identifier998 option):base(name, enumCSharpType, WireType.Varint, tag, option, true){}
+		public ProtobufEnumField(string name, string enumCSharpType, int tag, ProtobufFieldOption option):base(name, enumCSharpType, WireType.Varint, tag, option, true){}
 	}
 
 	internal class ProtobufMessage{

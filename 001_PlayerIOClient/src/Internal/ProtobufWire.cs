@@ -30,13 +30,13 @@ namespace PlayerIOClient.Internal
 	}
 
 	/// <summary>Scalar field types the generator knows.</summary>
-	public enum identifier997
+	public enum ProtobufFieldType
 	{
 		Double, Float, Int32, Int64, UInt32, UInt64, SInt32, SInt64, Fixed32, Fixed64, SFixed32, SFixed64, Bool, String, Bytes
 	}
 
 	/// <summary>Field options the generator knows.</summary>
-	public enum identifier998
+	public enum ProtobufFieldOption
 	{
 		Optional, Required, Repeated
 	}
