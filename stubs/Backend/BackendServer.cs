@@ -116,14 +116,14 @@ namespace Backend
                 else
                     reply.WriteByte(0);
                 reply.WriteByte(1);
-                identifier1023.Serialize(reply, output);
+                Serializer.Serialize(reply, output);
             }
             catch (Failure failure)
             {
                 reply.SetLength(0);
                 reply.WriteByte(0);
                 reply.WriteByte(0);
-                identifier1023.Serialize(reply, failure.Body());
+                Serializer.Serialize(reply, failure.Body());
             }
             context.Response.OutputStream.Write(reply.ToArray(), 0, (int)reply.Length);
             context.Response.Close();
@@ -131,7 +131,7 @@ namespace Backend
 
         static T Read<T>(Stream body) where T : IProtobufMessage, new()
         {
-            return identifier1023.Deserialize<T>(body);
+            return Serializer.Deserialize<T>(body);
         }
 
         IProtobufMessage Handle(int method, Stream body, string token, ref string newToken)

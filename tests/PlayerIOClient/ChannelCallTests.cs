@@ -54,15 +54,15 @@ public class ChannelCallTests
     private static O RoundTrip<O>(Func<int, byte[], IProtobufMessage> server, int methodId, IProtobufMessage args) where O : IProtobufMessage, new()
     {
         var request = new MemoryStream();
-        identifier1023.Serialize(request, args);
+        Serializer.Serialize(request, args);
         var reply = new MemoryStream();
-        identifier1023.Serialize(reply, server(methodId, request.ToArray()));
-        return identifier1023.Deserialize<O>(new MemoryStream(reply.ToArray()));
+        Serializer.Serialize(reply, server(methodId, request.ToArray()));
+        return Serializer.Deserialize<O>(new MemoryStream(reply.ToArray()));
     }
 
     private static T Decode<T>(byte[] bytes) where T : IProtobufMessage, new()
     {
-        return identifier1023.Deserialize<T>(new MemoryStream(bytes));
+        return Serializer.Deserialize<T>(new MemoryStream(bytes));
     }
 
     [Fact]

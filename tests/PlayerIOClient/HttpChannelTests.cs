@@ -27,7 +27,7 @@ public class HttpChannelTests
             reply.Write(tokenHeader, 0, tokenHeader.Length);
         }
         reply.WriteByte((byte)(ok ? 1 : 0));
-        identifier1023.Serialize(reply, body);
+        Serializer.Serialize(reply, body);
         return reply.ToArray();
     }
 
@@ -46,7 +46,7 @@ public class HttpChannelTests
                 var context = listener.GetContext();
                 var body = new MemoryStream();
                 context.Request.InputStream.CopyTo(body);
-                var args = identifier1023.Deserialize<PlayerIOChannel.NotificationsRefreshArgs>(new MemoryStream(body.ToArray()));
+                var args = Serializer.Deserialize<PlayerIOChannel.NotificationsRefreshArgs>(new MemoryStream(body.ToArray()));
                 seen.Add(context.Request.Url.AbsolutePath + " " + context.Request.Headers["playertoken"] + " " + args.LastVersion);
                 byte[] reply = i == 0
                     ? Reply(Encoding.UTF8.GetBytes("token-2"), true, new PlayerIOChannel.NotificationsRefreshOutput { Version = args.LastVersion + "+1" })

@@ -96,14 +96,14 @@ namespace PlayerIOClient.Internal
 		{
 			if(typeof(E) == typeof(PlayerIOError))
 			{
-				var error = identifier1023.Deserialize<ErrorOutput>(errorStream);
+				var error = Serializer.Deserialize<ErrorOutput>(errorStream);
 				// The numeric code is cast straight to ErrorCode. A value with no matching member
 				// still converts and just has no name.
 				return new PlayerIOError((ErrorCode)error.ErrorCode, error.Message) as E;
 			}
 			if(typeof(E) == typeof(PlayerIORegistrationError))
 			{
-				var error = identifier1023.Deserialize<identifier574>(errorStream);
+				var error = Serializer.Deserialize<identifier574>(errorStream);
 				return new PlayerIORegistrationError((ErrorCode)error.identifier575, error.identifier576, error.identifier577, error.identifier578, error.identifier579, error.identifier580) as E;
 			}
 			// For any other E, this is an Exception cast with `as`. It comes back null unless E is

@@ -98,7 +98,7 @@ namespace PlayerIOClient.Internal
 	}
 
 	/// <summary>Reads and writes whole protocol-buffers messages on a stream.</summary>
-	public static class identifier1023
+	public static class Serializer
 	{
 		public static void Serialize(Stream stream, IProtobufMessage message)
 		{

@@ -2,7 +2,6 @@
 global using Reader = PlayerIOClient.BinaryReader;
 global using Writer = PlayerIOClient.BinaryWriter;
 global using ProtocolParser = PlayerIOClient.BinarySizeCalculator;
-global using Serializer = PlayerIOClient.Internal.identifier1023;
 
 using System.IO;
 
