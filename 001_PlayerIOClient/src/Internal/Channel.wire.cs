@@ -28,12 +28,12 @@ namespace PlayerIOClient.Internal
 		/// <summary>A key/value entry of a game request's data: identifier116.</summary>
 		public class Message : identifier116, IExtensible { }
 
-		/// <summary>identifier29's dictionary conversion, into this channel's key/value entries.</summary>
+		/// <summary>WireConversion's dictionary conversion, into this channel's key/value entries.</summary>
 		internal static class Converter
 		{
 			public static List<Message> Convert(Dictionary<string, string> values)
 			{
-				return identifier29.Convert<Message>(values);
+				return WireConversion.Convert<Message>(values);
 			}
 		}
 

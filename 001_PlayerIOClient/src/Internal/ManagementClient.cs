@@ -635,7 +635,7 @@ namespace PlayerIOClient.Internal
 			{
 				// Blocking form. It sends the same request as CallAsync, with no in-use check, so
 				// it can run any number of times on one instance.
-				return Convert(Channel.Call<AuthenticateArgs, AuthenticateOutput, PlayerIOError>(10, new AuthenticateArgs { GameId = GameId, ConnectionId = ConnectionId, UserId = UserId, Auth = Auth, PartnerId = PartnerId, PlayerInsightSegments = PlayerInsightSegments, ClientAPI = ClientAPI, ClientInfo = identifier29.Convert<KeyValue>(ClientInfo) }));
+				return Convert(Channel.Call<AuthenticateArgs, AuthenticateOutput, PlayerIOError>(10, new AuthenticateArgs { GameId = GameId, ConnectionId = ConnectionId, UserId = UserId, Auth = Auth, PartnerId = PartnerId, PlayerInsightSegments = PlayerInsightSegments, ClientAPI = ClientAPI, ClientInfo = WireConversion.Convert<KeyValue>(ClientInfo) }));
 			}
 			/// <summary>
 			/// Starts request 10 without blocking. A second CallAsync on the same instance throws
@@ -650,7 +650,7 @@ namespace PlayerIOClient.Internal
 					// Stored on the instance because success is bound as a plain method and gets
 					// only the output. The converted value is handed to this callback.
 					this.onSuccess = onSuccess;
-					Channel.Call<AuthenticateArgs, AuthenticateOutput, PlayerIOError>(10, new AuthenticateArgs { GameId = GameId, ConnectionId = ConnectionId, UserId = UserId, Auth = Auth, PartnerId = PartnerId, PlayerInsightSegments = PlayerInsightSegments, ClientAPI = ClientAPI, ClientInfo = identifier29.Convert<KeyValue>(ClientInfo) }, new Callback<AuthenticateOutput>(success), onError);
+					Channel.Call<AuthenticateArgs, AuthenticateOutput, PlayerIOError>(10, new AuthenticateArgs { GameId = GameId, ConnectionId = ConnectionId, UserId = UserId, Auth = Auth, PartnerId = PartnerId, PlayerInsightSegments = PlayerInsightSegments, ClientAPI = ClientAPI, ClientInfo = WireConversion.Convert<KeyValue>(ClientInfo) }, new Callback<AuthenticateOutput>(success), onError);
 				}
 				else throw new System.Exception("Caller already in use");
 			}

@@ -23,12 +23,12 @@ namespace PlayerIOClient.Internal
 		}
 	}
 
-	/// <summary>identifier29's dictionary conversion, into Messages' IdValuePair list.</summary>
+	/// <summary>WireConversion's dictionary conversion, into Messages' IdValuePair list.</summary>
 	internal static class MessageHelper
 	{
 		public static List<Messages.IdValuePair> Convert(Dictionary<string, string> values)
 		{
-			return identifier29.Convert<Messages.IdValuePair>(values);
+			return WireConversion.Convert<Messages.IdValuePair>(values);
 		}
 	}
 

@@ -7,7 +7,7 @@ namespace PlayerIOClient.Internal
 	{
 		public static List<PlayerIOChannel.KeyValueData> Convert(Dictionary<string, string> values)
 		{
-			return identifier29.Convert<PlayerIOChannel.KeyValueData>(values);
+			return WireConversion.Convert<PlayerIOChannel.KeyValueData>(values);
 		}
 
 		public static Dictionary<string, string> Convert(List<PlayerIOChannel.KeyValueData> values)

@@ -114,7 +114,7 @@ namespace PlayerIOClient.Internal
 			{
 				Store(output.VaultContents);
 				if (successCallback != null)
-					successCallback(identifier29.Convert(ListConverter.ConvertAll<PlayerIO.StringPair, identifier105.identifier116>(output.ProviderResults, p => p)));
+					successCallback(WireConversion.Convert(ListConverter.ConvertAll<PlayerIO.StringPair, identifier105.identifier116>(output.ProviderResults, p => p)));
 			}, errorCallback);
 		}
 	}

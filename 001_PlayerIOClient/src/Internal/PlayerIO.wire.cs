@@ -21,12 +21,12 @@ namespace PlayerIOClient.Internal
 		/// <summary>A key/value property: identifier116.</summary>
 		public class StringPair : identifier116, ICodedMessage { }
 
-		/// <summary>identifier29's dictionary conversion, into this channel's StringPair list.</summary>
+		/// <summary>WireConversion's dictionary conversion, into this channel's StringPair list.</summary>
 		internal static class PairConverter
 		{
 			public static List<StringPair> Convert(Dictionary<string, string> values)
 			{
-				return identifier29.Convert<StringPair>(values);
+				return WireConversion.Convert<StringPair>(values);
 			}
 		}
 

@@ -49,12 +49,12 @@ namespace PlayerIOClient.Internal
 		/// <summary>The PlayerInsight state of a reply: ManagementClient's PlayerInsightState.</summary>
 		public class PlayerInsightState : ManagementClient.PlayerInsightState, Message { }
 
-		/// <summary>identifier29's dictionary conversion, into this channel's ClientInfoPair list.</summary>
+		/// <summary>WireConversion's dictionary conversion, into this channel's ClientInfoPair list.</summary>
 		internal static class ConversionUtils
 		{
 			public static List<ClientInfoPair> Convert(Dictionary<string, string> values)
 			{
-				return identifier29.Convert<ClientInfoPair>(values);
+				return WireConversion.Convert<ClientInfoPair>(values);
 			}
 		}
 

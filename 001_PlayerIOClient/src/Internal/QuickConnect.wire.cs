@@ -297,7 +297,7 @@ namespace PlayerIOClient.Internal
 
 		public void FacebookOAuthConnect(string gameId, string accessToken, string partnerId, List<string> playerInsightSegments, string clientAPI, Dictionary<string, string> clientInfo, Callback<FacebookOAuthConnectOutput> onSuccess, Callback<PlayerIOError> onError)
 		{
-			var args = new identifier609 { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = identifier29.Convert(clientInfo) };
+			var args = new identifier609 { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = WireConversion.Convert(clientInfo) };
 			Call<identifier609, identifier616, PlayerIOError>(418, args, o => { if (onSuccess != null) onSuccess(ConnectedOutput.Of<FacebookOAuthConnectOutput>(o.identifier617, o.identifier618, o.identifier619, o.identifier620, o.identifier621, o.identifier622)); }, onError);
 		}
 	}

@@ -90,10 +90,10 @@ namespace PlayerIOClient.Internal {
 			string requestType,
 			System.Collections.Generic.Dictionary<string, string> requestData,
 			System.Collections.Generic.List<string> requestRecipients) {
-			// requestData goes through identifier29.Convert before sending, so the request carries
+			// requestData goes through WireConversion.Convert before sending, so the request carries
 			// the converted form rather than the caller's Dictionary itself. Whatever Convert does
 			// with a null dictionary applies here.
-			Call<identifier437, identifier441, PlayerIOError>(241, new identifier437() { identifier438 = requestType, identifier439 = identifier29.Convert(requestData), identifier440 = requestRecipients });
+			Call<identifier437, identifier441, PlayerIOError>(241, new identifier437() { identifier438 = requestType, identifier439 = WireConversion.Convert(requestData), identifier440 = requestRecipients });
 		}
 
 		#endregion GameRequestsAPI
@@ -106,8 +106,8 @@ namespace PlayerIOClient.Internal {
 			Callback onSuccess,
 			Callback<PlayerIOError> onError) {
 			// The request is built the same way as in the blocking overload, including the
-			// identifier29.Convert step. Success is reported without the reply.
-			Call<identifier437, identifier441, PlayerIOError>(241, new identifier437() { identifier438 = requestType, identifier439 = identifier29.Convert(requestData), identifier440 = requestRecipients }, onSuccess == null ? null : new Callback<identifier441>(result => onSuccess()), onError);
+			// WireConversion.Convert step. Success is reported without the reply.
+			Call<identifier437, identifier441, PlayerIOError>(241, new identifier437() { identifier438 = requestType, identifier439 = WireConversion.Convert(requestData), identifier440 = requestRecipients }, onSuccess == null ? null : new Callback<identifier441>(result => onSuccess()), onError);
 		}
 
 		#endregion GameRequestsAPI
@@ -409,8 +409,8 @@ namespace PlayerIOClient.Internal {
 			string clientAPI,
 			System.Collections.Generic.Dictionary<string, string> clientInfo) {
 			// The password is placed in the request object as a plain string. Every Dictionary
-			// parameter here is converted by identifier29.Convert before sending.
-			identifier547 output = Call<identifier540, identifier547, PlayerIOError>(400, new identifier540() { identifier541 = gameId, identifier542 = usernameOrEmail, identifier543 = password, identifier544 = playerInsightSegments, identifier545 = clientAPI, identifier546 = identifier29.Convert(clientInfo) });
+			// parameter here is converted by WireConversion.Convert before sending.
+			identifier547 output = Call<identifier540, identifier547, PlayerIOError>(400, new identifier540() { identifier541 = gameId, identifier542 = usernameOrEmail, identifier543 = password, identifier544 = playerInsightSegments, identifier545 = clientAPI, identifier546 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 
@@ -426,7 +426,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo,
 			Callback<identifier547> onSuccess,
 			Callback<PlayerIOError> onError) {
-			Call<identifier540, identifier547, PlayerIOError>(400, new identifier540() { identifier541 = gameId, identifier542 = usernameOrEmail, identifier543 = password, identifier544 = playerInsightSegments, identifier545 = clientAPI, identifier546 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier547>(result => onSuccess(result)), onError);
+			Call<identifier540, identifier547, PlayerIOError>(400, new identifier540() { identifier541 = gameId, identifier542 = usernameOrEmail, identifier543 = password, identifier544 = playerInsightSegments, identifier545 = clientAPI, identifier546 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier547>(result => onSuccess(result)), onError);
 		}
 
 		#endregion SimpleAPI
@@ -446,7 +446,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo) {
 			// Unlike the other calls, registration uses PlayerIORegistrationError as its error
 			// type, so failures carry that type instead of PlayerIOError.
-			identifier567 output = Call<identifier555, identifier567, PlayerIORegistrationError>(403, new identifier555() { identifier556 = gameId, identifier557 = username, identifier558 = password, identifier559 = email, identifier560 = captchaKey, identifier561 = captchaValue, identifier562 = identifier29.Convert(extraData), identifier563 = partnerId, identifier564 = playerInsightSegments, identifier565 = clientAPI, identifier566 = identifier29.Convert(clientInfo) });
+			identifier567 output = Call<identifier555, identifier567, PlayerIORegistrationError>(403, new identifier555() { identifier556 = gameId, identifier557 = username, identifier558 = password, identifier559 = email, identifier560 = captchaKey, identifier561 = captchaValue, identifier562 = WireConversion.Convert(extraData), identifier563 = partnerId, identifier564 = playerInsightSegments, identifier565 = clientAPI, identifier566 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 
@@ -468,8 +468,8 @@ namespace PlayerIOClient.Internal {
 			Callback<identifier567> onSuccess,
 			Callback<PlayerIORegistrationError> onError) {
 			// onError is typed on PlayerIORegistrationError to match the blocking overload. Both
-			// extraData and clientInfo pass through identifier29.Convert.
-			Call<identifier555, identifier567, PlayerIORegistrationError>(403, new identifier555() { identifier556 = gameId, identifier557 = username, identifier558 = password, identifier559 = email, identifier560 = captchaKey, identifier561 = captchaValue, identifier562 = identifier29.Convert(extraData), identifier563 = partnerId, identifier564 = playerInsightSegments, identifier565 = clientAPI, identifier566 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier567>(result => onSuccess(result)), onError);
+			// extraData and clientInfo pass through WireConversion.Convert.
+			Call<identifier555, identifier567, PlayerIORegistrationError>(403, new identifier555() { identifier556 = gameId, identifier557 = username, identifier558 = password, identifier559 = email, identifier560 = captchaKey, identifier561 = captchaValue, identifier562 = WireConversion.Convert(extraData), identifier563 = partnerId, identifier564 = playerInsightSegments, identifier565 = clientAPI, identifier566 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier567>(result => onSuccess(result)), onError);
 		}
 
 		#endregion SimpleAPI
@@ -503,7 +503,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.List<string> playerInsightSegments,
 			string clientAPI,
 			System.Collections.Generic.Dictionary<string, string> clientInfo) {
-			identifier594 output = Call<identifier587, identifier594, PlayerIOError>(412, new identifier587() { identifier588 = gameId, identifier589 = userId, identifier590 = gameAuthToken, identifier591 = playerInsightSegments, identifier592 = clientAPI, identifier593 = identifier29.Convert(clientInfo) });
+			identifier594 output = Call<identifier587, identifier594, PlayerIOError>(412, new identifier587() { identifier588 = gameId, identifier589 = userId, identifier590 = gameAuthToken, identifier591 = playerInsightSegments, identifier592 = clientAPI, identifier593 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 
@@ -519,7 +519,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo,
 			Callback<identifier594> onSuccess,
 			Callback<PlayerIOError> onError) {
-			Call<identifier587, identifier594, PlayerIOError>(412, new identifier587() { identifier588 = gameId, identifier589 = userId, identifier590 = gameAuthToken, identifier591 = playerInsightSegments, identifier592 = clientAPI, identifier593 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier594>(result => onSuccess(result)), onError);
+			Call<identifier587, identifier594, PlayerIOError>(412, new identifier587() { identifier588 = gameId, identifier589 = userId, identifier590 = gameAuthToken, identifier591 = playerInsightSegments, identifier592 = clientAPI, identifier593 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier594>(result => onSuccess(result)), onError);
 		}
 
 		#endregion SimpleAPI
@@ -558,7 +558,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo) {
 			// Takes the same id, partner, segments, clientAPI and clientInfo fields as the other
 			// connect calls, but uses its own request type and id 418.
-			identifier616 output = Call<identifier609, identifier616, PlayerIOError>(418, new identifier609() { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = identifier29.Convert(clientInfo) });
+			identifier616 output = Call<identifier609, identifier616, PlayerIOError>(418, new identifier609() { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 
@@ -574,7 +574,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo,
 			Callback<identifier616> onSuccess,
 			Callback<PlayerIOError> onError) {
-			Call<identifier609, identifier616, PlayerIOError>(418, new identifier609() { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier616>(result => onSuccess(result)), onError);
+			Call<identifier609, identifier616, PlayerIOError>(418, new identifier609() { identifier610 = gameId, identifier611 = accessToken, identifier612 = partnerId, identifier613 = playerInsightSegments, identifier614 = clientAPI, identifier615 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier616>(result => onSuccess(result)), onError);
 		}
 
 		#endregion SimpleAPI
@@ -588,7 +588,7 @@ namespace PlayerIOClient.Internal {
 			string clientAPI,
 			System.Collections.Generic.Dictionary<string, string> clientInfo) {
 			// The session ticket is forwarded as a string unchanged.
-			identifier632 output = Call<identifier625, identifier632, PlayerIOError>(421, new identifier625() { identifier626 = gameId, identifier627 = steamAppId, identifier628 = steamSessionTicket, identifier629 = playerInsightSegments, identifier630 = clientAPI, identifier631 = identifier29.Convert(clientInfo) });
+			identifier632 output = Call<identifier625, identifier632, PlayerIOError>(421, new identifier625() { identifier626 = gameId, identifier627 = steamAppId, identifier628 = steamSessionTicket, identifier629 = playerInsightSegments, identifier630 = clientAPI, identifier631 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 
@@ -604,7 +604,7 @@ namespace PlayerIOClient.Internal {
 			System.Collections.Generic.Dictionary<string, string> clientInfo,
 			Callback<identifier632> onSuccess,
 			Callback<PlayerIOError> onError) {
-			Call<identifier625, identifier632, PlayerIOError>(421, new identifier625() { identifier626 = gameId, identifier627 = steamAppId, identifier628 = steamSessionTicket, identifier629 = playerInsightSegments, identifier630 = clientAPI, identifier631 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier632>(result => onSuccess(result)), onError);
+			Call<identifier625, identifier632, PlayerIOError>(421, new identifier625() { identifier626 = gameId, identifier627 = steamAppId, identifier628 = steamSessionTicket, identifier629 = playerInsightSegments, identifier630 = clientAPI, identifier631 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier632>(result => onSuccess(result)), onError);
 		}
 
 		#endregion SimpleAPI

@@ -615,7 +615,7 @@ namespace PlayerIOClient.Internal {
 			{
 				// The reply is run through Convert on the calling thread; if Convert throws, the
 				// exception reaches the caller of Call even though the remote call succeeded.
-				return Convert(Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = identifier29.Convert(ClientInfo)}));
+				return Convert(Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}));
 			}
 			private Callback<T> onSuccess;
 			public void CallAsync(Callback<T> onSuccess, Callback<PlayerIOError> onError)
@@ -628,7 +628,7 @@ namespace PlayerIOClient.Internal {
 				// ClientInfo is converted when the request is built, so each call of Call or
 				// CallAsync performs its own conversion; PlayerInsightSegments is passed by
 				// reference, not copied.
-				Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = identifier29.Convert(ClientInfo)}, success, onError);
+				Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}, success, onError);
 			}
 			private void success(identifier547 output)
 			{

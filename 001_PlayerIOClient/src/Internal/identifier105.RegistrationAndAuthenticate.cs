@@ -476,7 +476,7 @@ namespace PlayerIOClient.Internal
             {
                 // Blocks until the reply arrives. Failures are typed as PlayerIORegistrationError
                 // rather than PlayerIOError. The dictionaries are converted by
-                // identifier29.Convert before sending. The request is built from the field values
+                // WireConversion.Convert before sending. The request is built from the field values
                 // at the time of the call.
                 return this.Convert(Channel.Call<identifier555, RegisterOutputProto, PlayerIORegistrationError>(403, new identifier555() {
                     identifier556 = this.GameId, 
@@ -485,11 +485,11 @@ namespace PlayerIOClient.Internal
                     identifier559 = this.Email, 
                     identifier560 = this.CaptchaKey, 
                     identifier561 = this.CaptchaValue, 
-                    identifier562 = identifier29.Convert(this.ExtraData), 
+                    identifier562 = WireConversion.Convert(this.ExtraData), 
                     identifier563 = this.PartnerId, 
                     identifier564 = this.PlayerInsightSegments, 
                     identifier565 = this.ClientAPI, 
-                    identifier566 = identifier29.Convert(this.ClientInfo)
+                    identifier566 = WireConversion.Convert(this.ClientInfo)
                 }));
             }
 
@@ -514,11 +514,11 @@ namespace PlayerIOClient.Internal
                         identifier559 = this.Email, 
                         identifier560 = this.CaptchaKey, 
                         identifier561 = this.CaptchaValue, 
-                        identifier562 = identifier29.Convert(this.ExtraData), 
+                        identifier562 = WireConversion.Convert(this.ExtraData), 
                         identifier563 = this.PartnerId, 
                         identifier564 = this.PlayerInsightSegments, 
                         identifier565 = this.ClientAPI, 
-                        identifier566 = identifier29.Convert(this.ClientInfo)
+                        identifier566 = WireConversion.Convert(this.ClientInfo)
                     }, success, onError);
                 } else {
                     throw new System.Exception("Caller already in use");
@@ -1146,7 +1146,7 @@ namespace PlayerIOClient.Internal
             public List<string> PlayerInsightSegments;
             public string ClientAPI;
             /// <summary>
-            /// Converted to a list of identifier116 by identifier29.Convert when the request is
+            /// Converted to a list of identifier116 by WireConversion.Convert when the request is
             /// built.
             /// </summary>
             public Dictionary<string, string> ClientInfo;
@@ -1166,7 +1166,7 @@ namespace PlayerIOClient.Internal
                     GameAuthToken = this.GameAuthToken, 
                     PlayerInsightSegments = this.PlayerInsightSegments, 
                     ClientAPI = this.ClientAPI, 
-                    ClientInfo = identifier29.Convert(this.ClientInfo)
+                    ClientInfo = WireConversion.Convert(this.ClientInfo)
                 }));
             }
 
@@ -1185,7 +1185,7 @@ namespace PlayerIOClient.Internal
                         GameAuthToken = this.GameAuthToken, 
                         PlayerInsightSegments = this.PlayerInsightSegments, 
                         ClientAPI = this.ClientAPI, 
-                        ClientInfo = identifier29.Convert(this.ClientInfo)
+                        ClientInfo = WireConversion.Convert(this.ClientInfo)
                     }, success, onError);
                 } else {
                     throw new System.Exception("Caller already in use");

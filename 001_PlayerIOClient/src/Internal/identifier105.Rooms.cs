@@ -412,7 +412,7 @@ namespace PlayerIOClient.Internal
 				return this.Convert(this.Channel.Call<identifier105.identifier164, identifier105.identifier168, PlayerIOError>(24, new identifier105.identifier164
 				{
 					identifier165 = this.RoomId,
-					identifier166 = identifier29.Convert(this.JoinData),
+					identifier166 = WireConversion.Convert(this.JoinData),
 					identifier167 = this.IsDevRoom
 				}));
 			}
@@ -432,7 +432,7 @@ namespace PlayerIOClient.Internal
 				this.Channel.Call<identifier105.identifier164, identifier105.identifier168, PlayerIOError>(24, new identifier105.identifier164
 				{
 					identifier165 = this.RoomId,
-					identifier166 = identifier29.Convert(this.JoinData),
+					identifier166 = WireConversion.Convert(this.JoinData),
 					identifier167 = this.IsDevRoom
 				}, new Callback<identifier105.identifier168>(this.success), onError);
 			}
@@ -886,8 +886,8 @@ namespace PlayerIOClient.Internal
 					identifier176 = this.RoomId,
 					identifier177 = this.RoomType,
 					identifier178 = this.Visible,
-					identifier179 = identifier29.Convert(this.RoomData),
-					identifier180 = identifier29.Convert(this.JoinData),
+					identifier179 = WireConversion.Convert(this.RoomData),
+					identifier180 = WireConversion.Convert(this.JoinData),
 					identifier181 = this.IsDevRoom
 				}));
 			}
@@ -904,8 +904,8 @@ namespace PlayerIOClient.Internal
 					identifier176 = this.RoomId,
 					identifier177 = this.RoomType,
 					identifier178 = this.Visible,
-					identifier179 = identifier29.Convert(this.RoomData),
-					identifier180 = identifier29.Convert(this.JoinData),
+					identifier179 = WireConversion.Convert(this.RoomData),
+					identifier180 = WireConversion.Convert(this.JoinData),
 					identifier181 = this.IsDevRoom
 				}, new Callback<identifier105.identifier182>(this.success), onError);
 			}

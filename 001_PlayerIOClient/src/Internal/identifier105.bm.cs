@@ -205,7 +205,7 @@ namespace PlayerIOClient.Internal {
 				return Convert(Channel.Call<identifier105.identifier187, identifier105.identifier193, PlayerIOError>(30,
 					new identifier105.identifier187 {
 						identifier188 = RoomType,
-						identifier189 = identifier29.Convert(SearchCriteria),
+						identifier189 = WireConversion.Convert(SearchCriteria),
 						identifier190 = ResultLimit,
 						identifier191 = ResultOffset,
 						identifier192 = OnlyDevRooms
@@ -238,7 +238,7 @@ namespace PlayerIOClient.Internal {
 					Channel.Call<identifier105.identifier187, identifier105.identifier193, PlayerIOError>(30, 
 						new identifier105.identifier187 {
 							identifier188 = RoomType,
-							identifier189 = identifier29.Convert(SearchCriteria),
+							identifier189 = WireConversion.Convert(SearchCriteria),
 							identifier190 = ResultLimit,
 							identifier191 = ResultOffset,
 							identifier192 = OnlyDevRooms
@@ -837,7 +837,7 @@ namespace PlayerIOClient.Internal {
 						identifier209 = Error,
 						identifier210 = Details,
 						identifier211 = Stacktrace,
-						identifier212 = identifier29.Convert(ExtraData)
+						identifier212 = WireConversion.Convert(ExtraData)
 					});
 			}
 		
@@ -867,7 +867,7 @@ namespace PlayerIOClient.Internal {
 							identifier209 = Error,
 							identifier210 = Details,
 							identifier211 = Stacktrace,
-							identifier212 = identifier29.Convert(ExtraData)
+							identifier212 = WireConversion.Convert(ExtraData)
 						}, new Callback<identifier105.identifier213>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");
@@ -1122,7 +1122,7 @@ namespace PlayerIOClient.Internal {
 					new identifier105.identifier215 {
 						identifier216 = ExtendedRoomId,
 						identifier217 = Visible,
-						identifier218 = identifier29.Convert(RoomData)
+						identifier218 = WireConversion.Convert(RoomData)
 					});
 			}
 		
@@ -1149,7 +1149,7 @@ namespace PlayerIOClient.Internal {
 						new identifier105.identifier215 {
 							identifier216 = ExtendedRoomId,
 							identifier217 = Visible,
-							identifier218 = identifier29.Convert(RoomData)
+							identifier218 = WireConversion.Convert(RoomData)
 						}, new Callback<identifier105.identifier219>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");

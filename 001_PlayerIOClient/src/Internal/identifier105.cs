@@ -18,38 +18,38 @@ namespace PlayerIOClient.Internal {
 		/// Non-blocking form of the transport. The wrappers below pass null for success when the
 		/// caller gave no success callback, so implementations must accept a null success delegate.
 		/// The caller's error callback is passed on unwrapped, so any exception it throws is not
-		/// routed to identifier9.identifier12 the way success-callback exceptions are.
+		/// routed to SuccessCallbackErrors.Handler the way success-callback exceptions are.
 		/// </summary>
 		public abstract void Call<A,O,E>(int methodId, A args, Callback<O> success, Callback<E> error) where A:IProtobufMessage,new() where O:IProtobufMessage,new() where E:Exception;
 		public abstract string identifier106 { get; set; }
 		
 		/// <summary>
 		/// Blocking connect under method id 0x0A. clientInfo is converted through
-		/// identifier29.Convert before sending, as are all Dictionary&lt;string, string&gt;
+		/// WireConversion.Convert before sending, as are all Dictionary&lt;string, string&gt;
 		/// arguments in this class; the list arguments are placed into the request as given.
 		/// </summary>
 		public identifier119 Connect(string gameId, string connectionId, string userId, string auth, string partnerId, List<string> playerInsightSegments, string clientAPI, Dictionary<string, string> clientInfo) {
-			identifier119 output = Call<identifier107, identifier119, PlayerIOError>(0x0A, new identifier107{ identifier108 = gameId, identifier109 = connectionId, identifier110 = userId, identifier111 = auth, identifier112 = partnerId, identifier113 = playerInsightSegments, identifier114 = clientAPI, identifier115 = identifier29.Convert(clientInfo) });
+			identifier119 output = Call<identifier107, identifier119, PlayerIOError>(0x0A, new identifier107{ identifier108 = gameId, identifier109 = connectionId, identifier110 = userId, identifier111 = auth, identifier112 = partnerId, identifier113 = playerInsightSegments, identifier114 = clientAPI, identifier115 = WireConversion.Convert(clientInfo) });
 			return output;
 		}
 		
 		/// <summary>
 		/// Callback form of Connect. The success callback is wrapped so that an exception thrown by
-		/// caller code goes to identifier9.identifier12 when that handler is set, and is otherwise
+		/// caller code goes to SuccessCallbackErrors.Handler when that handler is set, and is otherwise
 		/// dropped. It does not reach onError, so onError only ever reports failures of the call
 		/// itself. Every callback overload below uses this same wrapper.
 		/// </summary>
 		public void Connect(string gameId, string connectionId, string userId, string auth, string partnerId, List<string> playerInsightSegments, string clientAPI, Dictionary<string, string> clientInfo, Callback<identifier119> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier107, identifier119, PlayerIOError>(0x0A, new identifier107{ identifier108 = gameId, identifier109 = connectionId, identifier110 = userId, identifier111 = auth, identifier112 = partnerId, identifier113 = playerInsightSegments, identifier114 = clientAPI, identifier115 = identifier29.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier119>(delegate (identifier119 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier107, identifier119, PlayerIOError>(0x0A, new identifier107{ identifier108 = gameId, identifier109 = connectionId, identifier110 = userId, identifier111 = auth, identifier112 = partnerId, identifier113 = playerInsightSegments, identifier114 = clientAPI, identifier115 = WireConversion.Convert(clientInfo) }, onSuccess == null ? null : new Callback<identifier119>(delegate (identifier119 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
 		/// Blocking authenticate under method id 0x0D. Both authenticationArguments and clientInfo
-		/// go through identifier29.Convert; playCodes and playerInsightSegments are sent as the
+		/// go through WireConversion.Convert; playCodes and playerInsightSegments are sent as the
 		/// same list instances.
 		/// </summary>
 		public identifier141 Authenticate(string gameId, string connectionId, Dictionary<string, string> authenticationArguments, List<string> playerInsightSegments, string clientAPI, Dictionary<string, string> clientInfo, List<string> playCodes) {
-			identifier141 output = Call<identifier133, identifier141, PlayerIOError>(0x0D, new identifier133{ identifier134 = gameId, identifier135 = connectionId, identifier136 = identifier29.Convert(authenticationArguments), identifier137 = playerInsightSegments, identifier138 = clientAPI, identifier139 = identifier29.Convert(clientInfo), identifier140 = playCodes });
+			identifier141 output = Call<identifier133, identifier141, PlayerIOError>(0x0D, new identifier133{ identifier134 = gameId, identifier135 = connectionId, identifier136 = WireConversion.Convert(authenticationArguments), identifier137 = playerInsightSegments, identifier138 = clientAPI, identifier139 = WireConversion.Convert(clientInfo), identifier140 = playCodes });
 			return output;
 		}
 		
@@ -57,7 +57,7 @@ namespace PlayerIOClient.Internal {
 		/// Callback form of Authenticate, built on the same request as the blocking form.
 		/// </summary>
 		public void Authenticate(string gameId, string connectionId, Dictionary<string, string> authenticationArguments, List<string> playerInsightSegments, string clientAPI, Dictionary<string, string> clientInfo, List<string> playCodes, Callback<identifier141> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier133, identifier141, PlayerIOError>(0x0D, new identifier133{ identifier134 = gameId, identifier135 = connectionId, identifier136 = identifier29.Convert(authenticationArguments), identifier137 = playerInsightSegments, identifier138 = clientAPI, identifier139 = identifier29.Convert(clientInfo), identifier140 = playCodes }, onSuccess == null ? null : new Callback<identifier141>(delegate (identifier141 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier133, identifier141, PlayerIOError>(0x0D, new identifier133{ identifier134 = gameId, identifier135 = connectionId, identifier136 = WireConversion.Convert(authenticationArguments), identifier137 = playerInsightSegments, identifier138 = clientAPI, identifier139 = WireConversion.Convert(clientInfo), identifier140 = playCodes }, onSuccess == null ? null : new Callback<identifier141>(delegate (identifier141 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -65,7 +65,7 @@ namespace PlayerIOClient.Internal {
 		/// are not exposed by either overload.
 		/// </summary>
 		public string CreateRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, bool isDevRoom) {
-			identifier161 output = Call<identifier155, identifier161, PlayerIOError>(0x15, new identifier155{ identifier156 = roomId, identifier157 = roomType, identifier158 = visible, identifier159 = identifier29.Convert(roomData), identifier160 = isDevRoom });
+			identifier161 output = Call<identifier155, identifier161, PlayerIOError>(0x15, new identifier155{ identifier156 = roomId, identifier157 = roomType, identifier158 = visible, identifier159 = WireConversion.Convert(roomData), identifier160 = isDevRoom });
 			return output.identifier162;
 		}
 		
@@ -74,7 +74,7 @@ namespace PlayerIOClient.Internal {
 		/// keeps it consistent with the blocking CreateRoom.
 		/// </summary>
 		public void CreateRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, bool isDevRoom, Callback<string> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier155, identifier161, PlayerIOError>(0x15, new identifier155{ identifier156 = roomId, identifier157 = roomType, identifier158 = visible, identifier159 = identifier29.Convert(roomData), identifier160 = isDevRoom }, onSuccess == null ? null : new Callback<identifier161>(delegate (identifier161 response) { try { onSuccess(response.identifier162); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier155, identifier161, PlayerIOError>(0x15, new identifier155{ identifier156 = roomId, identifier157 = roomType, identifier158 = visible, identifier159 = WireConversion.Convert(roomData), identifier160 = isDevRoom }, onSuccess == null ? null : new Callback<identifier161>(delegate (identifier161 response) { try { onSuccess(response.identifier162); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -82,12 +82,12 @@ namespace PlayerIOClient.Internal {
 		/// caller.
 		/// </summary>
 		public identifier168 JoinRoom(string roomId, Dictionary<string, string> joinData, bool isDevRoom) {
-			identifier168 output = Call<identifier164, identifier168, PlayerIOError>(0x18, new identifier164{ identifier165 = roomId, identifier166 = identifier29.Convert(joinData), identifier167 = isDevRoom });
+			identifier168 output = Call<identifier164, identifier168, PlayerIOError>(0x18, new identifier164{ identifier165 = roomId, identifier166 = WireConversion.Convert(joinData), identifier167 = isDevRoom });
 			return output;
 		}
 		
 		public void JoinRoom(string roomId, Dictionary<string, string> joinData, bool isDevRoom, Callback<identifier168> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier164, identifier168, PlayerIOError>(0x18, new identifier164{ identifier165 = roomId, identifier166 = identifier29.Convert(joinData), identifier167 = isDevRoom }, onSuccess == null ? null : new Callback<identifier168>(delegate (identifier168 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier164, identifier168, PlayerIOError>(0x18, new identifier164{ identifier165 = roomId, identifier166 = WireConversion.Convert(joinData), identifier167 = isDevRoom }, onSuccess == null ? null : new Callback<identifier168>(delegate (identifier168 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -95,31 +95,31 @@ namespace PlayerIOClient.Internal {
 		/// separately into two different request fields.
 		/// </summary>
 		public identifier182 CreateJoinRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, Dictionary<string, string> joinData, bool isDevRoom) {
-			identifier182 output = Call<identifier175, identifier182, PlayerIOError>(0x1B, new identifier175{ identifier176 = roomId, identifier177 = roomType, identifier178 = visible, identifier179 = identifier29.Convert(roomData), identifier180 = identifier29.Convert(joinData), identifier181 = isDevRoom });
+			identifier182 output = Call<identifier175, identifier182, PlayerIOError>(0x1B, new identifier175{ identifier176 = roomId, identifier177 = roomType, identifier178 = visible, identifier179 = WireConversion.Convert(roomData), identifier180 = WireConversion.Convert(joinData), identifier181 = isDevRoom });
 			return output;
 		}
 		
 		public void CreateJoinRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, Dictionary<string, string> joinData, bool isDevRoom, Callback<identifier182> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier175, identifier182, PlayerIOError>(0x1B, new identifier175{ identifier176 = roomId, identifier177 = roomType, identifier178 = visible, identifier179 = identifier29.Convert(roomData), identifier180 = identifier29.Convert(joinData), identifier181 = isDevRoom }, onSuccess == null ? null : new Callback<identifier182>(delegate (identifier182 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier175, identifier182, PlayerIOError>(0x1B, new identifier175{ identifier176 = roomId, identifier177 = roomType, identifier178 = visible, identifier179 = WireConversion.Convert(roomData), identifier180 = WireConversion.Convert(joinData), identifier181 = isDevRoom }, onSuccess == null ? null : new Callback<identifier182>(delegate (identifier182 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
 		/// Blocking room listing under method id 0x1E. The reply list identifier194 is converted to
-		/// RoomInfo[] by identifier29.Convert before it is returned. resultLimit and resultOffset
+		/// RoomInfo[] by WireConversion.Convert before it is returned. resultLimit and resultOffset
 		/// are sent unchecked, so any range rules are enforced only on the other end of the call.
 		/// </summary>
 		public RoomInfo[] ListRooms(string roomType, Dictionary<string, string> searchCriteria, int resultLimit, int resultOffset, bool onlyDevRooms) {
-			identifier193 output = Call<identifier187, identifier193, PlayerIOError>(0x1E, new identifier187{ identifier188 = roomType, identifier189 = identifier29.Convert(searchCriteria), identifier190 = resultLimit, identifier191 = resultOffset, identifier192 = onlyDevRooms });
-			return identifier29.Convert(output.identifier194);
+			identifier193 output = Call<identifier187, identifier193, PlayerIOError>(0x1E, new identifier187{ identifier188 = roomType, identifier189 = WireConversion.Convert(searchCriteria), identifier190 = resultLimit, identifier191 = resultOffset, identifier192 = onlyDevRooms });
+			return WireConversion.Convert(output.identifier194);
 		}
 		
 		/// <summary>
 		/// In the callback form the conversion to RoomInfo[] happens inside the try block. An
-		/// exception thrown while converting is therefore reported to identifier9.identifier12, not
+		/// exception thrown while converting is therefore reported to SuccessCallbackErrors.Handler, not
 		/// to onError.
 		/// </summary>
 		public void ListRooms(string roomType, Dictionary<string, string> searchCriteria, int resultLimit, int resultOffset, bool onlyDevRooms, Callback<RoomInfo[]> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier187, identifier193, PlayerIOError>(0x1E, new identifier187{ identifier188 = roomType, identifier189 = identifier29.Convert(searchCriteria), identifier190 = resultLimit, identifier191 = resultOffset, identifier192 = onlyDevRooms }, onSuccess == null ? null : new Callback<identifier193>(delegate (identifier193 response) { try { onSuccess(identifier29.Convert(response.identifier194)); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier187, identifier193, PlayerIOError>(0x1E, new identifier187{ identifier188 = roomType, identifier189 = WireConversion.Convert(searchCriteria), identifier190 = resultLimit, identifier191 = resultOffset, identifier192 = onlyDevRooms }, onSuccess == null ? null : new Callback<identifier193>(delegate (identifier193 response) { try { onSuccess(WireConversion.Convert(response.identifier194)); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -135,7 +135,7 @@ namespace PlayerIOClient.Internal {
 		/// onSuccess is invoked.
 		/// </summary>
 		public void UserLeftRoom(string extendedRoomId, int newPlayerCount, bool closed, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier201, identifier205, PlayerIOError>(0x28, new identifier201{ identifier202 = extendedRoomId, identifier203 = newPlayerCount, identifier204 = closed }, onSuccess == null ? null : new Callback<identifier205>(delegate (identifier205 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier201, identifier205, PlayerIOError>(0x28, new identifier201{ identifier202 = extendedRoomId, identifier203 = newPlayerCount, identifier204 = closed }, onSuccess == null ? null : new Callback<identifier205>(delegate (identifier205 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -144,11 +144,11 @@ namespace PlayerIOClient.Internal {
 		/// to handle that exception too.
 		/// </summary>
 		public void WriteError(string source, string error, string details, string stacktrace, Dictionary<string, string> extraData) {
-			Call<identifier207, identifier213, PlayerIOError>(0x32, new identifier207{ identifier208 = source, identifier209 = error, identifier210 = details, identifier211 = stacktrace, identifier212 = identifier29.Convert(extraData) });
+			Call<identifier207, identifier213, PlayerIOError>(0x32, new identifier207{ identifier208 = source, identifier209 = error, identifier210 = details, identifier211 = stacktrace, identifier212 = WireConversion.Convert(extraData) });
 		}
 		
 		public void WriteError(string source, string error, string details, string stacktrace, Dictionary<string, string> extraData, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier207, identifier213, PlayerIOError>(0x32, new identifier207{ identifier208 = source, identifier209 = error, identifier210 = details, identifier211 = stacktrace, identifier212 = identifier29.Convert(extraData) }, onSuccess == null ? null : new Callback<identifier213>(delegate (identifier213 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier207, identifier213, PlayerIOError>(0x32, new identifier207{ identifier208 = source, identifier209 = error, identifier210 = details, identifier211 = stacktrace, identifier212 = WireConversion.Convert(extraData) }, onSuccess == null ? null : new Callback<identifier213>(delegate (identifier213 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -156,11 +156,11 @@ namespace PlayerIOClient.Internal {
 		/// mapping. Any meaning beyond true or false is defined by the receiving side.
 		/// </summary>
 		public void UpdateRoom(string extendedRoomId, int visible, Dictionary<string, string> roomData) {
-			Call<identifier215, identifier219, PlayerIOError>(0x35, new identifier215{ identifier216 = extendedRoomId, identifier217 = visible, identifier218 = identifier29.Convert(roomData) });
+			Call<identifier215, identifier219, PlayerIOError>(0x35, new identifier215{ identifier216 = extendedRoomId, identifier217 = visible, identifier218 = WireConversion.Convert(roomData) });
 		}
 		
 		public void UpdateRoom(string extendedRoomId, int visible, Dictionary<string, string> roomData, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier215, identifier219, PlayerIOError>(0x35, new identifier215{ identifier216 = extendedRoomId, identifier217 = visible, identifier218 = identifier29.Convert(roomData) }, onSuccess == null ? null : new Callback<identifier219>(delegate (identifier219 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier215, identifier219, PlayerIOError>(0x35, new identifier215{ identifier216 = extendedRoomId, identifier217 = visible, identifier218 = WireConversion.Convert(roomData) }, onSuccess == null ? null : new Callback<identifier219>(delegate (identifier219 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -173,7 +173,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void CreateObjects(List<identifier224> objects, bool loadExisting, Callback<List<identifier249>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier221, identifier247, PlayerIOError>(0x52, new identifier221{ identifier222 = objects, identifier223 = loadExisting }, onSuccess == null ? null : new Callback<identifier247>(delegate (identifier247 response) { try { onSuccess(response.identifier248); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier221, identifier247, PlayerIOError>(0x52, new identifier221{ identifier222 = objects, identifier223 = loadExisting }, onSuccess == null ? null : new Callback<identifier247>(delegate (identifier247 response) { try { onSuccess(response.identifier248); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -185,7 +185,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void LoadObjects(List<identifier258> objectIds, Callback<List<identifier249>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier256, identifier261, PlayerIOError>(0x55, new identifier256{ identifier257 = objectIds }, onSuccess == null ? null : new Callback<identifier261>(delegate (identifier261 response) { try { onSuccess(response.identifier262); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier256, identifier261, PlayerIOError>(0x55, new identifier256{ identifier257 = objectIds }, onSuccess == null ? null : new Callback<identifier261>(delegate (identifier261 response) { try { onSuccess(response.identifier262); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -198,7 +198,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void SaveObjectChanges(LockType lockType, List<identifier268> changesets, bool createIfMissing, Callback<List<string>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier264, identifier274, PlayerIOError>(0x58, new identifier264{ identifier265 = lockType, identifier266 = changesets, identifier267 = createIfMissing }, onSuccess == null ? null : new Callback<identifier274>(delegate (identifier274 response) { try { onSuccess(response.identifier275); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier264, identifier274, PlayerIOError>(0x58, new identifier264{ identifier265 = lockType, identifier266 = changesets, identifier267 = createIfMissing }, onSuccess == null ? null : new Callback<identifier274>(delegate (identifier274 response) { try { onSuccess(response.identifier275); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -210,7 +210,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void DeleteObjects(List<identifier258> objectIds, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier278, identifier280, PlayerIOError>(0x5B, new identifier278{ identifier279 = objectIds }, onSuccess == null ? null : new Callback<identifier280>(delegate (identifier280 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier278, identifier280, PlayerIOError>(0x5B, new identifier278{ identifier279 = objectIds }, onSuccess == null ? null : new Callback<identifier280>(delegate (identifier280 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -223,7 +223,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void LoadMatchingObjects(string table, string index, List<identifier231> indexValue, int limit, Callback<List<identifier249>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier282, identifier287, PlayerIOError>(0x5E, new identifier282{ identifier283 = table, identifier284 = index, identifier285 = indexValue, identifier286 = limit }, onSuccess == null ? null : new Callback<identifier287>(delegate (identifier287 response) { try { onSuccess(response.identifier288); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier282, identifier287, PlayerIOError>(0x5E, new identifier282{ identifier283 = table, identifier284 = index, identifier285 = indexValue, identifier286 = limit }, onSuccess == null ? null : new Callback<identifier287>(delegate (identifier287 response) { try { onSuccess(response.identifier288); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -236,7 +236,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void LoadIndexRange(string table, string index, List<identifier231> startIndexValue, List<identifier231> stopIndexValue, int limit, Callback<List<identifier249>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier290, identifier296, PlayerIOError>(0x61, new identifier290{ identifier291 = table, identifier292 = index, identifier293 = startIndexValue, identifier294 = stopIndexValue, identifier295 = limit }, onSuccess == null ? null : new Callback<identifier296>(delegate (identifier296 response) { try { onSuccess(response.identifier297); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier290, identifier296, PlayerIOError>(0x61, new identifier290{ identifier291 = table, identifier292 = index, identifier293 = startIndexValue, identifier294 = stopIndexValue, identifier295 = limit }, onSuccess == null ? null : new Callback<identifier296>(delegate (identifier296 response) { try { onSuccess(response.identifier297); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -248,7 +248,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void DeleteIndexRange(string table, string index, List<identifier231> startIndexValue, List<identifier231> stopIndexValue, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier299, identifier304, PlayerIOError>(0x64, new identifier299{ identifier300 = table, identifier301 = index, identifier302 = startIndexValue, identifier303 = stopIndexValue }, onSuccess == null ? null : new Callback<identifier304>(delegate (identifier304 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier299, identifier304, PlayerIOError>(0x64, new identifier299{ identifier300 = table, identifier301 = index, identifier302 = startIndexValue, identifier303 = stopIndexValue }, onSuccess == null ? null : new Callback<identifier304>(delegate (identifier304 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -261,7 +261,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void LoadMyPlayerObject(Callback<identifier249> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier306, identifier307, PlayerIOError>(0x67, new identifier306{ }, onSuccess == null ? null : new Callback<identifier307>(delegate (identifier307 response) { try { onSuccess(response.identifier308); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier306, identifier307, PlayerIOError>(0x67, new identifier306{ }, onSuccess == null ? null : new Callback<identifier307>(delegate (identifier307 response) { try { onSuccess(response.identifier308); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -273,7 +273,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultReadHistory(uint page, uint pageSize, Callback<List<identifier315>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier310, identifier313, PlayerIOError>(0xA0, new identifier310{ identifier311 = page, identifier312 = pageSize }, onSuccess == null ? null : new Callback<identifier313>(delegate (identifier313 response) { try { onSuccess(response.identifier314); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier310, identifier313, PlayerIOError>(0xA0, new identifier310{ identifier311 = page, identifier312 = pageSize }, onSuccess == null ? null : new Callback<identifier313>(delegate (identifier313 response) { try { onSuccess(response.identifier314); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -286,7 +286,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultRefresh(string lastVersion, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier324, identifier326, PlayerIOError>(0xA3, new identifier324{ identifier325 = lastVersion }, onSuccess == null ? null : new Callback<identifier326>(delegate (identifier326 response) { try { onSuccess(response.identifier327); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier324, identifier326, PlayerIOError>(0xA3, new identifier324{ identifier325 = lastVersion }, onSuccess == null ? null : new Callback<identifier326>(delegate (identifier326 response) { try { onSuccess(response.identifier327); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -299,7 +299,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultConsume(List<string> ids, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier338, identifier340, PlayerIOError>(0xA6, new identifier338{ identifier339 = ids }, onSuccess == null ? null : new Callback<identifier340>(delegate (identifier340 response) { try { onSuccess(response.identifier341); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier338, identifier340, PlayerIOError>(0xA6, new identifier338{ identifier339 = ids }, onSuccess == null ? null : new Callback<identifier340>(delegate (identifier340 response) { try { onSuccess(response.identifier341); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -312,7 +312,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultCredit(uint amount, string reason, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier343, identifier346, PlayerIOError>(0xA9, new identifier343{ identifier344 = amount, identifier345 = reason }, onSuccess == null ? null : new Callback<identifier346>(delegate (identifier346 response) { try { onSuccess(response.identifier347); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier343, identifier346, PlayerIOError>(0xA9, new identifier343{ identifier344 = amount, identifier345 = reason }, onSuccess == null ? null : new Callback<identifier346>(delegate (identifier346 response) { try { onSuccess(response.identifier347); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -325,7 +325,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultDebit(uint amount, string reason, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier349, identifier352, PlayerIOError>(0xAC, new identifier349{ identifier350 = amount, identifier351 = reason }, onSuccess == null ? null : new Callback<identifier352>(delegate (identifier352 response) { try { onSuccess(response.identifier353); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier349, identifier352, PlayerIOError>(0xAC, new identifier349{ identifier350 = amount, identifier351 = reason }, onSuccess == null ? null : new Callback<identifier352>(delegate (identifier352 response) { try { onSuccess(response.identifier353); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -337,7 +337,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultBuy(List<identifier358> items, bool storeItems, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier355, identifier361, PlayerIOError>(0xAF, new identifier355{ identifier356 = items, identifier357 = storeItems }, onSuccess == null ? null : new Callback<identifier361>(delegate (identifier361 response) { try { onSuccess(response.identifier362); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier355, identifier361, PlayerIOError>(0xAF, new identifier355{ identifier356 = items, identifier357 = storeItems }, onSuccess == null ? null : new Callback<identifier361>(delegate (identifier361 response) { try { onSuccess(response.identifier362); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -349,7 +349,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PayVaultGive(List<identifier358> items, Callback<identifier328> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier364, identifier366, PlayerIOError>(0xB2, new identifier364{ identifier365 = items }, onSuccess == null ? null : new Callback<identifier366>(delegate (identifier366 response) { try { onSuccess(response.identifier367); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier364, identifier366, PlayerIOError>(0xB2, new identifier364{ identifier365 = items }, onSuccess == null ? null : new Callback<identifier366>(delegate (identifier366 response) { try { onSuccess(response.identifier367); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -357,24 +357,24 @@ namespace PlayerIOClient.Internal {
 		/// converted back to a dictionary on the way in.
 		/// </summary>
 		public Dictionary<string, string> PayVaultPaymentInfo(string provider, Dictionary<string, string> purchaseArguments, List<identifier358> items) {
-			identifier373 output = Call<identifier369, identifier373, PlayerIOError>(0xB5, new identifier369{ identifier370 = provider, identifier371 = identifier29.Convert(purchaseArguments), identifier372 = items });
-			return identifier29.Convert(output.identifier374);
+			identifier373 output = Call<identifier369, identifier373, PlayerIOError>(0xB5, new identifier369{ identifier370 = provider, identifier371 = WireConversion.Convert(purchaseArguments), identifier372 = items });
+			return WireConversion.Convert(output.identifier374);
 		}
 		
 		public void PayVaultPaymentInfo(string provider, Dictionary<string, string> purchaseArguments, List<identifier358> items, Callback<Dictionary<string, string>> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier369, identifier373, PlayerIOError>(0xB5, new identifier369{ identifier370 = provider, identifier371 = identifier29.Convert(purchaseArguments), identifier372 = items }, onSuccess == null ? null : new Callback<identifier373>(delegate (identifier373 response) { try { onSuccess(identifier29.Convert(response.identifier374)); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier369, identifier373, PlayerIOError>(0xB5, new identifier369{ identifier370 = provider, identifier371 = WireConversion.Convert(purchaseArguments), identifier372 = items }, onSuccess == null ? null : new Callback<identifier373>(delegate (identifier373 response) { try { onSuccess(WireConversion.Convert(response.identifier374)); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
 		/// Method id 0xB8. The whole identifier379 reply is returned to the caller.
 		/// </summary>
 		public identifier379 PayVaultUsePaymentInfo(string provider, Dictionary<string, string> providerArguments) {
-			identifier379 output = Call<identifier376, identifier379, PlayerIOError>(0xB8, new identifier376{ identifier377 = provider, identifier378 = identifier29.Convert(providerArguments) });
+			identifier379 output = Call<identifier376, identifier379, PlayerIOError>(0xB8, new identifier376{ identifier377 = provider, identifier378 = WireConversion.Convert(providerArguments) });
 			return output;
 		}
 		
 		public void PayVaultUsePaymentInfo(string provider, Dictionary<string, string> providerArguments, Callback<identifier379> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier376, identifier379, PlayerIOError>(0xB8, new identifier376{ identifier377 = provider, identifier378 = identifier29.Convert(providerArguments) }, onSuccess == null ? null : new Callback<identifier379>(delegate (identifier379 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier376, identifier379, PlayerIOError>(0xB8, new identifier376{ identifier377 = provider, identifier378 = WireConversion.Convert(providerArguments) }, onSuccess == null ? null : new Callback<identifier379>(delegate (identifier379 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -385,7 +385,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PartnerPayTrigger(string key, uint count, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier383, identifier386, PlayerIOError>(0xC8, new identifier383{ identifier384 = key, identifier385 = count }, onSuccess == null ? null : new Callback<identifier386>(delegate (identifier386 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier383, identifier386, PlayerIOError>(0xC8, new identifier383{ identifier384 = key, identifier385 = count }, onSuccess == null ? null : new Callback<identifier386>(delegate (identifier386 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -396,7 +396,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void PartnerPaySetTag(string partnerId, Callback onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier388, identifier390, PlayerIOError>(0xCB, new identifier388{ identifier389 = partnerId }, onSuccess == null ? null : new Callback<identifier390>(delegate (identifier390 response) { try { onSuccess(); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier388, identifier390, PlayerIOError>(0xCB, new identifier388{ identifier389 = partnerId }, onSuccess == null ? null : new Callback<identifier390>(delegate (identifier390 response) { try { onSuccess(); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>
@@ -409,7 +409,7 @@ namespace PlayerIOClient.Internal {
 		}
 		
 		public void NotificationsRefresh(string lastVersion, Callback<identifier394> onSuccess, Callback<PlayerIOError> onError) {
-			Call<identifier392, identifier394, PlayerIOError>(0xD5, new identifier392{ identifier393 = lastVersion }, onSuccess == null ? null : new Callback<identifier394>(delegate (identifier394 response) { try { onSuccess(response); } catch(Exception e) { if(identifier9.identifier12 != null) identifier9.identifier12(e); } }), onError);
+			Call<identifier392, identifier394, PlayerIOError>(0xD5, new identifier392{ identifier393 = lastVersion }, onSuccess == null ? null : new Callback<identifier394>(delegate (identifier394 response) { try { onSuccess(response); } catch(Exception e) { if(SuccessCallbackErrors.Handler != null) SuccessCallbackErrors.Handler(e); } }), onError);
 		}
 		
 		/// <summary>

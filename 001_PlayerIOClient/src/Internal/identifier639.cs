@@ -24,9 +24,9 @@ namespace PlayerIOClient.Internal {
             public Dictionary<string, string> ClientInfo;
 
             public T Call() {
-                // ClientInfo goes through identifier29.Convert before it is placed in the request,
+                // ClientInfo goes through WireConversion.Convert before it is placed in the request,
                 // and all other fields are passed as they stand.
-                return Convert(Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = identifier29.Convert(ClientInfo) }));
+                return Convert(Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }));
             }
 
             /// <summary>
@@ -38,7 +38,7 @@ namespace PlayerIOClient.Internal {
                 if (!inUse) {
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = identifier29.Convert(ClientInfo) }, success, onError);
+                    Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }, success, onError);
                 } else {
                     throw new Exception("Caller already in use");
                 }

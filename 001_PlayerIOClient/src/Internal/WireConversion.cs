@@ -21,15 +21,15 @@ namespace PlayerIOClient.Internal
 	/// <summary>
 	/// Where an exception thrown by a caller's success callback goes, when set.
 	/// </summary>
-	internal static class identifier9
+	internal static class SuccessCallbackErrors
 	{
-		public static Action<Exception> identifier12;
+		public static Action<Exception> Handler;
 	}
 
 	/// <summary>
 	/// Turns the API's dictionaries and room lists into their wire messages and back.
 	/// </summary>
-	internal static class identifier29
+	internal static class WireConversion
 	{
 		public static List<identifier105.identifier116> Convert(Dictionary<string, string> values)
 		{
