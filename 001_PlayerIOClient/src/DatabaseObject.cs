@@ -309,7 +309,7 @@ namespace PlayerIOClient
         /// </summary>
         class childDatabaseObject : DatabaseObject
         {
-            public childDatabaseObject(BigDB owner, string table, string key, string version, List<identifier105.identifier228> properties, bool createIfMissingSave) : base(owner, table, key, version, new _ObjCore(properties), createIfMissingSave)
+            public childDatabaseObject(BigDB owner, string table, string key, string version, List<ApiChannelBase.identifier228> properties, bool createIfMissingSave) : base(owner, table, key, version, new _ObjCore(properties), createIfMissingSave)
             {
                 // Records the properties as they came from the server, giving the core a baseline
                 // that it can compare with later changes.

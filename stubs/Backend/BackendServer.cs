@@ -9,7 +9,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using PlayerIOClient.Internal;
-using Api = PlayerIOClient.Internal.identifier105;
+using Api = PlayerIOClient.Internal.ApiChannelBase;
 using ErrorCode = PlayerIOClient.ErrorCode;
 
 namespace Backend

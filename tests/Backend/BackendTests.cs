@@ -5,7 +5,7 @@ using PlayerIOClient;
 using PlayerIOClient.Internal;
 using Xunit;
 using PlayerIO = PlayerIOClient.PlayerIO;
-using Api = PlayerIOClient.Internal.identifier105;
+using Api = PlayerIOClient.Internal.ApiChannelBase;
 
 public class BackendTests
 {

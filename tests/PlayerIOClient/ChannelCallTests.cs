@@ -28,7 +28,7 @@ public class ChannelCallTests
             if (success != null) success(output);
         }
 
-        public override string identifier106 { get; set; }
+        public override string ConnectionToken { get; set; }
     }
 
     /// <summary>The same loopback for PlayerIOChannel's calls.</summary>

@@ -93,8 +93,8 @@ namespace PlayerIOClient.Internal
 {
 	using System.Collections.Generic;
 
-	/// <summary>A channel like identifier105, whose Call its achievement and request callers use (247, 271-280).</summary>
-	public abstract partial class ApiChannel : identifier105
+	/// <summary>A channel like ApiChannelBase, whose Call its achievement and request callers use (247, 271-280).</summary>
+	public abstract partial class ApiChannel : ApiChannelBase
 	{
 		/// <summary>DeleteRequestsCaller's missing half: the channel, the request ids and the conversion its CallAsync uses.</summary>
 		public abstract partial class DeleteRequestsCaller<T>

@@ -4,7 +4,7 @@ namespace PlayerIOClient.Internal
 {
 	/// <summary>
 	/// The BigDB calls and values of Internal.BigDB (which names this channel Connection): its
-	/// callers, objects, properties and values over identifier105's BigDB methods and messages.
+	/// callers, objects, properties and values over ApiChannelBase's BigDB methods and messages.
 	/// </summary>
 	public abstract partial class PlayerIOChannel
 	{

@@ -4,8 +4,8 @@ global using InvalidProtocolBufferException = PlayerIOClient.Internal.ProtobufEx
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>A channel like identifier105, whose Call its achievement and state callers use (280-311).</summary>
-	public abstract partial class ChannelContract : identifier105
+	/// <summary>A channel like ApiChannelBase, whose Call its achievement and state callers use (280-311).</summary>
+	public abstract partial class ChannelContract : ApiChannelBase
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
 		public interface ProtoObject : IProtobufMessage { }

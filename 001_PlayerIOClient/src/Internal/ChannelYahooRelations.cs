@@ -8,10 +8,10 @@ namespace PlayerIOClient.Internal
 	/// </summary>
 	internal class ChannelYahooRelations : YahooRelations
 	{
-		internal identifier105 Channel;
+		internal ApiChannelBase Channel;
 		private identifier87 yahoo;
 
-		public ChannelYahooRelations(identifier105 channel, identifier87 yahoo)
+		public ChannelYahooRelations(ApiChannelBase channel, identifier87 yahoo)
 		{
 			this.Channel = channel;
 			this.yahoo = yahoo;
@@ -22,9 +22,9 @@ namespace PlayerIOClient.Internal
 		/// empty array, and missing blocked ids become an empty lookup, so the readers stop
 		/// throwing from then on.
 		/// </summary>
-		internal void Refreshed(identifier105.identifier748 content)
+		internal void Refreshed(ApiChannelBase.identifier748 content)
 		{
-			this.friends = ListConverter.ConvertToArray(content.identifier750, (identifier105.identifier752 f) => new identifier912(f));
+			this.friends = ListConverter.ConvertToArray(content.identifier750, (ApiChannelBase.identifier752 f) => new identifier912(f));
 			Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
 			foreach (YahooProfile yahooProfile in this.friends)
 			{

@@ -46,7 +46,7 @@ namespace PlayerIOClient.Internal
 	/// <summary>A room server endpoint of a join reply, as the room connection takes it.</summary>
 	internal static class _EndpointConverter
 	{
-		public static PlayerIOClient.ServerEndpoint Convert(identifier105.identifier171 endpoint)
+		public static PlayerIOClient.ServerEndpoint Convert(ApiChannelBase.identifier171 endpoint)
 		{
 			return new PlayerIOClient.ServerEndpoint(endpoint.identifier172, endpoint.identifier173);
 		}

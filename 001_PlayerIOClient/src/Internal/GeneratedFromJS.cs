@@ -319,9 +319,9 @@ namespace PlayerIOClient.Internal
 
 	internal class _ObjCore : _DBBase<string>
 	{
-		private List<identifier105.identifier228> properties;
+		private List<ApiChannelBase.identifier228> properties;
 
-		public _ObjCore(List<identifier105.identifier228> properties)
+		public _ObjCore(List<ApiChannelBase.identifier228> properties)
 		{
 			// Cores built from server data start as already placed, so a loaded object or array
 			// cannot also be inserted under another parent.
@@ -349,9 +349,9 @@ namespace PlayerIOClient.Internal
 
 	internal class _ArrCore : _DBBase<int>
 	{
-		private List<identifier105.identifier244> properties;
+		private List<ApiChannelBase.identifier244> properties;
 
-		public _ArrCore(List<identifier105.identifier244> properties)
+		public _ArrCore(List<ApiChannelBase.identifier244> properties)
 		{
 			InObjectGraph = true;
 			this.properties = properties;
@@ -514,7 +514,7 @@ namespace PlayerIOClient.Internal
 
 	class _ServerDatabaseValue : DatabaseValue
 	{
-		private identifier105.identifier231 value;
+		private ApiChannelBase.identifier231 value;
 
 		// Cache these values to avoid rexepensive dbvalue conversion 
 		// * and to store changes between enumeration if the traversal is done manually on dbarrays and dbobjects
@@ -522,7 +522,7 @@ namespace PlayerIOClient.Internal
 		private DatabaseObject obj = null;
 		private DatabaseArray array = null;
 
-		public _ServerDatabaseValue(identifier105.identifier231 value)
+		public _ServerDatabaseValue(ApiChannelBase.identifier231 value)
 		{
 			this.value = value;
 		}
@@ -533,17 +533,17 @@ namespace PlayerIOClient.Internal
 			{
 				switch (value.identifier232)
 				{
-					case identifier105.ObjectValueType.String: return _DBTypeEnum.String;
-					case identifier105.ObjectValueType.Int: return _DBTypeEnum.Int;
-					case identifier105.ObjectValueType.UInt: return _DBTypeEnum.UInt;
-					case identifier105.ObjectValueType.Long: return _DBTypeEnum.Long;
-					case identifier105.ObjectValueType.Bool: return _DBTypeEnum.Bool;
-					case identifier105.ObjectValueType.Float: return _DBTypeEnum.Float;
-					case identifier105.ObjectValueType.Double: return _DBTypeEnum.Double;
-					case identifier105.ObjectValueType.ByteArray: return _DBTypeEnum.ByteArray;
-					case identifier105.ObjectValueType.DateTime: return _DBTypeEnum.DateTime;
-					case identifier105.ObjectValueType.Obj: return _DBTypeEnum.Obj;
-					case identifier105.ObjectValueType.Array: return _DBTypeEnum.Array;
+					case ApiChannelBase.ObjectValueType.String: return _DBTypeEnum.String;
+					case ApiChannelBase.ObjectValueType.Int: return _DBTypeEnum.Int;
+					case ApiChannelBase.ObjectValueType.UInt: return _DBTypeEnum.UInt;
+					case ApiChannelBase.ObjectValueType.Long: return _DBTypeEnum.Long;
+					case ApiChannelBase.ObjectValueType.Bool: return _DBTypeEnum.Bool;
+					case ApiChannelBase.ObjectValueType.Float: return _DBTypeEnum.Float;
+					case ApiChannelBase.ObjectValueType.Double: return _DBTypeEnum.Double;
+					case ApiChannelBase.ObjectValueType.ByteArray: return _DBTypeEnum.ByteArray;
+					case ApiChannelBase.ObjectValueType.DateTime: return _DBTypeEnum.DateTime;
+					case ApiChannelBase.ObjectValueType.Obj: return _DBTypeEnum.Obj;
+					case ApiChannelBase.ObjectValueType.Array: return _DBTypeEnum.Array;
 					default: throw new Exception("Unexpected PlayerIOChannel.ValueType:" + value.identifier232);
 				}
 			}
@@ -551,56 +551,56 @@ namespace PlayerIOClient.Internal
 
 		public override string GetString()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.String)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.String)
 				return value.identifier233;
 			throw WrongType("a string");
 		}
 
 		public override int GetInt()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Int)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Int)
 				return value.identifier234;
 			throw WrongType("an integer");
 		}
 
 		public override uint GetUInt()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.UInt)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.UInt)
 				return value.identifier235;
 			throw WrongType("an uint");
 		}
 
 		public override long GetLong()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Long)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Long)
 				return value.identifier236;
 			throw WrongType("a long");
 		}
 
 		public override bool GetBool()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Bool)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Bool)
 				return value.identifier237;
 			throw WrongType("a boolean");
 		}
 
 		public override float GetFloat()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Float)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Float)
 				return value.identifier238;
 			throw WrongType("a float");
 		}
 
 		public override double GetDouble()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Double)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Double)
 				return value.identifier239;
 			throw WrongType("a double");
 		}
 
 		public override byte[] GetBytes()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.ByteArray)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.ByteArray)
 			{
 				//clone the array to make sure that any changes aren't stored internally.
 
@@ -617,7 +617,7 @@ namespace PlayerIOClient.Internal
 
 		public override DateTime GetDateTime()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.DateTime)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.DateTime)
 			{
 				// The stored value is milliseconds since 1970-01-01; for example, 86400000 gives
 				// 1970-01-02. The result has an unspecified Kind.
@@ -628,7 +628,7 @@ namespace PlayerIOClient.Internal
 
 		public override DatabaseObject GetObject()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Obj)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Obj)
 				//yes I know, this return expression is pretty twisted
 				return obj ?? (obj = new childDatabaseObject(new _ObjCore(value.identifier243)));
 			else throw WrongType("an object");
@@ -636,7 +636,7 @@ namespace PlayerIOClient.Internal
 
 		public override DatabaseArray GetArray()
 		{
-			if (value.identifier232 == identifier105.ObjectValueType.Array)
+			if (value.identifier232 == ApiChannelBase.ObjectValueType.Array)
 				//yes I know, this return expression is pretty twisted
 				return array ?? (array = new CoreDatabaseArray(new _ArrCore(value.identifier242)));
 			else throw WrongType("an array");
@@ -759,7 +759,7 @@ namespace PlayerIOClient.Internal
 
 		public override void JoinRoom(string roomId, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
-			channel.JoinRoom(roomId, joinData, DevelopmentServer != null, delegate(identifier105.identifier168 result)
+			channel.JoinRoom(roomId, joinData, DevelopmentServer != null, delegate(ApiChannelBase.identifier168 result)
 			{
 				// With no success callback, the join key is received but no connection to a room
 				// server is attempted.
@@ -781,7 +781,7 @@ namespace PlayerIOClient.Internal
 
 		public override void CreateJoinRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
-			channel.CreateJoinRoom(roomId, roomType, visible, roomData, joinData, DevelopmentServer != null, delegate(identifier105.identifier182 result)
+			channel.CreateJoinRoom(roomId, roomType, visible, roomData, joinData, DevelopmentServer != null, delegate(ApiChannelBase.identifier182 result)
 			{
 				if (debugChannel != null)
 					debugChannel("got join room response from api server");
@@ -795,7 +795,7 @@ namespace PlayerIOClient.Internal
 		/// This blocks the calling thread until one of the two callbacks signals the event. It then
 		/// returns the connection or rethrows the reported error.
 		/// </summary>
-		private Connection syncConnect(List<identifier105.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData)
+		private Connection syncConnect(List<ApiChannelBase.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData)
 		{
 			ManualResetEvent evt = new ManualResetEvent(false);
 			PlayerIOError resultError = null;
@@ -819,7 +819,7 @@ namespace PlayerIOClient.Internal
 				throw resultError;
 		}
 
-		private void connect(List<identifier105.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
+		private void connect(List<ApiChannelBase.identifier171> endpoints, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
 			if (debugChannel != null)
 				debugChannel("Connecting to: " + endpoints[0].identifier172 + ":" + endpoints[0].identifier173);
@@ -863,19 +863,19 @@ namespace PlayerIOClient.Internal
 			UnityMainThreadDispatcher.Enqueue(new UnityMainThreadDispatcher.DispatcherItem<T>() { Callback = callback, Value = value }, true);
 		}
 
-		private List<identifier105.identifier171> filterEndpoints(List<identifier105.identifier171> endpoints)
+		private List<ApiChannelBase.identifier171> filterEndpoints(List<ApiChannelBase.identifier171> endpoints)
 		{
 			// A development server replaces the whole list with that single endpoint, whatever the
 			// service returned.
 			if (DevelopmentServer != null)
 			{
-				endpoints = new List<identifier105.identifier171>();
-				endpoints.Add(new identifier105.identifier171() { identifier172 = DevelopmentServer.Address, identifier173 = DevelopmentServer.Port });
+				endpoints = new List<ApiChannelBase.identifier171>();
+				endpoints.Add(new ApiChannelBase.identifier171() { identifier172 = DevelopmentServer.Address, identifier173 = DevelopmentServer.Port });
 			}
 			else if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.ReachableViaCarrierDataNetwork)
 			{
 				//Move exotich ports to the head of the list
-				List<identifier105.identifier171> filteredEndpoints = new List<identifier105.identifier171>();
+				List<ApiChannelBase.identifier171> filteredEndpoints = new List<ApiChannelBase.identifier171>();
 				// On a carrier network, ports of 1024 and above move to the front, and each one is
 				// inserted at index 0. Their relative order is reversed, while ports below 1024
 				// keep their order at the tail. For example, ports 80, 443, 8184 and 9000 become

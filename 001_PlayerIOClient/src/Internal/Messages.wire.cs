@@ -32,8 +32,8 @@ namespace PlayerIOClient.Internal
 		}
 	}
 
-	/// <summary>A channel like identifier105, whose Call its callers use (resolve 13, join room).</summary>
-	public abstract partial class Messages : identifier105
+	/// <summary>A channel like ApiChannelBase, whose Call its callers use (resolve 13, join room).</summary>
+	public abstract partial class Messages : ApiChannelBase
 	{
 		/// <summary>A key/value argument: ManagementClient's KeyValue.</summary>
 		public class IdValuePair : ManagementClient.KeyValue, IMessage { }

@@ -10,7 +10,7 @@ namespace PlayerIOClient.Internal
 	internal class PayVaultClient : PayVault
 	{
 		private readonly PlayerIOChannel channel;
-		private identifier105.identifier328 vault;
+		private ApiChannelBase.identifier328 vault;
 		private VaultItem[] items;
 
 		public PayVaultClient(PlayerIOChannel channel)
@@ -28,7 +28,7 @@ namespace PlayerIOClient.Internal
 			get { Loaded(); return items; }
 		}
 
-		private identifier105.identifier328 Loaded()
+		private ApiChannelBase.identifier328 Loaded()
 		{
 			if (vault == null)
 				throw new PlayerIOError(ErrorCode.GeneralError, "Cannot access the vault before it is loaded. Please call client.PayVault.Refresh() first");
@@ -36,7 +36,7 @@ namespace PlayerIOClient.Internal
 		}
 
 		/// <summary>Keeps the vault a reply carries, when it carries one.</summary>
-		private void Store(identifier105.identifier328 contents)
+		private void Store(ApiChannelBase.identifier328 contents)
 		{
 			if (contents == null)
 				return;
@@ -44,7 +44,7 @@ namespace PlayerIOClient.Internal
 			items = ListConverter.ConvertToArray(contents.identifier331, i => (VaultItem)new VaultItemInternal(i.identifier333, i.identifier334, new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(i.identifier335), new _ObjCore(i.identifier336)));
 		}
 
-		private Callback<identifier105.identifier328> Updated(Callback successCallback)
+		private Callback<ApiChannelBase.identifier328> Updated(Callback successCallback)
 		{
 			return contents =>
 			{
@@ -54,9 +54,9 @@ namespace PlayerIOClient.Internal
 			};
 		}
 
-		private static List<identifier105.identifier358> ToWire(BuyItemInfo[] items)
+		private static List<ApiChannelBase.identifier358> ToWire(BuyItemInfo[] items)
 		{
-			return items == null ? null : ListConverter.ConvertAll(items, i => new identifier105.identifier358 { identifier359 = i.ItemKey, identifier360 = PlayerIOChannel.Property.ToWire(BigDB.GetProperties(i)) });
+			return items == null ? null : ListConverter.ConvertAll(items, i => new ApiChannelBase.identifier358 { identifier359 = i.ItemKey, identifier360 = PlayerIOChannel.Property.ToWire(BigDB.GetProperties(i)) });
 		}
 
 		public override void Refresh(Callback successCallback, Callback<PlayerIOError> errorCallback)
@@ -100,7 +100,7 @@ namespace PlayerIOClient.Internal
 
 		public override void GetBuyCoinsInfo(string provider, Dictionary<string, string> purchaseArguments, Callback<Dictionary<string, string>> successCallback, Callback<PlayerIOError> errorCallback)
 		{
-			channel.PayVaultPaymentInfo(provider, purchaseArguments, (List<identifier105.identifier358>)null, successCallback, errorCallback);
+			channel.PayVaultPaymentInfo(provider, purchaseArguments, (List<ApiChannelBase.identifier358>)null, successCallback, errorCallback);
 		}
 
 		public override void GetBuyDirectInfo(string provider, Dictionary<string, string> purchaseArguments, BuyItemInfo[] items, Callback<Dictionary<string, string>> successCallback, Callback<PlayerIOError> errorCallback)
@@ -114,7 +114,7 @@ namespace PlayerIOClient.Internal
 			{
 				Store(output.VaultContents);
 				if (successCallback != null)
-					successCallback(WireConversion.Convert(ListConverter.ConvertAll<PlayerIO.StringPair, identifier105.identifier116>(output.ProviderResults, p => p)));
+					successCallback(WireConversion.Convert(ListConverter.ConvertAll<PlayerIO.StringPair, ApiChannelBase.identifier116>(output.ProviderResults, p => p)));
 			}, errorCallback);
 		}
 	}

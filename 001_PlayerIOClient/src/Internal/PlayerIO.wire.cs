@@ -9,14 +9,14 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>A channel like identifier105, whose Call its callers use (PayVault buy 178 and the rest).</summary>
-	public abstract partial class PlayerIO : identifier105
+	/// <summary>A channel like ApiChannelBase, whose Call its callers use (PayVault buy 178 and the rest).</summary>
+	public abstract partial class PlayerIO : ApiChannelBase
 	{
-		/// <summary>The message contract of this channel: identifier105's.</summary>
+		/// <summary>The message contract of this channel: ApiChannelBase's.</summary>
 		public interface ICodedMessage : IProtobufMessage { }
-		/// <summary>An item to buy: identifier105's identifier358 (item key and payload).</summary>
+		/// <summary>An item to buy: ApiChannelBase's identifier358 (item key and payload).</summary>
 		public class PurchaseItem : identifier358, ICodedMessage { }
-		/// <summary>The PayVault contents a reply carries: identifier105's identifier328.</summary>
+		/// <summary>The PayVault contents a reply carries: ApiChannelBase's identifier328.</summary>
 		public class VaultContents : identifier328, ICodedMessage { }
 		/// <summary>A key/value property: identifier116.</summary>
 		public class StringPair : identifier116, ICodedMessage { }

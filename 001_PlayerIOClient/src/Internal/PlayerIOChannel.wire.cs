@@ -10,12 +10,12 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>A channel like identifier105, whose Call its notification calls use (refresh 213 and the rest).</summary>
+	/// <summary>A channel like ApiChannelBase, whose Call its notification calls use (refresh 213 and the rest).</summary>
 	public abstract partial class PlayerIOChannel : Channel
 	{
-		/// <summary>The token that identifies the connection: identifier105's identifier106 under the name PlayerIO.cs uses.</summary>
+		/// <summary>The token that identifies the connection: ApiChannelBase's ConnectionToken under the name PlayerIO.cs uses.</summary>
 		public abstract string connectionID { get; set; }
-		public override string identifier106 { get { return connectionID; } set { connectionID = value; } }
+		public override string ConnectionToken { get { return connectionID; } set { connectionID = value; } }
 
 		/// <summary>The HTTP channel PlayerIO.cs creates for an API endpoint URL: Service's Http channel.</summary>
 		public class HttpChannel : Service.Http
@@ -23,7 +23,7 @@ namespace PlayerIOClient.Internal
 			public HttpChannel(string endpointUrl) : base(endpointUrl) { }
 		}
 
-		/// <summary>The message contract of this channel: identifier105's.</summary>
+		/// <summary>The message contract of this channel: ApiChannelBase's.</summary>
 		public interface IProtoMessage : IProtobufMessage { }
 		/// <summary>A key/value entry: identifier116.</summary>
 		public class KeyValueData : identifier116, IProtoMessage { }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace PlayerIOClient.Internal
 {
 	/// <summary>The Player Insight messages ServerEndpoint names (methods 301, 304, 307, 311; 314's are identifier532/535).</summary>
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		/// <summary>Player Insight refresh (301): no arguments.</summary>
 		public class identifier511 : identifier1024 { }

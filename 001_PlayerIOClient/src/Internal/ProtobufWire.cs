@@ -1,5 +1,5 @@
 // The codec's writer, reader and sizes stand in namespace PlayerIOClient under the names Messages.cs
-// gives them; the generated identifier105 messages name them identifier1022/1020/1021.
+// gives them; the generated ApiChannelBase messages name them identifier1022/1020/1021.
 global using identifier1022 = PlayerIOClient.BinaryWriter;
 global using identifier1020 = PlayerIOClient.BinaryReader;
 global using identifier1021 = PlayerIOClient.BinarySizeCalculator;

@@ -18,27 +18,27 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>A channel like identifier105, whose Call its callers use (session stats 510, BigDB saves).</summary>
-	public abstract partial class Protocol : identifier105
+	/// <summary>A channel like ApiChannelBase, whose Call its callers use (session stats 510, BigDB saves).</summary>
+	public abstract partial class Protocol : ApiChannelBase
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
 		public interface Message : IProtobufMessage { }
 
-		/// <summary>A stored object (key, version, properties): identifier105's identifier249.</summary>
+		/// <summary>A stored object (key, version, properties): ApiChannelBase's identifier249.</summary>
 		public class BigDBObject : identifier249, Message { }
-		/// <summary>A named property: identifier105's identifier228.</summary>
+		/// <summary>A named property: ApiChannelBase's identifier228.</summary>
 		public class ObjectProperty : identifier228, Message { }
-		/// <summary>A table and keys: identifier105's identifier258.</summary>
+		/// <summary>A table and keys: ApiChannelBase's identifier258.</summary>
 		public class BigDBObjectId : identifier258, Message { }
-		/// <summary>A typed value: identifier105's identifier231.</summary>
+		/// <summary>A typed value: ApiChannelBase's identifier231.</summary>
 		public class ValueObject : identifier231, Message { }
 	}
 
 	/// <summary>
-	/// A channel like identifier105, whose Call its callers use (captcha 415, initialize connection
+	/// A channel like ApiChannelBase, whose Call its callers use (captcha 415, initialize connection
 	/// 418, Steam connect 421).
 	/// </summary>
-	public abstract partial class ProtocolDefinition : identifier105
+	public abstract partial class ProtocolDefinition : ApiChannelBase
 	{
 		/// <summary>The message contract of this channel's requests and replies.</summary>
 		public interface Message : IProtobufMessage { }

@@ -6,7 +6,7 @@ namespace PlayerIOClient.Internal
 	internal delegate Client CreateClientCallback(string gameId, string gameFSRedirectMap, string token, string connectUserId, bool showBranding, string partnerId, Messages.PlayerInsightState playerInsightState);
 
 	/// <summary>The captcha (415) and Facebook (418) messages ServerEndpoint names.</summary>
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		/// <summary>SimpleGetCaptcha arguments (415): the game and the image size.</summary>
 		public class identifier601 : IProtobufMessage

@@ -6,7 +6,7 @@ namespace PlayerIOClient.Internal
 	/// The messages ServerEndpoint names: those the other channels hold under other names are
 	/// those classes; the arguments are written out here.
 	/// </summary>
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		public class identifier412 : PlayerIOChannel.NotificationsNotification { }
 		public class identifier417 : PlayerIOChannel.NotificationsSendOutput { }

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	/// <summary>ManagementClient calls identifier105's Call and names its messages unqualified: it is an identifier105.</summary>
-	public abstract partial class ManagementClient : identifier105 { }
+	/// <summary>ManagementClient calls ApiChannelBase's Call and names its messages unqualified: it is an ApiChannelBase.</summary>
+	public abstract partial class ManagementClient : ApiChannelBase { }
 
-	/// <summary>ServerEndpoint calls identifier105's Call and uses its messages unqualified: it is one of its channels.</summary>
-	public abstract partial class ServerEndpoint : identifier105 { }
+	/// <summary>ServerEndpoint calls ApiChannelBase's Call and uses its messages unqualified: it is one of its channels.</summary>
+	public abstract partial class ServerEndpoint : ApiChannelBase { }
 
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		/// <summary>A key and a value on the wire (room data, join data, client info, arguments): the KeyValue message.</summary>
 		public class identifier116 : ManagementClient.KeyValue, IProtobufMessage { }
@@ -31,9 +31,9 @@ namespace PlayerIOClient.Internal
 	/// </summary>
 	internal static class WireConversion
 	{
-		public static List<identifier105.identifier116> Convert(Dictionary<string, string> values)
+		public static List<ApiChannelBase.identifier116> Convert(Dictionary<string, string> values)
 		{
-			return Convert<identifier105.identifier116>(values);
+			return Convert<ApiChannelBase.identifier116>(values);
 		}
 
 		/// <summary>The same conversion into the key/value message type a channel names (null stays null).</summary>
@@ -45,14 +45,14 @@ namespace PlayerIOClient.Internal
 			return pairs;
 		}
 
-		public static Dictionary<string, string> Convert(List<identifier105.identifier116> pairs)
+		public static Dictionary<string, string> Convert(List<ApiChannelBase.identifier116> pairs)
 		{
 			var values = new Dictionary<string, string>();
 			if (pairs != null) foreach (var pair in pairs) values[pair.Key] = pair.Value;
 			return values;
 		}
 
-		public static RoomInfo[] Convert(List<identifier105.identifier195> rooms)
+		public static RoomInfo[] Convert(List<ApiChannelBase.identifier195> rooms)
 		{
 			if (rooms == null) return new RoomInfo[0];
 			return rooms.ConvertAll(room => new RoomInfo(room.identifier196, room.identifier197, room.identifier198, Convert(room.identifier199))).ToArray();

@@ -6,7 +6,7 @@ namespace PlayerIOClient.Internal
 	public abstract partial class Channel
 	{
 		/// <summary>The token of the signed-in user, which dialogs are shown for.</summary>
-		public string token { get { return identifier106; } }
+		public string token { get { return ConnectionToken; } }
 
 		public class SocialProfile
 		{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         public partial class identifier660 : IProtobufMessage {
             /// <summary>
             /// Identity-keyed size cache, used in the same way as in the other message types.
@@ -51,12 +51,12 @@ namespace PlayerIOClient.Internal {
             }
 
             byte[] field7;
-            public List<identifier105.identifier171> identifier668 {
+            public List<ApiChannelBase.identifier171> identifier668 {
                 get { return field8; }
                 set { field8 = value; }
             }
 
-            List<identifier105.identifier171> field8;
+            List<ApiChannelBase.identifier171> field8;
             public string identifier669 {
                 get { return field9; }
                 set { field9 = value; }

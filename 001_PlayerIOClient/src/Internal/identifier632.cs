@@ -1,5 +1,5 @@
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         public partial class identifier632 : IProtobufMessage {
             /// <summary>
             /// Writes only fields that differ from their defaults: null strings and messages and a
@@ -87,7 +87,7 @@ namespace PlayerIOClient.Internal {
                         if (wireType == WireType.LengthDelimited) {
                             // Always decodes into a new instance, so a repeated field 6 replaces
                             // the earlier message rather than merging into it.
-                            identifier638 = reader.ReadMessage<identifier105.identifier126>(new identifier105.identifier126());
+                            identifier638 = reader.ReadMessage<ApiChannelBase.identifier126>(new ApiChannelBase.identifier126());
                         } else {
                             throw new ProtobufException.InvalidProtobufStream(6, "PlayerInsightState");
                         }

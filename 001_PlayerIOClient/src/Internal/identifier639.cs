@@ -3,15 +3,15 @@ using System;
 using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         /// <summary>
         /// Base for the call with id 421: it builds the request from the public fields and lets a
         /// subclass turn the reply into T.
         /// </summary>
         public abstract class identifier639<T> {
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
 
-            public abstract T Convert (identifier105.identifier632 output);
+            public abstract T Convert (ApiChannelBase.identifier632 output);
 
             bool inUse;
             Callback<T> onSuccess;
@@ -26,7 +26,7 @@ namespace PlayerIOClient.Internal {
             public T Call() {
                 // ClientInfo goes through WireConversion.Convert before it is placed in the request,
                 // and all other fields are passed as they stand.
-                return Convert(Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }));
+                return Convert(Channel.Call<identifier625, ApiChannelBase.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }));
             }
 
             /// <summary>
@@ -38,7 +38,7 @@ namespace PlayerIOClient.Internal {
                 if (!inUse) {
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier625, identifier105.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }, success, onError);
+                    Channel.Call<identifier625, ApiChannelBase.identifier632, PlayerIOError>(421, new identifier625() { identifier626 = GameId, identifier627 = SteamAppId, identifier628 = SteamSessionTicket, identifier629 = PlayerInsightSegments, identifier630 = ClientAPI, identifier631 = WireConversion.Convert(ClientInfo) }, success, onError);
                 } else {
                     throw new Exception("Caller already in use");
                 }
@@ -48,7 +48,7 @@ namespace PlayerIOClient.Internal {
             /// Convert runs even when no success callback was given, so any exception it throws
             /// still surfaces.
             /// </summary>
-            private void success(identifier105.identifier632 output) {
+            private void success(ApiChannelBase.identifier632 output) {
                 T callOutput = Convert(output);
                 if (onSuccess != null)
                     onSuccess(callOutput);

@@ -1,5 +1,5 @@
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         /// <summary>
         /// Request with no fields: it writes nothing, and any fields it reads are skipped.
         /// </summary>

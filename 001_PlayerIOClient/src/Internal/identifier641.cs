@@ -1,5 +1,5 @@
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         /// <summary>
         /// Reply holding a byte field (1) and a string field (2), both length-delimited.
         /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         /// <summary>
         /// Machine description. Field numbers jump from 5 to 10, and any field numbered 6 to 9 that
         /// arrives goes to the default Skip branch.

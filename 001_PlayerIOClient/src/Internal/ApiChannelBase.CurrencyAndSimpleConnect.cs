@@ -5,7 +5,7 @@ using PlayerIOClient;
 using Type = PlayerIOClient.Internal.WireType;
 
 namespace PlayerIOClient.Internal {
-	public abstract partial class identifier105 {
+	public abstract partial class ApiChannelBase {
 		public partial class identifier532 : IProtobufMessage
 		{
 			/// <summary>
@@ -128,7 +128,7 @@ namespace PlayerIOClient.Internal {
 		
 		public class identifier536
 		{
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 			public string Currency;
 			public int Amount;
 			private bool inUse;
@@ -136,7 +136,7 @@ namespace PlayerIOClient.Internal {
 			{
 				// Blocking call on method 314; the empty reply is discarded, so the only outcome a
 				// caller sees is a return or whatever Channel.Call raises for a PlayerIOError.
-				Channel.Call<identifier532,identifier535,PlayerIOError>(314, new identifier105.identifier532 {identifier533 = Currency, identifier534 = Amount});
+				Channel.Call<identifier532,identifier535,PlayerIOError>(314, new ApiChannelBase.identifier532 {identifier533 = Currency, identifier534 = Amount});
 			}
 			private Callback onSuccess;
 			public void CallAsync(Callback onSuccess, Callback<PlayerIOError> onError)
@@ -151,7 +151,7 @@ namespace PlayerIOClient.Internal {
 				this.onSuccess = onSuccess;
 				// The request is built from Currency and Amount as they are at this moment;
 				// changing the fields after CallAsync returns does not alter what was sent.
-				Channel.Call<identifier532,identifier535,PlayerIOError>(314, new identifier105.identifier532 {identifier533 = Currency, identifier534 = Amount}, success, onError);
+				Channel.Call<identifier532,identifier535,PlayerIOError>(314, new ApiChannelBase.identifier532 {identifier533 = Currency, identifier534 = Amount}, success, onError);
 			}
 			/// <summary>
 			/// Adapts the typed reply callback to the argument-less onSuccess; the reply carries no
@@ -223,13 +223,13 @@ namespace PlayerIOClient.Internal {
 		
 		public class identifier539
 		{
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 			private bool inUse;
 			public void Call()
 			{
 				// Method 317 takes an empty request, so this sends only the call with no payload
 				// bytes.
-				Channel.Call<identifier537,identifier538,PlayerIOError>(317, new identifier105.identifier537());
+				Channel.Call<identifier537,identifier538,PlayerIOError>(317, new ApiChannelBase.identifier537());
 			}
 			private Callback onSuccess;
 			public void CallAsync(Callback onSuccess, Callback<PlayerIOError> onError)
@@ -240,7 +240,7 @@ namespace PlayerIOClient.Internal {
 				}
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<identifier537,identifier538,PlayerIOError>(317, new identifier105.identifier537(), success, onError);
+				Channel.Call<identifier537,identifier538,PlayerIOError>(317, new ApiChannelBase.identifier537(), success, onError);
 			}
 			private void success(identifier538 output)
 			{
@@ -598,7 +598,7 @@ namespace PlayerIOClient.Internal {
 		/// </summary>
 		public abstract class identifier554<T>
 		{
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 			/// <summary>
 			/// Login reply. Only non-default fields appear on the wire, so absent strings decode as
 			/// null and ShowBranding as false.
@@ -615,7 +615,7 @@ namespace PlayerIOClient.Internal {
 			{
 				// The reply is run through Convert on the calling thread; if Convert throws, the
 				// exception reaches the caller of Call even though the remote call succeeded.
-				return Convert(Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}));
+				return Convert(Channel.Call<identifier540,identifier547,PlayerIOError>(400, new ApiChannelBase.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}));
 			}
 			private Callback<T> onSuccess;
 			public void CallAsync(Callback<T> onSuccess, Callback<PlayerIOError> onError)
@@ -628,7 +628,7 @@ namespace PlayerIOClient.Internal {
 				// ClientInfo is converted when the request is built, so each call of Call or
 				// CallAsync performs its own conversion; PlayerInsightSegments is passed by
 				// reference, not copied.
-				Channel.Call<identifier540,identifier547,PlayerIOError>(400, new identifier105.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}, success, onError);
+				Channel.Call<identifier540,identifier547,PlayerIOError>(400, new ApiChannelBase.identifier540 {identifier541 = GameId, identifier542 = UsernameOrEmail, identifier543 = Password, identifier544 = PlayerInsightSegments, identifier545 = ClientAPI, identifier546 = WireConversion.Convert(ClientInfo)}, success, onError);
 			}
 			private void success(identifier547 output)
 			{

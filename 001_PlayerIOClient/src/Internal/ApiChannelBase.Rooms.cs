@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		public partial class identifier164 : IProtobufMessage
 		{
@@ -19,7 +19,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier116> identifier166
+			public List<ApiChannelBase.identifier116> identifier166
 			{
 				get
 				{
@@ -59,7 +59,7 @@ namespace PlayerIOClient.Internal
 				// stays null rather than becoming an empty list.
 				if (this.identifier166 != null && this.identifier166.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier166)
+					foreach (ApiChannelBase.identifier116 current in this.identifier166)
 					{
 						// Null entries are dropped from the list. CalculateSize skips the same
 						// entries, so the sizes still agree.
@@ -108,9 +108,9 @@ namespace PlayerIOClient.Internal
 						// it.
 						if (this.identifier166 == null)
 						{
-							this.identifier166 = new List<identifier105.identifier116>();
+							this.identifier166 = new List<ApiChannelBase.identifier116>();
 						}
-						this.identifier166.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+						this.identifier166.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 						break;
 					case 3:
 						if (wireType != WireType.Varint)
@@ -141,7 +141,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier166 != null && this.identifier166.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier166)
+					foreach (ApiChannelBase.identifier116 current in this.identifier166)
 					{
 						if (current != null)
 						{
@@ -175,7 +175,7 @@ namespace PlayerIOClient.Internal
 
 			string joinKey;
 
-			List<identifier105.identifier171> endpoints;
+			List<ApiChannelBase.identifier171> endpoints;
 
 			public string identifier169
 			{
@@ -189,7 +189,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier171> identifier170
+			public List<ApiChannelBase.identifier171> identifier170
 			{
 				get
 				{
@@ -210,7 +210,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier170 != null && this.identifier170.Count > 0)
 				{
-					foreach (identifier105.identifier171 current in this.identifier170)
+					foreach (ApiChannelBase.identifier171 current in this.identifier170)
 					{
 						if (current != null)
 						{
@@ -242,9 +242,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier170 == null)
 						{
-							this.identifier170 = new List<identifier105.identifier171>();
+							this.identifier170 = new List<ApiChannelBase.identifier171>();
 						}
-						this.identifier170.Add(reader.ReadMessage<identifier105.identifier171>(new identifier105.identifier171()));
+						this.identifier170.Add(reader.ReadMessage<ApiChannelBase.identifier171>(new ApiChannelBase.identifier171()));
 						break;
 					default:
 						reader.Skip(num, wireType);
@@ -265,7 +265,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier170 != null && this.identifier170.Count > 0)
 				{
-					foreach (identifier105.identifier171 current in this.identifier170)
+					foreach (ApiChannelBase.identifier171 current in this.identifier170)
 					{
 						if (current != null)
 						{
@@ -387,7 +387,7 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier174<T>
 		{
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			bool inUse;
 
@@ -399,7 +399,7 @@ namespace PlayerIOClient.Internal
 
 			public bool IsDevRoom;
 
-			public abstract T Convert(identifier105.identifier168 output);
+			public abstract T Convert(ApiChannelBase.identifier168 output);
 
 			/// <summary>
 			/// This blocking path does not check or set inUse, so it can run on an instance that
@@ -409,7 +409,7 @@ namespace PlayerIOClient.Internal
 			{
 				// Method id 24 selects this request and reply pair on the channel. The id, the
 				// request type and the reply type must stay matched to the service.
-				return this.Convert(this.Channel.Call<identifier105.identifier164, identifier105.identifier168, PlayerIOError>(24, new identifier105.identifier164
+				return this.Convert(this.Channel.Call<ApiChannelBase.identifier164, ApiChannelBase.identifier168, PlayerIOError>(24, new ApiChannelBase.identifier164
 				{
 					identifier165 = this.RoomId,
 					identifier166 = WireConversion.Convert(this.JoinData),
@@ -429,18 +429,18 @@ namespace PlayerIOClient.Internal
 				// The callback is stored before the call is sent, so success can reach it even if
 				// the channel replies synchronously.
 				this.onSuccess = onSuccess;
-				this.Channel.Call<identifier105.identifier164, identifier105.identifier168, PlayerIOError>(24, new identifier105.identifier164
+				this.Channel.Call<ApiChannelBase.identifier164, ApiChannelBase.identifier168, PlayerIOError>(24, new ApiChannelBase.identifier164
 				{
 					identifier165 = this.RoomId,
 					identifier166 = WireConversion.Convert(this.JoinData),
 					identifier167 = this.IsDevRoom
-				}, new Callback<identifier105.identifier168>(this.success), onError);
+				}, new Callback<ApiChannelBase.identifier168>(this.success), onError);
 			}
 			/// <summary>
 			/// Convert runs even when no success callback was given. Any side effects or exceptions
 			/// it has still happen.
 			/// </summary>
-			void success(identifier105.identifier168 output)
+			void success(ApiChannelBase.identifier168 output)
 			{
 				// If Convert throws, the error does not go through onError. It propagates from
 				// wherever the channel invokes this callback.
@@ -467,9 +467,9 @@ namespace PlayerIOClient.Internal
 
 			bool visible;
 
-			List<identifier105.identifier116> roomData;
+			List<ApiChannelBase.identifier116> roomData;
 
-			List<identifier105.identifier116> joinData;
+			List<ApiChannelBase.identifier116> joinData;
 
 			bool isDevRoom;
 
@@ -509,7 +509,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier116> identifier179
+			public List<ApiChannelBase.identifier116> identifier179
 			{
 				get
 				{
@@ -521,7 +521,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier116> identifier180
+			public List<ApiChannelBase.identifier116> identifier180
 			{
 				get
 				{
@@ -566,7 +566,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier179 != null && this.identifier179.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier179)
+					foreach (ApiChannelBase.identifier116 current in this.identifier179)
 					{
 						if (current != null)
 						{
@@ -577,7 +577,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier180 != null && this.identifier180.Count > 0)
 				{
-					foreach (identifier105.identifier116 current2 in this.identifier180)
+					foreach (ApiChannelBase.identifier116 current2 in this.identifier180)
 					{
 						if (current2 != null)
 						{
@@ -628,9 +628,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier179 == null)
 						{
-							this.identifier179 = new List<identifier105.identifier116>();
+							this.identifier179 = new List<ApiChannelBase.identifier116>();
 						}
-						this.identifier179.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+						this.identifier179.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 						break;
 					case 5:
 						if (wireType != WireType.LengthDelimited)
@@ -639,9 +639,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier180 == null)
 						{
-							this.identifier180 = new List<identifier105.identifier116>();
+							this.identifier180 = new List<ApiChannelBase.identifier116>();
 						}
-						this.identifier180.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+						this.identifier180.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 						break;
 					case 6:
 						if (wireType != WireType.Varint)
@@ -678,7 +678,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier179 != null && this.identifier179.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier179)
+					foreach (ApiChannelBase.identifier116 current in this.identifier179)
 					{
 						if (current != null)
 						{
@@ -688,7 +688,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier180 != null && this.identifier180.Count > 0)
 				{
-					foreach (identifier105.identifier116 current2 in this.identifier180)
+					foreach (ApiChannelBase.identifier116 current2 in this.identifier180)
 					{
 						if (current2 != null)
 						{
@@ -720,7 +720,7 @@ namespace PlayerIOClient.Internal
 
 			string joinKey;
 
-			List<identifier105.identifier171> endpoints;
+			List<ApiChannelBase.identifier171> endpoints;
 
 			public string identifier183
 			{
@@ -746,7 +746,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier171> identifier185
+			public List<ApiChannelBase.identifier171> identifier185
 			{
 				get
 				{
@@ -772,7 +772,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier185 != null && this.identifier185.Count > 0)
 				{
-					foreach (identifier105.identifier171 current in this.identifier185)
+					foreach (ApiChannelBase.identifier171 current in this.identifier185)
 					{
 						if (current != null)
 						{
@@ -811,9 +811,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier185 == null)
 						{
-							this.identifier185 = new List<identifier105.identifier171>();
+							this.identifier185 = new List<ApiChannelBase.identifier171>();
 						}
-						this.identifier185.Add(reader.ReadMessage<identifier105.identifier171>(new identifier105.identifier171()));
+						this.identifier185.Add(reader.ReadMessage<ApiChannelBase.identifier171>(new ApiChannelBase.identifier171()));
 						break;
 					default:
 						reader.Skip(num, wireType);
@@ -838,7 +838,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier185 != null && this.identifier185.Count > 0)
 				{
-					foreach (identifier105.identifier171 current in this.identifier185)
+					foreach (ApiChannelBase.identifier171 current in this.identifier185)
 					{
 						if (current != null)
 						{
@@ -857,7 +857,7 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier186<T>
 		{
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			bool inUse;
 
@@ -875,13 +875,13 @@ namespace PlayerIOClient.Internal
 
 			public bool IsDevRoom;
 
-			public abstract T Convert(identifier105.identifier182 output);
+			public abstract T Convert(ApiChannelBase.identifier182 output);
 
 			public T Call()
 			{
 				// Method id 27 pairs identifier175 with the identifier182 reply. It must stay
 				// consistent with the service in the same way as id 24 above.
-				return this.Convert(this.Channel.Call<identifier105.identifier175, identifier105.identifier182, PlayerIOError>(27, new identifier105.identifier175
+				return this.Convert(this.Channel.Call<ApiChannelBase.identifier175, ApiChannelBase.identifier182, PlayerIOError>(27, new ApiChannelBase.identifier175
 				{
 					identifier176 = this.RoomId,
 					identifier177 = this.RoomType,
@@ -899,7 +899,7 @@ namespace PlayerIOClient.Internal
 				}
 				this.inUse = true;
 				this.onSuccess = onSuccess;
-				this.Channel.Call<identifier105.identifier175, identifier105.identifier182, PlayerIOError>(27, new identifier105.identifier175
+				this.Channel.Call<ApiChannelBase.identifier175, ApiChannelBase.identifier182, PlayerIOError>(27, new ApiChannelBase.identifier175
 				{
 					identifier176 = this.RoomId,
 					identifier177 = this.RoomType,
@@ -907,9 +907,9 @@ namespace PlayerIOClient.Internal
 					identifier179 = WireConversion.Convert(this.RoomData),
 					identifier180 = WireConversion.Convert(this.JoinData),
 					identifier181 = this.IsDevRoom
-				}, new Callback<identifier105.identifier182>(this.success), onError);
+				}, new Callback<ApiChannelBase.identifier182>(this.success), onError);
 			}
-			void success(identifier105.identifier182 output)
+			void success(ApiChannelBase.identifier182 output)
 			{
 				T obj = this.Convert(output);
 				if (this.onSuccess != null)
@@ -930,7 +930,7 @@ namespace PlayerIOClient.Internal
 
 			string roomType;
 
-			List<identifier105.identifier116> searchCriteria;
+			List<ApiChannelBase.identifier116> searchCriteria;
 
 			int resultLimit;
 
@@ -950,7 +950,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier116> identifier189
+			public List<ApiChannelBase.identifier116> identifier189
 			{
 				get
 				{
@@ -1007,7 +1007,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier189 != null && this.identifier189.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier189)
+					foreach (ApiChannelBase.identifier116 current in this.identifier189)
 					{
 						if (current != null)
 						{
@@ -1056,9 +1056,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier189 == null)
 						{
-							this.identifier189 = new List<identifier105.identifier116>();
+							this.identifier189 = new List<ApiChannelBase.identifier116>();
 						}
-						this.identifier189.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+						this.identifier189.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 						break;
 					case 3:
 						if (wireType != WireType.Varint)
@@ -1100,7 +1100,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (this.identifier189 != null && this.identifier189.Count > 0)
 				{
-					foreach (identifier105.identifier116 current in this.identifier189)
+					foreach (ApiChannelBase.identifier116 current in this.identifier189)
 					{
 						if (current != null)
 						{
@@ -1136,9 +1136,9 @@ namespace PlayerIOClient.Internal
 
 			int cachedSize;
 
-			List<identifier105.identifier195> rooms;
+			List<ApiChannelBase.identifier195> rooms;
 
-			public List<identifier105.identifier195> identifier194
+			public List<ApiChannelBase.identifier195> identifier194
 			{
 				get
 				{
@@ -1154,7 +1154,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (this.identifier194 != null && this.identifier194.Count > 0)
 				{
-					foreach (identifier105.identifier195 current in this.identifier194)
+					foreach (ApiChannelBase.identifier195 current in this.identifier194)
 					{
 						if (current != null)
 						{
@@ -1184,9 +1184,9 @@ namespace PlayerIOClient.Internal
 						}
 						if (this.identifier194 == null)
 						{
-							this.identifier194 = new List<identifier105.identifier195>();
+							this.identifier194 = new List<ApiChannelBase.identifier195>();
 						}
-						this.identifier194.Add(reader.ReadMessage<identifier105.identifier195>(new identifier105.identifier195()));
+						this.identifier194.Add(reader.ReadMessage<ApiChannelBase.identifier195>(new ApiChannelBase.identifier195()));
 					}
 				}
 			}
@@ -1199,7 +1199,7 @@ namespace PlayerIOClient.Internal
 				int num = 0;
 				if (this.identifier194 != null && this.identifier194.Count > 0)
 				{
-					foreach (identifier105.identifier195 current in this.identifier194)
+					foreach (ApiChannelBase.identifier195 current in this.identifier194)
 					{
 						if (current != null)
 						{
@@ -1224,7 +1224,7 @@ namespace PlayerIOClient.Internal
 
 			int userCount;
 
-			List<identifier105.identifier116> roomData;
+			List<ApiChannelBase.identifier116> roomData;
 
 			public string identifier196
 			{
@@ -1262,7 +1262,7 @@ namespace PlayerIOClient.Internal
 				}
 			}
 
-			public List<identifier105.identifier116> identifier199
+			public List<ApiChannelBase.identifier116> identifier199
 			{
 				get
 				{

@@ -1,5 +1,5 @@
 namespace PlayerIOClient.Internal {
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
         public partial class identifier660 : IProtobufMessage {
             /// <summary>
             /// Reads fields until ReadHeader returns false. Each known field number must arrive
@@ -99,7 +99,7 @@ namespace PlayerIOClient.Internal {
                                 // them.
                                 if ((object)identifier668 == null) {
                                     identifier668 = new System.Collections.Generic.List<
-                                        global::PlayerIOClient.Internal.identifier105.
+                                        global::PlayerIOClient.Internal.ApiChannelBase.
                                             identifier171
                                     >();
                                 }
@@ -109,9 +109,9 @@ namespace PlayerIOClient.Internal {
                                 // state.
                                 identifier668.Add(
                                     reader
-                                        .ReadMessage<global::PlayerIOClient.Internal.identifier105
+                                        .ReadMessage<global::PlayerIOClient.Internal.ApiChannelBase
                                             .identifier171>(
-                                            new global::PlayerIOClient.Internal.identifier105
+                                            new global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier171()));
                             }
 
@@ -358,7 +358,7 @@ namespace PlayerIOClient.Internal {
         /// them later does not alter a request already built.
         /// </summary>
         public abstract class identifier678<T> {
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             private bool inUse;
             private Callback<T> onSuccess;
             public string ClusterAccessKey;
@@ -376,17 +376,17 @@ namespace PlayerIOClient.Internal {
             public uint ramMegabytes;
             public uint ramSpeed;
             public abstract T Convert(
-                global::PlayerIOClient.Internal.identifier105.identifier660 output);
+                global::PlayerIOClient.Internal.ApiChannelBase.identifier660 output);
 
             /// <summary>
             /// Blocking form; errors come from Channel.Call, and Convert is applied to its reply.
             /// It does not check or set inUse, so it may run while an async call is pending.
             /// </summary>
             public T Call() {
-                return Convert(Channel.Call<global::PlayerIOClient.Internal.identifier105
-                               .identifier645, global::PlayerIOClient.Internal.identifier105
+                return Convert(Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase
+                               .identifier645, global::PlayerIOClient.Internal.ApiChannelBase
                                .identifier660, PlayerIOError>(504,
-                               new global::PlayerIOClient.Internal.identifier105.identifier645
+                               new global::PlayerIOClient.Internal.ApiChannelBase.identifier645
                                () {
                                    identifier646 = ClusterAccessKey,
                                    identifier647 = IsDevelopmentServer,
@@ -418,10 +418,10 @@ namespace PlayerIOClient.Internal {
                     // Stored before the call starts so success can find it even if the reply
                     // arrives on another thread at once.
                     this.onSuccess = onSuccess;
-                    Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier645,
-                        global::PlayerIOClient.Internal.identifier105.identifier660,
+                    Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier645,
+                        global::PlayerIOClient.Internal.ApiChannelBase.identifier660,
                         PlayerIOError>(504,
-                        new global::PlayerIOClient.Internal.identifier105.identifier645() {
+                        new global::PlayerIOClient.Internal.ApiChannelBase.identifier645() {
                             identifier646 = ClusterAccessKey,
                             identifier647 = IsDevelopmentServer,
                             identifier648 = Ports,
@@ -437,7 +437,7 @@ namespace PlayerIOClient.Internal {
                             identifier658 = ramMegabytes,
                             identifier659 = ramSpeed
                         },
-                        new Callback<global::PlayerIOClient.Internal.identifier105.identifier660
+                        new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier660
                         >(success), onError);
                 }
 
@@ -451,7 +451,7 @@ namespace PlayerIOClient.Internal {
             /// still happens; an exception here is not routed to onError.
             /// </summary>
             private void success(
-                global::PlayerIOClient.Internal.identifier105.identifier660 output) {
+                global::PlayerIOClient.Internal.ApiChannelBase.identifier660 output) {
                 var result = Convert(output);
                 if (onSuccess != null) {
                     onSuccess(result);
@@ -475,8 +475,8 @@ namespace PlayerIOClient.Internal {
             private int memoryUsage;
             private int availableMemory;
             private int freeMemory;
-            private System.Collections.Generic.List<identifier105.identifier697> runningRooms;
-            private System.Collections.Generic.List<identifier105.identifier703> usedResources;
+            private System.Collections.Generic.List<ApiChannelBase.identifier697> runningRooms;
+            private System.Collections.Generic.List<ApiChannelBase.identifier703> usedResources;
             private uint apiRequests;
             private uint apiRequestsError;
             private uint apiRequestsFailed;
@@ -533,14 +533,14 @@ namespace PlayerIOClient.Internal {
             }
 
             public System.Collections.Generic.List<
-                global::PlayerIOClient.Internal.identifier105.identifier697> identifier688 {
+                global::PlayerIOClient.Internal.ApiChannelBase.identifier697> identifier688 {
                 get { return runningRooms; }
 
                 set { runningRooms = value; }
             }
 
             public System.Collections.Generic.List<
-                global::PlayerIOClient.Internal.identifier105.identifier703> identifier689 {
+                global::PlayerIOClient.Internal.ApiChannelBase.identifier703> identifier689 {
                 get { return usedResources; }
 
                 set { usedResources = value; }
@@ -802,15 +802,15 @@ namespace PlayerIOClient.Internal {
                                 // arrives, and appended to on an instance already holding entries.
                                 if ((object)identifier688 == null) {
                                     identifier688 = new System.Collections.Generic.List<
-                                            global::PlayerIOClient.Internal.identifier105
+                                            global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier697>();
                                 }
 
                                 identifier688.Add(
                                     reader
-                                        .ReadMessage<global::PlayerIOClient.Internal.identifier105
+                                        .ReadMessage<global::PlayerIOClient.Internal.ApiChannelBase
                                             .identifier697>(
-                                            new global::PlayerIOClient.Internal.identifier105
+                                            new global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier697()));
                             }
 
@@ -824,15 +824,15 @@ namespace PlayerIOClient.Internal {
                             if (wireType == WireType.LengthDelimited) {
                                 if ((object)identifier689 == null) {
                                     identifier689 = new System.Collections.Generic.List<
-                                            global::PlayerIOClient.Internal.identifier105
+                                            global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier703>();
                                 }
 
                                 identifier689.Add(
                                     reader
-                                        .ReadMessage<global::PlayerIOClient.Internal.identifier105
+                                        .ReadMessage<global::PlayerIOClient.Internal.ApiChannelBase
                                             .identifier703>(
-                                            new global::PlayerIOClient.Internal.identifier105
+                                            new global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier703()));
                             }
 
@@ -1031,7 +1031,7 @@ namespace PlayerIOClient.Internal {
             private int cachedSize;
             private string extendedRoomId;
             private int onlineCount;
-            private System.Collections.Generic.List<identifier105.identifier116> roomData;
+            private System.Collections.Generic.List<ApiChannelBase.identifier116> roomData;
             private System.Collections.Generic.List<uint> onlineUserIds;
             private System.Collections.Generic.List<string> onlinePlayerTokens;
             public string identifier698 {
@@ -1047,7 +1047,7 @@ namespace PlayerIOClient.Internal {
             }
 
             public System.Collections.Generic.List<
-                global::PlayerIOClient.Internal.identifier105.identifier116> identifier700 {
+                global::PlayerIOClient.Internal.ApiChannelBase.identifier116> identifier700 {
                 get { return roomData; }
 
                 set { roomData = value; }
@@ -1149,15 +1149,15 @@ namespace PlayerIOClient.Internal {
                             if (wireType == WireType.LengthDelimited) {
                                 if ((object)identifier700 == null) {
                                     identifier700 = new System.Collections.Generic.List<
-                                        global::PlayerIOClient.Internal.identifier105
+                                        global::PlayerIOClient.Internal.ApiChannelBase
                                             .identifier116>();
                                 }
 
                                 identifier700.Add(
                                     reader
-                                        .ReadMessage<global::PlayerIOClient.Internal.identifier105
+                                        .ReadMessage<global::PlayerIOClient.Internal.ApiChannelBase
                                             .identifier116>(
-                                            new global::PlayerIOClient.Internal.identifier105
+                                            new global::PlayerIOClient.Internal.ApiChannelBase
                                                 .identifier116()));
                             }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal {
-	public abstract partial class identifier105 {
+	public abstract partial class ApiChannelBase {
 		public partial class identifier195 : IProtobufMessage {
 			/// <summary>
 			/// Serializes the fields on this instance to the buffer.
@@ -38,7 +38,7 @@ namespace PlayerIOClient.Internal {
 				// skipped here and also in CalculateSize, which keeps the computed size equal to
 				// the bytes written.
 				if(identifier199 != null && identifier199.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier199) {
+					foreach(ApiChannelBase.identifier116 e in identifier199) {
 						if(e != null) {
 							writer.WriteTag(4, WireType.LengthDelimited);
 								
@@ -92,10 +92,10 @@ namespace PlayerIOClient.Internal {
 							// the first record. If this instance is deserialized again, the
 							// records are added to the existing list rather than replacing it.
 							if(identifier199 == null) {
-								identifier199 = new List<identifier105.identifier116>();
+								identifier199 = new List<ApiChannelBase.identifier116>();
 							}
 							
-							identifier199.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+							identifier199.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(4, "RoomData");
@@ -147,7 +147,7 @@ namespace PlayerIOClient.Internal {
 				}
 				 
 				if(identifier199 != null && identifier199.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier199) {
+					foreach(ApiChannelBase.identifier116 e in identifier199) {
 						if(e != null) {
 							// Nested message sizes reuse the same sizeCacheId, so each child
 							// caches its size under it as well. Serialize must pass that same id
@@ -168,7 +168,7 @@ namespace PlayerIOClient.Internal {
 		/// the stored callback.
 		/// </summary>
 		public abstract class identifier200<T> {
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			private bool inUse;
 
@@ -184,12 +184,12 @@ namespace PlayerIOClient.Internal {
 			/// Converts the output message to T.
 			/// </summary>
 			/// <param name="output">
-			/// A <see cref="identifier105.identifier193"/>
+			/// A <see cref="ApiChannelBase.identifier193"/>
 			/// </param>
 			/// <returns>
 			/// A <see cref="T"/>
 			/// </returns>
-			public abstract T Convert(identifier105.identifier193 output);
+			public abstract T Convert(ApiChannelBase.identifier193 output);
 			
 			/// <summary>
 			/// Function Execute (Blocking)
@@ -202,8 +202,8 @@ namespace PlayerIOClient.Internal {
 				// The request message is built from the public fields at the moment of the call,
 				// so changing them afterwards has no effect on a request already sent. Message id
 				// 30 must match the service's search operation.
-				return Convert(Channel.Call<identifier105.identifier187, identifier105.identifier193, PlayerIOError>(30,
-					new identifier105.identifier187 {
+				return Convert(Channel.Call<ApiChannelBase.identifier187, ApiChannelBase.identifier193, PlayerIOError>(30,
+					new ApiChannelBase.identifier187 {
 						identifier188 = RoomType,
 						identifier189 = WireConversion.Convert(SearchCriteria),
 						identifier190 = ResultLimit,
@@ -235,20 +235,20 @@ namespace PlayerIOClient.Internal {
 					// The callback is stored before the request goes out, so it is already in
 					// place if the channel answers at once.
 					this.onSuccess = onSuccess;
-					Channel.Call<identifier105.identifier187, identifier105.identifier193, PlayerIOError>(30, 
-						new identifier105.identifier187 {
+					Channel.Call<ApiChannelBase.identifier187, ApiChannelBase.identifier193, PlayerIOError>(30, 
+						new ApiChannelBase.identifier187 {
 							identifier188 = RoomType,
 							identifier189 = WireConversion.Convert(SearchCriteria),
 							identifier190 = ResultLimit,
 							identifier191 = ResultOffset,
 							identifier192 = OnlyDevRooms
-						}, new Callback<identifier105.identifier193>(success), onError);
+						}, new Callback<ApiChannelBase.identifier193>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");
 				}
 			}
 			
-			private void success(identifier105.identifier193 output) {
+			private void success(ApiChannelBase.identifier193 output) {
 				// Convert runs even when no success callback was given, so any exception it throws
 				// still reaches the caller of this handler.
 				T cv = Convert(output);
@@ -468,7 +468,7 @@ namespace PlayerIOClient.Internal {
 		/// signals that the request completed.
 		/// </summary>
 		public class identifier206 {
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			private bool inUse;
 
@@ -486,8 +486,8 @@ namespace PlayerIOClient.Internal {
 			/// </exception>
 			/// <seealso cref="PlayerIOError"/>
 			public void Call() {
-				 Channel.Call<identifier105.identifier201, identifier105.identifier205, PlayerIOError>(40,
-					new identifier105.identifier201 {
+				 Channel.Call<ApiChannelBase.identifier201, ApiChannelBase.identifier205, PlayerIOError>(40,
+					new ApiChannelBase.identifier201 {
 						identifier202 = ExtendedRoomId,
 						identifier203 = NewPlayerCount,
 						identifier204 = Closed
@@ -514,18 +514,18 @@ namespace PlayerIOClient.Internal {
 				if(!inUse) {
 					inUse = true;
 					this.onSuccess = onSuccess;
-					Channel.Call<identifier105.identifier201, identifier105.identifier205, PlayerIOError>(40, 
-						new identifier105.identifier201 {
+					Channel.Call<ApiChannelBase.identifier201, ApiChannelBase.identifier205, PlayerIOError>(40, 
+						new ApiChannelBase.identifier201 {
 							identifier202 = ExtendedRoomId,
 							identifier203 = NewPlayerCount,
 							identifier204 = Closed
-						}, new Callback<identifier105.identifier205>(success), onError);
+						}, new Callback<ApiChannelBase.identifier205>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");
 				}
 			}
 			
-			private void success(identifier105.identifier205 output) {
+			private void success(ApiChannelBase.identifier205 output) {
 				if(onSuccess != null) {
 					onSuccess.Invoke();
 				}
@@ -544,7 +544,7 @@ namespace PlayerIOClient.Internal {
 			private string error;
 			private string details;
 			private string stacktrace;
-			private List<identifier105.identifier116> extraData;
+			private List<ApiChannelBase.identifier116> extraData;
 			public string identifier208 {
 				get {
 					return source;
@@ -577,7 +577,7 @@ namespace PlayerIOClient.Internal {
 					stacktrace = value;
 				}
 			}
-			public List<identifier105.identifier116> identifier212 {
+			public List<ApiChannelBase.identifier116> identifier212 {
 				get {
 					return extraData;
 				}
@@ -621,7 +621,7 @@ namespace PlayerIOClient.Internal {
 				}
 				
 				if(identifier212 != null && identifier212.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier212) {
+					foreach(ApiChannelBase.identifier116 e in identifier212) {
 						if(e != null) {
 							writer.WriteTag(5, WireType.LengthDelimited);
 								
@@ -681,10 +681,10 @@ namespace PlayerIOClient.Internal {
 					case 5:
 						if(wireType == WireType.LengthDelimited) {
 							if(identifier212 == null) {
-								identifier212 = new List<identifier105.identifier116>();
+								identifier212 = new List<ApiChannelBase.identifier116>();
 							}
 							
-							identifier212.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+							identifier212.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(5, "ExtraData");
@@ -735,7 +735,7 @@ namespace PlayerIOClient.Internal {
 				}
 				 
 				if(identifier212 != null && identifier212.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier212) {
+					foreach(ApiChannelBase.identifier116 e in identifier212) {
 						if(e != null) {
 							totalSize += identifier1021.GetTagSize(5) + identifier1021.GetMessageSize(e, sizeCacheId);
 						}
@@ -811,7 +811,7 @@ namespace PlayerIOClient.Internal {
 		/// form when the call is made.
 		/// </summary>
 		public class identifier214 {
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			private bool inUse;
 
@@ -831,8 +831,8 @@ namespace PlayerIOClient.Internal {
 			/// </exception>
 			/// <seealso cref="PlayerIOError"/>
 			public void Call() {
-				 Channel.Call<identifier105.identifier207, identifier105.identifier213, PlayerIOError>(50,
-					new identifier105.identifier207 {
+				 Channel.Call<ApiChannelBase.identifier207, ApiChannelBase.identifier213, PlayerIOError>(50,
+					new ApiChannelBase.identifier207 {
 						identifier208 = Source,
 						identifier209 = Error,
 						identifier210 = Details,
@@ -861,20 +861,20 @@ namespace PlayerIOClient.Internal {
 				if(!inUse) {
 					inUse = true;
 					this.onSuccess = onSuccess;
-					Channel.Call<identifier105.identifier207, identifier105.identifier213, PlayerIOError>(50, 
-						new identifier105.identifier207 {
+					Channel.Call<ApiChannelBase.identifier207, ApiChannelBase.identifier213, PlayerIOError>(50, 
+						new ApiChannelBase.identifier207 {
 							identifier208 = Source,
 							identifier209 = Error,
 							identifier210 = Details,
 							identifier211 = Stacktrace,
 							identifier212 = WireConversion.Convert(ExtraData)
-						}, new Callback<identifier105.identifier213>(success), onError);
+						}, new Callback<ApiChannelBase.identifier213>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");
 				}
 			}
 			
-			private void success(identifier105.identifier213 output) {
+			private void success(ApiChannelBase.identifier213 output) {
 				if(onSuccess != null) {
 					onSuccess.Invoke();
 				}
@@ -891,7 +891,7 @@ namespace PlayerIOClient.Internal {
 
 			private string extendedRoomId;
 			private int visible;
-			private List<identifier105.identifier116> roomData;
+			private List<ApiChannelBase.identifier116> roomData;
 			public string identifier216 {
 				get {
 					return extendedRoomId;
@@ -908,7 +908,7 @@ namespace PlayerIOClient.Internal {
 					visible = value;
 				}
 			}
-			public List<identifier105.identifier116> identifier218 {
+			public List<ApiChannelBase.identifier116> identifier218 {
 				get {
 					return roomData;
 				}
@@ -938,7 +938,7 @@ namespace PlayerIOClient.Internal {
 				}
 				
 				if(identifier218 != null && identifier218.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier218) {
+					foreach(ApiChannelBase.identifier116 e in identifier218) {
 						if(e != null) {
 							writer.WriteTag(3, WireType.LengthDelimited);
 								
@@ -980,10 +980,10 @@ namespace PlayerIOClient.Internal {
 					case 3:
 						if(wireType == WireType.LengthDelimited) {
 							if(identifier218 == null) {
-								identifier218 = new List<identifier105.identifier116>();
+								identifier218 = new List<ApiChannelBase.identifier116>();
 							}
 							
-							identifier218.Add(reader.ReadMessage<identifier105.identifier116>(new identifier105.identifier116()));
+							identifier218.Add(reader.ReadMessage<ApiChannelBase.identifier116>(new ApiChannelBase.identifier116()));
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(3, "RoomData");
@@ -1024,7 +1024,7 @@ namespace PlayerIOClient.Internal {
 				}
 				 
 				if(identifier218 != null && identifier218.Count > 0) {
-					foreach(identifier105.identifier116 e in identifier218) {
+					foreach(ApiChannelBase.identifier116 e in identifier218) {
 						if(e != null) {
 							totalSize += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(e, sizeCacheId);
 						}
@@ -1100,7 +1100,7 @@ namespace PlayerIOClient.Internal {
 		/// the dictionary when the call is made.
 		/// </summary>
 		public class identifier220 {
-			public identifier105 Channel;
+			public ApiChannelBase Channel;
 
 			private bool inUse;
 
@@ -1118,8 +1118,8 @@ namespace PlayerIOClient.Internal {
 			/// </exception>
 			/// <seealso cref="PlayerIOError"/>
 			public void Call() {
-				 Channel.Call<identifier105.identifier215, identifier105.identifier219, PlayerIOError>(53,
-					new identifier105.identifier215 {
+				 Channel.Call<ApiChannelBase.identifier215, ApiChannelBase.identifier219, PlayerIOError>(53,
+					new ApiChannelBase.identifier215 {
 						identifier216 = ExtendedRoomId,
 						identifier217 = Visible,
 						identifier218 = WireConversion.Convert(RoomData)
@@ -1145,18 +1145,18 @@ namespace PlayerIOClient.Internal {
 				if(!inUse) {
 					inUse = true;
 					this.onSuccess = onSuccess;
-					Channel.Call<identifier105.identifier215, identifier105.identifier219, PlayerIOError>(53, 
-						new identifier105.identifier215 {
+					Channel.Call<ApiChannelBase.identifier215, ApiChannelBase.identifier219, PlayerIOError>(53, 
+						new ApiChannelBase.identifier215 {
 							identifier216 = ExtendedRoomId,
 							identifier217 = Visible,
 							identifier218 = WireConversion.Convert(RoomData)
-						}, new Callback<identifier105.identifier219>(success), onError);
+						}, new Callback<ApiChannelBase.identifier219>(success), onError);
 				} else {
 					throw new System.Exception("Caller already in use");
 				}
 			}
 			
-			private void success(identifier105.identifier219 output) {
+			private void success(ApiChannelBase.identifier219 output) {
 				if(onSuccess != null) {
 					onSuccess.Invoke();
 				}
@@ -1171,9 +1171,9 @@ namespace PlayerIOClient.Internal {
 
 			private int cachedSize;
 
-			private List<identifier105.identifier224> objects;
+			private List<ApiChannelBase.identifier224> objects;
 			private bool loadExisting;
-			public List<identifier105.identifier224> identifier222 {
+			public List<ApiChannelBase.identifier224> identifier222 {
 				get {
 					return objects;
 				}
@@ -1200,7 +1200,7 @@ namespace PlayerIOClient.Internal {
 				// order does not change the size, but keep both methods aligned when adding
 				// fields.
 				if(identifier222 != null && identifier222.Count > 0) {
-					foreach(identifier105.identifier224 e in identifier222) {
+					foreach(ApiChannelBase.identifier224 e in identifier222) {
 						if(e != null) {
 							writer.WriteTag(1, WireType.LengthDelimited);
 								
@@ -1231,10 +1231,10 @@ namespace PlayerIOClient.Internal {
 					case 1:
 						if(wireType == WireType.LengthDelimited) {
 							if(identifier222 == null) {
-								identifier222 = new List<identifier105.identifier224>();
+								identifier222 = new List<ApiChannelBase.identifier224>();
 							}
 							
-							identifier222.Add(reader.ReadMessage<identifier105.identifier224>(new identifier105.identifier224()));
+							identifier222.Add(reader.ReadMessage<ApiChannelBase.identifier224>(new ApiChannelBase.identifier224()));
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(1, "Objects");
@@ -1274,7 +1274,7 @@ namespace PlayerIOClient.Internal {
 				
 				int totalSize = 0;
 				if(identifier222 != null && identifier222.Count > 0) {
-					foreach(identifier105.identifier224 e in identifier222) {
+					foreach(ApiChannelBase.identifier224 e in identifier222) {
 						if(e != null) {
 							totalSize += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(e, sizeCacheId);
 						}
@@ -1301,7 +1301,7 @@ namespace PlayerIOClient.Internal {
 
 			private string table;
 			private string key;
-			private List<identifier105.identifier228> properties;
+			private List<ApiChannelBase.identifier228> properties;
 			public string identifier225 {
 				get {
 					return table;
@@ -1318,7 +1318,7 @@ namespace PlayerIOClient.Internal {
 					key = value;
 				}
 			}
-			public List<identifier105.identifier228> identifier227 {
+			public List<ApiChannelBase.identifier228> identifier227 {
 				get {
 					return properties;
 				}
@@ -1348,7 +1348,7 @@ namespace PlayerIOClient.Internal {
 				}
 				
 				if(identifier227 != null && identifier227.Count > 0) {
-					foreach(identifier105.identifier228 e in identifier227) {
+					foreach(ApiChannelBase.identifier228 e in identifier227) {
 						if(e != null) {
 							writer.WriteTag(3, WireType.LengthDelimited);
 								
@@ -1392,10 +1392,10 @@ namespace PlayerIOClient.Internal {
 							// Properties from repeated field 3 records accumulate in the list. A
 							// second Deserialize call appends to the existing properties.
 							if(identifier227 == null) {
-								identifier227 = new List<identifier105.identifier228>();
+								identifier227 = new List<ApiChannelBase.identifier228>();
 							}
 							
-							identifier227.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228()));
+							identifier227.Add(reader.ReadMessage<ApiChannelBase.identifier228>(new ApiChannelBase.identifier228()));
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(3, "Properties");
@@ -1436,7 +1436,7 @@ namespace PlayerIOClient.Internal {
 				}
 				 
 				if(identifier227 != null && identifier227.Count > 0) {
-					foreach(identifier105.identifier228 e in identifier227) {
+					foreach(ApiChannelBase.identifier228 e in identifier227) {
 						if(e != null) {
 							totalSize += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(e, sizeCacheId);
 						}
@@ -1454,7 +1454,7 @@ namespace PlayerIOClient.Internal {
 			private int cachedSize;
 
 			private string name;
-			private identifier105.identifier231 propertyValue;
+			private ApiChannelBase.identifier231 propertyValue;
 			public string identifier229 {
 				get {
 					return name;
@@ -1463,7 +1463,7 @@ namespace PlayerIOClient.Internal {
 					name = value;
 				}
 			}
-			public identifier105.identifier231 identifier230 {
+			public ApiChannelBase.identifier231 identifier230 {
 				get {
 					return propertyValue;
 				}
@@ -1520,7 +1520,7 @@ namespace PlayerIOClient.Internal {
 						if(wireType == WireType.LengthDelimited) {
 							 // Each field 2 record replaces the previous value with a freshly read
 							 // message rather than merging into it.
-							 identifier230 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231());
+							 identifier230 = reader.ReadMessage<ApiChannelBase.identifier231>(new ApiChannelBase.identifier231());
 
 						} else {
 							throw new ProtobufException.InvalidProtobufStream(2, "Value");

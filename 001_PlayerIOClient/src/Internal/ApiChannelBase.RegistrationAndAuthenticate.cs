@@ -2,7 +2,7 @@ namespace PlayerIOClient.Internal
 {
     using System.Collections.Generic;
 
-    public abstract partial class identifier105
+    public abstract partial class ApiChannelBase
     {
         /// <summary>
         /// Reply to a registration call. Its field numbers must match the sender's. A field left at
@@ -415,7 +415,7 @@ namespace PlayerIOClient.Internal
             /// <summary>
             /// <para>The communication channel. This must be set prior to calling a method.</para>
             /// </summary>
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             /// <summary>
             /// Set by the first CallAsync. Nothing shown here clears it, so a second CallAsync on
             /// the same instance throws. Call does not look at it.
@@ -675,7 +675,7 @@ namespace PlayerIOClient.Internal
             /// <summary>
             /// <para>The communication channel. This must be set prior to calling a method.</para>
             /// </summary>
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             /// <summary>
             /// Never cleared in the code shown, so an instance serves at most one CallAsync.
             /// </summary>
@@ -1127,7 +1127,7 @@ namespace PlayerIOClient.Internal
             /// <summary>
             /// <para>The communication channel. This must be set prior to calling a method.</para>
             /// </summary>
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             /// <summary>
             /// Set by the first CallAsync and not cleared in the code shown, so a second CallAsync
             /// on the same instance throws.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace PlayerIOClient.Internal
 {
-public abstract partial class identifier105
+public abstract partial class ApiChannelBase
     {
         public partial class identifier296 : IProtobufMessage
         {
@@ -23,7 +23,7 @@ public abstract partial class identifier105
                 int size = 0;
                 if (identifier297 != null && identifier297.Count > 0)
                 {
-                    foreach (identifier105.identifier249 value in identifier297)
+                    foreach (ApiChannelBase.identifier249 value in identifier297)
                     {
                         // Each non-null element costs one tag plus its own length-prefixed message
                         // size. Null entries are skipped here exactly as the writer skips them, so
@@ -48,21 +48,21 @@ public abstract partial class identifier105
         public abstract class identifier298<T>
         {
 
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             private bool inUse;
             private Callback<T> onSuccess;
 
             public string Table;
             public string Index;
-            public List<identifier105.identifier231> StartIndexValue;
-            public List<identifier105.identifier231> StopIndexValue;
+            public List<ApiChannelBase.identifier231> StartIndexValue;
+            public List<ApiChannelBase.identifier231> StopIndexValue;
             public int Limit;
 
             /// <summary>
             /// Runs on every successful response, both sync and async. Whatever it throws
             /// propagates to the caller or out of the success callback path.
             /// </summary>
-            public abstract T Convert(identifier105.identifier296 output);
+            public abstract T Convert(ApiChannelBase.identifier296 output);
 
             /// <summary>
             /// Blocking form of request 97. It does not check or set inUse, so it can run alongside
@@ -70,7 +70,7 @@ public abstract partial class identifier105
             /// </summary>
             public T Call()
             {
-                return Convert(Channel.Call<identifier105.identifier290, identifier105.identifier296, PlayerIOError>(97, new identifier105.identifier290()
+                return Convert(Channel.Call<ApiChannelBase.identifier290, ApiChannelBase.identifier296, PlayerIOError>(97, new ApiChannelBase.identifier290()
                 {
                     identifier291 = Table,
                     identifier292 = Index,
@@ -93,7 +93,7 @@ public abstract partial class identifier105
                     // Channel.Call is refused rather than overwriting onSuccess.
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier105.identifier290, identifier105.identifier296, PlayerIOError>(97, new identifier105.identifier290()
+                    Channel.Call<ApiChannelBase.identifier290, ApiChannelBase.identifier296, PlayerIOError>(97, new ApiChannelBase.identifier290()
                     {
                         identifier291 = Table,
                         identifier292 = Index,
@@ -109,7 +109,7 @@ public abstract partial class identifier105
             /// Converts first and then notifies. A null onSuccess still runs Convert, so its side
             /// effects and exceptions happen regardless.
             /// </summary>
-            private void success(identifier105.identifier296 output)
+            private void success(ApiChannelBase.identifier296 output)
             {
                 T result = Convert(output);
                 if (onSuccess != null) onSuccess(result);
@@ -127,8 +127,8 @@ public abstract partial class identifier105
             private int cachedSize;
             private string table;
             private string index;
-            private List<identifier105.identifier231> startIndexValue;
-            private List<identifier105.identifier231> stopIndexValue;
+            private List<ApiChannelBase.identifier231> startIndexValue;
+            private List<ApiChannelBase.identifier231> stopIndexValue;
 
             public string identifier300 {
                 get { return table; }
@@ -140,12 +140,12 @@ public abstract partial class identifier105
                 set { index = value; }
             }
 
-            public List<identifier105.identifier231> identifier302 {
+            public List<ApiChannelBase.identifier231> identifier302 {
                 get { return startIndexValue; }
                 set { startIndexValue = value; }
             }
 
-            public List<identifier105.identifier231> identifier303 {
+            public List<ApiChannelBase.identifier231> identifier303 {
                 get { return stopIndexValue; }
                 set { stopIndexValue = value; }
             }
@@ -171,7 +171,7 @@ public abstract partial class identifier105
                 // is preserved on the wire and matters if the keys form a composite index value.
                 if (identifier302 != null && identifier302.Count > 0)
                 {
-                    foreach (identifier105.identifier231 value in identifier302)
+                    foreach (ApiChannelBase.identifier231 value in identifier302)
                     {
                         if (value != null)
                         {
@@ -182,7 +182,7 @@ public abstract partial class identifier105
                 }
                 if (identifier303 != null && identifier303.Count > 0)
                 {
-                    foreach (identifier105.identifier231 value in identifier303)
+                    foreach (ApiChannelBase.identifier231 value in identifier303)
                     {
                         if (value != null)
                         {
@@ -232,8 +232,8 @@ public abstract partial class identifier105
                                 // Repeated fields append to the existing list. Deserializing into
                                 // an instance that already holds values therefore accumulates
                                 // entries instead of replacing them.
-                                if (identifier302 == null) identifier302 = new List<identifier105.identifier231>();
-                                identifier302.Add(reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231()));
+                                if (identifier302 == null) identifier302 = new List<ApiChannelBase.identifier231>();
+                                identifier302.Add(reader.ReadMessage<ApiChannelBase.identifier231>(new ApiChannelBase.identifier231()));
                             }
                             else
                             {
@@ -243,8 +243,8 @@ public abstract partial class identifier105
                         case 4:
                             if (wireType == WireType.LengthDelimited)
                             {
-                                if (identifier303 == null) identifier303 = new List<identifier105.identifier231>();
-                                identifier303.Add(reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231()));
+                                if (identifier303 == null) identifier303 = new List<ApiChannelBase.identifier231>();
+                                identifier303.Add(reader.ReadMessage<ApiChannelBase.identifier231>(new ApiChannelBase.identifier231()));
                             }
                             else
                             {
@@ -277,14 +277,14 @@ public abstract partial class identifier105
                 }
                 if (identifier302 != null && identifier302.Count > 0)
                 {
-                    foreach (identifier105.identifier231 value in identifier302)
+                    foreach (ApiChannelBase.identifier231 value in identifier302)
                     {
                         if (value != null) size += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(value, sizeCacheId);
                     }
                 }
                 if (identifier303 != null && identifier303.Count > 0)
                 {
-                    foreach (identifier105.identifier231 value in identifier303)
+                    foreach (ApiChannelBase.identifier231 value in identifier303)
                     {
                         if (value != null) size += identifier1021.GetTagSize(4) + identifier1021.GetMessageSize(value, sizeCacheId);
                     }
@@ -337,14 +337,14 @@ public abstract partial class identifier105
         public class identifier305
         {
 
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             private bool inUse;
             private Callback onSuccess;
 
             public string Table;
             public string Index;
-            public List<identifier105.identifier231> StartIndexValue;
-            public List<identifier105.identifier231> StopIndexValue;
+            public List<ApiChannelBase.identifier231> StartIndexValue;
+            public List<ApiChannelBase.identifier231> StopIndexValue;
 
             /// <summary>
             /// Blocking delete. The response is discarded, and failures surface as whatever
@@ -352,7 +352,7 @@ public abstract partial class identifier105
             /// </summary>
             public void Call()
             {
-                Channel.Call<identifier105.identifier299, identifier105.identifier304, PlayerIOError>(100, new identifier105.identifier299()
+                Channel.Call<ApiChannelBase.identifier299, ApiChannelBase.identifier304, PlayerIOError>(100, new ApiChannelBase.identifier299()
                 {
                     identifier300 = Table,
                     identifier301 = Index,
@@ -368,7 +368,7 @@ public abstract partial class identifier105
                     // Never reset, so this instance can start only a single asynchronous delete.
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier105.identifier299, identifier105.identifier304, PlayerIOError>(100, new identifier105.identifier299()
+                    Channel.Call<ApiChannelBase.identifier299, ApiChannelBase.identifier304, PlayerIOError>(100, new ApiChannelBase.identifier299()
                     {
                         identifier300 = Table,
                         identifier301 = Index,
@@ -379,7 +379,7 @@ public abstract partial class identifier105
                 else throw new Exception("Caller already in use");
             }
 
-            private void success(identifier105.identifier304 output)
+            private void success(ApiChannelBase.identifier304 output)
             {
                 if (onSuccess != null) onSuccess();
             }
@@ -424,9 +424,9 @@ public abstract partial class identifier105
 
             private object cachedSizeId;
             private int cachedSize;
-            private identifier105.identifier249 playerObject;
+            private ApiChannelBase.identifier249 playerObject;
 
-            public identifier105.identifier249 identifier308 {
+            public ApiChannelBase.identifier249 identifier308 {
                 get { return playerObject; }
                 set { playerObject = value; }
             }
@@ -453,7 +453,7 @@ public abstract partial class identifier105
                             {
                                 // A repeated field 1 replaces the earlier value instead of merging
                                 // with it.
-                                identifier308 = reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249());
+                                identifier308 = reader.ReadMessage<ApiChannelBase.identifier249>(new ApiChannelBase.identifier249());
                             }
                             else
                             {
@@ -490,15 +490,15 @@ public abstract partial class identifier105
         public abstract class identifier309<T>
         {
 
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             private bool inUse;
             private Callback<T> onSuccess;
 
-            public abstract T Convert(identifier105.identifier307 output);
+            public abstract T Convert(ApiChannelBase.identifier307 output);
 
             public T Call()
             {
-                return Convert(Channel.Call<identifier105.identifier306, identifier105.identifier307, PlayerIOError>(103, new identifier105.identifier306()));
+                return Convert(Channel.Call<ApiChannelBase.identifier306, ApiChannelBase.identifier307, PlayerIOError>(103, new ApiChannelBase.identifier306()));
             }
 
             public void CallAsync(Callback<T> onSuccess, Callback<PlayerIOError> onError)
@@ -507,12 +507,12 @@ public abstract partial class identifier105
                 {
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier105.identifier306, identifier105.identifier307, PlayerIOError>(103, new identifier105.identifier306(), success, onError);
+                    Channel.Call<ApiChannelBase.identifier306, ApiChannelBase.identifier307, PlayerIOError>(103, new ApiChannelBase.identifier306(), success, onError);
                 }
                 else throw new Exception("Caller already in use");
             }
 
-            private void success(identifier105.identifier307 output)
+            private void success(ApiChannelBase.identifier307 output)
             {
                 T result = Convert(output);
                 if (onSuccess != null) onSuccess(result);
@@ -624,9 +624,9 @@ public abstract partial class identifier105
 
             private object cachedSizeId;
             private int cachedSize;
-            private List<identifier105.identifier315> entries;
+            private List<ApiChannelBase.identifier315> entries;
 
-            public List<identifier105.identifier315> identifier314 {
+            public List<ApiChannelBase.identifier315> identifier314 {
                 get { return entries; }
                 set { entries = value; }
             }
@@ -635,7 +635,7 @@ public abstract partial class identifier105
             {
                 if (identifier314 != null && identifier314.Count > 0)
                 {
-                    foreach (identifier105.identifier315 value in identifier314)
+                    foreach (ApiChannelBase.identifier315 value in identifier314)
                     {
                         if (value != null)
                         {
@@ -657,8 +657,8 @@ public abstract partial class identifier105
                         case 1:
                             if (wireType == WireType.LengthDelimited)
                             {
-                                if (identifier314 == null) identifier314 = new List<identifier105.identifier315>();
-                                identifier314.Add(reader.ReadMessage<identifier105.identifier315>(new identifier105.identifier315()));
+                                if (identifier314 == null) identifier314 = new List<ApiChannelBase.identifier315>();
+                                identifier314.Add(reader.ReadMessage<ApiChannelBase.identifier315>(new ApiChannelBase.identifier315()));
                             }
                             else
                             {
@@ -679,7 +679,7 @@ public abstract partial class identifier105
                 int size = 0;
                 if (identifier314 != null && identifier314.Count > 0)
                 {
-                    foreach (identifier105.identifier315 value in identifier314)
+                    foreach (ApiChannelBase.identifier315 value in identifier314)
                     {
                         if (value != null) size += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(value, sizeCacheId);
                     }
@@ -933,18 +933,18 @@ public abstract partial class identifier105
         public abstract class identifier323<T>
         {
 
-            public identifier105 Channel;
+            public ApiChannelBase Channel;
             private bool inUse;
             private Callback<T> onSuccess;
 
             public uint Page;
             public uint PageSize;
 
-            public abstract T Convert(identifier105.identifier313 output);
+            public abstract T Convert(ApiChannelBase.identifier313 output);
 
             public T Call()
             {
-                return Convert(Channel.Call<identifier105.identifier310, identifier105.identifier313, PlayerIOError>(160, new identifier105.identifier310()
+                return Convert(Channel.Call<ApiChannelBase.identifier310, ApiChannelBase.identifier313, PlayerIOError>(160, new ApiChannelBase.identifier310()
                 {
                     identifier311 = Page,
                     identifier312 = PageSize
@@ -957,7 +957,7 @@ public abstract partial class identifier105
                 {
                     inUse = true;
                     this.onSuccess = onSuccess;
-                    Channel.Call<identifier105.identifier310, identifier105.identifier313, PlayerIOError>(160, new identifier105.identifier310()
+                    Channel.Call<ApiChannelBase.identifier310, ApiChannelBase.identifier313, PlayerIOError>(160, new ApiChannelBase.identifier310()
                     {
                         identifier311 = Page,
                         identifier312 = PageSize
@@ -966,7 +966,7 @@ public abstract partial class identifier105
                 else throw new Exception("Caller already in use");
             }
 
-            private void success(identifier105.identifier313 output)
+            private void success(ApiChannelBase.identifier313 output)
             {
                 T result = Convert(output);
                 if (onSuccess != null) onSuccess(result);
@@ -1048,9 +1048,9 @@ public abstract partial class identifier105
 
             private object cachedSizeId;
             private int cachedSize;
-            private identifier105.identifier328 vaultContents;
+            private ApiChannelBase.identifier328 vaultContents;
 
-            public identifier105.identifier328 identifier327 {
+            public ApiChannelBase.identifier328 identifier327 {
                 get { return vaultContents; }
                 set { vaultContents = value; }
             }
@@ -1075,7 +1075,7 @@ public abstract partial class identifier105
                         case 1:
                             if (wireType == WireType.LengthDelimited)
                             {
-                                identifier327 = reader.ReadMessage<identifier105.identifier328>(new identifier105.identifier328());
+                                identifier327 = reader.ReadMessage<ApiChannelBase.identifier328>(new ApiChannelBase.identifier328());
                             }
                             else
                             {
@@ -1116,7 +1116,7 @@ public abstract partial class identifier105
             private int cachedSize;
             private string version;
             private int coins;
-            private List<identifier105.identifier332> items;
+            private List<ApiChannelBase.identifier332> items;
 
             public string identifier329 {
                 get { return version; }
@@ -1128,7 +1128,7 @@ public abstract partial class identifier105
                 set { coins = value; }
             }
 
-            public List<identifier105.identifier332> identifier331 {
+            public List<ApiChannelBase.identifier332> identifier331 {
                 get { return items; }
                 set { items = value; }
             }
@@ -1148,7 +1148,7 @@ public abstract partial class identifier105
                 }
                 if (identifier331 != null && identifier331.Count > 0)
                 {
-                    foreach (identifier105.identifier332 value in identifier331)
+                    foreach (ApiChannelBase.identifier332 value in identifier331)
                     {
                         if (value != null)
                         {
@@ -1194,8 +1194,8 @@ public abstract partial class identifier105
                         case 3:
                             if (wireType == WireType.LengthDelimited)
                             {
-                                if (identifier331 == null) identifier331 = new List<identifier105.identifier332>();
-                                identifier331.Add(reader.ReadMessage<identifier105.identifier332>(new identifier105.identifier332()));
+                                if (identifier331 == null) identifier331 = new List<ApiChannelBase.identifier332>();
+                                identifier331.Add(reader.ReadMessage<ApiChannelBase.identifier332>(new ApiChannelBase.identifier332()));
                             }
                             else
                             {

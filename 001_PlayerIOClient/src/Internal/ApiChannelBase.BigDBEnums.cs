@@ -2,7 +2,7 @@ using System;
 
 namespace PlayerIOClient.Internal {
 
-    public abstract partial class identifier105 {
+    public abstract partial class ApiChannelBase {
 
         /// <summary>
         /// The kinds of values an object property can hold.

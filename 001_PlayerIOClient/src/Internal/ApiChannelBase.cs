@@ -4,7 +4,7 @@ using PlayerIOClient.Internal;
 
 namespace PlayerIOClient.Internal {
 	
-	public abstract partial class identifier105 {
+	public abstract partial class ApiChannelBase {
 		
 		/// <summary>
 		/// Blocking form of the transport. It sends args under methodId and returns the decoded
@@ -21,7 +21,7 @@ namespace PlayerIOClient.Internal {
 		/// routed to SuccessCallbackErrors.Handler the way success-callback exceptions are.
 		/// </summary>
 		public abstract void Call<A,O,E>(int methodId, A args, Callback<O> success, Callback<E> error) where A:IProtobufMessage,new() where O:IProtobufMessage,new() where E:Exception;
-		public abstract string identifier106 { get; set; }
+		public abstract string ConnectionToken { get; set; }
 		
 		/// <summary>
 		/// Blocking connect under method id 0x0A. clientInfo is converted through

@@ -1,6 +1,6 @@
 namespace PlayerIOClient.Internal
 {
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		public partial class identifier328 : IProtobufMessage
 		{
@@ -19,7 +19,7 @@ namespace PlayerIOClient.Internal
 				_size += identifier1021.GetTagSize (2) + identifier1021.GetInt32Size (identifier330);
 				if (identifier331 != null && 0 < identifier331.Count)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier332 element in identifier331)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier332 element in identifier331)
 					{
 						if (element != null)
 						_size += identifier1021.GetTagSize (3) + identifier1021.GetMessageSize (element, sizeCacheId);
@@ -54,8 +54,8 @@ namespace PlayerIOClient.Internal
 				set { purchaseDate = value; }
 			}
 
-			private System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228> properties;
-			public System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228> identifier336 {
+			private System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228> properties;
+			public System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228> identifier336 {
 				get { return properties; }
 				set { properties = value; }
 			}
@@ -80,7 +80,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (identifier336 != null)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier228 element in identifier336)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier228 element in identifier336)
 					{
 						if (element != null)
 						{
@@ -140,9 +140,9 @@ namespace PlayerIOClient.Internal
 								// instance keeps any entries it already holds.
 								if (identifier336 == null)
 								{
-								identifier336 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228>();
+								identifier336 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228>();
 								}
-								identifier336.Add (reader.ReadMessage<identifier105.identifier228> (new global::PlayerIOClient.Internal.identifier105.identifier228()));
+								identifier336.Add (reader.ReadMessage<ApiChannelBase.identifier228> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier228()));
 							}
 							else
 							{
@@ -171,7 +171,7 @@ namespace PlayerIOClient.Internal
 				_size += identifier1021.GetTagSize (3) + identifier1021.GetInt64Size (identifier335);
 				if (identifier336 != null && 0 < identifier336.Count)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier228 element in identifier336)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier228 element in identifier336)
 					{
 						if (element != null)
 						_size += identifier1021.GetTagSize (4) + identifier1021.GetMessageSize (element, sizeCacheId);
@@ -191,18 +191,18 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier337<T>
 		{
-			public global::PlayerIOClient.Internal.identifier105 Channel;
+			public global::PlayerIOClient.Internal.ApiChannelBase Channel;
 
 			private bool inUse = false;
 			private Callback<T> onSuccess;
 
 			public string LastVersion = null;
 
-			public abstract T Convert (global::PlayerIOClient.Internal.identifier105.identifier326 output);
+			public abstract T Convert (global::PlayerIOClient.Internal.ApiChannelBase.identifier326 output);
 			public T Call ()
 			{
-				return Convert (Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier324, global::PlayerIOClient.Internal.identifier105.identifier326, PlayerIOError> (163,
-				new global::PlayerIOClient.Internal.identifier105.identifier324 ()
+				return Convert (Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier324, global::PlayerIOClient.Internal.ApiChannelBase.identifier326, PlayerIOError> (163,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier324 ()
 				{
 					identifier325 = LastVersion,
 
@@ -219,18 +219,18 @@ namespace PlayerIOClient.Internal
 					throw new System.Exception ("Caller already in use");
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier324, global::PlayerIOClient.Internal.identifier105.identifier326, PlayerIOError> (163,
-				new global::PlayerIOClient.Internal.identifier105.identifier324 ()
+				Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier324, global::PlayerIOClient.Internal.ApiChannelBase.identifier326, PlayerIOError> (163,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier324 ()
 				{
 					identifier325 = LastVersion,
 
-				}, new Callback<global::PlayerIOClient.Internal.identifier105.identifier326> (success), onError);
+				}, new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier326> (success), onError);
 			}
 			/// <summary>
 			/// Convert runs before the user callback, so an exception thrown in Convert means
 			/// onSuccess is never invoked and no error is reported through onError.
 			/// </summary>
-			private void success (global::PlayerIOClient.Internal.identifier105.identifier326 output)
+			private void success (global::PlayerIOClient.Internal.ApiChannelBase.identifier326 output)
 			{
 				T result = Convert (output);
 				if (onSuccess != null) onSuccess (result);
@@ -327,8 +327,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private global::PlayerIOClient.Internal.identifier105.identifier328 vaultContents = null;
-			public global::PlayerIOClient.Internal.identifier105.identifier328 identifier341 {
+			private global::PlayerIOClient.Internal.ApiChannelBase.identifier328 vaultContents = null;
+			public global::PlayerIOClient.Internal.ApiChannelBase.identifier328 identifier341 {
 				get { return vaultContents; }
 				set { vaultContents = value; }
 			}
@@ -354,7 +354,7 @@ namespace PlayerIOClient.Internal
 						case 1:
 							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
-								identifier341 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
+								identifier341 = reader.ReadMessage<ApiChannelBase.identifier328> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier328());
 							}
 							else
 							{
@@ -384,18 +384,18 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier342<T>
 		{
-			public global::PlayerIOClient.Internal.identifier105 Channel;
+			public global::PlayerIOClient.Internal.ApiChannelBase Channel;
 
 			private bool inUse = false;
 			private Callback<T> onSuccess;
 
 			public System.Collections.Generic.List<string> Ids;
 
-			public abstract T Convert (global::PlayerIOClient.Internal.identifier105.identifier340 output);
+			public abstract T Convert (global::PlayerIOClient.Internal.ApiChannelBase.identifier340 output);
 			public T Call ()
 			{
-				return Convert (Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier338, global::PlayerIOClient.Internal.identifier105.identifier340, PlayerIOError> (166,
-				new global::PlayerIOClient.Internal.identifier105.identifier338 ()
+				return Convert (Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier338, global::PlayerIOClient.Internal.ApiChannelBase.identifier340, PlayerIOError> (166,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier338 ()
 				{
 					identifier339 = Ids,
 
@@ -407,14 +407,14 @@ namespace PlayerIOClient.Internal
 					throw new System.Exception ("Caller already in use");
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier338, global::PlayerIOClient.Internal.identifier105.identifier340, PlayerIOError> (166,
-				new global::PlayerIOClient.Internal.identifier105.identifier338 ()
+				Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier338, global::PlayerIOClient.Internal.ApiChannelBase.identifier340, PlayerIOError> (166,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier338 ()
 				{
 					identifier339 = Ids,
 
-				}, new Callback<global::PlayerIOClient.Internal.identifier105.identifier340> (success), onError);
+				}, new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier340> (success), onError);
 			}
-			private void success (global::PlayerIOClient.Internal.identifier105.identifier340 output)
+			private void success (global::PlayerIOClient.Internal.ApiChannelBase.identifier340 output)
 			{
 				T result = Convert (output);
 				if (onSuccess != null) onSuccess (result);
@@ -513,8 +513,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private global::PlayerIOClient.Internal.identifier105.identifier328 vaultContents = null;
-			public global::PlayerIOClient.Internal.identifier105.identifier328 identifier347 {
+			private global::PlayerIOClient.Internal.ApiChannelBase.identifier328 vaultContents = null;
+			public global::PlayerIOClient.Internal.ApiChannelBase.identifier328 identifier347 {
 				get { return vaultContents; }
 				set { vaultContents = value; }
 			}
@@ -540,7 +540,7 @@ namespace PlayerIOClient.Internal
 						case 1:
 							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
-								identifier347 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
+								identifier347 = reader.ReadMessage<ApiChannelBase.identifier328> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier328());
 							}
 							else
 							{
@@ -571,7 +571,7 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier348<T>
 		{
-			public global::PlayerIOClient.Internal.identifier105 Channel;
+			public global::PlayerIOClient.Internal.ApiChannelBase Channel;
 
 			private bool inUse = false;
 			private Callback<T> onSuccess;
@@ -580,11 +580,11 @@ namespace PlayerIOClient.Internal
 
 			public string Reason = null;
 
-			public abstract T Convert (global::PlayerIOClient.Internal.identifier105.identifier346 output);
+			public abstract T Convert (global::PlayerIOClient.Internal.ApiChannelBase.identifier346 output);
 			public T Call ()
 			{
-				return Convert (Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier343, global::PlayerIOClient.Internal.identifier105.identifier346, PlayerIOError> (169,
-				new global::PlayerIOClient.Internal.identifier105.identifier343 ()
+				return Convert (Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier343, global::PlayerIOClient.Internal.ApiChannelBase.identifier346, PlayerIOError> (169,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier343 ()
 				{
 					identifier344 = Amount,
 					identifier345 = Reason,
@@ -597,15 +597,15 @@ namespace PlayerIOClient.Internal
 					throw new System.Exception ("Caller already in use");
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier343, global::PlayerIOClient.Internal.identifier105.identifier346, PlayerIOError> (169,
-				new global::PlayerIOClient.Internal.identifier105.identifier343 ()
+				Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier343, global::PlayerIOClient.Internal.ApiChannelBase.identifier346, PlayerIOError> (169,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier343 ()
 				{
 					identifier344 = Amount,
 					identifier345 = Reason,
 
-				}, new Callback<global::PlayerIOClient.Internal.identifier105.identifier346> (success), onError);
+				}, new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier346> (success), onError);
 			}
-			private void success (global::PlayerIOClient.Internal.identifier105.identifier346 output)
+			private void success (global::PlayerIOClient.Internal.ApiChannelBase.identifier346 output)
 			{
 				T result = Convert (output);
 				if (onSuccess != null) onSuccess (result);
@@ -696,8 +696,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private global::PlayerIOClient.Internal.identifier105.identifier328 vaultContents = null;
-			public global::PlayerIOClient.Internal.identifier105.identifier328 identifier353 {
+			private global::PlayerIOClient.Internal.ApiChannelBase.identifier328 vaultContents = null;
+			public global::PlayerIOClient.Internal.ApiChannelBase.identifier328 identifier353 {
 				get { return vaultContents; }
 				set { vaultContents = value; }
 			}
@@ -723,7 +723,7 @@ namespace PlayerIOClient.Internal
 						case 1:
 							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
-								identifier353 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
+								identifier353 = reader.ReadMessage<ApiChannelBase.identifier328> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier328());
 							}
 							else
 							{
@@ -753,7 +753,7 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier354<T>
 		{
-			public global::PlayerIOClient.Internal.identifier105 Channel;
+			public global::PlayerIOClient.Internal.ApiChannelBase Channel;
 
 			private bool inUse = false;
 			private Callback<T> onSuccess;
@@ -762,11 +762,11 @@ namespace PlayerIOClient.Internal
 
 			public string Reason = null;
 
-			public abstract T Convert (global::PlayerIOClient.Internal.identifier105.identifier352 output);
+			public abstract T Convert (global::PlayerIOClient.Internal.ApiChannelBase.identifier352 output);
 			public T Call ()
 			{
-				return Convert (Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier349, global::PlayerIOClient.Internal.identifier105.identifier352, PlayerIOError> (172,
-				new global::PlayerIOClient.Internal.identifier105.identifier349 ()
+				return Convert (Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier349, global::PlayerIOClient.Internal.ApiChannelBase.identifier352, PlayerIOError> (172,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier349 ()
 				{
 					identifier350 = Amount,
 					identifier351 = Reason,
@@ -779,15 +779,15 @@ namespace PlayerIOClient.Internal
 					throw new System.Exception ("Caller already in use");
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier349, global::PlayerIOClient.Internal.identifier105.identifier352, PlayerIOError> (172,
-				new global::PlayerIOClient.Internal.identifier105.identifier349 ()
+				Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier349, global::PlayerIOClient.Internal.ApiChannelBase.identifier352, PlayerIOError> (172,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier349 ()
 				{
 					identifier350 = Amount,
 					identifier351 = Reason,
 
-				}, new Callback<global::PlayerIOClient.Internal.identifier105.identifier352> (success), onError);
+				}, new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier352> (success), onError);
 			}
-			private void success (global::PlayerIOClient.Internal.identifier105.identifier352 output)
+			private void success (global::PlayerIOClient.Internal.ApiChannelBase.identifier352 output)
 			{
 				T result = Convert (output);
 				if (onSuccess != null) onSuccess (result);
@@ -803,8 +803,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358> items;
-			public System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358> identifier356 {
+			private System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358> items;
+			public System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358> identifier356 {
 				get { return items; }
 				set { items = value; }
 			}
@@ -823,7 +823,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier356 != null)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier358 element in identifier356)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier358 element in identifier356)
 					{
 						if (element != null)
 						{
@@ -856,9 +856,9 @@ namespace PlayerIOClient.Internal
 							{
 								if (identifier356 == null)
 								{
-								identifier356 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358>();
+								identifier356 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358>();
 								}
-								identifier356.Add (reader.ReadMessage<identifier105.identifier358> (new global::PlayerIOClient.Internal.identifier105.identifier358()));
+								identifier356.Add (reader.ReadMessage<ApiChannelBase.identifier358> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier358()));
 							}
 							else
 							{
@@ -886,7 +886,7 @@ namespace PlayerIOClient.Internal
 				int _size = 0;
 				if (identifier356 != null && 0 < identifier356.Count)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier358 element in identifier356)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier358 element in identifier356)
 					{
 						if (element != null)
 						_size += identifier1021.GetTagSize (1) + identifier1021.GetMessageSize (element, sizeCacheId);
@@ -916,8 +916,8 @@ namespace PlayerIOClient.Internal
 				set { itemKey = value; }
 			}
 
-			private System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228> payload;
-			public System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228> identifier360 {
+			private System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228> payload;
+			public System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228> identifier360 {
 				get { return payload; }
 				set { payload = value; }
 			}
@@ -930,7 +930,7 @@ namespace PlayerIOClient.Internal
 				}
 				if (identifier360 != null)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier228 element in identifier360)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier228 element in identifier360)
 					{
 						if (element != null)
 						{
@@ -966,9 +966,9 @@ namespace PlayerIOClient.Internal
 							{
 								if (identifier360 == null)
 								{
-								identifier360 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier228>();
+								identifier360 = new System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier228>();
 								}
-								identifier360.Add (reader.ReadMessage<identifier105.identifier228> (new global::PlayerIOClient.Internal.identifier105.identifier228()));
+								identifier360.Add (reader.ReadMessage<ApiChannelBase.identifier228> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier228()));
 							}
 							else
 							{
@@ -988,7 +988,7 @@ namespace PlayerIOClient.Internal
 				_size += identifier1021.GetTagSize (1) + identifier1021.GetStringSize (identifier359);
 				if (identifier360 != null && 0 < identifier360.Count)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier228 element in identifier360)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier228 element in identifier360)
 					{
 						if (element != null)
 						_size += identifier1021.GetTagSize (2) + identifier1021.GetMessageSize (element, sizeCacheId);
@@ -1005,8 +1005,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private global::PlayerIOClient.Internal.identifier105.identifier328 vaultContents = null;
-			public global::PlayerIOClient.Internal.identifier105.identifier328 identifier362 {
+			private global::PlayerIOClient.Internal.ApiChannelBase.identifier328 vaultContents = null;
+			public global::PlayerIOClient.Internal.ApiChannelBase.identifier328 identifier362 {
 				get { return vaultContents; }
 				set { vaultContents = value; }
 			}
@@ -1032,7 +1032,7 @@ namespace PlayerIOClient.Internal
 						case 1:
 							if (type == global::PlayerIOClient.Internal.WireType.LengthDelimited)
 							{
-								identifier362 = reader.ReadMessage<identifier105.identifier328> (new global::PlayerIOClient.Internal.identifier105.identifier328());
+								identifier362 = reader.ReadMessage<ApiChannelBase.identifier328> (new global::PlayerIOClient.Internal.ApiChannelBase.identifier328());
 							}
 							else
 							{
@@ -1062,20 +1062,20 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public abstract class identifier363<T>
 		{
-			public global::PlayerIOClient.Internal.identifier105 Channel;
+			public global::PlayerIOClient.Internal.ApiChannelBase Channel;
 
 			private bool inUse = false;
 			private Callback<T> onSuccess;
 
-			public System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358> Items;
+			public System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358> Items;
 
 			public bool StoreItems = false;
 
-			public abstract T Convert (global::PlayerIOClient.Internal.identifier105.identifier361 output);
+			public abstract T Convert (global::PlayerIOClient.Internal.ApiChannelBase.identifier361 output);
 			public T Call ()
 			{
-				return Convert (Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier355, global::PlayerIOClient.Internal.identifier105.identifier361, PlayerIOError> (175,
-				new global::PlayerIOClient.Internal.identifier105.identifier355 ()
+				return Convert (Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier355, global::PlayerIOClient.Internal.ApiChannelBase.identifier361, PlayerIOError> (175,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier355 ()
 				{
 					identifier356 = Items,
 					identifier357 = StoreItems,
@@ -1088,15 +1088,15 @@ namespace PlayerIOClient.Internal
 					throw new System.Exception ("Caller already in use");
 				inUse = true;
 				this.onSuccess = onSuccess;
-				Channel.Call<global::PlayerIOClient.Internal.identifier105.identifier355, global::PlayerIOClient.Internal.identifier105.identifier361, PlayerIOError> (175,
-				new global::PlayerIOClient.Internal.identifier105.identifier355 ()
+				Channel.Call<global::PlayerIOClient.Internal.ApiChannelBase.identifier355, global::PlayerIOClient.Internal.ApiChannelBase.identifier361, PlayerIOError> (175,
+				new global::PlayerIOClient.Internal.ApiChannelBase.identifier355 ()
 				{
 					identifier356 = Items,
 					identifier357 = StoreItems,
 
-				}, new Callback<global::PlayerIOClient.Internal.identifier105.identifier361> (success), onError);
+				}, new Callback<global::PlayerIOClient.Internal.ApiChannelBase.identifier361> (success), onError);
 			}
-			private void success (global::PlayerIOClient.Internal.identifier105.identifier361 output)
+			private void success (global::PlayerIOClient.Internal.ApiChannelBase.identifier361 output)
 			{
 				T result = Convert (output);
 				if (onSuccess != null) onSuccess (result);
@@ -1108,8 +1108,8 @@ namespace PlayerIOClient.Internal
 			private object cachedSizeId;
 			private int cachedSize;
 
-			private System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358> items;
-			public System.Collections.Generic.List<global::PlayerIOClient.Internal.identifier105.identifier358> identifier365 {
+			private System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358> items;
+			public System.Collections.Generic.List<global::PlayerIOClient.Internal.ApiChannelBase.identifier358> identifier365 {
 				get { return items; }
 				set { items = value; }
 			}
@@ -1121,7 +1121,7 @@ namespace PlayerIOClient.Internal
 			{
 				if (identifier365 != null)
 				{
-					foreach (global::PlayerIOClient.Internal.identifier105.identifier358 element in identifier365)
+					foreach (global::PlayerIOClient.Internal.ApiChannelBase.identifier358 element in identifier365)
 					{
 						if (element != null)
 						{

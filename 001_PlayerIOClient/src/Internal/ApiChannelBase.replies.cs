@@ -3,10 +3,10 @@ using System.Collections.Generic;
 namespace PlayerIOClient.Internal
 {
 	/// <summary>
-	/// The generated messages identifier105's calls name that the files do not hold, and the missing
+	/// The generated messages ApiChannelBase's calls name that the files do not hold, and the missing
 	/// halves of the partial ones, written the way Protobuf.cs generates them.
 	/// </summary>
-	public abstract partial class identifier105
+	public abstract partial class ApiChannelBase
 	{
 		/// <summary>Connect's reply (method 10): ManagementClient's AuthenticateOutput.</summary>
 		public class identifier119 : ManagementClient.AuthenticateOutput, IProtobufMessage { }

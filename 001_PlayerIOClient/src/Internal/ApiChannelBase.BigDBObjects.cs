@@ -11,7 +11,7 @@ namespace PlayerIOClient
 {
 	namespace Internal
 	{
-		public abstract partial class identifier105
+		public abstract partial class ApiChannelBase
 		{
 			public partial class identifier228 :  IProtobufMessage {
 				   public int CalculateSize(object sizeCacheId) {
@@ -31,8 +31,8 @@ namespace PlayerIOClient
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
 				
-				private identifier105.ObjectValueType valueType;
-				public identifier105.ObjectValueType identifier232 { get { return valueType; } set { valueType = value; } }
+				private ApiChannelBase.ObjectValueType valueType;
+				public ApiChannelBase.ObjectValueType identifier232 { get { return valueType; } set { valueType = value; } }
 				private string stringValue;
 				public string identifier233 { get { return stringValue; } set { stringValue = value; } }
 				private int intValue;
@@ -51,13 +51,13 @@ namespace PlayerIOClient
 				public byte[] identifier240 { get { return byteArrayValue; } set { byteArrayValue = value; } }
 				private long dateTimeValue;
 				public long identifier241 { get { return dateTimeValue; } set { dateTimeValue = value; } }
-				private List<identifier105.identifier244> arrayProperties;
-				   public List<identifier105.identifier244> identifier242 {
+				private List<ApiChannelBase.identifier244> arrayProperties;
+				   public List<ApiChannelBase.identifier244> identifier242 {
 						get { return arrayProperties; }
 						set { arrayProperties = value; }
 					}
-				private List<identifier105.identifier228> objectProperties;
-				   public List<identifier105.identifier228> identifier243 {
+				private List<ApiChannelBase.identifier228> objectProperties;
+				   public List<ApiChannelBase.identifier228> identifier243 {
 						get { return objectProperties; }
 						set { objectProperties = value; }
 					}
@@ -106,7 +106,7 @@ namespace PlayerIOClient
 						 writer.WriteInt64(identifier241);
 					  }
 					  if(identifier242 != null && identifier242.Count > 0){
-						 foreach(identifier105.identifier244 prop in identifier242)
+						 foreach(ApiChannelBase.identifier244 prop in identifier242)
 						 {
 							if (prop == null)
 							   continue;
@@ -115,7 +115,7 @@ namespace PlayerIOClient
 						 }
 					  }
 					  if(identifier243 != null && identifier243.Count > 0){
-						 foreach(identifier105.identifier228 prop in identifier243)
+						 foreach(ApiChannelBase.identifier228 prop in identifier243)
 						 {
 							if (prop == null)
 							   continue;
@@ -181,14 +181,14 @@ namespace PlayerIOClient
 							   break;
 							case 11:
 							   if (type == WireType.LengthDelimited){ 
-								  if(identifier242 == null) identifier242 = new List<identifier105.identifier244>();
-								  identifier242.Add(reader.ReadMessage<identifier105.identifier244>(new identifier105.identifier244() {}));
+								  if(identifier242 == null) identifier242 = new List<ApiChannelBase.identifier244>();
+								  identifier242.Add(reader.ReadMessage<ApiChannelBase.identifier244>(new ApiChannelBase.identifier244() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(11,"ArrayProperties"); }
 							   break;
 							case 12:
 							   if (type == WireType.LengthDelimited){ 
-								  if(identifier243 == null) identifier243 = new List<identifier105.identifier228>();
-								  identifier243.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
+								  if(identifier243 == null) identifier243 = new List<ApiChannelBase.identifier228>();
+								  identifier243.Add(reader.ReadMessage<ApiChannelBase.identifier228>(new ApiChannelBase.identifier228() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(12,"ObjectProperties"); }
 							   break;
 
@@ -214,14 +214,14 @@ namespace PlayerIOClient
 					  if(this.identifier240 != null) tot += identifier1021.GetTagSize(9) + identifier1021.GetBytesSize(this.identifier240);
 					  if(this.identifier241 != 0) tot += identifier1021.GetTagSize(10) + identifier1021.GetInt64Size(this.identifier241);
 					  if(this.identifier242 != null && this.identifier242.Count > 0){
-						 foreach(identifier105.identifier244 prop in this.identifier242)
+						 foreach(ApiChannelBase.identifier244 prop in this.identifier242)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(11) + identifier1021.GetMessageSize(prop,sizeCacheId);
 						 }
 					  }
 					  if(this.identifier243 != null && this.identifier243.Count > 0){
-						 foreach(identifier105.identifier228 prop in this.identifier243)
+						 foreach(ApiChannelBase.identifier228 prop in this.identifier243)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(12) + identifier1021.GetMessageSize(prop,sizeCacheId);
@@ -241,8 +241,8 @@ namespace PlayerIOClient
 				
 				private int index;
 				public int identifier245 { get { return index; } set { index = value; } }
-				private identifier105.identifier231 propertyValue;
-				public identifier105.identifier231 identifier246 { get { return propertyValue; } set { propertyValue = value; } }
+				private ApiChannelBase.identifier231 propertyValue;
+				public ApiChannelBase.identifier231 identifier246 { get { return propertyValue; } set { propertyValue = value; } }
 				
 				  
 
@@ -267,7 +267,7 @@ namespace PlayerIOClient
 							   break;
 							case 2:
 							   if (type == WireType.LengthDelimited) { 
-								  this.identifier246 = reader.ReadMessage<identifier105.identifier231>(new identifier105.identifier231() {});
+								  this.identifier246 = reader.ReadMessage<ApiChannelBase.identifier231>(new ApiChannelBase.identifier231() {});
 							   } else { throw new ProtobufException.InvalidProtobufStream(2,"Value"); }
 							   break;
 							default:
@@ -294,8 +294,8 @@ namespace PlayerIOClient
 			public class identifier247 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
-				private List<identifier105.identifier249> objects;
-				   public List<identifier105.identifier249> identifier248 {
+				private List<ApiChannelBase.identifier249> objects;
+				   public List<ApiChannelBase.identifier249> identifier248 {
 						get { return objects; }
 						set { objects = value; }
 					}
@@ -304,7 +304,7 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if(identifier248 != null && identifier248.Count > 0){
-						 foreach(identifier105.identifier249 prop in identifier248)
+						 foreach(ApiChannelBase.identifier249 prop in identifier248)
 						 {
 							if (prop == null)
 							   continue;
@@ -319,8 +319,8 @@ namespace PlayerIOClient
 						 switch(num) {
 							case 1:
 							   if (type == WireType.LengthDelimited) { 
-								  if(identifier248 == null) identifier248 = new List<identifier105.identifier249>();
-								  identifier248.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
+								  if(identifier248 == null) identifier248 = new List<ApiChannelBase.identifier249>();
+								  identifier248.Add(reader.ReadMessage<ApiChannelBase.identifier249>(new ApiChannelBase.identifier249() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }
 							   break;
 							default:
@@ -334,7 +334,7 @@ namespace PlayerIOClient
 					  int tot = 0;
 					  
 					  if(identifier248 != null && identifier248.Count > 0){
-						 foreach(identifier105.identifier249 prop in identifier248)
+						 foreach(ApiChannelBase.identifier249 prop in identifier248)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
@@ -356,8 +356,8 @@ namespace PlayerIOClient
 				public string identifier250 { get { return key; } set { key = value; } }
 				private string version;
 				public string identifier251 { get { return version; } set { version = value; } }
-				private List<identifier105.identifier228> properties;
-				   public List<identifier105.identifier228> identifier252 {
+				private List<ApiChannelBase.identifier228> properties;
+				   public List<ApiChannelBase.identifier228> identifier252 {
 						get { return properties; }
 						set { properties = value; }
 					}
@@ -376,7 +376,7 @@ namespace PlayerIOClient
 						 writer.WriteString(identifier251);
 					  }
 					  if(identifier252 != null && identifier252.Count > 0){
-						 foreach(identifier105.identifier228 prop in identifier252)
+						 foreach(ApiChannelBase.identifier228 prop in identifier252)
 						 {
 							if (prop == null)
 							   continue;
@@ -405,8 +405,8 @@ namespace PlayerIOClient
 							   break;
 							case 3:
 							   if (type == WireType.LengthDelimited){ 
-								  if(identifier252 == null) identifier252 = new List<identifier105.identifier228>();
-								  identifier252.Add(reader.ReadMessage<identifier105.identifier228>(new identifier105.identifier228() {}));
+								  if(identifier252 == null) identifier252 = new List<ApiChannelBase.identifier228>();
+								  identifier252.Add(reader.ReadMessage<ApiChannelBase.identifier228>(new ApiChannelBase.identifier228() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(3,"Properties"); }
 							   break;    
 							case 4:
@@ -427,7 +427,7 @@ namespace PlayerIOClient
 					  if(identifier250 != null) tot += identifier1021.GetTagSize(1) + identifier1021.GetStringSize(identifier250);
 					  if(identifier251 != null) tot += identifier1021.GetTagSize(2) + identifier1021.GetStringSize(identifier251);
 					  if(identifier252 != null && identifier252.Count > 0){
-						 foreach(identifier105.identifier228 prop in identifier252)
+						 foreach(ApiChannelBase.identifier228 prop in identifier252)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(3) + identifier1021.GetMessageSize(prop,sizeCacheId);
@@ -445,19 +445,19 @@ namespace PlayerIOClient
 			
 			public abstract class identifier255<T>
 			{
-				public identifier105 Channel;
+				public ApiChannelBase Channel;
 				
 				bool inUse;
 				
 				Callback<T> onSuccess;
 				
-				public List<identifier105.identifier224> Objects;
+				public List<ApiChannelBase.identifier224> Objects;
 				public bool LoadExisting;
 
 				
 				public T Call()
 				{
-					identifier105.identifier247 output = (identifier105.identifier247)Channel.Call<identifier105.identifier221, identifier105.identifier247, PlayerIOError>(82, new identifier221 {
+					ApiChannelBase.identifier247 output = (ApiChannelBase.identifier247)Channel.Call<ApiChannelBase.identifier221, ApiChannelBase.identifier247, PlayerIOError>(82, new identifier221 {
 						identifier222 = Objects,
 						 identifier223 = LoadExisting}
 					);
@@ -471,29 +471,29 @@ namespace PlayerIOClient
 					
 					this.onSuccess = onSuccess;
 					
-					Channel.Call<identifier105.identifier221, identifier105.identifier247, PlayerIOError>(82
+					Channel.Call<ApiChannelBase.identifier221, ApiChannelBase.identifier247, PlayerIOError>(82
 						, new identifier221 {
 							identifier222 = Objects,
 							 identifier223 = LoadExisting}
-						, new Callback<identifier105.identifier247>(success),
+						, new Callback<ApiChannelBase.identifier247>(success),
 						onError);
 				}
 				
-				void success(identifier105.identifier247 output)
+				void success(ApiChannelBase.identifier247 output)
 				{
 					T newOut = Convert(output);
 					if (onSuccess != null)
 						onSuccess(newOut);
 				}
 
-				public abstract T Convert(identifier105.identifier247 output);
+				public abstract T Convert(ApiChannelBase.identifier247 output);
 			}
 			
 			public class identifier256 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
-				private List<identifier105.identifier258> objectIds;
-				   public List<identifier105.identifier258> identifier257 {
+				private List<ApiChannelBase.identifier258> objectIds;
+				   public List<ApiChannelBase.identifier258> identifier257 {
 						get { return objectIds; }
 						set { objectIds = value; }
 					}
@@ -502,7 +502,7 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if(identifier257 != null && identifier257.Count > 0){
-						 foreach(identifier105.identifier258 prop in identifier257)
+						 foreach(ApiChannelBase.identifier258 prop in identifier257)
 						 {
 							if (prop == null)
 							   continue;
@@ -517,8 +517,8 @@ namespace PlayerIOClient
 						 switch(num) {
 							case 1:
 							   if (type == WireType.LengthDelimited) { 
-								  if(identifier257 == null) identifier257 = new List<identifier105.identifier258>();
-								  identifier257.Add(reader.ReadMessage<identifier105.identifier258>(new identifier105.identifier258() {}));
+								  if(identifier257 == null) identifier257 = new List<ApiChannelBase.identifier258>();
+								  identifier257.Add(reader.ReadMessage<ApiChannelBase.identifier258>(new ApiChannelBase.identifier258() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"ObjectIds"); }
 							   break;
 							default:
@@ -532,7 +532,7 @@ namespace PlayerIOClient
 					  int tot = 0;
 					  
 					  if(identifier257 != null && identifier257.Count > 0){
-						 foreach(identifier105.identifier258 prop in identifier257)
+						 foreach(ApiChannelBase.identifier258 prop in identifier257)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
@@ -619,8 +619,8 @@ namespace PlayerIOClient
 			public class identifier261 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
-				private List<identifier105.identifier249> objects;
-				   public List<identifier105.identifier249> identifier262 {
+				private List<ApiChannelBase.identifier249> objects;
+				   public List<ApiChannelBase.identifier249> identifier262 {
 						get { return objects; }
 						set { objects = value; }
 					}
@@ -629,7 +629,7 @@ namespace PlayerIOClient
 
 				   public void Serialize(identifier1022 writer, object sizeCacheId) {
 					  if(identifier262 != null && identifier262.Count > 0){
-						 foreach(identifier105.identifier249 prop in identifier262)
+						 foreach(ApiChannelBase.identifier249 prop in identifier262)
 						 {
 							if (prop == null)
 							   continue;
@@ -644,8 +644,8 @@ namespace PlayerIOClient
 						 switch(num) {
 							case 1:
 							   if (type == WireType.LengthDelimited) { 
-								  if(identifier262 == null) identifier262 = new List<identifier105.identifier249>();
-								  identifier262.Add(reader.ReadMessage<identifier105.identifier249>(new identifier105.identifier249() {}));
+								  if(identifier262 == null) identifier262 = new List<ApiChannelBase.identifier249>();
+								  identifier262.Add(reader.ReadMessage<ApiChannelBase.identifier249>(new ApiChannelBase.identifier249() {}));
 							   } else { throw new ProtobufException.InvalidProtobufStream(1,"Objects"); }
 							   break;
 							default:
@@ -659,7 +659,7 @@ namespace PlayerIOClient
 					  int tot = 0;
 					  
 					  if(identifier262 != null && identifier262.Count > 0){
-						 foreach(identifier105.identifier249 prop in identifier262)
+						 foreach(ApiChannelBase.identifier249 prop in identifier262)
 						 {
 							if(prop == null) continue;
 							tot += identifier1021.GetTagSize(1) + identifier1021.GetMessageSize(prop,sizeCacheId);
@@ -676,18 +676,18 @@ namespace PlayerIOClient
 			
 			public abstract class identifier263<T>
 			{
-				public identifier105 Channel;
+				public ApiChannelBase Channel;
 				
 				bool inUse;
 				
 				Callback<T> onSuccess;
 				
-				public List<identifier105.identifier258> ObjectIds;
+				public List<ApiChannelBase.identifier258> ObjectIds;
 
 				
 				public T Call()
 				{
-					identifier105.identifier261 output = (identifier105.identifier261)Channel.Call<identifier105.identifier256, identifier105.identifier261, PlayerIOError>(85, new identifier256 {
+					ApiChannelBase.identifier261 output = (ApiChannelBase.identifier261)Channel.Call<ApiChannelBase.identifier256, ApiChannelBase.identifier261, PlayerIOError>(85, new identifier256 {
 						identifier257 = ObjectIds}
 					);
 					return Convert(output);
@@ -700,28 +700,28 @@ namespace PlayerIOClient
 					
 					this.onSuccess = onSuccess;
 					
-					Channel.Call<identifier105.identifier256, identifier105.identifier261, PlayerIOError>(85
+					Channel.Call<ApiChannelBase.identifier256, ApiChannelBase.identifier261, PlayerIOError>(85
 						, new identifier256 {
 							identifier257 = ObjectIds}
-						, new Callback<identifier105.identifier261>(success),
+						, new Callback<ApiChannelBase.identifier261>(success),
 						onError);
 				}
 				
-				void success(identifier105.identifier261 output)
+				void success(ApiChannelBase.identifier261 output)
 				{
 					T newOut = Convert(output);
 					if (onSuccess != null)
 						onSuccess(newOut);
 				}
 
-				public abstract T Convert(identifier105.identifier261 output);
+				public abstract T Convert(ApiChannelBase.identifier261 output);
 			}
 			
 			public partial class identifier264 :  IProtobufMessage {
 				private Object cachedSizeId = null;
 				private int cachedSize = 0;
-				private identifier105.LockType hi;
-				private List<identifier105.identifier268> hj;
+				private ApiChannelBase.LockType hi;
+				private List<ApiChannelBase.identifier268> hj;
 				private bool hk;
 			}
 		}
