@@ -93,7 +93,9 @@ namespace Serialization
                 var outByteArray = new Byte[length];
                 using (ICSharpCode.SharpZipLib.BZip2.BZip2InputStream bzipInStream = new ICSharpCode.SharpZipLib.BZip2.BZip2InputStream(inStream))
                 {
-                    bzipInStream.Read(outByteArray, 0, length);
+                    int totalRead = 0, chunkRead;
+                    while (totalRead < length && (chunkRead = bzipInStream.Read(outByteArray, totalRead, length - totalRead)) > 0)
+                        totalRead += chunkRead;
                     outStream.Write(outByteArray, 0, length);
                 }
             }
