@@ -17,8 +17,6 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 
 	private float currentProgress;
 
-	private static Action<Exception, bool> cachedConnectFailure;
-
 	private static Action<Exception> cachedSendFailure;
 
 	public bool isDone => done;
@@ -74,10 +72,6 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 	{
 		ServerConnector connector = ServerConnector.GetInstance();
 		Action<RoomConnection2> onConnected = OnConnected;
-		if (cachedConnectFailure == null)
-		{
-			cachedConnectFailure = IgnoreConnectFailure;
-		}
 		connector.ConnectSession(onConnected, (e, serverError) => Fail(e, false));
 	}
 
@@ -174,10 +168,6 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 		{
 			Fail(e, false);
 		}
-	}
-
-	private static void IgnoreConnectFailure(Exception e, bool serverError)
-	{
 	}
 
 	private static void IgnoreSendFailure(Exception e)

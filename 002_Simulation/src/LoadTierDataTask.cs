@@ -22,8 +22,6 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 
 	private float currentProgress;
 
-	private static Action<Exception, bool> connectFailureHandler;
-
 	public LoadTierDataTask()
 	{
 		this.CreateServiceBehaviour();
@@ -102,10 +100,6 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 		ServerConnector connector = ServerConnector.GetInstance();
 		Action<RoomConnection2> sendRequest = new Action<RoomConnection2>(context.SendJoinRequest);
 		// Connect failures are reported through this instance's failure path.
-		if (LoadTierDataTask.connectFailureHandler == null)
-		{
-			LoadTierDataTask.connectFailureHandler = new Action<Exception, bool>(LoadTierDataTask.IgnoreConnectFailure);
-		}
 		connector.ConnectSession(sendRequest, (exception, flag) => this.OnDataError(exception));
 	}
 
@@ -194,10 +188,6 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 		GameDataCache.unlockedIds = unlockedIds;
 		GameDataCache.ownedIds = ownedIds;
 		GameDataCache.names = names;
-	}
-
-	private static void IgnoreConnectFailure(Exception exception, bool flag)
-	{
 	}
 
 	private sealed class DataReadContext
