@@ -127,10 +127,6 @@ internal sealed class WeaponAccuracyCalculator
 				increase = Mathf.Max(increase, Time.deltaTime / accuracy.MovementInAccuracyDecayTime);
 				changed = true;
 			}
-			else
-			{
-				increase = Mathf.Max(increase, 0f);
-			}
 		}
 		if (weapon.IsAimOnTarget())
 		{
