@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace ProtoBufLite
 {
-	/// <summary>The message contract of Channel's messages: ApiChannelBase's.</summary>
+	/// <summary>The message contract of Channel's messages: IProtobufMessage.</summary>
 	public interface IExtensible : PlayerIOClient.Internal.IProtobufMessage { }
 }
 

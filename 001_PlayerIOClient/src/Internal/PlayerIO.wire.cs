@@ -12,7 +12,7 @@ namespace PlayerIOClient.Internal
 	/// <summary>A channel like ApiChannelBase, whose Call its callers use (PayVault buy 178 and the rest).</summary>
 	public abstract partial class PlayerIO : ApiChannelBase
 	{
-		/// <summary>The message contract of this channel: ApiChannelBase's.</summary>
+		/// <summary>The message contract of this channel: IProtobufMessage.</summary>
 		public interface ICodedMessage : IProtobufMessage { }
 		/// <summary>An item to buy: ApiChannelBase's identifier358 (item key and payload).</summary>
 		public class PurchaseItem : identifier358, ICodedMessage { }

@@ -23,7 +23,7 @@ namespace PlayerIOClient.Internal
 			public HttpChannel(string endpointUrl) : base(endpointUrl) { }
 		}
 
-		/// <summary>The message contract of this channel: ApiChannelBase's.</summary>
+		/// <summary>The message contract of this channel: IProtobufMessage.</summary>
 		public interface IProtoMessage : IProtobufMessage { }
 		/// <summary>A key/value entry: identifier116.</summary>
 		public class KeyValueData : identifier116, IProtoMessage { }

@@ -13,7 +13,7 @@ namespace PlayerIOClient.Internal
 	/// </summary>
 	public abstract partial class Service : PlayerIOChannel
 	{
-		/// <summary>The message contract of this channel: ApiChannelBase's.</summary>
+		/// <summary>The message contract of this channel: IProtobufMessage.</summary>
 		public interface Message : IProtobufMessage { }
 
 		public abstract string PlayerToken { get; set; }
