@@ -51,14 +51,7 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 			if (cpu != machineCpu)
 			{
 				machineCpu = cpu;
-				if (machineCpu > cpuLimit)
-				{
-					RecalculateHighlights();
-				}
-				else
-				{
-					RemoveHighlights();
-				}
+				UpdateHighlightsForBudget();
 			}
 		});
 		CubeRegistry.__n206cf23104fd04d5cb7e6dea(OnCubePlaced);
@@ -76,7 +69,15 @@ internal sealed class ConnectedCubeHighlighter : InjectableBehaviour
 			return;
 		}
 		cpuLimit = limit;
-		if (machineCpu > limit)
+		UpdateHighlightsForBudget();
+	}
+
+	/// <summary>
+	/// Highlights are rebuilt when the machine is over budget and cleared when within it.
+	/// </summary>
+	private void UpdateHighlightsForBudget()
+	{
+		if (machineCpu > cpuLimit)
 		{
 			RecalculateHighlights();
 		}
