@@ -52,8 +52,11 @@ internal sealed class CubeCountTracker
         {
             m_cubeTypeId = cubesAdded[i].GetData().cubeType;
 
-            // Unlike RegisterMachine, a type not yet counted throws here instead of starting from
-            // zero.
+            if (!m_perSimulationCubeCount[id].counts.ContainsKey(m_cubeTypeId))
+            {
+                m_perSimulationCubeCount[id].counts[m_cubeTypeId] = 0;
+            }
+
             ++m_perSimulationCubeCount[id].counts[m_cubeTypeId];
         }
     }
@@ -64,6 +67,12 @@ internal sealed class CubeCountTracker
         for (int i = 0; i < cubesAdded.Count; ++i)
         {
             m_cubeTypeId = cubesAdded[i].GetData().cubeType;
+
+            if (!m_perSimulationCubeCount[id].counts.ContainsKey(m_cubeTypeId))
+            {
+                m_perSimulationCubeCount[id].counts[m_cubeTypeId] = 0;
+            }
+
             ++m_perSimulationCubeCount[id].counts[m_cubeTypeId];
         }
     }

@@ -135,14 +135,13 @@ internal sealed class EnterCodeScreenController : GuiScreen, IComponent
     public ScreenOpenResult Open()
     {
         _show();
-        // The closed event is raised when the screen opens, not in Close.
-        screenClosed();
         return ScreenOpenResult.Normal;
     }
 
     public System.Boolean Close()
     {
         _hide();
+        screenClosed();
         return true;
     }
 

@@ -294,27 +294,29 @@ public sealed class FriendLayout : MonoBehaviour, InjectableBehaviour, IChainLis
     }
 
     /// <summary>
-    /// Each flag's work is deferred by one frame through RoutineHidePanel; the deferred action
-    /// clears the flag itself.
+    /// Each flag's work is deferred by one frame through RoutineHidePanel; the flag is cleared
+    /// when the work is scheduled, so it runs once.
     /// </summary>
     void Update()
     {
         if (_startSearch)
         {
+            _startSearch = false;
             TaskRunner.Instance.Run(RoutineHidePanel(delegate
             {
-                _startSearch = false;
                 HideFriendPanel();
                 FriendDataService.GetLayout().SendInvitations();
             }));
         }
 
         if (_showPlayerProfile)
+        {
+            _showPlayerProfile = false;
             TaskRunner.Instance.Run(RoutineHidePanel(() => 
             {
-                _showPlayerProfile = false;
                 GuiScreenController.ToggleScreen(GuiScreens.Chat, GuiInputType.Show);
             }));
+        }
     }
 
     /// <summary>

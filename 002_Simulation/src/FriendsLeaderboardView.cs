@@ -125,13 +125,13 @@ public class FriendsLeaderboardView : MonoBehaviour
         if (InputManager.GetInstance().GetButtonDown("FriendsLeaderboardLeft"))
         {
             pageLeftLabel.color = pageLeftRightColor;
-            LeaderboardDataSource.NextPage();
+            LeaderboardDataSource.PreviousPage();
         }
 
         if (InputManager.GetInstance().GetButtonDown("FriendsLeaderboardRight"))
         {
             pageRightLabel.color = pageLeftRightColor;
-            LeaderboardDataSource.PreviousPage();
+            LeaderboardDataSource.NextPage();
         }
     }
 

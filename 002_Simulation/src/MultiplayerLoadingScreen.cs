@@ -10,8 +10,8 @@ public sealed class MultiplayerLoadingScreen : GenericLoadingScreen
 
     void Start()
     {
-        DontDestroyOnLoad(gameObject);
         transform.parent = null;
+        DontDestroyOnLoad(gameObject);
 
         SceneLoader.loadingscreen = gameObject;
     }

@@ -98,20 +98,20 @@ internal sealed class RobotShopItemDataRequest : BaseService, IServiceRequest<ui
 
 	private void AnswerFromCache(IServiceAnswer<ItemDataResponse> serviceAnswer)
 	{
-		// Without a succeed handler, done, progress and listeners stay untouched.
+		// As on the server path, done, progress and listeners are set even without a succeed handler.
+		ItemDataResponse response = new ItemDataResponse
+		{
+			daq = GameDataCache.slotPayloads[GetItemId()]
+		};
+		SetDone(true);
+		SetProgress(1f);
 		if (serviceAnswer != null && serviceAnswer.succeed != null)
 		{
-			ItemDataResponse response = new ItemDataResponse
-			{
-				daq = GameDataCache.slotPayloads[GetItemId()]
-			};
-			SetDone(true);
-			SetProgress(1f);
 			serviceAnswer.succeed(response);
-			if (completeCallbacks != null)
-			{
-				completeCallbacks(true);
-			}
+		}
+		if (completeCallbacks != null)
+		{
+			completeCallbacks(true);
 		}
 	}
 

@@ -121,14 +121,15 @@ sealed class SpottedEnemyTracker : InjectableBehaviour, CharacterInputComponent,
         {
             m_timeLastClick = CurrentTime();
 
-            // m_timeLastC is set only when a spot attempt fails, so the cooldown applies only
-            // after a miss. Successful spots can be repeated every 0.1 s.
+            // m_timeLastC is set after every spot attempt, hit or miss, so the cooldown follows each.
             if (TimeSinceLastSpotted() > SPOT_COOLDOWN_S)
             {
                 int id = GetViewedEnemyClosestToReticle();
                 if (id != INVALID_INSTANCE_ID)
                 {
                     OnSpot(id);
+                    m_timeLastC = CurrentTime();
+                    m_onSendSpotEvent(SPOT_COOLDOWN_S);
                 }
                 else
                 {
