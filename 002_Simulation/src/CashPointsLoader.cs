@@ -61,15 +61,15 @@ internal sealed class CashPointsLoader : IAnswerOnComplete<GalaxyCashEntryPointT
 				// The handler is registered for the message type before sending, so the reply
 				// cannot arrive before a listener exists.
 				connection.AddMessageHandler(new string[] { message.Type }, OnMessageReceived);
-				// Exceptions while subscribing or sending are swallowed, so such a failure reports
-				// nothing to the answer.
-				connection.Send(message, delegate { });
+				// Failures while subscribing or sending are reported to the answer as failures.
+				connection.Send(message, delegate(Exception exception) { ReportFailure(exception, false); });
 			}
-			catch
+			catch (Exception exception)
 			{
+				ReportFailure(exception, false);
 			}
 		};
-		connector.ConnectSession(onConnected, delegate { });
+		connector.ConnectSession(onConnected, delegate(Exception exception, bool serverError) { ReportFailure(exception, false); });
 	}
 
 	private void OnResponseReceived(Message message)

@@ -17,8 +17,6 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 
 	private float currentProgress;
 
-	private static Action<Exception> cachedSendFailure;
-
 	public bool isDone => done;
 
 	public float progress => currentProgress;
@@ -158,20 +156,12 @@ internal sealed class CubeListLoadTask : IAnswerOnComplete<Dictionary<CubeTypeID
 			{
 				OnMessageReceived(reply);
 			});
-			if (cachedSendFailure == null)
-			{
-				cachedSendFailure = IgnoreSendFailure;
-			}
-			connection.Send(request, cachedSendFailure);
+			connection.Send(request, e => Fail(e, false));
 		}
 		catch (Exception e)
 		{
 			Fail(e, false);
 		}
-	}
-
-	private static void IgnoreSendFailure(Exception e)
-	{
 	}
 
 	private sealed class MessageContext

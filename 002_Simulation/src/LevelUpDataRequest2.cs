@@ -78,6 +78,7 @@ internal sealed class LevelUpDataRequest2 : IAnswerOnComplete<List<LevelUpData>>
 		this.serviceBehaviour.Retry = new Action(sender.Retry);
 		ServerConnector.GetInstance().ConnectSession(new Action<RoomConnection2>(sender.SendRequest), delegate(Exception error, bool isFatal)
 		{
+			this.OnDataError(error);
 		});
 	}
 
@@ -180,10 +181,12 @@ internal sealed class LevelUpDataRequest2 : IAnswerOnComplete<List<LevelUpData>>
 				}, new Action<object, Message>(this.OnReplyReceived));
 				connection.Send(message, delegate(Exception error)
 				{
+					this.owner.OnDataError(error);
 				});
 			}
-			catch
+			catch (Exception error)
 			{
+				this.owner.OnDataError(error);
 			}
 		}
 

@@ -84,12 +84,13 @@ sealed class LoadTechTreeTask : Svelto.ServiceLayer.IAnswerOnComplete<uint>, aar
                     // Listens for replies of the same message type that was sent, the one carrying
                     // the new GUID.
                     con.AddMessageHandler(new[] {message.Type}, (object sender, PlayerIOClient.Message m) => { OnMessageReceived(m); });
-                    con.Send(message, (System.Exception e) => { });
+                    con.Send(message, (System.Exception e) => { OnDataError(e); });
                 }
-                catch
+                catch (System.Exception e)
                 {
+                    OnDataError(e);
                 }
-            }, (System.Exception error, bool fatal) => { });
+            }, (System.Exception error, bool fatal) => { OnDataError(error); });
         }
 
         private void OnMessageReceived(PlayerIOClient.Message a)

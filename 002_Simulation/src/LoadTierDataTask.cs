@@ -218,8 +218,6 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 
 		internal LoadTierDataTask owner;
 
-		private static Action<Exception> sendFailureHandler;
-
 		public ConnectContext()
 		{
 		}
@@ -244,11 +242,7 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 				{
 					message.Type
 				}, new Action<object, Message>(this.OnJoinReply));
-				if (LoadTierDataTask.ConnectContext.sendFailureHandler == null)
-				{
-					LoadTierDataTask.ConnectContext.sendFailureHandler = new Action<Exception>(LoadTierDataTask.ConnectContext.IgnoreSendFailure);
-				}
-				connection.Send(message, LoadTierDataTask.ConnectContext.sendFailureHandler);
+				connection.Send(message, new Action<Exception>(this.owner.OnDataError));
 			}
 			catch (Exception exception)
 			{
@@ -259,10 +253,6 @@ internal sealed class LoadTierDataTask : ServiceRequestBase, IAnswerOnComplete<T
 		internal void OnJoinReply(object sender, Message reply)
 		{
 			this.owner.OnTierDataReceived(reply);
-		}
-
-		private static void IgnoreSendFailure(Exception exception)
-		{
 		}
 	}
 

@@ -169,8 +169,8 @@ sealed class PromoCodeRedeemer
     {
         Wallet.RefreshBalance();
 
-        // Keeps the reward table cached indefinitely after redemption.
-        GameDataCache.rewardTable.CacheLifetime = TimeSpan.MaxValue;
+        // Drops the cached reward table, so the next load fetches the rewards the code granted.
+        GameDataCache.rewardTable = null;
 
         InventoryStore.RequestRemainingTime();
 

@@ -112,6 +112,9 @@ internal sealed class RoomConnector2
                 // An already live connection is reused rather than joining a second room.
                 if (!IsConnected())
                 {
+                    // Set at once, so a join waiting behind this one holds until this join ends
+                    // rather than starting before this one has a room id.
+                    isConnecting = true;
                     if (mode == JoinMode.Automatic)
                         JoinForTier(client, mode, joinService, options, onJoined, delegate(Exception error)
                         {
@@ -123,7 +126,7 @@ internal sealed class RoomConnector2
                         JoinFromRoomList(client, mode, joinService, options, onJoined, delegate(Exception error)
                         {
                             onError(error, true);
-                        }, onFinished);
+                        }, delegate { isConnecting = false; onFinished(); });
                 }
                 else
                 {
@@ -172,12 +175,12 @@ internal sealed class RoomConnector2
     }
 
     /// <summary>
-    /// Does nothing while a maintenance notice has been received, so no join starts during
-    /// maintenance.
+    /// Only clears isConnecting while a maintenance notice has been received, so no join starts
+    /// during maintenance.
     /// </summary>
     private void JoinRoomById(string id, JoinMode mode, RoomJoinService joinService, string roomType, PlayerIOClient.Client client, Dictionary<string, string> options, Action<RoomConnection> onJoined, Action<Exception> onError)
     {
-        if (MaintenanceNotifier.GetInstance().IsReceived()) return;
+        if (MaintenanceNotifier.GetInstance().IsReceived()) { isConnecting = false; return; }
 
         // Set before the request so WaitWhileConnecting and DisconnectWhenIdle hold off until the
         // result arrives.

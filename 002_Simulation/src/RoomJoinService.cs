@@ -200,8 +200,9 @@ sealed class RoomJoinService : InjectableBehaviour
     }
 
     /// <summary>
-    /// Returns true when the room should be left: tier map not loaded, override invalid or for
-    /// another tier, or, outside a platoon, an empty id or a room of another tier.
+    /// Returns true when the room should be left: tier map not loaded, an empty id with an override,
+    /// override invalid or for another tier, or, outside a platoon, an empty id or a room of another
+    /// tier.
     /// </summary>
     public bool IsRoomStale(string roomId)
     {
@@ -212,7 +213,7 @@ sealed class RoomJoinService : InjectableBehaviour
 
         if (TierSelector.HasTierOverride)
         {
-            return !TierSelector.IsTierOverrideValid() ||
+            return string.IsNullOrEmpty(roomId) || !TierSelector.IsTierOverrideValid() ||
 
                 !IsSameTierRoom(roomId, TierSelector.GetOverrideTier
                     ());
