@@ -48,17 +48,7 @@ internal sealed class CubeCountTracker
             --m_perSimulationCubeCount[id].counts[m_cubeTypeId];
         }
 
-        for (int i = 0; i < cubesAdded.Count; ++i)
-        {
-            m_cubeTypeId = cubesAdded[i].GetData().cubeType;
-
-            if (!m_perSimulationCubeCount[id].counts.ContainsKey(m_cubeTypeId))
-            {
-                m_perSimulationCubeCount[id].counts[m_cubeTypeId] = 0;
-            }
-
-            ++m_perSimulationCubeCount[id].counts[m_cubeTypeId];
-        }
+        AddCubes(id, cubesAdded);
     }
 
     // update the simulation available cubes

@@ -128,15 +128,14 @@ sealed class SpottedEnemyTracker : InjectableBehaviour, CharacterInputComponent,
                 if (id != INVALID_INSTANCE_ID)
                 {
                     OnSpot(id);
-                    m_timeLastC = CurrentTime();
-                    m_onSendSpotEvent(SPOT_COOLDOWN_S);
                 }
                 else
                 {
-                    m_timeLastC = CurrentTime();
-                    m_onSendSpotEvent(SPOT_COOLDOWN_S);
                     SpottedFailCooldownSound();
                 }
+
+                m_timeLastC = CurrentTime();
+                m_onSendSpotEvent(SPOT_COOLDOWN_S);
             }
             else
             {
