@@ -24,17 +24,7 @@ internal sealed class CubeCountTracker
         m_perSimulationCubeCount[id] = new CountTable();
 
         // init will store all the current cubes
-        for (int i = 0; i < frCubes.Count; ++i)
-        {
-            m_cubeTypeId = frCubes[i].GetData().cubeType;
-
-            if (!m_perSimulationCubeCount[id].counts.ContainsKey(m_cubeTypeId))
-            {
-                m_perSimulationCubeCount[id].counts[m_cubeTypeId] = 0;
-            }
-
-            ++m_perSimulationCubeCount[id].counts[m_cubeTypeId];
-        }
+        AddCubes(id, frCubes);
     }
 
     // remove the ones removed and add the ones there now.

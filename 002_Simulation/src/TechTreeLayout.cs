@@ -724,7 +724,7 @@ sealed public class TechTreeLayout : MonoBehaviour, InjectableBehaviour, ICompon
             // A start-template hex is placed at every node cell, under the widget created below;
             // the one at cell (0, 0) is the grid origin that hit-testing measures from.
             GameObject startHex = CreateStartHex(node.lij);
-            if (node.lij == new Int3(0, 0, 0)) middlePoint = startHex;
+            if (node.lij == Int3.zero) middlePoint = startHex;
             
             FasterList<Int3> adjacentList = adjacentGridPositions(node.lij);
 
